@@ -181,3 +181,11 @@ BEGIN
 	END IF;
 END
 $$;
+
+-- DataLayer.GetSQLResultAsRefCur(sql, table, ...): the rows of a query the client built, through a REF CURSOR.
+CREATE FUNCTION p_get_sql_result(p_sql text, OUT p_cur refcursor)
+LANGUAGE plpgsql AS $$
+BEGIN
+	OPEN p_cur FOR EXECUTE p_sql;
+END
+$$;

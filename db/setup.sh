@@ -9,7 +9,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 db=calmelix
-psql_as_postgres() { (cd / && runuser -u postgres -- psql -X -q -v ON_ERROR_STOP=1 "$@"); }
+psql_as_postgres() { (cd / && runuser -u postgres -- env PGOPTIONS='-c client_min_messages=warning' psql -X -q -v ON_ERROR_STOP=1 "$@"); }
 
 if ! pg_lsclusters -h 15 main | grep -q online; then
   pg_ctlcluster 15 main start

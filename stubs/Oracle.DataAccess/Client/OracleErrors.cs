@@ -11,6 +11,7 @@
 using System;
 using System.IO;
 using System.Net.Sockets;
+using System.Text;
 using System.Text.RegularExpressions;
 using Npgsql;
 
@@ -54,7 +55,7 @@ namespace Oracle.DataAccess.Client
 		private static OracleException FromServer(PostgresException pe, OracleCommand command)
 		{
 			string text = pe.MessageText ?? String.Empty;
-			string at = String.IsNullOrEmpty(pe.Where) ? null : "\nORA-06512: at " + pe.Where.Split('\n')[0];
+			string at = Stack(pe.Where);
 			bool routine = command != null && command.CommandType == System.Data.CommandType.StoredProcedure;
 			int number;
 			string message;
@@ -173,6 +174,21 @@ namespace Oracle.DataAccess.Client
 					break;
 			}
 			return new OracleException(number, message, pe);
+		}
+
+		/// <summary>The routines of PostgreSQL's context, one "ORA-06512: at ..." line each, as Oracle lists them.</summary>
+		private static string Stack(string where)
+		{
+			if (String.IsNullOrEmpty(where))
+				return null;
+			StringBuilder stack = new StringBuilder();
+			foreach (string line in where.Split('\n'))
+			{
+				Match m = Regex.Match(line, @"^PL/pgSQL function (?<name>[^(]+)\([^)]*\) line (?<line>\d+)");
+				if (m.Success && m.Groups["name"].Value != "raise_application_error")
+					stack.AppendFormat("\nORA-06512: at \"{0}\", line {1}", m.Groups["name"].Value.ToUpperInvariant(), m.Groups["line"].Value);
+			}
+			return stack.Length > 0 ? stack.ToString() : "\nORA-06512: at line 1";
 		}
 
 		private static string Upper(string name)

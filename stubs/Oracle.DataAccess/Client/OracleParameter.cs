@@ -68,9 +68,24 @@ namespace Oracle.DataAccess.Client
 			this.size = size;
 		}
 
+		/// <summary>The type given, or else the one the value implies (as ODP.NET infers it).</summary>
 		public OracleDbType OracleDbType
 		{
-			get { return oracleDbType; }
+			get
+			{
+				if (typeSet || value == null || value == DBNull.Value)
+					return oracleDbType;
+				if (value is byte[] || value is Oracle.DataAccess.Types.OracleBlob) return OracleDbType.Blob;
+				if (value is Oracle.DataAccess.Types.OracleClob) return OracleDbType.Clob;
+				if (value is DateTime) return OracleDbType.Date;
+				if (value is short) return OracleDbType.Int16;
+				if (value is int) return OracleDbType.Int32;
+				if (value is long) return OracleDbType.Int64;
+				if (value is decimal) return OracleDbType.Decimal;
+				if (value is double) return OracleDbType.Double;
+				if (value is float) return OracleDbType.Single;
+				return OracleDbType.Varchar2;
+			}
 			set { oracleDbType = value; typeSet = true; }
 		}
 
