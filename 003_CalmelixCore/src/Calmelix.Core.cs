@@ -20,7 +20,6 @@ using System.IO;
 using Xceed.Grid;
 using System.Security;
 using System.Xml;
-using ChartFX.WinForms;
 using System.Management;
 
 namespace Calmelix.Core

@@ -164,7 +164,7 @@ public class ChartForm : TabBase
 		chart.DataEditor = false;
 		DataRow chartRow = datasetCharts.Tables["VP_EMPLOYEES_CHARTS"].Rows[0];
 
-		chart.AxisX.LabelsFormat.Format = AxisFormat.DateTime;
+		chart.AxisX.LabelsFormat.Format = AxisFormat.Date;
 		chart.AxisX.LabelsFormat.CustomFormat = Settings.Instance.DateFormat;
 		chart.AxisY.LabelsFormat.Format = AxisFormat.Number;
 		chart.AxisY.LabelsFormat.CustomFormat = "N" + Convert.ToString(Settings.Instance.CurrencyDigits);
@@ -175,36 +175,36 @@ public class ChartForm : TabBase
 		// An alpha of 100 out of 255 leaves the interior partly see-through over the background.
 		chart.InsideColor = Color.FromArgb(100, Color.FromName(Convert.ToString(chartRow["CHART_INTERIOR_COLOR"])));
 		// Default border, which stays in place when CHART_BORDER matches none of the names below.
-		chart.BorderObject = new SysaVo.ChartFX.Borders.ImageBorder(SysaVo.ChartFX.Borders.ImageBorderType.OpenDomeBlunt, Color.FromName(Convert.ToString(chartRow["CHART_BACKGROUND_COLOR"])));
+		chart.BorderObject = new SysaVo.ChartFX.Borders.ImageBorder(SysaVo.ChartFX.Borders.ImageBorderType.UpSlopeMedium, Color.FromName(Convert.ToString(chartRow["CHART_BACKGROUND_COLOR"])));
 		// Border names are compared after passing through GetClientMessage, so stored values must
 		// match the translated text.
 		if (Convert.ToString(chartRow["CHART_BORDER"]) == Log.Instance.GetClientMessage("Domborított"))
 		{
-			chart.BorderObject = new SysaVo.ChartFX.Borders.ImageBorder(SysaVo.ChartFX.Borders.ImageBorderType.OpenDomeBlunt, Color.FromName(Convert.ToString(chartRow["CHART_BACKGROUND_COLOR"])));
+			chart.BorderObject = new SysaVo.ChartFX.Borders.ImageBorder(SysaVo.ChartFX.Borders.ImageBorderType.UpSlopeMedium, Color.FromName(Convert.ToString(chartRow["CHART_BACKGROUND_COLOR"])));
 		}
 		else if (Convert.ToString(chartRow["CHART_BORDER"]) == Log.Instance.GetClientMessage("Beágyazott"))
 		{
-			chart.BorderObject = new SysaVo.ChartFX.Borders.ImageBorder(SysaVo.ChartFX.Borders.ImageBorderType.Embossed, Color.FromName(Convert.ToString(chartRow["CHART_BACKGROUND_COLOR"])));
+			chart.BorderObject = new SysaVo.ChartFX.Borders.ImageBorder(SysaVo.ChartFX.Borders.ImageBorderType.DownSlopeMedium, Color.FromName(Convert.ToString(chartRow["CHART_BACKGROUND_COLOR"])));
 		}
 		else if (Convert.ToString(chartRow["CHART_BORDER"]) == Log.Instance.GetClientMessage("Vonalak"))
 		{
-			chart.BorderObject = new SysaVo.ChartFX.Borders.ImageBorder(SysaVo.ChartFX.Borders.ImageBorderType.RibbonedSolidStroke, Color.FromName(Convert.ToString(chartRow["CHART_BACKGROUND_COLOR"])));
+			chart.BorderObject = new SysaVo.ChartFX.Borders.ImageBorder(SysaVo.ChartFX.Borders.ImageBorderType.Bost, Color.FromName(Convert.ToString(chartRow["CHART_BACKGROUND_COLOR"])));
 		}
 		else if (Convert.ToString(chartRow["CHART_BORDER"]) == Log.Instance.GetClientMessage("Koloniális"))
 		{
-			chart.BorderObject = new SysaVo.ChartFX.Borders.ImageBorder(SysaVo.ChartFX.Borders.ImageBorderType.Colonial, Color.FromName(Convert.ToString(chartRow["CHART_BACKGROUND_COLOR"])));
+			chart.BorderObject = new SysaVo.ChartFX.Borders.ImageBorder(SysaVo.ChartFX.Borders.ImageBorderType.Post, Color.FromName(Convert.ToString(chartRow["CHART_BACKGROUND_COLOR"])));
 		}
 		else if (Convert.ToString(chartRow["CHART_BORDER"]) == Log.Instance.GetClientMessage("Boltíves"))
 		{
-			chart.BorderObject = new SysaVo.ChartFX.Borders.ImageBorder(SysaVo.ChartFX.Borders.ImageBorderType.Arch, Color.FromName(Convert.ToString(chartRow["CHART_BACKGROUND_COLOR"])));
+			chart.BorderObject = new SysaVo.ChartFX.Borders.ImageBorder(SysaVo.ChartFX.Borders.ImageBorderType.DoubleLayerMedium, Color.FromName(Convert.ToString(chartRow["CHART_BACKGROUND_COLOR"])));
 		}
 		else if (Convert.ToString(chartRow["CHART_BORDER"]) == Log.Instance.GetClientMessage("Csavarok"))
 		{
-			chart.BorderObject = new SysaVo.ChartFX.Borders.ImageBorder(SysaVo.ChartFX.Borders.ImageBorderType.ScrewsBlunt, Color.FromName(Convert.ToString(chartRow["CHART_BACKGROUND_COLOR"])));
+			chart.BorderObject = new SysaVo.ChartFX.Borders.ImageBorder(SysaVo.ChartFX.Borders.ImageBorderType.Screw, Color.FromName(Convert.ToString(chartRow["CHART_BACKGROUND_COLOR"])));
 		}
 		else if (Convert.ToString(chartRow["CHART_BORDER"]) == Log.Instance.GetClientMessage("Dia"))
 		{
-			chart.BorderObject = new SysaVo.ChartFX.Borders.ImageBorder(SysaVo.ChartFX.Borders.ImageBorderType.Slide, Color.FromName(Convert.ToString(chartRow["CHART_BACKGROUND_COLOR"])));
+			chart.BorderObject = new SysaVo.ChartFX.Borders.ImageBorder(SysaVo.ChartFX.Borders.ImageBorderType.File, Color.FromName(Convert.ToString(chartRow["CHART_BACKGROUND_COLOR"])));
 		}
 	}
 	#endregion
@@ -256,14 +256,14 @@ public class ChartForm : TabBase
 			// null when the chart reads it.
 			CorrectSeriesData();
 
-			chart.AxisX.LabelsFormat.Format = AxisFormat.DateTime;
+			chart.AxisX.LabelsFormat.Format = AxisFormat.Date;
 			chart.AxisX.LabelsFormat.CustomFormat = "yyyy.MM.dd.";
 			chart.AxisY.LabelsFormat.Format = AxisFormat.Number;
 			chart.AxisY.LabelsFormat.CustomFormat = "N" + Convert.ToString(Settings.Instance.CurrencyDigits);
 			// Column 0 holds dates and is treated as the label column. Column 1 holds the plotted
 			// values.
-			chart.DataType[0] = DataType.NonNumeric;
-			chart.DataType[1] = DataType.Numeric;
+			chart.DataType[0] = DataType.DateTime;
+			chart.DataType[1] = DataType.Double;
 			chart.DataSource = datasetSeriesData.Tables["VP_SERIES_DATA4CHART"];
 			// Series mode, so the VISIBLE and STACKED columns are never read here.
 			FormatSeries(datasetSeries.Tables["VP_EMPLOYEES_SERIES"].Rows[0], 0, Modes.series);
@@ -400,15 +400,15 @@ public class ChartForm : TabBase
 			dataTableChart.DefaultView.Sort = "THE_DATE";
 			io.requerySuccess = DataLayer.Instance.GetChartResult(chart_id, dataTableChart, false);
 			CorrectChartData();
-			chart.AxisX.LabelsFormat.Format = AxisFormat.DateTime;
+			chart.AxisX.LabelsFormat.Format = AxisFormat.Date;
 			chart.AxisX.LabelsFormat.CustomFormat = "yyyy.MM.dd.";
 
-			chart.DataType[0] = DataType.NonNumeric;
+			chart.DataType[0] = DataType.DateTime;
 
 			// Column i + 1 is series i, because column 0 is the date.
 			for (int i = 0; i < datasetSeries.Tables["VP_EMPLOYEES_SERIES"].Rows.Count; i++)
 			{
-				chart.DataType[i + 1] = DataType.Numeric;
+				chart.DataType[i + 1] = DataType.Double;
 			}
 
 			for (int i = 0; i < datasetSeries.Tables["VP_EMPLOYEES_SERIES"].Rows.Count; i++)
@@ -458,7 +458,7 @@ public class ChartForm : TabBase
 	{
 		if (Convert.ToString(seriesRow["SERIES_GALLERY"]) == Log.Instance.GetClientMessage("Vonal"))
 		{
-			chart.Series[seriesPos].Gallery = Gallery.Line;
+			chart.Series[seriesPos].Gallery = Gallery.Lines;
 		}
 		else if (Convert.ToString(seriesRow["SERIES_GALLERY"]) == Log.Instance.GetClientMessage("Vonal + terület"))
 		{
@@ -466,11 +466,11 @@ public class ChartForm : TabBase
 		}
 		else if (Convert.ToString(seriesRow["SERIES_GALLERY"]) == Log.Instance.GetClientMessage("Görbe"))
 		{
-			chart.Series[seriesPos].Gallery = Gallery.Spline;
+			chart.Series[seriesPos].Gallery = Gallery.Curve;
 		}
 		else if (Convert.ToString(seriesRow["SERIES_GALLERY"]) == Log.Instance.GetClientMessage("Görbe + terület"))
 		{
-			chart.Series[seriesPos].Gallery = Gallery.SplineArea;
+			chart.Series[seriesPos].Gallery = Gallery.CurveArea;
 		}
 		else if (Convert.ToString(seriesRow["SERIES_GALLERY"]) == Log.Instance.GetClientMessage("Henger"))
 		{
@@ -478,7 +478,7 @@ public class ChartForm : TabBase
 		}
 		else if (Convert.ToString(seriesRow["SERIES_GALLERY"]) == Log.Instance.GetClientMessage("Lépcső"))
 		{
-			chart.Series[seriesPos].Gallery = Gallery.StepLine;
+			chart.Series[seriesPos].Gallery = Gallery.Step;
 		}								
 
 		if (Convert.ToString(seriesRow["SERIES_MARKER"]) == Log.Instance.GetClientMessage("Nincs"))
@@ -487,11 +487,11 @@ public class ChartForm : TabBase
 		}
 		else if (Convert.ToString(seriesRow["SERIES_MARKER"]) == Log.Instance.GetClientMessage("Kör"))
 		{
-			chart.Series[seriesPos].MarkerShape = MarkerShape.Dot;
+			chart.Series[seriesPos].MarkerShape = MarkerShape.Circle;
 		}
 		else if (Convert.ToString(seriesRow["SERIES_MARKER"]) == Log.Instance.GetClientMessage("Kereszt"))
 		{
-			chart.Series[seriesPos].MarkerShape = MarkerShape.Plus;
+			chart.Series[seriesPos].MarkerShape = MarkerShape.Cross;
 		}
 		else if (Convert.ToString(seriesRow["SERIES_MARKER"]) == Log.Instance.GetClientMessage("Gyémánt"))
 		{
@@ -499,11 +499,11 @@ public class ChartForm : TabBase
 		}
 		else if (Convert.ToString(seriesRow["SERIES_MARKER"]) == Log.Instance.GetClientMessage("Víszintes vonal"))
 		{
-			chart.Series[seriesPos].MarkerShape = MarkerShape.LineHoriz;
+			chart.Series[seriesPos].MarkerShape = MarkerShape.HorizontalLine;
 		}
 		else if (Convert.ToString(seriesRow["SERIES_MARKER"]) == Log.Instance.GetClientMessage("Függőleges vonal"))
 		{
-			chart.Series[seriesPos].MarkerShape = MarkerShape.LineVert;
+			chart.Series[seriesPos].MarkerShape = MarkerShape.VerticalLine;
 		}
 		else if (Convert.ToString(seriesRow["SERIES_MARKER"]) == Log.Instance.GetClientMessage("Háromszög"))
 		{
@@ -511,7 +511,7 @@ public class ChartForm : TabBase
 		}
 		else if (Convert.ToString(seriesRow["SERIES_MARKER"]) == Log.Instance.GetClientMessage("Fordított háromszög"))
 		{
-			chart.Series[seriesPos].MarkerShape = MarkerShape.TriangleDown;
+			chart.Series[seriesPos].MarkerShape = MarkerShape.InvertedTriangle;
 		}
 		else if (Convert.ToString(seriesRow["SERIES_MARKER"]) == Log.Instance.GetClientMessage("Márvány"))
 		{
@@ -519,7 +519,7 @@ public class ChartForm : TabBase
 		}
 		else if (Convert.ToString(seriesRow["SERIES_MARKER"]) == Log.Instance.GetClientMessage("Négyzet"))
 		{
-			chart.Series[seriesPos].MarkerShape = MarkerShape.Cube;
+			chart.Series[seriesPos].MarkerShape = MarkerShape.Rect;
 		}
 		else if (Convert.ToString(seriesRow["SERIES_MARKER"]) == Log.Instance.GetClientMessage("X"))
 		{
@@ -840,7 +840,7 @@ public class ChartForm : TabBase
 			this.chart.AxisX.TextColor = System.Drawing.SystemColors.ControlText;
 			this.chart.AxisY.TextColor = System.Drawing.SystemColors.ControlText;
 			this.chart.AxisY2.TextColor = System.Drawing.SystemColors.ControlText;
-			this.chart.BorderEffect = BorderEffect.Raised;
+			this.chart.BorderEffect = BorderEffect.Emboss;
 			this.chart.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.chart.Location = new System.Drawing.Point(0, 0);
 			this.chart.Name = "chart";
