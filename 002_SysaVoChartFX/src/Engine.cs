@@ -292,6 +292,7 @@ namespace SysaVo.ChartFX
 		internal DataArray alv = new DataArray();
 		internal DataArray ini = new DataArray();
 		internal object[] labels = new object[0];
+		internal string[] names = new string[0];
 
 		public Basics.IDataArrayEx Values { get { return this.values; } }
 		public Basics.IDataArrayEx XValues { get { return this.alv; } }

@@ -545,9 +545,9 @@ namespace Calmelix.Core.Controls
             else if (Convert.ToString(seriesRow["SERIES_MARKER"]) == Log.Instance.GetClientMessage("Gyémánt"))
                 chart.Series[seriesPos].MarkerShape = MarkerShape.Diamond;
             else if (Convert.ToString(seriesRow["SERIES_MARKER"]) == Log.Instance.GetClientMessage("Víszintes vonal"))
-                chart.Series[seriesPos].MarkerShape = MarkerShape.VerticalLine;
-            else if (Convert.ToString(seriesRow["SERIES_MARKER"]) == Log.Instance.GetClientMessage("Függőleges vonal"))
                 chart.Series[seriesPos].MarkerShape = MarkerShape.HorizontalLine;
+            else if (Convert.ToString(seriesRow["SERIES_MARKER"]) == Log.Instance.GetClientMessage("Függőleges vonal"))
+                chart.Series[seriesPos].MarkerShape = MarkerShape.VerticalLine;
             else if (Convert.ToString(seriesRow["SERIES_MARKER"]) == Log.Instance.GetClientMessage("Háromszög"))
                 chart.Series[seriesPos].MarkerShape = MarkerShape.Triangle;
             else if (Convert.ToString(seriesRow["SERIES_MARKER"]) == Log.Instance.GetClientMessage("Fordított háromszög"))
