@@ -25,7 +25,7 @@ namespace Xceed.SmartUI
   [Description( "Represents any SmartItem and exposes properties and methods that allow their manipulation." )]
   [TypeConverter( "Xceed.SmartUI.Design.SmartItemTypeConverter, Xceed.SmartUI.Design, Version=3.1.108.0, Culture=neutral, PublicKeyToken=ba83ff368b7563c6" )]
   [DesignerCategory( "" )]
-  public abstract class SmartItem : Component
+  public abstract partial class SmartItem : Component
   {
     #region Internal event handlers declarations
 

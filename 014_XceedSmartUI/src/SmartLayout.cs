@@ -383,7 +383,7 @@ namespace Xceed.SmartUI
 				// its own hit test, in item coordinates, finds something.
 				if( smartItem.Bounds.Contains( point ) && ( smartItem.ClickHereItem ||
 					smartItem.DesignTimeSelected ||
-					smartItem.HitTest( point - new Size( smartItem.Bounds.Location ) ) != HitTestLocation.Nowhere ) )
+					smartItem.HitTest( point - new Size( smartItem.Bounds.Location ) ) != SmartItemSection.Nowhere ) )
 					return smartItem;
 
 				if( smartItem.Items.Count > 0 )

@@ -59,7 +59,7 @@ namespace Xceed.SmartUI.ScrollBars
 
 		protected override void PaintForeground( SmartItemPaintEventArgs e )
 		{
-			if( e.SmartPaint.UIStyle == UIStyle.Xceed || e.SmartPaint.UIStyle == UIStyle.Office2003 )
+			if( e.SmartPaint.UIStyle == UIStyle.UIStyle.Xceed || e.SmartPaint.UIStyle == UIStyle.UIStyle.Office2003 )
 			{
 				this.DrawScrollBarPart( "Scroll" + m_buttonType.ToString( CultureInfo.InvariantCulture ) + "Button", e.SmartPaint );
 				return;

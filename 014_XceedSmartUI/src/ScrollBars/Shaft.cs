@@ -19,7 +19,7 @@ namespace Xceed.SmartUI.ScrollBars
 
 		protected override void PaintForeground( SmartItemPaintEventArgs e )
 		{
-			if( e.SmartPaint.UIStyle == UIStyle.Xceed || e.SmartPaint.UIStyle == UIStyle.Office2003 )
+			if( e.SmartPaint.UIStyle == UIStyle.UIStyle.Xceed || e.SmartPaint.UIStyle == UIStyle.UIStyle.Office2003 )
 			{
 				string themePart = "ScrollShaft";
 				// Up and Down shafts belong to a vertical bar and take the vertical theme parts;

@@ -86,7 +86,7 @@ namespace Xceed.SmartUI.ScrollBars
 		
 		protected override void PaintForeground( SmartItemPaintEventArgs e )
 		{
-			if( e.SmartPaint.UIStyle == UIStyle.Xceed || e.SmartPaint.UIStyle == UIStyle.Office2003 )
+			if( e.SmartPaint.UIStyle == UIStyle.UIStyle.Xceed || e.SmartPaint.UIStyle == UIStyle.UIStyle.Office2003 )
 			{
 				string themePart = "ScrollThumb";
 				// Only Up marks a vertical thumb; any other type paints as horizontal.

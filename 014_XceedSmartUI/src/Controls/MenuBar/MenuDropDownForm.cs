@@ -1,0 +1,26 @@
+// MenuDropDownForm: the drop-down of menu items (MainMenuItem, PopupMenuItem, and the tool bar's
+// MenuTool and ComboBoxTool). It opens below its item, or to the right of an item that is itself
+// in a drop-down.
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using Xceed.SmartUI.Forms;
+
+namespace Xceed.SmartUI.Controls.MenuBar
+{
+   internal class MenuDropDownForm : DropDownForm
+   {
+      public MenuDropDownForm( Form parentForm, SmartItem item )
+         : base( parentForm, item )
+      {
+      }
+
+      protected override Point GetFormLocation( Rectangle anchorRectangle, Size size )
+      {
+         if( this.SmartItem.ParentSmartControl is SubSmartControl )
+            return new Point( anchorRectangle.Right, anchorRectangle.Top - 1 );
+
+         return new Point( anchorRectangle.Left, anchorRectangle.Bottom );
+      }
+   }
+}
