@@ -127,16 +127,30 @@ namespace Xceed.SmartUI
       #region Mouse Tracking
 
       /// <summary>
-      /// The item under the mouse becomes the mouse-over item and shows its cursor. The item being
-      /// pressed, if any, otherwise the item under the mouse, gets the move.
+      /// The item under the mouse becomes the mouse-over item and shows its cursor; the items that
+      /// gain or lose the mouse are measured again (they may use OverFont) and repainted. The item
+      /// being pressed, if any, otherwise the item under the mouse, gets the move.
       /// </summary>
       protected override void OnMouseMove( MouseEventArgs e )
       {
          Point point = new Point( e.X, e.Y );
          SmartItem smartItem = m_smartItems.GetSmartItemAtPoint( point );
+         SmartItem previousSmartItem = this.GetMouseOverSmartItem( );
 
          this.SetMouseOverSmartItem( smartItem );
          this.SetTempCursor( ( smartItem != null ) ? smartItem.Cursor : null );
+
+         if( smartItem != previousSmartItem )
+         {
+            foreach( SmartItem changedSmartItem in new SmartItem[ ] { previousSmartItem, smartItem } )
+            {
+               if( changedSmartItem != null )
+               {
+                  changedSmartItem.CalculateIdealSize( );
+                  changedSmartItem.Refresh( );
+               }
+            }
+         }
 
          if( point != m_previousMouseMovePoint )
          {

@@ -224,7 +224,7 @@ namespace Xceed.SmartUI
 
 		protected void SetSizeForDrawingSmartItems( Size size )
 		{
-			m_sizeForDrawingSmartItems = size;
+			m_sizeNeededForDrawingSmartItems = size;
 		}
 
 		/// <summary>

@@ -19,10 +19,15 @@ namespace Xceed.SmartUI.Forms
          this.StartPosition = FormStartPosition.Manual;
          this.Padding = new Padding( 1 );
 
+         // An MDI child cannot own a top-level form; its MDI parent does.
          if( parentForm != null )
          {
-            this.Owner = parentForm;
+            this.Owner = ( parentForm.TopLevelControl as Form != null ) ? (Form)parentForm.TopLevelControl : parentForm;
          }
+
+         // The form starts empty, so the items are first laid out at their own width, which then
+         // sizes the form.
+         this.ClientSize = new Size( this.Padding.Horizontal, this.Padding.Vertical );
 
          m_smartControl = item.CreateSubSmartControl( );
          m_smartControl.Dock = DockStyle.Fill;

@@ -30,8 +30,17 @@ namespace Xceed.SmartUI.Controls.StatusBar
          }
       }
 
+      /// <summary>
+      /// The clock stops for good once the status bar holding it is disposed.
+      /// </summary>
       private void Timer_Tick( object sender, EventArgs e )
       {
+         if( this.ParentSmartControl != null && this.ParentSmartControl.IsDisposed )
+         {
+            m_timer.Stop( );
+            return;
+         }
+
          this.Text = DateTime.Now.ToString( m_format );
       }
 
