@@ -161,6 +161,42 @@ namespace Xceed.SmartUI
          base.OnMouseMove( e );
       }
 
+      private const int WM_LBUTTONDOWN = 0x0201;
+
+      /// <summary>
+      /// Windows Forms under Mono selects a control (Select( true, true )) when the left button goes
+      /// down on it, before OnMouseDown; on Windows the control itself decides, in OnMouseDown
+      /// (GainFocusOnMouseDown). That Select would select the first item and scroll it into view,
+      /// moving other items under the mouse. So the control is not selectable while the press is
+      /// handled, and the pressed item is selected afterwards, as OnMouseDown does on Windows.
+      /// </summary>
+      protected override void WndProc( ref Message m )
+      {
+         if( m.Msg != WM_LBUTTONDOWN || !this.GetStyle( ControlStyles.Selectable ) )
+         {
+            base.WndProc( ref m );
+            return;
+         }
+
+         this.SetStyle( ControlStyles.Selectable, false );
+
+         try
+         {
+            base.WndProc( ref m );
+         }
+         finally
+         {
+            this.SetStyle( ControlStyles.Selectable, true );
+         }
+
+         SmartItem downSmartItem = m_downSmartItemInternal;
+
+         if( downSmartItem != null && this.Enabled && downSmartItem.CanBeSelected && !m_smartDesignMode && this.CanSelect )
+         {
+            downSmartItem.Selected = true;
+         }
+      }
+
       protected override void OnMouseLeave( EventArgs e )
       {
          this.SetMouseOverSmartItem( null );

@@ -22,7 +22,8 @@ namespace Xceed.SmartUI.Forms
          // An MDI child cannot own a top-level form; its MDI parent does.
          if( parentForm != null )
          {
-            this.Owner = ( parentForm.TopLevelControl as Form != null ) ? (Form)parentForm.TopLevelControl : parentForm;
+            Form topLevelForm = parentForm.TopLevelControl as Form;
+            this.Owner = ( topLevelForm != null ) ? topLevelForm : parentForm;
          }
 
          // The form starts empty, so the items are first laid out at their own width, which then
