@@ -5,11 +5,29 @@ using System.Drawing;
 
 namespace Xceed.SmartUI
 {
+   internal abstract class ItemsLayout : SmartLayout
+   {
+      /// <summary>
+      /// Stores the size the items need; when it changes, the collection's scroll bars follow.
+      /// </summary>
+      protected void SetSizeNeeded( Size size )
+      {
+         bool changed = ( size != this.SizeNeededForDrawingSmartItems );
+
+         this.SetSizeForDrawingSmartItems( size );
+
+         if( changed && this.SmartItems != null )
+         {
+            this.SmartItems.UpdateScrollBars( );
+         }
+      }
+   }
+
    /// <summary>
    /// Items from left to right at their ideal width, centred in the height; items with
    /// FitWidthToLayout share the width left over, items with FitHeightToLayout take the full height.
    /// </summary>
-   internal class HorizontalItemsLayout : SmartLayout
+   internal class HorizontalItemsLayout : ItemsLayout
    {
       public HorizontalItemsLayout( int spacing )
       {
@@ -58,7 +76,7 @@ namespace Xceed.SmartUI
             x += width + m_spacing;
          }
 
-         this.SetSizeForDrawingSmartItems( new Size( Math.Max( 0, x - m_spacing ), bottom ) );
+         this.SetSizeNeeded( new Size( Math.Max( 0, x - m_spacing ), bottom ) );
       }
 
       private int m_spacing;
@@ -68,7 +86,7 @@ namespace Xceed.SmartUI
    /// Items from top to bottom at their ideal height, each followed by its own child items (laid
    /// out below it, unless it drops them down). Items with FitWidthToLayout take the full width.
    /// </summary>
-   internal class VerticalItemsLayout : SmartLayout
+   internal class VerticalItemsLayout : ItemsLayout
    {
       public VerticalItemsLayout( int spacing )
       {
@@ -105,7 +123,7 @@ namespace Xceed.SmartUI
             }
          }
 
-         this.SetSizeForDrawingSmartItems( new Size( right, y ) );
+         this.SetSizeNeeded( new Size( right, y ) );
       }
 
       private int m_spacing;

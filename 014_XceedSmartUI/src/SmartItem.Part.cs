@@ -27,8 +27,17 @@ namespace Xceed.SmartUI
          }
       }
 
+      /// <summary>
+      /// The layout moved or resized the item: the control is repainted (the area the item left
+      /// included) and the item reports its new bounds.
+      /// </summary>
       internal void OnSmartItemResized( EventArgs e )
       {
+         if( this.ParentSmartControl != null )
+         {
+            this.ParentSmartControl.Invalidate( );
+         }
+
          m_updatingBounds = true;
 
          try

@@ -95,14 +95,6 @@ namespace Xceed.SmartUI
          }
       }
 
-      public bool ShowKeyboardCues
-      {
-         get
-         {
-            return m_showKeyboardCues;
-         }
-      }
-
       public void SetShowFocusCues( )
       {
          m_showFocusCues = true;
@@ -118,14 +110,6 @@ namespace Xceed.SmartUI
          get
          {
             return m_graphics;
-         }
-      }
-
-      internal Theme Theme
-      {
-         get
-         {
-            return m_theme;
          }
       }
 
