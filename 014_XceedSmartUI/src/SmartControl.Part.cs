@@ -37,8 +37,8 @@ namespace Xceed.SmartUI
 
       private void WireEvents( )
       {
-         this.ParentChanged += new EventHandler( this.SmartControl_ParentChanged );
-         this.Disposed += new EventHandler( this.SmartControl_ParentChanged );
+         this.ParentChanged += new EventHandler( this.SmartControl_FormChanged );
+         this.Disposed += new EventHandler( this.SmartControl_FormChanged );
       }
 
       #endregion Constructors
@@ -51,7 +51,7 @@ namespace Xceed.SmartUI
          this.AttachParentForm( );
       }
 
-      private void SmartControl_ParentChanged( object sender, EventArgs e )
+      private void SmartControl_FormChanged( object sender, EventArgs e )
       {
          this.AttachParentForm( );
       }

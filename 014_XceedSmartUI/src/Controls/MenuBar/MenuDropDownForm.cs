@@ -1,6 +1,6 @@
 // MenuDropDownForm: the drop-down of menu items (MainMenuItem, PopupMenuItem, and the tool bar's
-// MenuTool and ComboBoxTool). It opens below its item, or to the right of an item that is itself
-// in a drop-down.
+// MenuTool and ComboBoxTool). It opens below its item (right-aligned for a combo box), or to the
+// right of an item that is itself in a drop-down.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -19,6 +19,10 @@ namespace Xceed.SmartUI.Controls.MenuBar
       {
          if( this.SmartItem.ParentSmartControl is SubSmartControl )
             return new Point( anchorRectangle.Right, anchorRectangle.Top - 1 );
+
+         // A combo box's list opens under its box, which ends the item.
+         if( this.SmartItem is ToolBar.ComboBoxTool )
+            return new Point( anchorRectangle.Right - size.Width, anchorRectangle.Bottom );
 
          return new Point( anchorRectangle.Left, anchorRectangle.Bottom );
       }
