@@ -28,64 +28,106 @@ namespace Xceed.Grid
 		public Color BackColor
 		{
 			get { return backColor; }
-			set { backColor = value; Invalidate(); }
+			set { if (backColor != value) { backColor = value; Invalidate(); } }
 		}
 
 		public Color ForeColor
 		{
 			get { return foreColor; }
-			set { foreColor = value; Invalidate(); }
+			set { if (foreColor != value) { foreColor = value; Invalidate(); } }
 		}
 
 		public Font Font
 		{
 			get { return font; }
-			set { font = value; Invalidate(); }
+			set { if (!Equals(font, value)) { font = value; InvalidateLayout(); } }
 		}
 
 		public bool Visible
 		{
 			get { return visible; }
-			set { visible = value; Invalidate(); }
+			set { if (visible != value) { visible = value; InvalidateLayout(); } }
 		}
 
 		public bool ReadOnly
 		{
 			get { return readOnly; }
-			set { readOnly = value; }
+			set { if (readOnly != value) { readOnly = value; Invalidate(); } }
 		}
 
 		public HorizontalAlignment HorizontalAlignment
 		{
 			get { return horizontalAlignment; }
-			set { horizontalAlignment = value; Invalidate(); }
+			set { if (horizontalAlignment != value) { horizontalAlignment = value; Invalidate(); } }
 		}
 
 		public VerticalAlignment VerticalAlignment
 		{
 			get { return verticalAlignment; }
-			set { verticalAlignment = value; Invalidate(); }
+			set { if (verticalAlignment != value) { verticalAlignment = value; Invalidate(); } }
 		}
 
 		/// <summary>The element's area in its own coordinates; empty when it is not displayed.</summary>
 		public Rectangle ClientRectangle
 		{
-			get { return Rectangle.Empty; }
+			get
+			{
+				Rectangle bounds = DisplayBounds;
+				return bounds.IsEmpty ? Rectangle.Empty : new Rectangle(Point.Empty, bounds.Size);
+			}
 		}
 
+		/// <summary>Converts a point of the element's own coordinates to screen coordinates.</summary>
 		public Point PointToScreen(Point point)
 		{
-			return point;
+			if (grid == null)
+				return point;
+			Rectangle bounds = DisplayBounds;
+			return grid.PointToScreen(new Point(bounds.X + point.X, bounds.Y + point.Y));
 		}
 
 		public event EventHandler DoubleClick;
 
+		/// <summary>Where the element is drawn, in the grid's client coordinates (empty when not shown).</summary>
+		internal virtual Rectangle DisplayBounds
+		{
+			get { return Rectangle.Empty; }
+		}
+
+		internal void RaiseDoubleClick()
+		{
+			EventHandler handler = DoubleClick;
+			if (handler != null)
+				handler(this, EventArgs.Empty);
+		}
+
+		/// <summary>Copies the settings and the DoubleClick handlers of a template element.</summary>
+		internal void CopyVisual(VisualGridElement template)
+		{
+			backColor = template.backColor;
+			foreColor = template.foreColor;
+			font = template.font;
+			visible = template.visible;
+			readOnly = template.readOnly;
+			horizontalAlignment = template.horizontalAlignment;
+			verticalAlignment = template.verticalAlignment;
+			DoubleClick = template.DoubleClick;
+		}
+
 		internal void Invalidate()
 		{
+			if (grid != null)
+				grid.InvalidateGrid();
+		}
+
+		internal void InvalidateLayout()
+		{
+			if (grid != null)
+				grid.InvalidateLayout();
 		}
 	}
 
-	/// <summary>A set of visual settings (the alternating data row styles of CSDataGrid).</summary>
+	/// <summary>A set of visual settings (for example the alternating data row styles).</summary>
 	public class VisualGridElementStyle
 	{
 		private Color backColor = Color.Empty;

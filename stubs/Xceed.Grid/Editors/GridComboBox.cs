@@ -6,6 +6,10 @@ using System.Windows.Forms;
 
 namespace Xceed.Grid.Editors
 {
+	/// <summary>
+	/// A combo box that edits (and shows) a cell: the cell holds the ValueMember of the item, the
+	/// item's DisplayMember is shown.
+	/// </summary>
 	public class GridComboBox : ComboBox, ICellEditor
 	{
 		private ContentAlignment imageAlign = ContentAlignment.MiddleLeft;
@@ -22,12 +26,32 @@ namespace Xceed.Grid.Editors
 
 		void ICellEditor.SetControlValue(object value, IFormatProvider customFormatProvider)
 		{
-			SelectedValue = value;
+			if (value == null || value == DBNull.Value)
+			{
+				SelectedIndex = -1;
+				return;
+			}
+			if (DataSource != null && !string.IsNullOrEmpty(ValueMember))
+			{
+				// The cell's value may be of another number type than the list's values.
+				SelectedIndex = GridControl.IndexOfValue(this, value);
+				return;
+			}
+			int index = Items.IndexOf(value);
+			if (index < 0)
+				index = FindStringExact(Convert.ToString(value, customFormatProvider));
+			SelectedIndex = index;
+			if (index < 0 && DropDownStyle != ComboBoxStyle.DropDownList)
+				Text = Convert.ToString(value, customFormatProvider);
 		}
 
 		object ICellEditor.GetControlValue()
 		{
-			return SelectedValue;
+			if (DataSource != null && !string.IsNullOrEmpty(ValueMember))
+				return SelectedIndex < 0 ? DBNull.Value : (SelectedValue ?? DBNull.Value);
+			if (SelectedItem != null)
+				return SelectedItem;
+			return DropDownStyle == ComboBoxStyle.DropDownList || Text.Length == 0 ? (object)DBNull.Value : Text;
 		}
 	}
 }

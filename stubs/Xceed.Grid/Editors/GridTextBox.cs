@@ -5,6 +5,7 @@ using System.Windows.Forms;
 
 namespace Xceed.Grid.Editors
 {
+	/// <summary>A text box that edits a cell: the value is shown as text and read back as text.</summary>
 	public class GridTextBox : TextBox, ICellEditor
 	{
 		public GridTextBox()
@@ -18,7 +19,12 @@ namespace Xceed.Grid.Editors
 
 		void ICellEditor.SetControlValue(object value, IFormatProvider customFormatProvider)
 		{
-			Text = value == null || value == DBNull.Value ? string.Empty : Convert.ToString(value, customFormatProvider);
+			if (value == null || value == DBNull.Value)
+				Text = string.Empty;
+			else if (value is DateTime && ((DateTime)value).TimeOfDay == TimeSpan.Zero)
+				Text = ((DateTime)value).ToString("d", customFormatProvider);
+			else
+				Text = Convert.ToString(value, customFormatProvider);
 		}
 
 		object ICellEditor.GetControlValue()
