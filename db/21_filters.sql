@@ -2,13 +2,14 @@
 -- stored and interpreted here. T_FILTER_TYPES tells per filter type the root element, the view
 -- whose rows a filter selects from, its key, the filterable columns (COLUMN_DEFINITION_LIST,
 -- re-attached to every filter of the type) and the aggregates of the type's statistics.
--- Each part of the schema registers its own filter types (e.g. 23_partners.sql).
+-- Each part of the schema registers its own filter types (e.g. 22_partners.sql).
+-- Conventions: see 00_base.sql.
 -- Condition semantics (FILTER_CONDITION_TY): RANGE L_VALUE..H_VALUE (an empty or '#NULL' bound is
 -- open; dates 'yyyy.MM.dd' or a relative expression as F_TRANSLATE_DATE_STRING reads it), LIST
 -- (LIST_CONDITION/TEXT_TY/TEXT values), FILTER (the rows of the stored filter FILTER_ID, matched
 -- on that filter type's key); EXCLUDE 'Y' negates the condition.
 
-CREATE TABLE IF NOT EXISTS t_filter_types (
+CREATE TABLE t_filter_types (
 	filter_type        varchar(30) PRIMARY KEY,
 	root_element       varchar(40) NOT NULL,
 	base_view          varchar(60) NOT NULL,
@@ -17,13 +18,13 @@ CREATE TABLE IF NOT EXISTS t_filter_types (
 	statistics_select  text                  -- select list of the aggregates, NULL: COUNT(*)
 );
 
-CREATE SEQUENCE IF NOT EXISTS filters_seq;
+CREATE SEQUENCE filters_seq;
 
-CREATE TABLE IF NOT EXISTS filters (
-	filter_id           numeric PRIMARY KEY DEFAULT nextval('filters_seq'),
-	filter_type         varchar(30) NOT NULL REFERENCES t_filter_types,
+CREATE TABLE filters (
+	filter_id           bigint PRIMARY KEY DEFAULT nextval('filters_seq'),
+	filter_type         varchar(30) NOT NULL REFERENCES t_filter_types ON UPDATE CASCADE,
 	filter_name         varchar(200),
-	creator_employee_id numeric,
+	creator_employee_id bigint REFERENCES employees ON DELETE CASCADE,
 	filter              text NOT NULL,
 	is_temporary        char(1) NOT NULL DEFAULT 'N',
 	is_chart_built_on   char(1) NOT NULL DEFAULT 'N',
@@ -36,18 +37,18 @@ CREATE TABLE IF NOT EXISTS filters (
 );
 
 -- The client's XML (it may carry an encoding="utf-16" declaration) as an xml value.
-CREATE OR REPLACE FUNCTION f_filter_doc(p_filter_xml text) RETURNS xml
+CREATE FUNCTION f_filter_doc(p_filter_xml text) RETURNS xml
 LANGUAGE sql IMMUTABLE AS $$
 	SELECT xmlparse(document regexp_replace(p_filter_xml, '^\s*<\?xml[^>]*\?>', ''))
 $$;
 
-CREATE OR REPLACE FUNCTION f_xml_text(p_node xml, p_path text) RETURNS text
+CREATE FUNCTION f_xml_text(p_node xml, p_path text) RETURNS text
 LANGUAGE sql IMMUTABLE AS $$
 	SELECT (xpath(CASE WHEN p_path LIKE '/%' THEN p_path ELSE '/*/' || p_path END || '/text()', p_node))[1]::text
 $$;
 
 -- The column definition of a filter type's column (NULL when the type has no such column).
-CREATE OR REPLACE FUNCTION f_filter_column_definition(p_filter_type text, p_column_name text) RETURNS xml
+CREATE FUNCTION f_filter_column_definition(p_filter_type text, p_column_name text) RETURNS xml
 LANGUAGE sql STABLE AS $$
 	SELECT d
 	FROM t_filter_types t,
@@ -59,7 +60,7 @@ $$;
 -- Relative dates: 'YYYY:MM:DD', 'YYYY:MM' (first of the month), 'YYYY' (first of the year); a part
 -- is the reference date's own (YYYY, MM, DD) or a number; a trailing +n / -n moves by n units of
 -- the last part (days, months, years). The reference date is today when NULL.
-CREATE OR REPLACE FUNCTION f_translate_date_string(p_expression text, p_reference_date timestamp DEFAULT NULL)
+CREATE FUNCTION f_translate_date_string(p_expression text, p_reference_date timestamp DEFAULT NULL)
 RETURNS timestamp
 LANGUAGE plpgsql STABLE AS $$
 DECLARE
@@ -94,22 +95,22 @@ BEGIN
 		result := result + make_interval(years => shift);
 	END IF;
 	RETURN result;
-END;
+END
 $$;
 
 -- A date bound of a condition: 'yyyy.MM.dd' or a relative expression.
-CREATE OR REPLACE FUNCTION f_filter_date(p_value text) RETURNS date
+CREATE FUNCTION f_filter_date(p_value text) RETURNS date
 LANGUAGE plpgsql STABLE AS $$
 BEGIN
 	IF p_value ~ '^\s*\d{4}\.\s*\d{1,2}\.\s*\d{1,2}\.?\s*$' THEN
 		RETURN to_date(replace(p_value, ' ', ''), 'YYYY.MM.DD');
 	END IF;
 	RETURN f_translate_date_string(p_value, NULL)::date;
-END;
+END
 $$;
 
 -- The SELECT a filter stands for: the rows of its type's view that meet every condition.
-CREATE OR REPLACE FUNCTION f_filter_sql(p_filter_type text, p_filter_xml text, p_depth int DEFAULT 0)
+CREATE FUNCTION f_filter_sql(p_filter_type text, p_filter_xml text, p_depth int DEFAULT 0)
 RETURNS text
 LANGUAGE plpgsql STABLE AS $$
 DECLARE
@@ -188,11 +189,11 @@ BEGIN
 
 	RETURN format('SELECT %I.* FROM %I %I', lower(alias), lower(ft.base_view), lower(alias))
 		|| CASE WHEN cardinality(parts) > 0 THEN ' WHERE ' || array_to_string(parts, ' AND ') ELSE '' END;
-END;
+END
 $$;
 
 -- A new, empty filter of the type with its column definitions (DataLayer.CreateFilter).
-CREATE OR REPLACE FUNCTION f_create_filter(p_filter_type text) RETURNS text
+CREATE FUNCTION f_create_filter(p_filter_type text) RETURNS text
 LANGUAGE plpgsql STABLE AS $$
 DECLARE
 	ft t_filter_types;
@@ -204,12 +205,12 @@ BEGIN
 	RETURN format('<%s><FILTER_ID>0</FILTER_ID><FILTER_NAME></FILTER_NAME><FILTER_TYPE>%s</FILTER_TYPE>'
 		|| '<DEFAULT_CLIENTVIEW></DEFAULT_CLIENTVIEW><CREATOR_EMPLOYEE_ID>%s</CREATOR_EMPLOYEE_ID>'
 		|| '<PROJECT_HIERARCHY_METHOD>0</PROJECT_HIERARCHY_METHOD>%s<COLUMN_CONDITION_LIST></COLUMN_CONDITION_LIST></%s>',
-		ft.root_element, ft.filter_type, coalesce(f_get_employee_id(), 0), ft.column_definitions, ft.root_element);
-END;
+		ft.root_element, ft.filter_type, coalesce(f_current_employee_id(), 0), ft.column_definitions, ft.root_element);
+END
 $$;
 
 -- The stored filter XML with its type's column definitions put back in.
-CREATE OR REPLACE FUNCTION f_filter_with_definitions(p_filter_type text, p_filter_xml text) RETURNS text
+CREATE FUNCTION f_filter_with_definitions(p_filter_type text, p_filter_xml text) RETURNS text
 LANGUAGE sql STABLE AS $$
 	SELECT regexp_replace(
 		regexp_replace(regexp_replace(p_filter_xml, '^\s*<\?xml[^>]*\?>', ''), '<COLUMN_DEFINITION_LIST>.*</COLUMN_DEFINITION_LIST>|<COLUMN_DEFINITION_LIST\s*/>', '', 's'),
@@ -217,7 +218,7 @@ LANGUAGE sql STABLE AS $$
 	FROM t_filter_types t WHERE t.filter_type = p_filter_type
 $$;
 
-CREATE OR REPLACE FUNCTION f_get_filter_xml(p_filter_id numeric, OUT p_filter_xml text, OUT p_filter_type text)
+CREATE FUNCTION f_get_filter_xml(p_filter_id numeric, OUT p_filter_xml text, OUT p_filter_type text)
 LANGUAGE plpgsql STABLE AS $$
 BEGIN
 	SELECT f_filter_with_definitions(f.filter_type, f.filter), f.filter_type
@@ -226,11 +227,11 @@ BEGIN
 	IF NOT FOUND THEN
 		RAISE EXCEPTION 'ORA-20014: The filter does not exist: %', p_filter_id;
 	END IF;
-END;
+END
 $$;
 
 -- The XML as stored: FILTER_ID set to the stored id, without column definitions.
-CREATE OR REPLACE FUNCTION f_filter_for_storage(p_filter_xml text, p_filter_id numeric) RETURNS text
+CREATE FUNCTION f_filter_for_storage(p_filter_xml text, p_filter_id numeric) RETURNS text
 LANGUAGE sql IMMUTABLE AS $$
 	SELECT regexp_replace(
 		regexp_replace(regexp_replace(p_filter_xml, '^\s*<\?xml[^>]*\?>', ''), '<COLUMN_DEFINITION_LIST>.*</COLUMN_DEFINITION_LIST>|<COLUMN_DEFINITION_LIST\s*/>', '', 's'),
@@ -238,7 +239,7 @@ LANGUAGE sql IMMUTABLE AS $$
 $$;
 
 -- Inserts (FILTER_ID not positive or not stored yet) or updates the filter; returns its id.
-CREATE OR REPLACE FUNCTION f_save_filter(p_filter_type text, p_filter_xml text, p_is_favorite text, p_is_ondashboard text)
+CREATE FUNCTION f_save_filter(p_filter_type text, p_filter_xml text, p_is_favorite text, p_is_ondashboard text)
 RETURNS numeric
 LANGUAGE plpgsql AS $$
 DECLARE
@@ -249,68 +250,71 @@ BEGIN
 	PERFORM f_filter_sql(p_filter_type, p_filter_xml);
 	UPDATE filters SET filter_name = name, filter = f_filter_for_storage(p_filter_xml, id),
 		filter_favorite = coalesce(p_is_favorite, 'N'), is_ondashboard = coalesce(p_is_ondashboard, 'N'), is_temporary = 'N'
-	WHERE filter_id = id AND id > 0;
+	WHERE filter_id = id AND id > 0 AND creator_employee_id = f_current_employee_id();
 	IF NOT FOUND THEN
 		id := nextval('filters_seq');
 		INSERT INTO filters (filter_id, filter_type, filter_name, creator_employee_id, filter, filter_favorite, is_ondashboard)
-		VALUES (id, p_filter_type, name, f_get_employee_id(), f_filter_for_storage(p_filter_xml, id),
+		VALUES (id, p_filter_type, name, f_current_employee_id(), f_filter_for_storage(p_filter_xml, id),
 			coalesce(p_is_favorite, 'N'), coalesce(p_is_ondashboard, 'N'));
 	END IF;
 	RETURN id;
-END;
+END
 $$;
 
-CREATE OR REPLACE PROCEDURE p_delete_filter(p_filter_id numeric)
+CREATE FUNCTION p_delete_filter(p_filter_id numeric)
+RETURNS void
 LANGUAGE plpgsql AS $$
 BEGIN
-	DELETE FROM filters WHERE filter_id = p_filter_id;
-END;
+	DELETE FROM filters WHERE filter_id = p_filter_id AND creator_employee_id = f_current_employee_id();
+END
 $$;
 
-CREATE OR REPLACE PROCEDURE p_save_filter_on_dashboard(p_filter_id numeric, p_is_ondashboard text)
+CREATE FUNCTION p_save_filter_on_dashboard(p_filter_id numeric, p_is_ondashboard text)
+RETURNS void
 LANGUAGE plpgsql AS $$
 BEGIN
-	UPDATE filters SET is_ondashboard = p_is_ondashboard WHERE filter_id = p_filter_id;
-END;
+	UPDATE filters SET is_ondashboard = p_is_ondashboard
+	WHERE filter_id = p_filter_id AND creator_employee_id = f_current_employee_id();
+END
 $$;
 
 -- An unsaved filter kept for the session's charts; returns its id.
-CREATE OR REPLACE FUNCTION f_insert_temporary_filter(p_filter_type text, p_filter_xml text) RETURNS numeric
+CREATE FUNCTION f_insert_temporary_filter(p_filter_type text, p_filter_xml text) RETURNS numeric
 LANGUAGE plpgsql AS $$
 DECLARE
 	id numeric := nextval('filters_seq');
 BEGIN
 	PERFORM f_filter_sql(p_filter_type, p_filter_xml);
 	INSERT INTO filters (filter_id, filter_type, filter_name, creator_employee_id, filter, is_temporary)
-	VALUES (id, p_filter_type, f_xml_text(f_filter_doc(p_filter_xml), '/*/FILTER_NAME'), f_get_employee_id(),
+	VALUES (id, p_filter_type, f_xml_text(f_filter_doc(p_filter_xml), '/*/FILTER_NAME'), f_current_employee_id(),
 		f_filter_for_storage(p_filter_xml, id), 'Y');
 	RETURN id;
-END;
+END
 $$;
 
 -- The rows the filter selects.
-CREATE OR REPLACE PROCEDURE p_get_filter_result(p_filter_type text, p_filter_xml text, INOUT p_cursor refcursor DEFAULT NULL)
+CREATE FUNCTION p_get_filter_result(p_filter_type text, p_filter_xml text, OUT p_cur refcursor)
 LANGUAGE plpgsql AS $$
 BEGIN
-	OPEN p_cursor FOR EXECUTE f_filter_sql(p_filter_type, p_filter_xml);
-END;
+	OPEN p_cur FOR EXECUTE f_filter_sql(p_filter_type, p_filter_xml);
+END
 $$;
 
 -- One row: the type's aggregates over the rows the filter selects.
-CREATE OR REPLACE PROCEDURE p_get_filter_statistics(p_filter_type text, p_filter_xml text, INOUT p_cursor refcursor DEFAULT NULL)
+CREATE FUNCTION p_get_filter_statistics(p_filter_type text, p_filter_xml text, OUT p_cur refcursor)
 LANGUAGE plpgsql AS $$
 DECLARE
 	stats text;
 BEGIN
 	SELECT coalesce(statistics_select, 'COUNT(*)') INTO stats FROM t_filter_types WHERE filter_type = p_filter_type;
-	OPEN p_cursor FOR EXECUTE 'SELECT ' || stats || ' FROM (' || f_filter_sql(p_filter_type, p_filter_xml) || ') b';
-END;
+	OPEN p_cur FOR EXECUTE 'SELECT ' || stats || ' FROM (' || f_filter_sql(p_filter_type, p_filter_xml) || ') b';
+END
 $$;
 
 -- Readable description with the tags Filter.GetFilterDescription renders: <fn> name, <ind1> one
 -- condition, <fc> column, <fd> value, <c> remark, <err> error. An error found is also kept for
 -- P_RAISE_DESCRIPTION_ERROR. Detail level 0 lists the conditions; above 0 the list values too.
-CREATE OR REPLACE FUNCTION f_get_filter_description(p_filter_type text, p_filter_xml text, p_detail_level numeric)
+CREATE FUNCTION f_get_filter_description(p_filter_type text, p_filter_xml text, p_detail_level numeric)
 RETURNS text
 LANGUAGE plpgsql AS $$
 DECLARE
@@ -363,11 +367,12 @@ BEGIN
 		result := coalesce(result, '') || E'\r\n' || format('<err>%s</err>', regexp_replace(SQLERRM, '^ORA-\d{5}: ', ''));
 	END;
 	RETURN result;
-END;
+END
 $$;
 
 -- Raises the error the last description found, if any.
-CREATE OR REPLACE PROCEDURE p_raise_description_error()
+CREATE FUNCTION p_raise_description_error()
+RETURNS void
 LANGUAGE plpgsql AS $$
 DECLARE
 	err text := nullif(current_setting('calmelix.description_error', true), '');
@@ -378,22 +383,22 @@ BEGIN
 		END IF;
 		RAISE EXCEPTION 'ORA-20016: %', err;
 	END IF;
-END;
+END
 $$;
 
 -- The user's filters; VX_SEC_FILTERS.FILTER_TYPE (SetViewParam) limits the type.
-CREATE OR REPLACE VIEW vx_sec_lazy_filters AS
+CREATE VIEW vx_sec_lazy_filters AS
 	SELECT f.filter_id, f.filter_name, f.filter_type, f.filter, f.is_chart_built_on, f.filter_favorite,
 		f.is_ondashboard AS filter_ondashboard
 	FROM filters f
 	WHERE f.is_temporary = 'N'
-		AND f.creator_employee_id = f_get_employee_id()
+		AND f.creator_employee_id = f_current_employee_id()
 		AND (f_view_param('VX_SEC_FILTERS', 'FILTER_TYPE') IS NULL OR f.filter_type = f_view_param('VX_SEC_FILTERS', 'FILTER_TYPE'));
 
-CREATE OR REPLACE VIEW vx_sec_filters AS
+CREATE VIEW vx_sec_filters AS
 	SELECT * FROM vx_sec_lazy_filters;
 
-CREATE OR REPLACE VIEW v_sec_filters_extendedprops AS
+CREATE VIEW v_sec_filters_extendedprops AS
 	SELECT f.filter_id, f.filter_type, f.priority, f.x_axis_option, f.y_axis_option, f.is_ondashboard
 	FROM filters f
-	WHERE f.is_temporary = 'N' AND f.creator_employee_id = f_get_employee_id();
+	WHERE f.is_temporary = 'N' AND f.creator_employee_id = f_current_employee_id();

@@ -192,12 +192,13 @@ namespace Calmelix.Core
 				selectCommand.CommandType = CommandType.Text;
 				dataAdapter = new OracleDataAdapter(selectCommand);
 
-				logonId = ExecuteFunction("F_INSERT_LOGON", OracleDbType.Decimal);
-				employeeId = Convert.ToInt32(ExecuteFunction("F_GET_EMPLOYEE_ID", OracleDbType.Decimal));
-				object commonUser = ExecuteFunction("F_GET_COMMON_USER", OracleDbType.Varchar2);
-				object commonPassword = ExecuteFunction("F_GET_COMMON_PASSWORD", OracleDbType.Varchar2);
-				userId_Common = commonUser == DBNull.Value ? null : commonUser.ToString();
-				password_Common = commonPassword == DBNull.Value ? null : commonPassword.ToString();
+				logonId = ExecuteFunction("F_LOGON", OracleDbType.Decimal);
+				employeeId = Convert.ToInt32(ExecuteFunction("F_CURRENT_EMPLOYEE_ID", OracleDbType.Decimal));
+				OracleParameter commonUser = Out(OracleDbType.Varchar2);
+				OracleParameter commonPassword = Out(OracleDbType.Varchar2);
+				ExecuteProcedure("F_GET_COMMON_LOGIN", commonUser, commonPassword);
+				userId_Common = commonUser.Value == DBNull.Value ? null : commonUser.Value.ToString();
+				password_Common = commonPassword.Value == DBNull.Value ? null : commonPassword.Value.ToString();
 				initialized = true;
 			}
 		}
@@ -253,8 +254,13 @@ namespace Calmelix.Core
 			ExecuteProcedure("P_REFRESH_LOGONS");
 		}
 
+		/// <summary>
+		/// The old password must be the one this connection logged in with.
+		/// </summary>
 		public void ChangeOwnPassword(string oldPassword, string newPassword)
 		{
+			if (oldPassword != password)
+				throw new ApplicationException("The old password is not correct.");
 			ExecuteProcedure("P_CHANGE_OWN_PASSWORD", oldPassword, newPassword);
 			password = newPassword;
 		}
@@ -589,10 +595,10 @@ namespace Calmelix.Core
 		{
 			try
 			{
-				object clientInfosXml = ExecuteFunction("F_GET_CLIENT_INFOS", OracleDbType.Varchar2);
+				object clientInfosXml = ExecuteFunction("F_GET_CLIENTINFOS_XML", OracleDbType.Varchar2);
 				ClientInfos.Deserialize(CreateXmlReader(clientInfosXml.ToString()));
 
-				object settingsXml = ExecuteFunction("F_GET_EMPLOYEE_SETTINGS_XML", OracleDbType.Varchar2);
+				object settingsXml = ExecuteFunction("F_GET_CLIENT_SETTINGS", OracleDbType.Varchar2);
 				if (settingsXml != DBNull.Value && settingsXml.ToString() != string.Empty)
 					Settings.Deserialize(CreateXmlReader(settingsXml.ToString()));
 				else if (Settings.Instance == null)
@@ -619,7 +625,7 @@ namespace Calmelix.Core
 
 		public void SaveAllSettingsToDatabase()
 		{
-			ExecuteProcedure("P_SAVE_EMPLOYEE_SETTINGS_XML", In(OracleDbType.Varchar2, Settings.Instance.ToString()));
+			ExecuteProcedure("P_SAVE_CLIENT_SETTINGS", In(OracleDbType.Varchar2, Settings.Instance.ToString()));
 		}
 
 		public void SaveSettings()
@@ -633,7 +639,7 @@ namespace Calmelix.Core
 		/// </summary>
 		public void LoadAsyncClientViews()
 		{
-			string clientViewsXml = ExecuteFunction("F_GET_CLIENT_VIEWS", OracleDbType.Varchar2).ToString();
+			string clientViewsXml = ExecuteFunction("F_GET_CLIENTVIEWS_XML", OracleDbType.Varchar2).ToString();
 			Thread thread = new Thread(delegate()
 			{
 				try
@@ -659,7 +665,7 @@ namespace Calmelix.Core
 			{
 				if (row.RowState != DataRowState.Modified)
 					continue;
-				ExecuteProcedure("P_SAVE_BUBBLE_MESSAGE_STATS", row["ERROR_ID"], row["DisplayCount"], row["TotalDisplaySec"], row["MaxDisplaySec"], row["NormalReadSec"], row["OrderValue"]);
+				ExecuteProcedure("P_SAVE_BUBBLE_MESSAGE_STATS", row["ERROR_ID"], row["DisplayCount"], row["TotalDisplaySec"], row["MaxDisplaySec"], row["ResultEventCount"], row["OrderValue"]);
 			}
 		}
 
