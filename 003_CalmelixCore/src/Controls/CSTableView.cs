@@ -144,20 +144,22 @@ namespace Calmelix.Core.Controls
 					lastHour = 17;
 				}
 
-				int width = keys.Count == 0 ? 100 : Math.Max(100, (listViewTable.ClientSize.Width - 60) / keys.Count);
+				int width = keys.Count == 0 ? 100 : Math.Max(100, (listViewTable.ClientSize.Width - 64 - SystemInformation.VerticalScrollBarWidth) / keys.Count);
 				listViewTable.Columns.Add(string.Empty, 60, HorizontalAlignment.Left);
 				foreach (string header in headers)
 				{
 					listViewTable.Columns.Add(header, width, HorizontalAlignment.Left);
 				}
 
+				// Schedules starting in the same hour and column get a line each: the hour's first
+				// line shows the hour, the lines below it stay blank in the hour column.
 				for (int hour = firstHour; hour <= lastHour; hour++)
 				{
-					string[] cells = new string[keys.Count + 1];
-					cells[0] = hour.ToString("00") + ":00";
-					for (int i = 1; i < cells.Length; i++)
+					ArrayList[] entries = new ArrayList[keys.Count];
+					int lines = 1;
+					for (int i = 0; i < keys.Count; i++)
 					{
-						cells[i] = string.Empty;
+						entries[i] = new ArrayList();
 					}
 					foreach (DataRow row in rows)
 					{
@@ -183,13 +185,24 @@ namespace Calmelix.Core.Controls
 							key = start.ToString("yyyy-MM-dd");
 							text = ServiceName(row["SERVICE_ID"]) + " (" + EmployeeName(row["EMPLOYEE_ID"]) + ")";
 						}
-						int column = keys.IndexOf(key) + 1;
-						if (column > 0)
+						int column = keys.IndexOf(key);
+						if (column >= 0)
 						{
-							cells[column] += (cells[column].Length == 0 ? string.Empty : "; ") + TimeText(row) + " " + text;
+							entries[column].Add(TimeText(row) + " " + text);
+							lines = Math.Max(lines, entries[column].Count);
 						}
 					}
-					listViewTable.Items.Add(new ListViewItem(cells));
+
+					for (int line = 0; line < lines; line++)
+					{
+						string[] cells = new string[keys.Count + 1];
+						cells[0] = line == 0 ? hour.ToString("00") + ":00" : string.Empty;
+						for (int i = 0; i < keys.Count; i++)
+						{
+							cells[i + 1] = line < entries[i].Count ? (string)entries[i][line] : string.Empty;
+						}
+						listViewTable.Items.Add(new ListViewItem(cells));
+					}
 				}
 			}
 			catch (Exception ex)
