@@ -200,6 +200,7 @@ namespace Calmelix.Core.Controls
 				if (node != null)
 				{
 					treeView.SelectedNode = node;
+					node.EnsureVisible();
 				}
 				else
 				{
