@@ -32,8 +32,11 @@ namespace Calmelix.Core
 		{
 			Hide,
 			Show,
-			Modal
+			Modal,
+			BySettings
 		}
+		// the old bubble window (TransparentForm) hides its bubble when it loses the focus
+		public static bool BubblesAutoHide = true;
 
 		#region Window Scroll Windows Features
 		
@@ -2020,7 +2023,12 @@ namespace Calmelix.Core
 			return ManifestForm(formType,assemblyName,show,false,args);
 		}
 
-		public object ManifestForm(String formType, String assemblyName, bool show, bool openMore, Object[] args)
+		public object ManifestForm(String formType, String assemblyName)
+		{
+			return ManifestForm(formType,assemblyName,false,true,null);
+		}
+
+		public object ManifestForm(String formType, String assemblyName, bool show, bool openMore, Object[] args = null)
 		{
 			if (show)
 				return ManifestForm(formType,assemblyName,ShowMode.Show,openMore,args);
@@ -2077,6 +2085,7 @@ namespace Calmelix.Core
 					switch (show)
 					{
 						case ShowMode.Show:
+						case ShowMode.BySettings:
 							form.MdiParent = this;
 							form.BringToFront();
 							form.Show();

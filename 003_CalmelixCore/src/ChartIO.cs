@@ -4,13 +4,7 @@ using System.Data;
 using Oracle.DataAccess.Client;
 
 using Calmelix.Core;
-using Calmelix.Core.Collections;
-using Calmelix.Core.Common;
-using Calmelix.Core.Crosstable;
-using Calmelix.Core.DataClasses;
-using Calmelix.Core.Data;
 using Calmelix.Core.Forms;
-using Calmelix.Core.Modules;
 
 namespace Calmelix.Core
 {

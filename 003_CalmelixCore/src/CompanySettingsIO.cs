@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using Xceed.Grid;
+using DataRow = System.Data.DataRow;
 using Calmelix.Core.Forms;
 
 namespace Calmelix.Core

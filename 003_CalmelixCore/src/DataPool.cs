@@ -5,7 +5,6 @@ using System.Data.OleDb;
 using System.Windows.Forms;
 using System.Collections;
 using System.Globalization;
-using Calmelix.Core.SpecForms;
 using System.Text;
 
 namespace Calmelix.Core

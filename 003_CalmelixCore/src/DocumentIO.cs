@@ -4,15 +4,8 @@ using System.Data.SqlClient;
 using System.Windows.Forms;
 using System.IO;
 
-using Calmelix.Forms;
-using Calmelix.UserControls;
-using Calmelix.UserControls.TreeWithList;
 using Calmelix.Core;
-using Calmelix.UserControls.TreeWithList;
-using Calmelix.UserControls.ChartOfAccounts;
 
-using Calmelix.Core.Security;
-using Calmelix.Core.FormsIO;
 using Calmelix.Core.Forms;
 
 

@@ -513,7 +513,7 @@ namespace Calmelix.Core
 		/// Null, DBNull and empty values are skipped. labels must be at least as long as
 		/// conditions, because they are read by the same index.
 		/// </summary>
-		public void SetListCondition(string columnName, ArrayList conditions, ArrayList labels, string exclude)
+		public void SetListCondition(string columnName, ArrayList conditions, ArrayList labels, string exclude = "N")
 		{
 			FilterCondition newCondition = new FilterCondition();
 			newCondition.Exclude = exclude;

@@ -4,8 +4,6 @@ using System.Data;
 using Oracle.DataAccess.Client;
 
 using Calmelix.Core;
-using Calmelix.Core.DataClasses;
-using Calmelix.Core.Data;
 using Calmelix.Core.Forms;
 
 namespace Calmelix.Core

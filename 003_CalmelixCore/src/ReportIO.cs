@@ -3,6 +3,7 @@ using System.IO;
 using System.Windows.Forms;
 using System.Data;
 using Xceed.Grid;
+using DataRow = System.Data.DataRow;
 
 using Calmelix.Core.Forms;
 

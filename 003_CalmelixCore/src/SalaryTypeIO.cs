@@ -4,6 +4,7 @@ namespace Calmelix.Core
     using System.Data;
     using System.Windows.Forms;
     using Xceed.Grid;
+    using DataRow = System.Data.DataRow;
 
     class SalaryTypeIO : CalmelixFormsIO
     {

@@ -6,9 +6,9 @@ namespace Calmelix.Core
   using System.Data.Common;
   using System.Data;
 
-  using Calmelix.Base;
 
   using Xceed.Grid;
+  using DataRow = System.Data.DataRow;
   /// <summary>
   /// Settings screen for one company at a time. The "filter" tab holds the APA settings pages and
   /// the "list" tab holds the APO settings pages. When a page name is given, the form shows only

@@ -651,7 +651,7 @@ namespace Calmelix.Core
 		/// Bubble help is switched off meanwhile so setup changes do not pop bubbles, and the
 		/// previous state is restored even on failure.
 		/// </summary>
-		protected void SetClientUIProperties(string sender, bool insertRequest)
+		protected void SetClientUIProperties(string sender, bool insertRequest = false)
 		{
 			bool be = BubbleHelp.Enabled;
 			BubbleHelp.Enabled = false;

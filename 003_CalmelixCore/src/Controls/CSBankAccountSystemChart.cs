@@ -5,11 +5,8 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using Calmelix.CommonDialogs;
-using Calmelix.Core.CommonDialogs;
 using SysaVo.ChartFX;
 using SysaVo.ChartFX.Lite;
-using Calmelix.Core.Reports;
 using Oracle.DataAccess.Client;
 
 #endregion

@@ -73,7 +73,7 @@ namespace Calmelix.Core.Controls {
 					string name = string.Empty;
 					try {
 						name = ((Color)Items[e.Index]).Name;
-						name = Log.Log.Instance.GetClientMessage(name);
+						name = Calmelix.Core.Log.Instance.GetClientMessage(name);
 					}
 					catch {
 					}

@@ -658,7 +658,7 @@ namespace Calmelix.Core.Controls
 		/// <param name="rowFilter"></param>
 		/// <param name="sort"></param>
 		/// <param name="addNull"></param>		
-		public void BindComboDatasource(DataSet dataset , string displayMember , string valueMember ,string rowFilter , string sort , bool addNull )
+		public void BindComboDatasource(DataSet dataset , string displayMember , string valueMember ,string rowFilter = "" , string sort = "" , bool addNull = false )
 		{
 			// A DataSet with no tables is ignored and leaves the current binding in place.
 			if (dataset.Tables.Count != 0 )
@@ -695,7 +695,7 @@ namespace Calmelix.Core.Controls
 				}
 				catch(Exception e)
 				{
-					Calmelix.Log.Log.Instance.HandleException(e);
+					Calmelix.Core.Log.Instance.HandleException(e);
 				}
 			}
 			// Tables[0] is always the source, whatever else the DataSet holds.
@@ -763,7 +763,7 @@ namespace Calmelix.Core.Controls
 		/// <param name="rowFilter"></param>To filter my datas
 		/// <param name="sort"></param>
 		/// <param name="addNull"></param>[propsed for compability but hasn't any sense]
-		public void FillComboDatasource(object[] keys, object[] values, string rowFilter , string sort , bool addNull)
+		public void FillComboDatasource(object[] keys, object[] values, string rowFilter = "" , string sort = "" , bool addNull = false)
 		{
 			// An empty sort is replaced by sorting on the display column. A null sort is passed
 			// through as given.
@@ -790,7 +790,7 @@ namespace Calmelix.Core.Controls
 		/// <param name="rowFilter"></param>To filter my datas
 		/// <param name="sort"></param>
 		/// <param name="addNull"></param>[propsed for compability but hasn't any sense]
-		public void FillComboDatasource(object[] values, string rowFilter , string sort , bool addNull)
+		public void FillComboDatasource(object[] values, string rowFilter = "" , string sort = "" , bool addNull = false)
 		{
 			if (sort == string.Empty) sort = "VALUES ASC";
 			System.Data.DataSet dsCombo = new DataSet();

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Data;
 using Xceed.Grid;
+using DataRow = System.Data.DataRow;
 
 namespace Calmelix.Core.Controls
 {

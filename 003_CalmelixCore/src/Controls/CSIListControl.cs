@@ -3,6 +3,7 @@ using System.Data;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Xceed.Grid;
+using DataRow = System.Data.DataRow;
 
 namespace Calmelix.Core.Controls
 {

@@ -404,7 +404,7 @@ namespace Calmelix.Core.Controls
 
                 // The requery replaces the upper grid's rows, so the saved slot has to be found
                 // again below by its two schedule ids.
-                callerServicesForm.InvokeMethod(TabBase.CallerTypes.ServicesScheduleTab, TabBase.MethodType.Requery);
+                callerServicesForm.InvokeMethod(callerServicesForm.Tabs("list"), TabBase.MethodType.Requery);
 
 
 				// With no saved or existing entry the selection is left to the grid.
@@ -901,7 +901,7 @@ namespace Calmelix.Core.Controls
 			}
 		}
 
-		public enum Modes {Financial, Variable, AccountReport};
+		public enum Modes {Financial, Variable, AccountReport, full, filter};
 
 		/// <summary>
 		/// On leaving the lower grid, any Added, Modified or Deleted row counts as unsaved. Yes

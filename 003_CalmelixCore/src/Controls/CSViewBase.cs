@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using System.Data;
-using Calmelix.Data;
 using Calmelix.Log;
 
 namespace Calmelix.Core.Controls

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
-using Calmelix.Framework.Database;
 using Calmelix.Core;
 using Calmelix.Core.Controls;
 using Calmelix.Log;

@@ -6,7 +6,6 @@ using System.Data;
 using Oracle.DataAccess.Client;
 
 using Calmelix.Core;
-using Calmelix.Core.Management.ClientMgmt;
 
 using Calmelix.Log;
 

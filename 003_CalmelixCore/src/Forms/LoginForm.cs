@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Threading;
 using System.Diagnostics;
 using Microsoft.Win32;
-using Calmelix.Core.ControlsCore;
 using Oracle.DataAccess.Client;
 
 namespace Calmelix.Core.Forms

@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using System.Data;
 
 using Calmelix.Core.Forms;
-using Calmelix.Core.Common;
-using Calmelix.Core.Data;
 using Calmelix.Core;
 using Xceed.SmartUI.Controls.OutlookShortcutBar;
 
