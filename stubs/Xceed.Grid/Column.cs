@@ -102,9 +102,10 @@ namespace Xceed.Grid
 			set { formatSpecifier = value ?? string.Empty; Invalidate(); }
 		}
 
+		/// <summary>The column's editor; the grid's default one (a text box, a check box for bool) when none is set.</summary>
 		public Control CellEditor
 		{
-			get { return cellEditor; }
+			get { return cellEditor ?? (grid == null ? null : grid.DefaultEditor(this)); }
 			set { cellEditor = value; }
 		}
 

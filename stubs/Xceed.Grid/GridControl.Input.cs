@@ -524,13 +524,16 @@ namespace Xceed.Grid
 
 		#region Cell editors
 
-		/// <summary>The control that edits the cell: its own or its column's, else a text box (a check box for bool columns).</summary>
+		/// <summary>The control that edits the cell: its own or its column's.</summary>
 		private Control EditorFor(Cell cell)
 		{
-			Control editor = cell.CellEditor;
-			if (editor != null || cell.HasOwnEditor)
-				return editor;
-			if (cell.column.DataType == typeof(bool))
+			return cell.CellEditor;
+		}
+
+		/// <summary>The editor of a column that has none of its own: a text box (a check box for bool columns).</summary>
+		internal Control DefaultEditor(Column column)
+		{
+			if (column.DataType == typeof(bool))
 			{
 				if (defaultCheckEditor == null)
 					defaultCheckEditor = new GridCheckBox();

@@ -798,6 +798,24 @@ namespace Xceed.Grid
 				g.DrawString(text, font, brush, rect, format);
 		}
 
+		/// <summary>The text the cell shows (a combo box viewer's display text, a check box as "X" or empty).</summary>
+		public string GetCellText(Cell cell)
+		{
+			if (cell == null || cell.IsBlank)
+				return string.Empty;
+			object value = cell.Value;
+			if (value == null || value == DBNull.Value)
+				return string.Empty;
+			Control viewer = cell.CellViewer;
+			if (viewer is ComboBox)
+				return LookupText((ComboBox)viewer, value, cell.column);
+			if (viewer is CheckBox)
+				return ViewerChecked((CheckBox)viewer, value) ? "X" : string.Empty;
+			if (value is bool)
+				return (bool)value ? "X" : string.Empty;
+			return FormatValue(value, cell.column);
+		}
+
 		/// <summary>Whether a check box viewer shows the value as checked (its own ICellEditor decides).</summary>
 		private bool ViewerChecked(CheckBox checkBox, object value)
 		{

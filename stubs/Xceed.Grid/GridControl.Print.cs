@@ -134,7 +134,7 @@ namespace Xceed.Grid
 					{
 						RectangleF cell = new RectangleF(x, y, column.Width * scale, lineHeight);
 						Cell c = FindCell(cellRow, column);
-						string text = c == null ? string.Empty : PrintText(c);
+						string text = GetCellText(c);
 						g.DrawRectangle(pen, cell.X, cell.Y, cell.Width, cell.Height);
 						RectangleF inside = RectangleF.Inflate(cell, -2, 0);
 						using (StringFormat cellFormat = TextFormat(c != null && IsNumber(c.Value) ? HorizontalAlignment.Right : HorizontalAlignment.Left, VerticalAlignment.Center))
@@ -145,23 +145,6 @@ namespace Xceed.Grid
 				}
 			}
 			return next;
-		}
-
-		private string PrintText(Cell cell)
-		{
-			if (cell.IsBlank)
-				return string.Empty;
-			object value = cell.Value;
-			if (value == null || value == DBNull.Value)
-				return string.Empty;
-			Control viewer = cell.CellViewer;
-			if (viewer is ComboBox)
-				return LookupText((ComboBox)viewer, value, cell.column);
-			if (viewer is CheckBox)
-				return ViewerChecked((CheckBox)viewer, value) ? "X" : string.Empty;
-			if (value is bool)
-				return (bool)value ? "X" : string.Empty;
-			return FormatValue(value, cell.column);
 		}
 	}
 }
