@@ -744,6 +744,25 @@ namespace Calmelix.Core
 			ExecuteProcedure("P_DROP_EMPLOYEE", employeeId);
 		}
 
+		/// <summary>
+		/// Grants an employee a right on a folder (PLS), an invoice status (BSLS) or a salary type of a
+		/// personal account (STS).
+		/// </summary>
+		public void SetPLSRight(int employeeId, object projectId, string right)
+		{
+			ExecuteProcedure("P_SET_PLS_RIGHT", employeeId, projectId, right);
+		}
+
+		public void SetBSLSRight(int employeeId, object billStatus, string right)
+		{
+			ExecuteProcedure("P_SET_BSLS_RIGHT", employeeId, billStatus, right);
+		}
+
+		public void SetSTSRight(int employeeId, object paProjectId, object salaryTypeId, string right)
+		{
+			ExecuteProcedure("P_SET_STS_RIGHT", employeeId, paProjectId, salaryTypeId, right);
+		}
+
 		public object InsertCompany(string companyName)
 		{
 			return ExecuteFunction("APOSEC.F_INSERT_COMPANY", OracleDbType.Decimal, companyName);
@@ -932,6 +951,21 @@ namespace Calmelix.Core
 			ExecuteProcedure("P_DELETE_PROJECT_STATUS", projectStatusId);
 		}
 
+		public object InsertBankAccount(object companyId, object bankAccountName, object bankAccountCurrency, object actualBalance)
+		{
+			return ExecuteFunction("F_INSERT_BANK_ACCOUNT", OracleDbType.Decimal, companyId, bankAccountName, bankAccountCurrency, actualBalance);
+		}
+
+		public void UpdateBankAccount(object bankAccountId, object bankAccountName, object bankAccountCurrency, object actualBalance)
+		{
+			ExecuteProcedure("P_UPDATE_BANK_ACCOUNT", bankAccountId, bankAccountName, bankAccountCurrency, actualBalance);
+		}
+
+		public void DeleteBankAccount(object bankAccountId)
+		{
+			ExecuteProcedure("P_DELETE_BANK_ACCOUNT", bankAccountId);
+		}
+
 		#endregion
 
 		#region bills, items, transactions
@@ -979,6 +1013,14 @@ namespace Calmelix.Core
 		public void DeleteBillItem(object billItemId)
 		{
 			ExecuteProcedure("P_DELETE_BILL_ITEM", billItemId);
+		}
+
+		/// <summary>
+		/// Changes an item movement between two folders (the pair of items behind L_BILL_ITEM_ID).
+		/// </summary>
+		public void UpdateTranslocation(object lBillItemId, object lProjectId, object rProjectId, object itemId, object billItemStatus)
+		{
+			ExecuteProcedure("P_UPDATE_TRANSLOCATION", lBillItemId, lProjectId, rProjectId, itemId, billItemStatus);
 		}
 
 		/// <summary>
@@ -1199,6 +1241,24 @@ namespace Calmelix.Core
 		public void DeleteNaturalBillType(object id)
 		{
 			ExecuteProcedure("P_DELETE_NATURAL_BILL_TYPE", id);
+		}
+
+		/// <summary>
+		/// A planning variable (natural bill) of a folder.
+		/// </summary>
+		public void InsertNaturalBill(out object billId, object projectId, object naturalBillTypeId, object billDirection, object billStatus, object netSum, object fulfillmentDate, object remark)
+		{
+			billId = ExecuteFunction("F_INSERT_NATURAL_BILL", OracleDbType.Decimal, projectId, naturalBillTypeId, billDirection, billStatus, netSum, fulfillmentDate, remark);
+		}
+
+		public void UpdateNaturalBill(object billId, object projectId, object naturalBillTypeId, object billDirection, object billStatus, object netSum, object fulfillmentDate, object remark)
+		{
+			ExecuteProcedure("P_UPDATE_NATURAL_BILL", billId, projectId, naturalBillTypeId, billDirection, billStatus, netSum, fulfillmentDate, remark);
+		}
+
+		public void DeleteNaturalBill(object billId)
+		{
+			ExecuteProcedure("P_DELETE_NATURAL_BILL", billId);
 		}
 
 		public object EvaluateExpression(string expression, object projectId, DateTime territoryDate, object companyId)
