@@ -84,9 +84,19 @@ namespace Calmelix.Core
 
 		#region construction
 
+		/// <summary>
+		/// Makes the shared connection, Command and DataAdapter; nothing reaches the database before
+		/// Initialize.
+		/// </summary>
 		public DataLayer()
 		{
 			instance = this;
+			connection = new OracleConnection();
+			command = new OracleCommand();
+			command.Connection = connection;
+			OracleCommand selectCommand = new OracleCommand();
+			selectCommand.Connection = connection;
+			dataAdapter = new OracleDataAdapter(selectCommand);
 		}
 
 		#endregion
@@ -169,28 +179,16 @@ namespace Calmelix.Core
 			{
 				initialized = false;
 				transaction = null;
-				if (connection != null)
-				{
-					try { connection.Close(); }
-					catch {}
-				}
+				try { connection.Close(); }
+				catch {}
 
 				string dataSourcePart;
 				if (Settings.Instance != null && Settings.Instance.useTNSNAMES)
 					dataSourcePart = datasource;
 				else
 					dataSourcePart = String.Format("(DESCRIPTION=(ADDRESS=(PROTOCOL=TCP)(HOST={0})(PORT={1}))(CONNECT_DATA=(SID={2})))", host, port, datasource);
-				connection = new OracleConnection(String.Format("User Id={0};Password={1};Data Source={2}", userId, password, dataSourcePart));
+				connection.ConnectionString = String.Format("User Id={0};Password={1};Data Source={2}", userId, password, dataSourcePart);
 				connection.Open();
-
-				command = new OracleCommand();
-				command.Connection = connection;
-				command.CommandType = CommandType.Text;
-
-				OracleCommand selectCommand = new OracleCommand();
-				selectCommand.Connection = connection;
-				selectCommand.CommandType = CommandType.Text;
-				dataAdapter = new OracleDataAdapter(selectCommand);
 
 				logonId = ExecuteFunction("F_LOGON", OracleDbType.Decimal);
 				employeeId = Convert.ToInt32(ExecuteFunction("F_CURRENT_EMPLOYEE_ID", OracleDbType.Decimal));
