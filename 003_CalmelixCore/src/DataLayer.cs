@@ -381,7 +381,6 @@ namespace Calmelix.Core
 				cmd.CommandText = name;
 				AddParameters(cmd, args);
 				cmd.Parameters.Add(Out(OracleDbType.RefCursor));
-				command.CommandText = name;
 				OracleDataAdapter adapter = new OracleDataAdapter(cmd);
 				adapter.Fill(t);
 			}
