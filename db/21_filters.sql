@@ -26,10 +26,9 @@ CREATE TABLE filters (
 	filter_name         varchar(200),
 	creator_employee_id bigint REFERENCES employees ON DELETE CASCADE,
 	filter              text NOT NULL,
-	is_temporary        char(1) NOT NULL DEFAULT 'N',
-	is_chart_built_on   char(1) NOT NULL DEFAULT 'N',
-	filter_favorite     char(1) NOT NULL DEFAULT 'N',
-	is_ondashboard      char(1) NOT NULL DEFAULT 'N',
+	is_temporary        varchar(1) NOT NULL DEFAULT 'N',
+	filter_favorite     varchar(1) NOT NULL DEFAULT 'N',
+	is_ondashboard      varchar(1) NOT NULL DEFAULT 'N',
 	priority            numeric,
 	x_axis_option       varchar(60),
 	y_axis_option       varchar(60),
@@ -386,9 +385,22 @@ BEGIN
 END
 $$;
 
+-- 'Y' when a chart or series of the user is built on the filter (CHARTS, SERIES: 24_charts.sql).
+CREATE FUNCTION f_is_chart_built_on(p_filter_id numeric)
+RETURNS varchar
+LANGUAGE plpgsql STABLE AS $$
+BEGIN
+	IF EXISTS (SELECT 1 FROM series WHERE filter_id = p_filter_id AND series_id > 0)
+		OR EXISTS (SELECT 1 FROM charts WHERE p_filter_id IN (filter_id, filter_id2) AND chart_id > 0) THEN
+		RETURN 'Y';
+	END IF;
+	RETURN 'N';
+END
+$$;
+
 -- The user's filters; VX_SEC_FILTERS.FILTER_TYPE (SetViewParam) limits the type.
 CREATE VIEW vx_sec_lazy_filters AS
-	SELECT f.filter_id, f.filter_name, f.filter_type, f.filter, f.is_chart_built_on, f.filter_favorite,
+	SELECT f.filter_id, f.filter_name, f.filter_type, f.filter, f_is_chart_built_on(f.filter_id) AS is_chart_built_on, f.filter_favorite,
 		f.is_ondashboard AS filter_ondashboard
 	FROM filters f
 	WHERE f.is_temporary = 'N'
@@ -402,3 +414,10 @@ CREATE VIEW v_sec_filters_extendedprops AS
 	SELECT f.filter_id, f.filter_type, f.priority, f.x_axis_option, f.y_axis_option, f.is_ondashboard
 	FROM filters f
 	WHERE f.is_temporary = 'N' AND f.creator_employee_id = f_current_employee_id();
+
+-- The filter list of DataPool.LoadFilters (it selects from VX_SEC_LAZY_FILTERS into a table named
+-- after this datasource).
+INSERT INTO client_infos (name, datasource, select_sql, orderby_sql) VALUES
+	('FILTERS_NEW', 'VX_SEC_LAZY_FILTERS',
+		'SELECT FILTER_ID, FILTER_NAME, FILTER_TYPE, NULL FILTER, IS_CHART_BUILT_ON, FILTER_FAVORITE, FILTER_ONDASHBOARD FROM ',
+		' ORDER BY FILTER_NAME');
