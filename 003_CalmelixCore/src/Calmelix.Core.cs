@@ -3154,7 +3154,7 @@ namespace Calmelix.Core
 
 		private void MainForm_Shown(object sender, System.EventArgs e)
 		{
-			this.mainMenuForm.shortCutSliderForm.ShowBubbleHelpBubble();
+			mainMenuForm.shortCutSliderForm.ShowBubbleHelpBubble();
 		}
 
 		public void ShowMainMenuTip(Point target,String text)

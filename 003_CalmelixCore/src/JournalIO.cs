@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using Calmelix.Core.Forms;
 
 namespace Calmelix.Core
 {

@@ -1073,22 +1073,22 @@ namespace Calmelix.Core.Controls
                     // Every matching filter in each of the four lists appends its name. Names
                     // therefore appear in list order, not in filter1/filter2 order, and an ID
                     // found in several lists is appended once per list.
-                    foreach (DataService.FinancialFilter ff in DataPool.Instance.FinancialFilters)
+                    foreach (FinancialFilter ff in DataPool.Instance.FinancialFilters)
                     {
                         if (ff.FilterId == filter1_ID || ff.FilterId == filter2_ID)
                             charTitle = charTitle + " - " + ff.FilterName;
                     }
-                    foreach (DataService.AccountFilter af in DataPool.Instance.AccountFilters)
+                    foreach (AccountFilter af in DataPool.Instance.AccountFilters)
                     {
                         if (af.FilterId == filter1_ID || af.FilterId == filter2_ID)
                             charTitle = charTitle + " - " + af.FilterName;
                     }
-                    foreach (DataService.ItemFilter iff in DataPool.Instance.ItemFilters)
+                    foreach (ItemFilter iff in DataPool.Instance.ItemFilters)
                     {
                         if (iff.FilterId == filter1_ID || iff.FilterId == filter2_ID)
                             charTitle = charTitle + " - " + iff.FilterName;
                     }
-                    foreach (DataService.VariableFilter vf in DataPool.Instance.VariableFilters)
+                    foreach (VariableFilter vf in DataPool.Instance.VariableFilters)
                     {
                         if (vf.FilterId == filter1_ID || vf.FilterId == filter2_ID)
                             charTitle = charTitle + " - " + vf.FilterName;

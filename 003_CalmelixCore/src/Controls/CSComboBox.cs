@@ -879,7 +879,7 @@ namespace Calmelix.Core.Controls
 			}
 			catch(Exception ex)
 			{
-				Log.Log.Instance.HandleException(ex);
+				Log.Instance.HandleException(ex);
 			}
 		}
 		public void ReBind()
@@ -924,7 +924,7 @@ namespace Calmelix.Core.Controls
 			}
 			catch(Exception ex)
 			{
-				Log.Log.Instance.HandleException(ex);
+				Log.Instance.HandleException(ex);
 			}
 		}
 

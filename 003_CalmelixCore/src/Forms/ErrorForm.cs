@@ -319,7 +319,7 @@ namespace Calmelix.Core.Forms
                         if (MainForm.Instance != null)
                             MainForm.Instance.SetNetworkState("Reconn");
 
-                        Log.Log.Instance.NotifyUser("Connection lost due to network problem. Trying to reconnect ... ", new TimeSpan(0, 0, 0, 2, 0));
+                        Log.Instance.NotifyUser("Connection lost due to network problem. Trying to reconnect ... ", new TimeSpan(0, 0, 0, 2, 0));
 
                         DataLayer.Instance.Initialize();
 
@@ -334,7 +334,7 @@ namespace Calmelix.Core.Forms
 
                     // The lost-connection text is shown whether or not the reconnect succeeded; a
                     // failed reconnect is only reflected in the network state.
-                    errorMessage = Log.Log.Instance.GetClientMessage("Megszűnt a kapcsolat az adatbázissal. Zárja be az alkamazást és jelentkezzen be újra!");
+                    errorMessage = Log.Instance.GetClientMessage("Megszűnt a kapcsolat az adatbázissal. Zárja be az alkamazást és jelentkezzen be újra!");
 
                     if (!MainForm.Instance.DebugMode)
                         suppress = true;
@@ -354,7 +354,7 @@ namespace Calmelix.Core.Forms
                     {
                         #region Unknown Position
 
-                        errorMessage = Log.Log.Instance.GetClientMessage("An obligatory value has not been specified!");
+                        errorMessage = Log.Instance.GetClientMessage("An obligatory value has not been specified!");
                         
                         #endregion
                     }
@@ -371,11 +371,11 @@ namespace Calmelix.Core.Forms
 
                         if (errorMessage == "BILL_DIRECTION")
                         {
-                            errorMessage = Log.Log.Instance.GetClientMessage("Specifying if this is Issued or Received Invoice is obligatory!\r\nDirection of the transaction has not been specified.");
+                            errorMessage = Log.Instance.GetClientMessage("Specifying if this is Issued or Received Invoice is obligatory!\r\nDirection of the transaction has not been specified.");
                         }
                         else if (clientViewType == ClientViewType.NotSet)
                         {
-                            errorMessage = Log.Log.Instance.GetClientMessage("A következő mezőhöz nem adott meg értéket: ") + errorMessage;
+                            errorMessage = Log.Instance.GetClientMessage("A következő mezőhöz nem adott meg értéket: ") + errorMessage;
                         }
                         else
                         {
@@ -389,7 +389,7 @@ namespace Calmelix.Core.Forms
                                     clientView.ColumnInfoCollection[errorMessage].TranslatedTitle != string.Empty
                                 )
                                 {
-                                    errorMessage = Log.Log.Instance.GetClientMessage("A következő mezőhöz nem adott meg értéket: ") + clientView.ColumnInfoCollection[errorMessage].TranslatedTitle;
+                                    errorMessage = Log.Instance.GetClientMessage("A következő mezőhöz nem adott meg értéket: ") + clientView.ColumnInfoCollection[errorMessage].TranslatedTitle;
                                     break;
                                 }
 
@@ -402,7 +402,7 @@ namespace Calmelix.Core.Forms
                 else if (errorMessage.IndexOf("ORA-04068:", 0) != -1 || errorMessage.IndexOf("ORA-04061:", 0) != -1 || errorMessage.IndexOf("ORA-04065:", 0) != -1)
                 { // backend recompiled
 
-                    errorMessage = Log.Log.Instance.GetClientMessage("Az adatbázisban karbantartási munka zajlik, a kellemtlenségért elnézést kérünk. Amennyiben a hiba nem szűnik meg pár próbálkozást követően, kérjük lépjen ki az alkalmazásból és jelentkezzen be újra!");
+                    errorMessage = Log.Instance.GetClientMessage("Az adatbázisban karbantartási munka zajlik, a kellemtlenségért elnézést kérünk. Amennyiben a hiba nem szűnik meg pár próbálkozást követően, kérjük lépjen ki az alkalmazásból és jelentkezzen be újra!");
                 }
                 else if (errorMessage.IndexOf("ORA-00904:", 0) != -1 || errorMessage.IndexOf("ORA-00942:", 0) != -1)
                 { // column does not exist (field related to some fucntionality selected from the Selector Party level to the Company level)
@@ -414,13 +414,13 @@ namespace Calmelix.Core.Forms
                          errorMessage.IndexOf("PLS-00201: identifier 'APOSEC'", 0) != -1)
                 { // 'APOSEC' must be declared (inaccessible function call related to other company registration data)
 
-                    errorMessage = Log.Log.Instance.GetClientMessage("Nincs a művelethez megfelelő jogosultsága (APO)!");
+                    errorMessage = Log.Instance.GetClientMessage("Nincs a művelethez megfelelő jogosultsága (APO)!");
 
                     if (DataLayer.Instance.Command.CommandText == "APOSEC.P_DELETE_COMPANY")
-                        errorMessage += "\r\n\r\n" + Log.Log.Instance.GetClientMessage(@"Amennyiben törölni szeretné cége adatterületét és a hozzátartozó összes adatot, forduljon ügyfélszolgálatunkhoz\r\n\r\nhttp://support.vendor-portal.example");
+                        errorMessage += "\r\n\r\n" + Log.Instance.GetClientMessage(@"Amennyiben törölni szeretné cége adatterületét és a hozzátartozó összes adatot, forduljon ügyfélszolgálatunkhoz\r\n\r\nhttp://support.vendor-portal.example");
 
                     if (DataLayer.Instance.Command.CommandText == "APOSEC.F_INSERT_COMPANY")
-                        errorMessage += "\r\n\r\n" + Log.Log.Instance.GetClientMessage(@"Új cég regisztrációjához látogassa meg weboldalunkat: \r\n\r\nwww.vendor-portal.example");
+                        errorMessage += "\r\n\r\n" + Log.Instance.GetClientMessage(@"Új cég regisztrációjához látogassa meg weboldalunkat: \r\n\r\nwww.vendor-portal.example");
                 }
                 else if (!MainForm.Instance.DebugMode) // no ORA-error handled before
                 {
@@ -493,21 +493,21 @@ namespace Calmelix.Core.Forms
         #endregion
 
         /// <summary>
-        /// Failures are swallowed; a message box shows them only when Log.Log.Instance exists.
+        /// Failures are swallowed; a message box shows them only when Log.Instance exists.
         /// </summary>
         public ErrorForm() 
         {
             try
             {
                 InitializeComponent();
-                buttonDetails.Text = Log.Log.Instance.GetClientMessage(buttonDetails.Text);
+                buttonDetails.Text = Log.Instance.GetClientMessage(buttonDetails.Text);
                 this.Text = MainForm.Instance.AppName;
                 this.initialHeight = this.Size.Height;
                 picturebox.Image = imagelistErrorForm.Images[0];
             }
             catch (Exception ex)
             {
-                if (Log.Log.Instance != null)
+                if (Log.Instance != null)
                     MessageBox.Show(ex.Message);
             }
 
@@ -520,10 +520,10 @@ namespace Calmelix.Core.Forms
         public ErrorForm(Exception exception, Modes mode)
         {
             InitializeComponent();
-            buttonDetails.Text = Log.Log.Instance.GetClientMessage(buttonDetails.Text);
+            buttonDetails.Text = Log.Instance.GetClientMessage(buttonDetails.Text);
             this.Text = MainForm.Instance.AppName;
             this.initialHeight = this.Size.Height;
-            this.toolTipButtonDetails.SetToolTip(this.buttonDetails, Log.Log.Instance.GetClientMessage("Üzenet a szolgáltatónak. Ha a hibábal kapcsolatban kérdése vagy észrevétele van, írja ide! A választ e-mailben fogja megkapni."));
+            this.toolTipButtonDetails.SetToolTip(this.buttonDetails, Log.Instance.GetClientMessage("Üzenet a szolgáltatónak. Ha a hibábal kapcsolatban kérdése vagy észrevétele van, írja ide! A választ e-mailben fogja megkapni."));
 
             // Read at construction so the trace log records the select active when the error
             // occurred, not one run later.
@@ -599,8 +599,8 @@ namespace Calmelix.Core.Forms
                     {
                         // ORA-03114 means the session is gone, so that failure is not reported to
                         // the user; other logging failures are.
-                        if (ex.Message.IndexOf("ORA-03114") == -1 && Log.Log.Instance != null)
-                            Log.Log.Instance.NotifyUser(ex.Message);
+                        if (ex.Message.IndexOf("ORA-03114") == -1 && Log.Instance != null)
+                            Log.Instance.NotifyUser(ex.Message);
                     }
                 }
             }
