@@ -180,6 +180,27 @@ namespace Calmelix.Core
 			set { isOnDashboard = value; }
 		}
 
+		/// <summary>
+		/// True when the filter selects its rows by a list of folders (a LIST condition on
+		/// PROJECT_ID); FavoriteProjectTreeIDs are those folders.
+		/// </summary>
+		public bool IndexFilter
+		{
+			get { return GetCondition("PROJECT_ID") != null && GetCondition("PROJECT_ID").ConditionType == "LIST"; }
+		}
+
+		public ArrayList FavoriteProjectTreeIDs
+		{
+			get
+			{
+				ArrayList ids = new ArrayList();
+				if (IndexFilter)
+					foreach (Condition condition in GetCondition("PROJECT_ID").GetConditionList())
+						ids.Add(condition.Text);
+				return ids;
+			}
+		}
+
 		[XmlElement("COLUMN_DEFINITION_LIST", typeof(ColumnDefinitionList))]
 		public ColumnDefinitionList ColumnDefinitionList 
 		{

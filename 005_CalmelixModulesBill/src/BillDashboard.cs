@@ -6,8 +6,6 @@ using System.Drawing;
 using System.Collections;
 using Calmelix.Core.Controls;
 using Calmelix.Modules.Bill.Forms;
-using Calmelix.Modules.Journal;
-using Calmelix.Modules.Bill.Documents;
 
 
 namespace Calmelix.Modules.Bill
@@ -51,16 +49,16 @@ namespace Calmelix.Modules.Bill
                 this.RemoveTab("view");
                 
 
-                AddMethod(Tabs("filter"), new EventHandler(this.LoadDataSet), MethodType.Init);
-                AddMethod(Tabs("filter"), new EventHandler(this.LoadDataSet), MethodType.Req);
-                AddMethod(Tabs("filter"), new EventHandler(this.StartDashboardSelector), MethodType.Add);
+                AddMethod(Tabs("filter"), new EventHandler(this.LoadDataSet), MethodType.Requery);
+                AddMethod(Tabs("filter"), new EventHandler(this.LoadDataSet), MethodType.Requery);
+                AddMethod(Tabs("filter"), new EventHandler(this.StartDashboardSelector), MethodType.New);
                 
-                AddMethod(Tabs("list"), new EventHandler(this.LoadDataSet), MethodType.Init);
-                AddMethod(Tabs("list"), new EventHandler(this.LoadDataSet), MethodType.Req);
-                AddMethod(Tabs("list"), new EventHandler(this.StartDashboardSelector), MethodType.Add);
+                AddMethod(Tabs("list"), new EventHandler(this.LoadDataSet), MethodType.Requery);
+                AddMethod(Tabs("list"), new EventHandler(this.LoadDataSet), MethodType.Requery);
+                AddMethod(Tabs("list"), new EventHandler(this.StartDashboardSelector), MethodType.New);
 
-                AddMethod(Tabs("view"), new EventHandler(this.LoadDataSet), MethodType.Init);
-                AddMethod(Tabs("view"), new EventHandler(this.LoadDataSet), MethodType.Req);
+                AddMethod(Tabs("view"), new EventHandler(this.LoadDataSet), MethodType.Requery);
+                AddMethod(Tabs("view"), new EventHandler(this.LoadDataSet), MethodType.Requery);
                 
                 // Turned off here even though InitializeComponent sets it to true. This later
                 // value is the one that holds.

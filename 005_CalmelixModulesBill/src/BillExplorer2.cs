@@ -216,17 +216,17 @@ namespace Calmelix.Modules.Bill
 				this.RemoveTab("view");
 
 				this.AddMethod(Tabs("list"), new EventHandler(SaveDataSet), TabBase.MethodType.Save);
-				this.AddMethod(Tabs("list"), new EventHandler(LoadDataSet), TabBase.MethodType.Query);
+				this.AddMethod(Tabs("list"), new EventHandler(LoadDataSet), TabBase.MethodType.Requery);
 
-				this.AddMethod(Tabs("list"), new EventHandler(SetCurrencyDigits), TabBase.MethodType.GetDigits);
+				this.AddMethod(Tabs("list"), new EventHandler(SetCurrencyDigits), TabBase.MethodType.PlusDigit);
 
 				// Get and Set of digits share one handler.
-				this.AddMethod(Tabs("list"), new EventHandler(SetCurrencyDigits), TabBase.MethodType.SetDigits);
+				this.AddMethod(Tabs("list"), new EventHandler(SetCurrencyDigits), TabBase.MethodType.MinusDigit);
 				this.AddMethod(Tabs("list"), new EventHandler(this.FilterChanged), TabBase.MethodType.FilterChanged);
 				this.AddMethod(Tabs("list"), new EventHandler(CurrencyChanged), TabBase.MethodType.CurrencyChanged);
 				this.AddMethod(Tabs("list"), new EventHandler(Print), TabBase.MethodType.Print);
 				this.AddMethod(Tabs("list"), new EventHandler(PrintPreview), TabBase.MethodType.PrintPreview);
-				this.AddMethod(Tabs("list"), new EventHandler(ExportList), TabBase.MethodType.Export);
+				this.AddMethod(Tabs("list"), new EventHandler(ExportList), TabBase.MethodType.Excel);
 				
 				this.AddMethod(Tabs("list"), new EventHandler(financialList.OnDelete), TabBase.MethodType.Delete);
 				this.AddMethod(
@@ -356,7 +356,7 @@ namespace Calmelix.Modules.Bill
 			// project is reloaded with the new flag.
 			this.projectID = this.csProjectSelectorExplorer.SelectedProjectId;
 
-			this.InvokeMethod(Tabs("list"), TabBase.MethodType.Query);
+			this.InvokeMethod(Tabs("list"), TabBase.MethodType.Requery);
 			if(io.requerySuccess)
 			{
 				// Bank accounts get a "Payments of" title. The {0} placeholder is left for the
@@ -447,15 +447,10 @@ namespace Calmelix.Modules.Bill
 
 					// The dialog works on this explorer's dataset, so its own query, print and
 					// view-switching actions are removed.
-					dlg.RemoveMethod("view",TabBase.MethodType.Query);
+					dlg.RemoveMethod("view",TabBase.MethodType.Requery);
 					dlg.RemoveMethod("view",TabBase.MethodType.Print);
 					dlg.RemoveMethod("view",TabBase.MethodType.PrintPreview);
-					dlg.RemoveMethod("view",TabBase.MethodType.Relation);
-					dlg.RemoveMethod("view",TabBase.MethodType.ViewChanged);
-					dlg.RemoveMethod("view",TabBase.MethodType.Analysis);
-					dlg.RemoveMethod("view",TabBase.MethodType.Grid_Relation);
-					dlg.RemoveMethod("view",TabBase.MethodType.SetHourDigits);
-					dlg.RemoveMethod("view",TabBase.MethodType.GetHourDigits);
+					dlg.RemoveMethod("view",TabBase.MethodType.Analytics);
 
 					dlg.Text = this.Text;
 

@@ -5,9 +5,7 @@ using System.Data;
 using System.Windows.Forms;
 using Calmelix.Core;
 using Calmelix.Core.Forms;
-using Calmelix.Core.Controls.CSFilter;
-using Calmelix.Core.Controls.CSConditions;
-using Calmelix.Core.Controls.CSList;
+using static Calmelix.Core.Controls.CSFilter;
 
 namespace Calmelix.Modules.Bill
 {
@@ -60,14 +58,14 @@ namespace Calmelix.Modules.Bill
 
       base.SetClientUIProperties("BillFilterWizard", false);
 
-      wResult   = financialFilter.GetWizardElement(Panels.deResult);
-      wSelector = financialFilter.GetWizardElement(Panels.deSelector);
-      wType     = financialFilter.GetWizardElement(Panels.deType);
-      wBasic    = financialFilter.GetWizardElement(Panels.deBasic);
-      wHeader   = financialFilter.GetWizardElement(Panels.deHeader);
-      wConditionList = financialFilter.GetWizardElement(Panels.deConditionsList);
+      wResult   = financialFilter.GetWizardElement(Panels.Result);
+      wSelector = financialFilter.GetWizardElement(Panels.Selector);
+      wType     = financialFilter.GetWizardElement(Panels.Type);
+      wBasic    = financialFilter.GetWizardElement(Panels.Basic);
+      wHeader   = financialFilter.GetWizardElement(Panels.Header);
+      wConditionList = financialFilter.GetWizardElement(Panels.ConditionList);
       wLockedFilter = financialFilter.GetWizardElement(Panels.LockedFilter);
-      wDirection = financialFilter.GetWizardElement(Panels.deDirection);
+      wDirection = financialFilter.GetWizardElement(Panels.Direction);
 
       financialFilter.SplitterEnabled = false;
       financialFilter.SplitterPosition = 290;

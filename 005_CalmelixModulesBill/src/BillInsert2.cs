@@ -91,18 +91,18 @@ namespace Calmelix.Modules.Bill
 
                 AddMethod(Tabs("view"), new EventHandler(SaveDataSet), TabBase.MethodType.Save);
                 AddMethod(Tabs("view"), new EventHandler(LoadDataSet), TabBase.MethodType.Requery);
-                AddMethod(Tabs("view"), new EventHandler(NewBill), TabBase.MethodType.NewBill);
-                AddMethod(Tabs("view"), new EventHandler(UndoBill), TabBase.MethodType.UndoBill);
-                AddMethod(Tabs("view"), new EventHandler(DeleteBill), TabBase.MethodType.DeleteBill);
-                AddMethod(Tabs("view"), new EventHandler(CopyBill), TabBase.MethodType.CopyBill);
-                AddMethod(Tabs("view"), new EventHandler(MoveFirstBill), TabBase.MethodType.MoveFirstBill);
-                AddMethod(Tabs("view"), new EventHandler(MovePrevBill), TabBase.MethodType.MovePreviousBill);
-                AddMethod(Tabs("view"), new EventHandler(MoveNextBill), TabBase.MethodType.MoveNextBill);
-                AddMethod(Tabs("view"), new EventHandler(MoveLastBill), TabBase.MethodType.MoveLastBill);
-                AddMethod(Tabs("view"), new EventHandler(FilterChanged), TabBase.MethodType.Filter_show);
+                AddMethod(Tabs("view"), new EventHandler(NewBill), TabBase.MethodType.New);
+                AddMethod(Tabs("view"), new EventHandler(UndoBill), TabBase.MethodType.Undo);
+                AddMethod(Tabs("view"), new EventHandler(DeleteBill), TabBase.MethodType.Delete);
+                AddMethod(Tabs("view"), new EventHandler(CopyBill), TabBase.MethodType.Copy);
+                AddMethod(Tabs("view"), new EventHandler(MoveFirstBill), TabBase.MethodType.MoveFirst);
+                AddMethod(Tabs("view"), new EventHandler(MovePrevBill), TabBase.MethodType.MovePrev);
+                AddMethod(Tabs("view"), new EventHandler(MoveNextBill), TabBase.MethodType.MoveNext);
+                AddMethod(Tabs("view"), new EventHandler(MoveLastBill), TabBase.MethodType.MoveLast);
+                AddMethod(Tabs("view"), new EventHandler(FilterChanged), TabBase.MethodType.FilterChanged);
                 // On this form, Filter_load is mapped to CurrencyChanged rather than LoadDataSet,
                 // and it is then disabled for the view tab.
-                AddMethod(Tabs("view"), new EventHandler(CurrencyChanged), TabBase.MethodType.Filter_load);
+                AddMethod(Tabs("view"), new EventHandler(CurrencyChanged), TabBase.MethodType.CurrencyChanged);
                 AddMethod(Tabs("view"), new EventHandler(PrintView), TabBase.MethodType.Print);
 
                 this.RequeryOnSelectedIndexChanged = false;
@@ -112,8 +112,8 @@ namespace Calmelix.Modules.Bill
                 RemoveTab("filter");
                 RemoveTab("list");
                 this.ComboBoxFilter_Visible = false;
-                DisableControl("view", Core.TabBase.MethodType.Filter_load);
-                DisableControl("list", Core.TabBase.MethodType.Filter_load);
+                DisableControl("view", Core.TabBase.MethodType.CurrencyChanged);
+                DisableControl("list", Core.TabBase.MethodType.CurrencyChanged);
 
                 // Name is first set to "BillManager" here, possibly so shared settings and
                 // messages treat this form as the bill manager.

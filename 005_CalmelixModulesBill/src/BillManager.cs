@@ -53,15 +53,15 @@ namespace Calmelix.Modules.Bill
                 RegisterBindControls(financialFilter, financialList, financialView, "invoices", "FINANCIAL_BILL_FILTER");
 
                 // Both the view and list tabs route Save to the same handler.
-                AddMethod(Tabs("view"), new EventHandler(this.SaveDataSet), MethodType.SaveDataSet);
-                AddMethod(Tabs("list"), new EventHandler(this.SaveDataSet), MethodType.SaveDataSet);
+                AddMethod(Tabs("view"), new EventHandler(this.SaveDataSet), MethodType.Save);
+                AddMethod(Tabs("list"), new EventHandler(this.SaveDataSet), MethodType.Save);
 
-                AddMethod(Tabs("view"), new EventHandler(this.LoadDataSet), MethodType.LoadDataSet);
+                AddMethod(Tabs("view"), new EventHandler(this.LoadDataSet), MethodType.Requery);
 
-                AddMethod(Tabs("view"), new EventHandler(this.NewBill), MethodType.NewRecord);
-                AddMethod(Tabs("view"), new EventHandler(this.UndoBill), MethodType.UndoRecord);
-                AddMethod(Tabs("view"), new EventHandler(this.DeleteBill), MethodType.DeleteRecords);
-                AddMethod(Tabs("view"), new EventHandler(this.CopyBill), MethodType.CopyRecord);
+                AddMethod(Tabs("view"), new EventHandler(this.NewBill), MethodType.New);
+                AddMethod(Tabs("view"), new EventHandler(this.UndoBill), MethodType.Undo);
+                AddMethod(Tabs("view"), new EventHandler(this.DeleteBill), MethodType.Delete);
+                AddMethod(Tabs("view"), new EventHandler(this.CopyBill), MethodType.Copy);
                 AddMethod(Tabs("view"), new EventHandler(this.MoveFirstBill), MethodType.MoveFirst);
                 AddMethod(Tabs("view"), new EventHandler(this.MovePrevBill), MethodType.MovePrev);
                 AddMethod(Tabs("view"), new EventHandler(this.MoveNextBill), MethodType.MoveNext);
@@ -70,18 +70,18 @@ namespace Calmelix.Modules.Bill
                 AddMethod(Tabs("view"), new EventHandler(this.CurrencyChanged), MethodType.CurrencyChanged);
                 AddMethod(Tabs("view"), new EventHandler(PrintView), MethodType.Print);
 
-                AddMethod(Tabs("list"), new EventHandler(this.LoadDataSet), MethodType.LoadDataSet);
+                AddMethod(Tabs("list"), new EventHandler(this.LoadDataSet), MethodType.Requery);
                 // Decrease and increase share one handler, so it receives both digit commands.
-                AddMethod(Tabs("list"), new EventHandler(this.SetCurrencyDigits), MethodType.CurrencyDigitsDecrease);
-                AddMethod(Tabs("list"), new EventHandler(this.SetCurrencyDigits), MethodType.CurrencyDigitsIncrease);
+                AddMethod(Tabs("list"), new EventHandler(this.SetCurrencyDigits), MethodType.MinusDigit);
+                AddMethod(Tabs("list"), new EventHandler(this.SetCurrencyDigits), MethodType.PlusDigit);
                 AddMethod(Tabs("list"), new EventHandler(this.FilterChanged), MethodType.FilterChanged);
                 AddMethod(Tabs("list"), new EventHandler(this.CurrencyChanged), MethodType.CurrencyChanged);
                 AddMethod(Tabs("list"), new EventHandler(this.Print), MethodType.Print);
                 AddMethod(Tabs("list"), new EventHandler(PrintPreview), MethodType.PrintPreview);
-                AddMethod(Tabs("list"), new EventHandler(this.ExportList), MethodType.ExportList);
+                AddMethod(Tabs("list"), new EventHandler(this.ExportList), MethodType.Excel);
                 // Deleting from the list goes straight to the list control, while deleting from
                 // the view goes through DeleteBill.
-                AddMethod(Tabs("list"), new EventHandler(this.financialList.OnDelete), MethodType.DeleteRecords);
+                AddMethod(Tabs("list"), new EventHandler(this.financialList.OnDelete), MethodType.Delete);
 
                 ConnectFilterControl();
 

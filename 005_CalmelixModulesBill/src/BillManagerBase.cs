@@ -5,7 +5,7 @@ using System.Data;
 using System.Windows.Forms;
 using Calmelix.Core;
 using Calmelix.Core.Controls;
-using Calmelix.Modules.Bill.Dialogs;
+using DataRow = System.Data.DataRow;
 using Xceed.Grid;
 
 namespace Calmelix.Modules.Bill

@@ -44,14 +44,14 @@ namespace Calmelix.Modules.Bill
 			// typed by its DataType name.
 			this.clientInfos[( int )this.tabs[ "list" ]] = ClientInfos.Instance.ClientInfoCollection[ "BILLS" ];
 			this.clientViews[( int )this.tabs[ "list" ]] = ClientViews.Instance.ClientViewCollection[ "BILLS", "CORE" ];
-			this.dataset.Tables.Add( this.clientInfos[( int )this.tabs[ "list" ]].DataSource );
+			this.io.dataset.Tables.Add( this.clientInfos[( int )this.tabs[ "list" ]].DataSource );
 			foreach ( string key in this.clientViews[( int )this.tabs[ "list" ]].ColumnInfoCollection.Keys )
 			{
-				dataset.Tables[clientInfos[(int)this.tabs["list"]].DataSource].Columns.Add(
+				io.dataset.Tables[clientInfos[(int)this.tabs["list"]].DataSource].Columns.Add(
 					clientViews[(int)tabs["list"]].ColumnInfoCollection[key].FieldName,
 					System.Type.GetType(this.clientViews[(int)this.tabs["list"]].ColumnInfoCollection[key].DataType));
 			}
-			this.dataSources[( int )this.tabs[ "list" ]] = this.dataset;
+			this.dataSources[( int )this.tabs[ "list" ]] = this.io.dataset;
 			this.bindingManagers[( int )this.tabs[ "list" ]] = null;
 
 			this.dataSources[( int )this.tabs[ "filter" ]] = DataPool.Instance.FinancialFilters;
@@ -59,13 +59,13 @@ namespace Calmelix.Modules.Bill
 
 			// Currency digits are set both when the view collection loads and on an explicit
 			// request.
-			this.AddMethod( ( int )this.tabs[ "list" ], new EventHandler( this.SetCurrencyDigits ), MethodType.LoadClientViewCollection );
-			this.AddMethod( ( int )this.tabs[ "list" ], new EventHandler( this.SetCurrencyDigits ), MethodType.SetCurrencyDigits );
+			this.AddMethod( ( int )this.tabs[ "list" ], new EventHandler( this.SetCurrencyDigits ), MethodType.PlusDigit );
+			this.AddMethod( ( int )this.tabs[ "list" ], new EventHandler( this.SetCurrencyDigits ), MethodType.MinusDigit );
 			this.AddMethod( ( int )this.tabs[ "list" ], new System.EventHandler( this.LoadDataSet ), MethodType.Requery );
 			this.AddMethod( ( int )this.tabs[ "list" ], new System.EventHandler( this.FilterChanged ), MethodType.FilterChanged );
 
-			this.AddMethod( ( int )this.tabs[ "filter" ], new BindingHandler( this.BindEvents ), MethodType.BindEvents );
-			this.AddMethod( ( int )this.tabs[ "filter" ], new System.EventHandler( this.RequeryFilter ), MethodType.Refresh );
+			this.AddMethod( ( int )this.tabs[ "filter" ], new BindingHandler( this.BindEvents ), MethodType.Binding );
+			this.AddMethod( ( int )this.tabs[ "filter" ], new System.EventHandler( this.RequeryFilter ), MethodType.Requery );
 			this.AddMethod( ( int )this.tabs[ "filter" ], new System.EventHandler( this.SaveFilter ), MethodType.Save );
 			this.AddMethod( ( int )this.tabs[ "filter" ], new System.EventHandler( this.NewFilter ), MethodType.New );
 			this.AddMethod( ( int )this.tabs[ "filter" ], new System.EventHandler( this.CopyFilter ), MethodType.Copy );
@@ -113,7 +113,7 @@ namespace Calmelix.Modules.Bill
 
 		private void BindEvents()
 		{
-			this.AddMethod( ( int )this.tabs[ "list" ], new EventHandler( this.LoadDataSet ), TabBase.MethodType.Refresh );
+			this.AddMethod( ( int )this.tabs[ "list" ], new EventHandler( this.LoadDataSet ), TabBase.MethodType.Requery );
 		}
 
 		private void BindFilter()
@@ -341,7 +341,7 @@ namespace Calmelix.Modules.Bill
 			Filter filter = GetCurrentFilter();
 			// Requeries only when leaving the filter tab and the active filter changed after the
 			// last requery; otherwise the loaded rows are kept.
-			if( ( filter != null ) && ( tabControl.SelectedTab != this.filter ) && ( filter.LastModified > this.dataSet_LastRequeried ) )
+			if( ( filter != null ) && ( tabControl.SelectedTab != this.filter ) && ( filter.LastModified > this.io.dataSet_LastRequeried ) )
 			{
 				LoadDataSet( sender, e );
 			}

@@ -7,6 +7,7 @@ using Calmelix.Core.Controls;
 using Xceed.Grid;
 using Xceed.SmartUI.Controls.StepBrowser;
 using Calmelix.Modules.Bill.Controls;
+using DataRow = System.Data.DataRow;
 
 namespace Calmelix.Modules.Bill
 {
@@ -66,14 +67,14 @@ namespace Calmelix.Modules.Bill
                 AddMethod((int)tabs["list"],
                     new EventHandler(Requery), MethodType.Requery);
                 AddMethod((int)tabs["list"],
-                    new EventHandler(SaveDataSet), MethodType.Update);
+                    new EventHandler(SaveDataSet), MethodType.Save);
                 AddMethod((int)tabs["list"],
-                    new EventHandler(SetCurrencyDigits), MethodType.UpdateTab4CompanyChange);
+                    new EventHandler(SetCurrencyDigits), MethodType.PlusDigit);
                 AddMethod((int)tabs["list"],
-                    new EventHandler(SetCurrencyDigits), MethodType.RequeryGlobalDataCache);
+                    new EventHandler(SetCurrencyDigits), MethodType.MinusDigit);
 
                 AddMethod((int)tabs["list"], 
-                    new EventHandler(this.billSplitList.OnDelete), MethodType.OnDelete);
+                    new EventHandler(this.billSplitList.OnDelete), MethodType.Delete);
             
                 CustomizeControls();
                 SetClientUIProperties("BillPayment", false);

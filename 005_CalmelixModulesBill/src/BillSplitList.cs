@@ -61,7 +61,7 @@ namespace Calmelix.Modules.Bill
                 AddMethod((int)tabs["list"], new EventHandler(Requery), MethodType.Requery);
                 AddMethod((int)tabs["list"], new EventHandler(Save), MethodType.Save);
                 AddMethod((int)tabs["list"], new EventHandler(SetCurrencyDigits), MethodType.Undo);
-                AddMethod((int)tabs["list"], new EventHandler(SetCurrencyDigits), MethodType.AfterUndo);
+                AddMethod((int)tabs["list"], new EventHandler(SetCurrencyDigits), MethodType.PlusDigit);
 
                 CustomizeControls();
 

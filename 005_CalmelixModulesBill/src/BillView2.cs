@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Collections;
 using Calmelix.Core;
 using Calmelix.Core.Controls;
-using Calmelix.Core.ToolWindows;
 using Calmelix.Modules.Document.Controls;
 using Calmelix.Modules.Bill.Controls;
 using Calmelix.Modules.Query.Controls;
@@ -189,12 +188,12 @@ namespace Calmelix.Modules.Bill
 				this.AddMethod(this.Tabs("view"), new System.EventHandler(this.UndoBill), TabBase.MethodType.Undo);
 				this.AddMethod(this.Tabs("view"), new System.EventHandler(this.DeleteBill), TabBase.MethodType.Delete);
 				this.AddMethod(this.Tabs("view"), new System.EventHandler(this.CopyBill), TabBase.MethodType.Copy);
-				this.AddMethod(this.Tabs("view"), new System.EventHandler(this.MoveFirstBill), TabBase.MethodType.First);
-				this.AddMethod(this.Tabs("view"), new System.EventHandler(this.MovePrevBill), TabBase.MethodType.Prev);
-				this.AddMethod(this.Tabs("view"), new System.EventHandler(this.MoveNextBill), TabBase.MethodType.Next);
-				this.AddMethod(this.Tabs("view"), new System.EventHandler(this.MoveLastBill), TabBase.MethodType.Last);
+				this.AddMethod(this.Tabs("view"), new System.EventHandler(this.MoveFirstBill), TabBase.MethodType.MoveFirst);
+				this.AddMethod(this.Tabs("view"), new System.EventHandler(this.MovePrevBill), TabBase.MethodType.MovePrev);
+				this.AddMethod(this.Tabs("view"), new System.EventHandler(this.MoveNextBill), TabBase.MethodType.MoveNext);
+				this.AddMethod(this.Tabs("view"), new System.EventHandler(this.MoveLastBill), TabBase.MethodType.MoveLast);
 				this.AddMethod(this.Tabs("view"), new System.EventHandler(this.FilterChanged), TabBase.MethodType.FilterChanged);
-				this.AddMethod(this.Tabs("view"), new System.EventHandler(this.PrintView), TabBase.MethodType.PrintView);
+				this.AddMethod(this.Tabs("view"), new System.EventHandler(this.PrintView), TabBase.MethodType.Print);
 				this.AddMethod(this.Tabs("view"), new System.EventHandler(this.PrintPreview), TabBase.MethodType.PrintPreview);
 				// The name is reset after designer setup; code that looks the window up by name
 				// sees "BillManager".

@@ -14,7 +14,7 @@ namespace Calmelix.Modules.Bill
             this.richTextBoxStep0 = new System.Windows.Forms.RichTextBox();
             this.financialView = new Calmelix.Modules.Bill.Controls.CSFinancialWizardView();
             this.financialFilter = new Calmelix.Modules.Bill.Controls.CSFinancialFilter2();
-            ((System.ComponentModel.ISupportInitialize)(this.dataset)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.io.dataset)).BeginInit();
             this.panel2.SuspendLayout();
             this.tabControl.SuspendLayout();
             this.list.SuspendLayout();
@@ -48,7 +48,7 @@ namespace Calmelix.Modules.Bill
             // 
             this.view.Controls.Add(this.financialView);
             this.view.Size = new System.Drawing.Size(884, 569);
-            this.view.Controls.SetChildIndex(this.richTextBoxEx1, 0);
+            this.view.Controls.SetChildIndex(this.labelNoDataInfo, 0);
             this.view.Controls.SetChildIndex(this.financialView, 0);
             // 
             // labelFilter
@@ -63,9 +63,9 @@ namespace Calmelix.Modules.Bill
             // 
             this.buttonFavoriteList.Location = new System.Drawing.Point(1264, 0);
             // 
-            // richTextBoxEx1
+            // labelNoDataInfo
             // 
-            this.richTextBoxEx1.Size = new System.Drawing.Size(865, 309);
+            this.labelNoDataInfo.Size = new System.Drawing.Size(865, 309);
             // 
             // filter
             // 
@@ -164,7 +164,7 @@ namespace Calmelix.Modules.Bill
             this.MinimumSize = new System.Drawing.Size(900, 650);
             this.Name = "BillWizard";
             this.Text = "Új számla varázsló";
-            ((System.ComponentModel.ISupportInitialize)(this.dataset)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.io.dataset)).EndInit();
             this.panel2.ResumeLayout(false);
             this.tabControl.ResumeLayout(false);
             this.list.ResumeLayout(false);

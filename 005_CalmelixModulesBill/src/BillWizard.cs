@@ -11,15 +11,7 @@ namespace Calmelix.Modules.Bill
 {
     public partial class BillWizard : TabBase
     {
-        /// <summary>
-        /// Ids of invoices inserted in this session; RequeryDataSet limits the view to them, so
-        /// only newly added invoices are shown.
-        /// </summary>
-        private ArrayList insertedNewBills = new ArrayList();
-        /// <summary>
-        /// Company ids of the inserted invoices, filled in step with insertedNewBills.
-        /// </summary>
-        private ArrayList insertedNewBillsCompany = new ArrayList();
+        private BillWizardIO wizardIO;
 
         public BillWizard()
             : base()
@@ -44,11 +36,12 @@ namespace Calmelix.Modules.Bill
         {
             try
             {
+                io = wizardIO = new BillWizardIO(this);
                 // bills and dataset refer to the same DataSet.
-                this.bills = this.dataset;
-                this.financialView.parentTabBase = this;
+                this.bills = this.io.dataset;
+                this.financialView.ParentTabBase = this;
 
-                Currency = Log.Instance.GetClientMessage("Saját");
+                ChangeCurrency(Log.Instance.GetClientMessage("Saját"), false);
                 ComboBoxFilter_Visible = false;
                 this.view.Text = Log.Instance.GetClientMessage("Új számla bevitele: ");
 
@@ -56,7 +49,7 @@ namespace Calmelix.Modules.Bill
                 this.RegisterBindControls(financialFilter, null, financialView, "invoices", "FINANCIAL_BILL_FILTER");
 
                 AddMethod(Tabs("view"), new EventHandler(SaveDataSet), MethodType.Save);
-                AddMethod(Tabs("view"), new EventHandler(LoadDataSet), MethodType.Load);
+                AddMethod(Tabs("view"), new EventHandler(LoadDataSet), MethodType.Requery);
                 AddMethod(Tabs("view"), new EventHandler(this.NewBill), MethodType.New);
                 AddMethod(Tabs("view"), new EventHandler(this.CopyBill), MethodType.Copy);
                 AddMethod(Tabs("view"), new EventHandler(this.DeleteBill), MethodType.Delete);
@@ -84,7 +77,7 @@ namespace Calmelix.Modules.Bill
 
                 // This list starts with 0 and is never empty, unlike the invoice id list, which
                 // stays empty until the first insert.
-                this.insertedNewBillsCompany.Add(0);
+                wizardIO.insertedNewBillsCompany.Add(0);
 
                 filter.MatchLabels();
 
@@ -138,9 +131,91 @@ namespace Calmelix.Modules.Bill
             return !this.RequeryOnLoad;
         }
 
+        #endregion
+
+        public void PrintView(object sender, EventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// Each action calls FinishEditing first, so the edit in progress is finished before the
+        /// row changes or the position moves.
+        /// </summary>
+        private void NewBill(object sender, System.EventArgs e)
+        {
+            this.financialView.FinishEditing();
+            this.financialView.New(this, EventArgs.Empty);
+        }
+
+        private void CopyBill(object sender, System.EventArgs e)
+        {
+            this.financialView.FinishEditing();
+            this.financialView.Copy(this, EventArgs.Empty);
+        }
+
+        private void DeleteBill(object sender, System.EventArgs e)
+        {
+            this.financialView.FinishEditing();
+            this.financialView.Delete(this, EventArgs.Empty);
+        }
+
+        private void UndoBill(object sender, System.EventArgs e)
+        {
+            this.financialView.FinishEditing();
+            this.financialView.Undo(this, EventArgs.Empty);
+        }
+
+        private void MoveFirstBill(object sender, System.EventArgs e)
+        {
+            this.financialView.FinishEditing();
+            this.bindingManagers[Tabs("view")].Position = 0;
+        }
+
+        private void MovePrevBill(object sender, System.EventArgs e)
+        {
+            this.financialView.FinishEditing();
+            this.bindingManagers[Tabs("view")].Position--;
+        }
+
+        private void MoveNextBill(object sender, System.EventArgs e)
+        {
+            this.financialView.FinishEditing();
+            this.bindingManagers[Tabs("view")].Position++;
+        }
+
+        private void MoveLastBill(object sender, System.EventArgs e)
+        {
+            this.financialView.FinishEditing();
+            // Count - 1 is the last row.
+            this.bindingManagers[Tabs("view")].Position = this.bindingManagers[Tabs("view")].Count - 1;
+        }
+    }
+
+    /// <summary>
+    /// Saves the wizard's invoices and reads back only those inserted in this session.
+    /// </summary>
+    public class BillWizardIO : CalmelixFormsIO
+    {
+        private BillWizard wizard;
+
+        /// <summary>
+        /// Ids of invoices inserted in this session; RequeryDataSet limits the view to them, so
+        /// only newly added invoices are shown.
+        /// </summary>
+        public ArrayList insertedNewBills = new ArrayList();
+        /// <summary>
+        /// Company ids of the inserted invoices, filled in step with insertedNewBills.
+        /// </summary>
+        public ArrayList insertedNewBillsCompany = new ArrayList();
+
+        public BillWizardIO(BillWizard wizard)
+        {
+            this.wizard = wizard;
+        }
+
         protected override bool RequeryDataSet()
         {
-            Filter currentFilter = this.GetCurrentFilter();
+            Filter currentFilter = wizard.GetCurrentFilter();
             // Both list conditions are rebuilt from the session lists on every requery, so rows
             // saved since the last requery are included.
             currentFilter.SetListCondition("BILL_ID", this.insertedNewBills, this.insertedNewBills, "N");
@@ -246,66 +321,6 @@ namespace Calmelix.Modules.Bill
             base.SaveDataSetAcceptTableChanges(tableName);
             // Synchronization runs only after the base class has accepted the table's changes.
             DataLayer.Instance.P_SYNCRONIZE_NATURAL_BILLS();
-        }
-
-
-        #endregion
-
-        public void PrintView(object sender, EventArgs e)
-        {
-        }
-
-        /// <summary>
-        /// Each action calls FinishEditing first, so the edit in progress is finished before the
-        /// row changes or the position moves.
-        /// </summary>
-        private void NewBill(object sender, System.EventArgs e)
-        {
-            this.financialView.FinishEditing();
-            this.financialView.New(this, EventArgs.Empty);
-        }
-
-        private void CopyBill(object sender, System.EventArgs e)
-        {
-            this.financialView.FinishEditing();
-            this.financialView.Copy(this, EventArgs.Empty);
-        }
-
-        private void DeleteBill(object sender, System.EventArgs e)
-        {
-            this.financialView.FinishEditing();
-            this.financialView.Delete(this, EventArgs.Empty);
-        }
-
-        private void UndoBill(object sender, System.EventArgs e)
-        {
-            this.financialView.FinishEditing();
-            this.financialView.Undo(this, EventArgs.Empty);
-        }
-
-        private void MoveFirstBill(object sender, System.EventArgs e)
-        {
-            this.financialView.FinishEditing();
-            this.bindingManagers[Tabs("view")].Position = 0;
-        }
-
-        private void MovePrevBill(object sender, System.EventArgs e)
-        {
-            this.financialView.FinishEditing();
-            this.bindingManagers[Tabs("view")].Position--;
-        }
-
-        private void MoveNextBill(object sender, System.EventArgs e)
-        {
-            this.financialView.FinishEditing();
-            this.bindingManagers[Tabs("view")].Position++;
-        }
-
-        private void MoveLastBill(object sender, System.EventArgs e)
-        {
-            this.financialView.FinishEditing();
-            // Count - 1 is the last row.
-            this.bindingManagers[Tabs("view")].Position = this.bindingManagers[Tabs("view")].Count - 1;
         }
     }
 }

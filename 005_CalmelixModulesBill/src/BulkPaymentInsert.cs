@@ -160,8 +160,8 @@ namespace Calmelix.Modules.Bill
                 // read is not narrowed to one partner.
                 this.io.dataset.Tables["group payments"].ExtendedProperties.Remove("PARTNER_ID"); // lásd: group payments / read
 
-                DisableControl("view", Core.TabBase.MethodType.Filter_load);
-                DisableControl("list", Core.TabBase.MethodType.Filter_load);
+                DisableControl("view", Core.TabBase.MethodType.CurrencyChanged);
+                DisableControl("list", Core.TabBase.MethodType.CurrencyChanged);
 
                 // Specifies label-behavior on the form
                 this.AddOnHover(this.Controls);
@@ -171,7 +171,7 @@ namespace Calmelix.Modules.Bill
                 this.aF = (AccountFilter)Filter.New("ACCOUNT_FILTER", false);
                 this.aF.FilterName = "Temporary filter for payments on the 'New Payment' form";
                 this.aF.Temporary = true;
-                this.aF.ProjectHierarchyMethod = FilterControlBase.ProjectHierarchyMethodType.Drilldown;
+                this.aF.ProjectHierarchyMethod = (int)ProjectHierarchyMethods.Hierarchy;
                 ArrayList empIDs = new ArrayList();
                 foreach (DataRow dr in DataPool.Instance.Companies.Tables[0].Rows)
                 {

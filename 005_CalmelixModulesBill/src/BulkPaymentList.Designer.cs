@@ -61,7 +61,7 @@ namespace Calmelix.Modules.Bill {
             this.csBulkTransactionList.HasOutGoingGrid = false;
             this.csBulkTransactionList.HasViewInvoiceButton = false;
             this.csBulkTransactionList.InsertNewProjectID = null;
-            this.csBulkTransactionList.ListClientViews = Calmelix.Core.ClientViewType.Company | Calmelix.Core.ClientViewType.Bank | Calmelix.Core.ClientViewType.Default;
+            this.csBulkTransactionList.ListClientViews = Calmelix.Core.ClientViewType.BulkPaymentTransaction;
             this.csBulkTransactionList.Location = new System.Drawing.Point(0, 0);
             this.csBulkTransactionList.Name = "csBulkTransactionList";
             this.csBulkTransactionList.ReadOnly = false;

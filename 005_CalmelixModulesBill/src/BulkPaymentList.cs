@@ -28,17 +28,17 @@ namespace Calmelix.Modules.Bill {
                 // methods for [list]
 
                 base.AddMethod(Tabs("list"), new EventHandler(this.SaveDataSet), TabBase.MethodType.Save);
-                base.AddMethod(Tabs("list"), new EventHandler(this.LoadDataSet), TabBase.MethodType.Open);
+                base.AddMethod(Tabs("list"), new EventHandler(this.LoadDataSet), TabBase.MethodType.Requery);
 
-                base.AddMethod(Tabs("list"), new EventHandler(SetCurrencyDigits), TabBase.MethodType.Aux_SetCurrencyDigits);
+                base.AddMethod(Tabs("list"), new EventHandler(SetCurrencyDigits), TabBase.MethodType.PlusDigit);
 
-                base.AddMethod(Tabs("list"), new EventHandler(SetCurrencyDigits), TabBase.MethodType.Aux_ChangeCurrencyDigits);
+                base.AddMethod(Tabs("list"), new EventHandler(SetCurrencyDigits), TabBase.MethodType.MinusDigit);
 
-                base.AddMethod(Tabs("list"), new EventHandler(this.FilterChanged), TabBase.MethodType.Aux_UpdateRequery);
+                base.AddMethod(Tabs("list"), new EventHandler(this.FilterChanged), TabBase.MethodType.FilterChanged);
 
-                base.AddMethod(Tabs("list"), new EventHandler(PrintPreview), TabBase.MethodType.Information);
-                base.AddMethod(Tabs("list"), new EventHandler(ExportList), TabBase.MethodType.Export);
-                base.AddMethod(Tabs("list"), new EventHandler(this.csBulkTransactionList.OnDelete), TabBase.MethodType.Remove);
+                base.AddMethod(Tabs("list"), new EventHandler(PrintPreview), TabBase.MethodType.PrintPreview);
+                base.AddMethod(Tabs("list"), new EventHandler(ExportList), TabBase.MethodType.Excel);
+                base.AddMethod(Tabs("list"), new EventHandler(this.csBulkTransactionList.OnDelete), TabBase.MethodType.Delete);
 
                 // Requery is switched off while the tabs are rearranged, so selecting "list" and
                 // removing "filter" and "view" do not each trigger a reload. It is switched back
@@ -94,15 +94,11 @@ namespace Calmelix.Modules.Bill {
                     // These removals take the navigation, new-entry and recalculation methods off
                     // the view's "view" tab, so the dialog only shows the single row passed in
                     // below.
-                    view.RemoveMethod("view", Core.TabBase.MethodType.Open);
+                    view.RemoveMethod("view", Core.TabBase.MethodType.Requery);
                     view.RemoveMethod("view", Core.TabBase.MethodType.New);
-                    view.RemoveMethod("view", Core.TabBase.MethodType.Information);
-                    view.RemoveMethod("view", Core.TabBase.MethodType.Aux_SetToNext);
-                    view.RemoveMethod("view", Core.TabBase.MethodType.Aux_SetToPrevious);
-                    view.RemoveMethod("view", Core.TabBase.MethodType.Aux_AfterNew_RefreshBindControls);
-                    view.RemoveMethod("view", Core.TabBase.MethodType.Aux_SetFiltersAndSorts);
-                    view.RemoveMethod("view", Core.TabBase.MethodType.Aux_AssignChildParentRelations);
-                    view.RemoveMethod("view", Core.TabBase.MethodType.Aux_Recalculation);
+                    view.RemoveMethod("view", Core.TabBase.MethodType.PrintPreview);
+                    view.RemoveMethod("view", Core.TabBase.MethodType.MoveNext);
+                    view.RemoveMethod("view", Core.TabBase.MethodType.MovePrev);
 
                     view.ComboBoxFilter_Visible = false;
                     // With SaveOnClosing off, the view does not save on close. Changes stay in the

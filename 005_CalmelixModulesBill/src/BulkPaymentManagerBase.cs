@@ -153,7 +153,7 @@ namespace Calmelix.Modules.Bill
             if (RequeryOnLoad)
             {
                 // Loads the data first so that CustomizeControls sees the loaded state.
-                InvokeMethod(Tabs(tabControl.SelectedTab.Name), MethodType.Load);
+                InvokeMethod(Tabs(tabControl.SelectedTab.Name), MethodType.Requery);
             }
 
             CustomizeControls();

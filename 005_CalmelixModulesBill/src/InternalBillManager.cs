@@ -106,23 +106,23 @@ namespace Calmelix.Modules.Bill
 			RemoveTab("filter");
 			RemoveTab("list");
 
-			clientInfos[tabs["view"]] = ClientInfos.Instance.ClientInfoCollection["BILLS_INTERNAL"];
-			clientViews[tabs["view"]] = ClientViews.Instance.ClientViewCollection["BILLS_INTERNAL","CORE"];
+			clientInfos[Tabs("view")] = ClientInfos.Instance.ClientInfoCollection["BILLS_INTERNAL"];
+			clientViews[Tabs("view")] = ClientViews.Instance.ClientViewCollection["BILLS_INTERNAL","CORE"];
 
 			internalView.callerBillManagerForm = this;
 
-			AddMethod(tabs["view"],new EventHandler(Requery),MethodType.Requery);
+			AddMethod(Tabs("view"),new EventHandler(Requery),MethodType.Requery);
 			AddMethod(Tabs("view"),new EventHandler(FilterChanged),MethodType.FilterChanged);
-			AddMethod(tabs["view"],new EventHandler(Save),MethodType.Save);
-			AddMethod(tabs["view"],new EventHandler(New),MethodType.New);
-			AddMethod(tabs["view"],new EventHandler(Copy),MethodType.Copy);
-			AddMethod(tabs["view"],new EventHandler(Undo),MethodType.Undo);
-			AddMethod(tabs["view"],new EventHandler(Delete),MethodType.Delete);
-			AddMethod(tabs["view"],new EventHandler(MoveFirst),MethodType.MoveFirst);
-			AddMethod(tabs["view"],new EventHandler(MovePrev),MethodType.MovePrev);
-			AddMethod(tabs["view"],new EventHandler(MoveNext),MethodType.MoveNext);
-			AddMethod(tabs["view"],new EventHandler(MoveLast),MethodType.MoveLast);
-			AddMethod(tabs["view"],new EventHandler(PositionChanged),MethodType.PositionChanged);
+			AddMethod(Tabs("view"),new EventHandler(Save),MethodType.Save);
+			AddMethod(Tabs("view"),new EventHandler(New),MethodType.New);
+			AddMethod(Tabs("view"),new EventHandler(Copy),MethodType.Copy);
+			AddMethod(Tabs("view"),new EventHandler(Undo),MethodType.Undo);
+			AddMethod(Tabs("view"),new EventHandler(Delete),MethodType.Delete);
+			AddMethod(Tabs("view"),new EventHandler(MoveFirst),MethodType.MoveFirst);
+			AddMethod(Tabs("view"),new EventHandler(MovePrev),MethodType.MovePrev);
+			AddMethod(Tabs("view"),new EventHandler(MoveNext),MethodType.MoveNext);
+			AddMethod(Tabs("view"),new EventHandler(MoveLast),MethodType.MoveLast);
+			AddMethod(Tabs("view"),new EventHandler(PositionChanged),MethodType.PositionChanged);
 
 			SetComboBoxFilterCompany();
 
@@ -166,7 +166,7 @@ namespace Calmelix.Modules.Bill
 				// On the first requery the DataSet has no table yet. Later, unsaved changes are
 				// offered to the user first; Abort cancels the requery and keeps the edits, and
 				// valt carries the change summary shown in the message.
-				if ( (internalBills.Tables.Count != 0) && (DataLayer.IsDataTableChanged(internalBills.Tables[clientInfos[tabs["view"]].DataSource], out valt)) )
+				if ( (internalBills.Tables.Count != 0) && (DataLayer.IsDataTableChanged(internalBills.Tables[clientInfos[Tabs("view")].DataSource], out valt)) )
 				{
 					DialogResult valasz = Log.Instance.NotifyUser(Log.Instance.GetClientMessage("Core-00057649")+valt,"Core-00057804","Core-00057812");
 					if (valasz == DialogResult.Abort)
@@ -197,32 +197,32 @@ namespace Calmelix.Modules.Bill
 				if (this.internalBillIDs == string.Empty) 
 				{
 					// The mode is quoted through EscapeSqlLiteral and the company ID is numeric.
-					DataLayer.Instance.DataAdapter.SelectCommand.CommandText = clientInfos[tabs["view"]].Select +
-						clientInfos[tabs["view"]].DataSource + " WHERE CUSTOMER_PARTNER_NAME = '" +  EscapeSqlLiteral(internalMode) +
+					DataLayer.Instance.DataAdapter.SelectCommand.CommandText = clientInfos[Tabs("view")].Select +
+						clientInfos[Tabs("view")].DataSource + " WHERE CUSTOMER_PARTNER_NAME = '" +  EscapeSqlLiteral(internalMode) +
                         "' and COMPANY_ID in (" + Settings.Instance.CurrentCompanyId.ToString() +") "+ 
-						clientInfos[tabs["view"]].OrderBy;
+						clientInfos[Tabs("view")].OrderBy;
 				}
 				else 
 				{
 					// The ID list goes through SanitizeIdList; a listed ID matches as either
 					// L_BILL_ID or R_BILL_ID.
-					DataLayer.Instance.DataAdapter.SelectCommand.CommandText = clientInfos[tabs["view"]].Select +
-						clientInfos[tabs["view"]].DataSource + " WHERE CUSTOMER_PARTNER_NAME = '" + EscapeSqlLiteral(internalMode) +
+					DataLayer.Instance.DataAdapter.SelectCommand.CommandText = clientInfos[Tabs("view")].Select +
+						clientInfos[Tabs("view")].DataSource + " WHERE CUSTOMER_PARTNER_NAME = '" + EscapeSqlLiteral(internalMode) +
                         "' and L_BILL_ID in (" + SanitizeIdList(this.internalBillIDs.ToString()) +
                         ") OR R_BILL_ID in (" + SanitizeIdList(this.internalBillIDs.ToString()) + ") "+
-						clientInfos[tabs["view"]].OrderBy;
+						clientInfos[Tabs("view")].OrderBy;
 				}
 
-				DataLayer.Instance.DataAdapter.Fill(internalBills, clientInfos[tabs["view"]].DataSource);
+				DataLayer.Instance.DataAdapter.Fill(internalBills, clientInfos[Tabs("view")].DataSource);
                 // The sort applies to the DataView bound below, so navigation order follows
                 // L_BILL_ID.
-                internalBills.Tables[clientInfos[tabs["view"]].DataSource].DefaultView.Sort = "L_BILL_ID";
-				dataSources[tabs["view"]] = internalBills.Tables[clientInfos[tabs["view"]].DataSource].DefaultView;
+                internalBills.Tables[clientInfos[Tabs("view")].DataSource].DefaultView.Sort = "L_BILL_ID";
+				dataSources[Tabs("view")] = internalBills.Tables[clientInfos[Tabs("view")].DataSource].DefaultView;
 
 				// The binding manager drives the Move handlers and must be taken from the new
 				// DataView after every refill.
-				bindingManagers[tabs["view"]] = internalView.BindingContext[dataSources[tabs["view"]]];
-				internalView.DataView = (DataView)dataSources[tabs["view"]];
+				bindingManagers[Tabs("view")] = internalView.BindingContext[dataSources[Tabs("view")]];
+				internalView.DataView = (DataView)dataSources[Tabs("view")];
 				
 				internalView.EndInit();
 
@@ -300,7 +300,7 @@ namespace Calmelix.Modules.Bill
 					// and only OK goes on to save.
 					if (TabBaseClosing)
 					{
-						if ( DataLayer.IsDataTableChanged ( internalBills.Tables[clientInfos[tabs["view"]].DataSource] ) )
+						if ( DataLayer.IsDataTableChanged ( internalBills.Tables[clientInfos[Tabs("view")].DataSource] ) )
 						{
 							RequestForEnroll = Log.Instance.NotifyUser("Bill-00211351", "Bill-00211405", "Bill-00211413", "Bill-00211420");
 						}
@@ -314,7 +314,7 @@ namespace Calmelix.Modules.Bill
 
 						// Each row has its own try, so one failing row does not stop the rest;
 						// errors are collected and thrown together after the loop.
-						foreach (DataRow r in internalBills.Tables[clientInfos[tabs["view"]].DataSource].Rows)
+						foreach (DataRow r in internalBills.Tables[clientInfos[Tabs("view")].DataSource].Rows)
 						{
 							try 
 							{
@@ -407,7 +407,7 @@ namespace Calmelix.Modules.Bill
 							}
 							catch ( Exception ev )
 							{
-								errorMessage+=curProcessedName + ": " + Forms.ErrorForm.FormatMessage(ev)+"\r\n";
+								errorMessage+=curProcessedName + ": " + Calmelix.Core.Forms.ErrorForm.FormatMessage(ev)+"\r\n";
 								failed++;
 							}
 						}
@@ -488,7 +488,7 @@ namespace Calmelix.Modules.Bill
 		private void MoveFirst(object sender, EventArgs e) 
 		{
 			internalView.FinishEditing();
-			bindingManagers[tabs["view"]].Position = 0;
+			bindingManagers[Tabs("view")].Position = 0;
 		}
 
 		/// <summary>
@@ -499,7 +499,7 @@ namespace Calmelix.Modules.Bill
 		private void MovePrev(object sender, EventArgs e) 
 		{
 			internalView.FinishEditing();
-			bindingManagers[tabs["view"]].Position--;
+			bindingManagers[Tabs("view")].Position--;
 		}
 
 		/// <summary>
@@ -510,7 +510,7 @@ namespace Calmelix.Modules.Bill
 		private void MoveNext(object sender, EventArgs e) 
 		{
 			internalView.FinishEditing();
-			bindingManagers[tabs["view"]].Position++;
+			bindingManagers[Tabs("view")].Position++;
 		}
 
 		/// <summary>
@@ -521,7 +521,7 @@ namespace Calmelix.Modules.Bill
 		private void MoveLast(object sender, EventArgs e) 
 		{
 			internalView.FinishEditing();
-			bindingManagers[tabs["view"]].Position = bindingManagers[tabs["view"]].Count - 1;
+			bindingManagers[Tabs("view")].Position = bindingManagers[Tabs("view")].Count - 1;
 		}
 
 		/// <summary>
@@ -543,7 +543,7 @@ namespace Calmelix.Modules.Bill
 		{
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(InternalBillManager));
             this.internalView = new Calmelix.Modules.Bill.Controls.CSInternalView();
-            ((System.ComponentModel.ISupportInitialize)(this.dataset)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.io.dataset)).BeginInit();
             this.panel2.SuspendLayout();
             this.tabControl.SuspendLayout();
             this.view.SuspendLayout();
@@ -603,7 +603,7 @@ namespace Calmelix.Modules.Bill
             this.MinimumSize = new System.Drawing.Size(880, 600);
             this.Name = "InternalBillManager";
             this.Text = "Belső Számlák - Átvezetések";
-            ((System.ComponentModel.ISupportInitialize)(this.dataset)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.io.dataset)).EndInit();
             this.panel2.ResumeLayout(false);
             this.tabControl.ResumeLayout(false);
             this.view.ResumeLayout(false);

@@ -201,7 +201,7 @@ namespace Calmelix.Modules.Bill
 			// Changing the hierarchy method reloads the list for the currently selected folder.
 			projectID = csProjectSelectorItemExplorer.SelectedProjectId;
 			
-			InvokeMethod(Tabs("list"),TabBase.MethodType.Load);
+			InvokeMethod(Tabs("list"),TabBase.MethodType.Requery);
 		}
 
 		private void csProjectSelectorItemExplorer_BeforeSelect(object sender, TreeViewCancelEventArgs e)
@@ -209,7 +209,7 @@ namespace Calmelix.Modules.Bill
 			projectID = ((DataRow)e.Node.Tag)["PROJECT_ID"];
 			projectName=((DataRow)e.Node.Tag)["PROJECT_LAST_NAME"];
 
-			InvokeMethod(Tabs("list"),TabBase.MethodType.Load);
+			InvokeMethod(Tabs("list"),TabBase.MethodType.Requery);
 			// A failed requery cancels the tree selection, although projectID and projectName have
 			// already been overwritten.
 			if(io.requerySuccess == false)

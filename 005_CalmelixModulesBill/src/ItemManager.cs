@@ -55,19 +55,19 @@ namespace Calmelix.Modules.Bill
 
                 // The tabs["list"] cast and Tabs("list") are used interchangeably here to get the
                 // tab index.
-                AddMethod((Int32)tabs["list"], new EventHandler(LoadDataSet), Calmelix.Core.TabBase.MethodType.Load);
+                AddMethod((Int32)tabs["list"], new EventHandler(LoadDataSet), Calmelix.Core.TabBase.MethodType.Requery);
                 AddMethod((Int32)tabs["list"], new EventHandler(FilterChanged), Calmelix.Core.TabBase.MethodType.FilterChanged);
-                AddMethod(Tabs("list"), new EventHandler(SetCurrencyDigits), MethodType.SetCurrencyDigits2);
-                AddMethod(Tabs("list"), new EventHandler(SetCurrencyDigits), MethodType.SetCurrencyDigits3);
+                AddMethod(Tabs("list"), new EventHandler(SetCurrencyDigits), MethodType.PlusDigit);
+                AddMethod(Tabs("list"), new EventHandler(SetCurrencyDigits), MethodType.MinusDigit);
                 AddMethod(Tabs("list"), new EventHandler(Print), MethodType.Print);
                 AddMethod(Tabs("list"), new EventHandler(PrintPreview), MethodType.PrintPreview);
-                AddMethod(Tabs("list"), new EventHandler(ExportList), MethodType.ExportExcel);
+                AddMethod(Tabs("list"), new EventHandler(ExportList), MethodType.Excel);
 
                 // Rebuilding the grid layout reloads the data, as on the movements screen.
-                AddMethod(Tabs("list"), new EventHandler(LoadDataSet), MethodType.CreateGridLayout);
+                AddMethod(Tabs("list"), new EventHandler(LoadDataSet), MethodType.Requery);
 
                 // On the filter tab, Load requeries the saved filters instead of loading items.
-                AddMethod((Int32)tabs["filter"], new EventHandler(RequeryFilter), MethodType.Load);
+                AddMethod((Int32)tabs["filter"], new EventHandler(RequeryFilter), MethodType.Requery);
                 AddMethod((Int32)tabs["filter"], new EventHandler(SaveFilter), MethodType.Save);
                 AddMethod((Int32)tabs["filter"], new EventHandler(NewFilter), MethodType.New);
                 AddMethod((Int32)tabs["filter"], new EventHandler(CopyFilter), MethodType.Copy);
@@ -146,7 +146,7 @@ namespace Calmelix.Modules.Bill
 			// The selected tab reloads only when RequeryOnLoad is set; the load itself always goes
 			// ahead.
 			if(RequeryOnLoad)
-				InvokeMethod(Tabs(tabControl.SelectedTab.Name),TabBase.MethodType.Load);
+				InvokeMethod(Tabs(tabControl.SelectedTab.Name),TabBase.MethodType.Requery);
 			return true;
 		}
 		#endregion

@@ -41,14 +41,14 @@ namespace Calmelix.Modules.Bill
 
                 // ADD METHODS
 				AddMethod(Tabs("list"), new System.EventHandler(SaveDataSet), TabBase.MethodType.Save);
-				AddMethod(Tabs("list"), new System.EventHandler(LoadDataSet), TabBase.MethodType.Load);
-				AddMethod(Tabs("list"), new System.EventHandler(SetCurrencyDigits), TabBase.MethodType.SetCurrencyDigits);
-	        	AddMethod(Tabs("list"), new System.EventHandler(SetCurrencyDigits), TabBase.MethodType.CurrencyIDchanged);
+				AddMethod(Tabs("list"), new System.EventHandler(LoadDataSet), TabBase.MethodType.Requery);
+				AddMethod(Tabs("list"), new System.EventHandler(SetCurrencyDigits), TabBase.MethodType.PlusDigit);
+	        	AddMethod(Tabs("list"), new System.EventHandler(SetCurrencyDigits), TabBase.MethodType.MinusDigit);
 				AddMethod(Tabs("list"), new System.EventHandler(FilterChanged), TabBase.MethodType.FilterChanged);
-    			AddMethod(Tabs("list"), new System.EventHandler(LoadDataSet), TabBase.MethodType.EnteringFilterValuesChanged);
+    			AddMethod(Tabs("list"), new System.EventHandler(LoadDataSet), TabBase.MethodType.FilterChanged);
 				AddMethod(Tabs("list"), new System.EventHandler(Print), TabBase.MethodType.Print);
 				AddMethod(Tabs("list"), new System.EventHandler(PrintPreview), TabBase.MethodType.PrintPreview);
-	        	AddMethod(Tabs("list"), new System.EventHandler(ExportList), TabBase.MethodType.ExportList);
+	        	AddMethod(Tabs("list"), new System.EventHandler(ExportList), TabBase.MethodType.Excel);
                 AddMethod(Tabs("list"), new System.EventHandler(transactionList.OnDelete), TabBase.MethodType.Delete);
 
 				// REMOVE UNWANTED TABS
@@ -60,7 +60,7 @@ namespace Calmelix.Modules.Bill
                 ComboBoxFilter_Visible = false;
 
                 // RunAnalytics is registered on the list tab only.
-                AddMethod((int)tabs["list"], new System.EventHandler(this.RunAnalytics), Calmelix.Core.TabBase.MethodType.RunAnalytics);
+                AddMethod((int)tabs["list"], new System.EventHandler(this.RunAnalytics), Calmelix.Core.TabBase.MethodType.Analytics);
 
                 SetClientUIProperties("JournalExplorer", false);
 				AddOnHover( this.Controls );
@@ -174,7 +174,7 @@ namespace Calmelix.Modules.Bill
 			// Changing the hierarchy method reloads the list under the new method, keeping the
 			// same project.
 			this.projectID = this.csProjectSelectorExplorer.SelectedProjectId;
-			InvokeMethod(Tabs("list"), MethodType.Load);
+			InvokeMethod(Tabs("list"), MethodType.Requery);
 		}
 
 		private void csProjectSelectorExplorer_BeforeSelect(object sender, System.Windows.Forms.TreeViewCancelEventArgs e)
@@ -184,7 +184,7 @@ namespace Calmelix.Modules.Bill
             this.projectID = ((DataRow)e.Node.Tag)["PROJECT_ID"];
             transactionList.InsertNewProjectID = this.projectID;
             this.projectName = ((DataRow)e.Node.Tag)["PROJECT_LAST_NAME"];
-			InvokeMethod(Tabs("list"), MethodType.Load);
+			InvokeMethod(Tabs("list"), MethodType.Requery);
 
 			// If the reload failed, the selection change is cancelled, so the tree stays on the
 			// folder the list still shows.
@@ -216,18 +216,16 @@ namespace Calmelix.Modules.Bill
 
                     // REMOVE INAPPROPRIATE METHODS FROM THE FILTER & VIEW, SINCE IT IS ONLY VIEWING
                     // NOT MANAGING
-                    journalView.RemoveMethod("view", TabBase.MethodType.Load);
+                    journalView.RemoveMethod("view", TabBase.MethodType.Requery);
                     journalView.RemoveMethod("view", TabBase.MethodType.Print);
                     journalView.RemoveMethod("view", TabBase.MethodType.PrintPreview);
-                    journalView.RemoveMethod("view", TabBase.MethodType.Cancel);
+                    journalView.RemoveMethod("view", TabBase.MethodType.Undo);
                     journalView.RemoveMethod("view", TabBase.MethodType.New);
 
-                    journalView.RemoveMethod("view", TabBase.MethodType.NextMasterRow);
-                    journalView.RemoveMethod("view", TabBase.MethodType.PreviousMasterRow);
-                    journalView.RemoveMethod("view", TabBase.MethodType.NextPageInList);
-                    journalView.RemoveMethod("view", TabBase.MethodType.PreviousPageInList);
+                    journalView.RemoveMethod("view", TabBase.MethodType.MoveNext);
+                    journalView.RemoveMethod("view", TabBase.MethodType.MovePrev);
 
-                    journalView.RemoveMethod("view", TabBase.MethodType.EnteringFilterValuesChanged);
+                    journalView.RemoveMethod("view", TabBase.MethodType.FilterChanged);
 
                     // SET DATA
                     journalView.DisplayOuterDataset(this.io.dataset, "transactions", this.currentFilter, e.DataRow, this);
@@ -382,7 +380,7 @@ namespace Calmelix.Modules.Bill
             this.transactionList.HasMoveButton = false;
             this.transactionList.HasOutGoingGrid = false;
             this.transactionList.InsertNewProjectID = null;
-            this.transactionList.ListClientViews = Calmelix.Core.ClientViewType.Outgoing | Calmelix.Core.ClientViewType.Incoming | Calmelix.Core.ClientViewType.Initialize;
+            this.transactionList.ListClientViews = Calmelix.Core.ClientViewType.Transaction;
             this.transactionList.Location = new System.Drawing.Point((int)(264 + 6), (int)(0));
             this.transactionList.Name = "transactionList";
             this.transactionList.ReadOnly = false;

@@ -63,31 +63,31 @@ namespace Calmelix.Modules.Bill
                 AddMethod(Tabs("list"), new EventHandler(SaveDataSet), TabBase.MethodType.Save);
 
                 AddMethod(Tabs("view"), new EventHandler(LoadDataSet), TabBase.MethodType.Requery);
-                AddMethod(Tabs("view"), new EventHandler(NewBill), TabBase.MethodType.NewBill);
-                AddMethod(Tabs("view"), new EventHandler(UndoBill), TabBase.MethodType.UndoBill);
-                AddMethod(Tabs("view"), new EventHandler(DeleteBill), TabBase.MethodType.DeleteBill);
-                AddMethod(Tabs("view"), new EventHandler(CopyBill), TabBase.MethodType.CopyBill);
-                AddMethod(Tabs("view"), new EventHandler(MoveFirstBill), TabBase.MethodType.MoveFirstBill);
-                AddMethod(Tabs("view"), new EventHandler(MovePrevBill), TabBase.MethodType.MovePreviousBill);
-                AddMethod(Tabs("view"), new EventHandler(MoveNextBill), TabBase.MethodType.MoveNextBill);
-                AddMethod(Tabs("view"), new EventHandler(MoveLastBill), TabBase.MethodType.MoveLastBill);
-                AddMethod(Tabs("view"), new EventHandler(FilterChanged), TabBase.MethodType.Filter_show);
-                AddMethod(Tabs("view"), new EventHandler(LoadDataSet), TabBase.MethodType.Filter_load);
+                AddMethod(Tabs("view"), new EventHandler(NewBill), TabBase.MethodType.New);
+                AddMethod(Tabs("view"), new EventHandler(UndoBill), TabBase.MethodType.Undo);
+                AddMethod(Tabs("view"), new EventHandler(DeleteBill), TabBase.MethodType.Delete);
+                AddMethod(Tabs("view"), new EventHandler(CopyBill), TabBase.MethodType.Copy);
+                AddMethod(Tabs("view"), new EventHandler(MoveFirstBill), TabBase.MethodType.MoveFirst);
+                AddMethod(Tabs("view"), new EventHandler(MovePrevBill), TabBase.MethodType.MovePrev);
+                AddMethod(Tabs("view"), new EventHandler(MoveNextBill), TabBase.MethodType.MoveNext);
+                AddMethod(Tabs("view"), new EventHandler(MoveLastBill), TabBase.MethodType.MoveLast);
+                AddMethod(Tabs("view"), new EventHandler(FilterChanged), TabBase.MethodType.FilterChanged);
+                AddMethod(Tabs("view"), new EventHandler(LoadDataSet), TabBase.MethodType.Requery);
 
                 // Register list buttons
                 AddMethod(Tabs("list"), new EventHandler(LoadDataSet), TabBase.MethodType.Requery);
                 // One handler serves both digit modes and tells them apart through the method type
                 // or the sender.
-                AddMethod(Tabs("list"), new EventHandler(SetCurrencyDigits), TabBase.MethodType.ZeroDigits);
-                AddMethod(Tabs("list"), new EventHandler(SetCurrencyDigits), TabBase.MethodType.TwoDigits);
-                AddMethod(Tabs("list"), new EventHandler(FilterChanged), TabBase.MethodType.Filter_show);
-                AddMethod(Tabs("list"), new EventHandler(LoadDataSet), TabBase.MethodType.Filter_load);
+                AddMethod(Tabs("list"), new EventHandler(SetCurrencyDigits), TabBase.MethodType.MinusDigit);
+                AddMethod(Tabs("list"), new EventHandler(SetCurrencyDigits), TabBase.MethodType.PlusDigit);
+                AddMethod(Tabs("list"), new EventHandler(FilterChanged), TabBase.MethodType.FilterChanged);
+                AddMethod(Tabs("list"), new EventHandler(LoadDataSet), TabBase.MethodType.Requery);
                 AddMethod(Tabs("list"), new EventHandler(Print), TabBase.MethodType.Print);
                 AddMethod(Tabs("list"), new EventHandler(PrintPreview), TabBase.MethodType.PrintPreview);
-                AddMethod(Tabs("list"), new EventHandler(ExportList), TabBase.MethodType.ExportList);
+                AddMethod(Tabs("list"), new EventHandler(ExportList), TabBase.MethodType.Excel);
                 // Deleting on the list tab goes to the list control itself, not to DeleteBill as
                 // on the view tab.
-                AddMethod(Tabs("list"), new EventHandler(transactionList.OnDelete), TabBase.MethodType.DeleteBill);
+                AddMethod(Tabs("list"), new EventHandler(transactionList.OnDelete), TabBase.MethodType.Delete);
 
                 ConnectFilterControl();
 

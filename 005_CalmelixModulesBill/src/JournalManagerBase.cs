@@ -390,7 +390,7 @@ namespace Calmelix.Modules.Bill
 		{
 			if (RequeryOnLoad)
 			{
-				InvokeMethod(Tabs(tabControl.SelectedTab.Name),TabBase.MethodType.LoadDataset);
+				InvokeMethod(Tabs(tabControl.SelectedTab.Name),TabBase.MethodType.Requery);
 			}
 			CustomizeControls();
 			return true;

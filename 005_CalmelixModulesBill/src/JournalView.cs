@@ -39,7 +39,7 @@ namespace Calmelix.Modules.Bill
                 AddMethod(Tabs("view"), new EventHandler(DeleteBill), MethodType.Delete);
                 AddMethod(Tabs("view"), new EventHandler(CopyBill), MethodType.Copy);
                 AddMethod(Tabs("view"), new EventHandler(MoveFirstBill), MethodType.MoveFirst);
-                AddMethod(Tabs("view"), new EventHandler(MovePrevBill), MethodType.MovePrevious);
+                AddMethod(Tabs("view"), new EventHandler(MovePrevBill), MethodType.MovePrev);
                 AddMethod(Tabs("view"), new EventHandler(MoveNextBill), MethodType.MoveNext);
                 AddMethod(Tabs("view"), new EventHandler(MoveLastBill), MethodType.MoveLast);
                 AddMethod(Tabs("view"), new EventHandler(FilterChanged), MethodType.FilterChanged);

@@ -64,21 +64,21 @@ namespace Calmelix.Modules.Bill
 				bindingManagers[Tabs("list")] = null;
 
 				AddMethod(Tabs("list"),new EventHandler(SaveDataSet),MethodType.Save);
-				AddMethod(Tabs("list"),new EventHandler(LoadDataSet),MethodType.Load);
+				AddMethod(Tabs("list"),new EventHandler(LoadDataSet),MethodType.Requery);
 
 				AddMethod(Tabs("view"),new EventHandler(FilterChanged),MethodType.FilterChanged);
 
-				AddMethod(Tabs("list"),new EventHandler(SetCurrencyDigits),MethodType.SetCurrencyDigits2);
-				AddMethod(Tabs("list"),new EventHandler(SetCurrencyDigits),MethodType.SetCurrencyDigits3);
+				AddMethod(Tabs("list"),new EventHandler(SetCurrencyDigits),MethodType.PlusDigit);
+				AddMethod(Tabs("list"),new EventHandler(SetCurrencyDigits),MethodType.MinusDigit);
 				AddMethod(Tabs("list"),new EventHandler(FilterChanged),MethodType.FilterChanged);
 
 				// Rebuilding the grid layout is routed to LoadDataSet, so a layout change also
 				// reloads the data.
-				AddMethod(Tabs("list"),new EventHandler(LoadDataSet),MethodType.CreateGridLayout);
+				AddMethod(Tabs("list"),new EventHandler(LoadDataSet),MethodType.Requery);
 
 				AddMethod(Tabs("list"),new EventHandler(Print),MethodType.Print);
 				AddMethod(Tabs("list"),new EventHandler(PrintPreview),MethodType.PrintPreview);
-				AddMethod(Tabs("list"),new EventHandler(ExportList),MethodType.ExportExcel);
+				AddMethod(Tabs("list"),new EventHandler(ExportList),MethodType.Excel);
 
 
 				// Delete is handled by the list control itself, not by this tab.

@@ -44,7 +44,7 @@ namespace Calmelix.Modules.Bill.Controls
 				FillCompanies();
 
 				filters = DataPool.Instance.AccountFilters;
-                clientViews = ClientViews.Instance.GetClientViews(ClientViewType.BILL_LIST);
+                clientViews = ClientViews.Instance.GetClientViews(ClientViewType.Account);
 			}
 			catch
 			{
@@ -78,10 +78,10 @@ namespace Calmelix.Modules.Bill.Controls
 			// Specify default for each panel
 			switch (hostPanel)
 			{
-				case Panels.FilterProperties:
+				case Panels.Type:
 					retval = null;
 					break;
-				case Panels.Extras:
+				case Panels.Direction:
 					retval = this.groupBoxDirection;
 					break;
 				default:

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Calmelix.Core;
 using Calmelix.Core.Controls;
 using Calmelix.Modules.Query;
-using Calmelix.Modules.Document.Service_Layer.DocumentModule.Controls;
 
 namespace Calmelix.Modules.Bill.Controls
 {
@@ -681,13 +680,9 @@ namespace Calmelix.Modules.Bill.Controls
                     newTabBase.RequeryOnLoad = true;
                     newTabBase.RemoveTab("filter");
                     newTabBase.ComboBoxFilter_Visible = false;
-                    newTabBase.RemoveMethod("view", TabBase.MethodType.Create);
+                    newTabBase.RemoveMethod("view", TabBase.MethodType.New);
                     newTabBase.RemoveMethod("view", TabBase.MethodType.Delete);
-                    newTabBase.RemoveMethod("view", TabBase.MethodType.NewInvoice);
-                    newTabBase.RemoveMethod("view", TabBase.MethodType.NewPayFolder);
 
-                    newTabBase.RemoveMethod("view", TabBase.MethodType.NewLoan);
-                    newTabBase.RemoveMethod("view", TabBase.MethodType.NewDeposit);
 
                     // Set form for current company
                     newTabBase.CompanyID = cRow["COMPANY_ID"];

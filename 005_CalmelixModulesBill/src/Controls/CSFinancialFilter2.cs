@@ -8,7 +8,6 @@ using System.Windows.Forms;
 
 using Calmelix.Core;
 using Calmelix.Core.Controls;
-using Calmelix.Core.Controls.TreeGridView;
 using Calmelix.Modules.Bill.Controls;
 
 #endregion
@@ -68,7 +67,7 @@ namespace Calmelix.Modules.Bill.Controls
 					// still constructs with the projects already set.
 					FillCompanies();
 					filters = DataPool.Instance.FinancialFilters;
-					clientViews = ClientViews.Instance.GetClientViews(ClientViewType.FINANCIAL_BILL_CLIENTVIEW);
+					clientViews = ClientViews.Instance.GetClientViews(ClientViewType.Financial);
 				}
 				catch
 				{
@@ -112,9 +111,9 @@ namespace Calmelix.Modules.Bill.Controls
 			// control.
 			switch (hostPanel)
 			{
-				case CSFilter.Panels.FilterModePanel:
+				case CSFilter.Panels.Type:
 					return this.groupBoxType;
-				case CSFilter.Panels.DirectionPanel:
+				case CSFilter.Panels.Direction:
 					return this.groupBoxDirection;
 				default:
 					return base.GetWizardElement(hostPanel);

@@ -1360,7 +1360,7 @@ public class CSFinancialView : CSViewBase
             this.panelSelector = new System.Windows.Forms.Panel();
             this.projectSelector = new Calmelix.Core.Controls.CSProjectSelector();
             this.buttonSplit = new System.Windows.Forms.Button();
-            this.richTextBoxExSPlitInfo = new Calmelix.Core.RichTextBoxEx();
+            this.richTextBoxExSPlitInfo = new Calmelix.Core.Controls.RichTextBoxEx();
             this.splitter1 = new System.Windows.Forms.Splitter();
             this.panel = new System.Windows.Forms.Panel();
             this.groupBoxItemList = new System.Windows.Forms.GroupBox();

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using Calmelix.Core;
 using Calmelix.Core.Controls;
-using Calmelix.Modules.Company.Dialogs;
 
 namespace Calmelix.Modules.Bill.Controls
 {

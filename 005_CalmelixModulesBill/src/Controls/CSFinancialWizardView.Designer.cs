@@ -4,16 +4,9 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using Calmelix.Controls;
 using Calmelix.Core;
-using Calmelix.Modules.Bill.Reports;
 using Calmelix.Modules.Company;
 using Calmelix.Modules.Query.Controls;
-using Calmelix.UI;
-using Calmelix.UI.Controls;
-using Calmelix.UI.Controls.GearReports;
-using Calmelix.UI.Controls.GridControl;
-using ListControlConvertEventArgs=Calmelix.Core.ListControlConvertEventArgs;
 
 namespace Calmelix.Modules.Bill.Controls
 {
@@ -52,15 +45,32 @@ namespace Calmelix.Modules.Bill.Controls
 		private bool newBillByCopy=false;
 	    private string rtfid=string.Empty;
 		private string comboBoxStatusSelectedValue=string.Empty;
+		private GroupBox groupBoxBillInfo;
+		private Panel panelButton;
+		private GroupBox groupBoxRemark;
 
 		public CSFinancialWizardView()
 		{
 			// This call is required by the Windows Form Designer.
 			InitializeComponent();
-			dgrSave = DialogResult.OK;
-			dgrReload = DialogResult.OK;
-
         }
+
+		/// <summary>
+		/// The wizard saves and reloads without asking its window.
+		/// </summary>
+		public override TabBase ParentTabBase
+		{
+			get { return base.ParentTabBase; }
+			set
+			{
+				base.ParentTabBase = value;
+				if (value != null)
+				{
+					value.DgrSave = DialogResult.OK;
+					value.DgrReload = DialogResult.OK;
+				}
+			}
+		}
 		/// <summary>
 		/// Method to navigate in the steps of wizard.
 		/// </summary>
@@ -90,11 +100,11 @@ namespace Calmelix.Modules.Bill.Controls
 						{
 							if (newBillByCopy)
 							{
-								parentTabBase.InvokeMethod(parentTabBase.Tabs("view"), TabBase.MethodType.NewBillByCopy);
+								parentTabBase.InvokeMethod(parentTabBase.Tabs("view"), TabBase.MethodType.Copy);
 							}
 							else
 							{
-								parentTabBase.InvokeMethod(parentTabBase.Tabs("view"), TabBase.MethodType.NewBill);
+								parentTabBase.InvokeMethod(parentTabBase.Tabs("view"), TabBase.MethodType.New);
 							}
 							newBillCreated=true;
 						}
@@ -520,6 +530,9 @@ namespace Calmelix.Modules.Bill.Controls
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(CSFinancialWizardView));
+			this.groupBoxBillInfo = new System.Windows.Forms.GroupBox();
+			this.panelButton = new System.Windows.Forms.Panel();
+			this.groupBoxRemark = new System.Windows.Forms.GroupBox();
 			this.pictureBoxWizard = new System.Windows.Forms.PictureBox();
 			this.richTextBox = new System.Windows.Forms.RichTextBox();
 			this.pictureBoxArrowLeft = new System.Windows.Forms.PictureBox();
@@ -1217,7 +1230,7 @@ namespace Calmelix.Modules.Bill.Controls
 			if (CurrentRow!=null && DataLayer.GetDataRowState(CurrentRow)== DataRowState.Added 
 				&& (Log.Instance.NotifyUser("Az új számla még nincs kész. Biztos benne, hogy kilép?", "Igen", "Nem")== DialogResult.OK))
 			{ 
-				parentTabBase.InvokeMethod(parentTabBase.Tabs("view"), TabBase.MethodType.Cancel);
+				parentTabBase.InvokeMethod(parentTabBase.Tabs("view"), TabBase.MethodType.Delete);
 			}
 			((Form)parentTabBase).Close();
 		}

@@ -149,7 +149,7 @@ namespace Calmelix.Modules.Bill.Controls
 
         private void buttonBilltems_Click(object sender, EventArgs e)
         {
-            this.callerBillManagerForm.InvokeMethod(this.callerBillManagerForm.Tabs("view"), TabBase.MethodType.Update);
+            this.callerBillManagerForm.InvokeMethod(this.callerBillManagerForm.Tabs("view"), TabBase.MethodType.Save);
             // The bill-items form opens only when the view has rows and nothing is left unsaved,
             // so it works on stored data.
             if ((this.dataview.Count != 0) && !this.dataview.Table.DataSet.HasChanges())
@@ -170,7 +170,7 @@ namespace Calmelix.Modules.Bill.Controls
 
         private void buttonCalculate_Click(object sender, EventArgs e)
         {
-            BillManager.CalculateAmounts(this.textBoxNetSum, this.textBoxGrossSum, this.textBoxTaxSum, this.textBoxTaxPercent, true);
+            InvoiceIO.CalculateAmounts(this.textBoxNetSum, this.textBoxGrossSum, this.textBoxTaxSum, this.textBoxTaxPercent, true);
         }
 
         public void Copy()

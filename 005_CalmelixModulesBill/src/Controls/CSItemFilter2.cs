@@ -60,7 +60,7 @@ namespace Calmelix.Modules.Bill.Controls
 			{
 				filterType = "ITEM_FILTER";
 				filters = DataPool.Instance.ItemFilters;
-				clientViews = ClientViews.Instance.GetClientViews(ClientViewType.StockItemFilter);
+				clientViews = ClientViews.Instance.GetClientViews(ClientViewType.Item);
 			}
 			catch(Exception ex)
 			{
@@ -111,7 +111,7 @@ namespace Calmelix.Modules.Bill.Controls
             if (filter.IndexFilter)
                 projectSelector.CheckedProjectIds = FilterHelpers.FavoriteTrees(filter.FavoriteProjectTreeIDs, "PROJECT");
             else
-                projectSelector.CheckedProjectIds = FilterHelpers.FavoriteTrees(CommonSystemTables.GetUserSettings("PROJECT"), "PROJECT");
+                projectSelector.CheckedProjectIds = FilterHelpers.FavoriteTrees(DataPool.Instance.GetEmployeeSetting("PROJECT"), "PROJECT");
 
             // Attach events back
             projectSelector.ComboBoxMethod_SelectedIndexChanged += new EventHandler(projectSelector_Method_SelectedIndexChanged);

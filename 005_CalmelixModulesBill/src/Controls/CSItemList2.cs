@@ -7,7 +7,6 @@ using System.Collections;
 using Xceed.Grid;
 
 using Calmelix.Core;
-using Calmelix.Core.Utils;
 using Calmelix.Core.Controls;
 
 namespace Calmelix.Modules.Bill.Controls
@@ -346,7 +345,7 @@ namespace Calmelix.Modules.Bill.Controls
 
         // Runs after the grid setup so that loading the combobox never touches grids that are not
         // yet built.
-        this.ListClientViews = ClientViewType.BILL_ITEM;
+        this.ListClientViews = ClientViewType.Item;
       }
       catch (Exception ex)
       {
@@ -964,12 +963,6 @@ namespace Calmelix.Modules.Bill.Controls
               view.RequeryOnLoad = true;
               view.RemoveTab("filter");
               view.ComboBoxFilter_Visible = false;
-              view.RemoveMethod("view", TabBase.MethodType.APPROVE);
-              view.RemoveMethod("view", TabBase.MethodType.CANCEL);
-              view.RemoveMethod("view", TabBase.MethodType.MODIFY);
-              view.RemoveMethod("view", TabBase.MethodType.OPEN);
-              view.RemoveMethod("view", TabBase.MethodType.SUBMIT);
-              view.RemoveMethod("view", TabBase.MethodType.REFUSE);
               view.CompanyID = cacheCurrentRow["COMPANY_ID"];
               view.BillID = cacheCurrentRow["BILL_ID"];
             }

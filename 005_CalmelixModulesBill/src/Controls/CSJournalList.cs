@@ -488,7 +488,7 @@ namespace Calmelix.Modules.Bill.Controls
                     this.comboboxClientView.SelectedIndex = -1;
                     // Only Payment relabels the buttons and menu items; other types keep whatever
                     // text they currently have.
-                    if (clientViewType == ClientViewType.Payment)
+                    if (clientViewType == ClientViewType.BulkPaymentTransaction)
                     {
                         this.buttonViewTransaction.Text = Log.Instance.GetClientMessage("View / Edit Payment");
                         viewEditTransactionToolStripMenuItem.Text = Log.Instance.GetClientMessage("View / Edit Payment");
@@ -525,9 +525,9 @@ namespace Calmelix.Modules.Bill.Controls
 				this.gridControlIncoming.DataRowStlye1.BackColor = Settings.Instance.IncomingColor;
 				this.gridControlIncoming.DataRowStlye2.BackColor = System.Drawing.SystemColors.Window;
 
-				// clientViewType starts as NotSet, so this always fills the combo with Invoice
+				// clientViewType starts as NotSet, so this always fills the combo with Transaction
 				// views.
-				this.ListClientViews = ClientViewType.Invoice;
+				this.ListClientViews = ClientViewType.Transaction;
 
 				this.toolTipJournalList.SetToolTip(this.buttonDrawChart, Log.Instance.GetClientMessage("Display transactions listed above on chart (Net Amount, Issue Date by weeks)"));
 
@@ -1496,15 +1496,13 @@ namespace Calmelix.Modules.Bill.Controls
                         billView2.RemoveTab("filter");
                         billView2.ComboBoxFilter_Visible = false;
 
-						billView2.RemoveMethod("view",TabBase.MethodType.Append);
-						billView2.RemoveMethod("view",TabBase.MethodType.Insert);
-						billView2.RemoveMethod("view",TabBase.MethodType.CheckNew);
+						billView2.RemoveMethod("view",TabBase.MethodType.New);
+						billView2.RemoveMethod("view",TabBase.MethodType.New);
 						billView2.RemoveMethod("view",TabBase.MethodType.Delete);
-						billView2.RemoveMethod("view",TabBase.MethodType.FindByAmount);
 
 						billView2.RemoveMethod("view",TabBase.MethodType.PrintPreview);
 						billView2.RemoveMethod("view",TabBase.MethodType.Print);
-						billView2.RemoveMethod("view",TabBase.MethodType.Export);
+						billView2.RemoveMethod("view",TabBase.MethodType.Excel);
 
                         billView2.CompanyID = dr["COMPANY_ID"];
                         billView2.InvoiceID = dr["TRANSACTION_ID"];

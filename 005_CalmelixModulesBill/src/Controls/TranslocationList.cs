@@ -18,7 +18,7 @@ namespace Calmelix.Modules.Bill.Controls
 		private		System.Windows.Forms.Label labelClientView;
 		private		Calmelix.Core.Controls.CSGridComboBox comboboxClientView;
 		private		System.ComponentModel.Container components = null;
-		private		ClientViewType	clientViewType = ClientViewType.NONE;
+		private		ClientViewType	clientViewType = ClientViewType.NotSet;
 		
 		public TranslocationList()
 		{
@@ -37,7 +37,7 @@ namespace Calmelix.Modules.Bill.Controls
 				// Runs after InitializeComponent, because this setter fills comboboxClientView.
 				// Since clientViewType starts as NONE, this assignment always differs and so
 				// always loads the list.
-				ListClientViews		= ClientViewType.TRANSLOCATION;
+				ListClientViews		= ClientViewType.Translocation;
 			}
 			catch (Exception ex)
 			{

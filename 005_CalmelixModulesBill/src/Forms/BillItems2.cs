@@ -54,11 +54,12 @@ namespace Calmelix.Modules.Bill.Forms
 			InitializeComponent();
 			try
 			{
+				io = new BillItemsIO(itemList);
 				// The base class saves this DataSet, so it must be the item list's own.
-				this.dataset = itemList.DataSet;
+				io.dataset = itemList.DataSet;
 				// Changes are accepted once, after commit in SaveDataSetAcceptTableChanges, not
 				// row by row.
-				this.saveDataSetAcceptChangesByRow = false;
+				io.saveDataSetAcceptChangesByRow = false;
 			
 				// Only the list tab is used.
 				RemoveTab("view"); 
@@ -67,10 +68,10 @@ namespace Calmelix.Modules.Bill.Forms
 				ComboBoxFilter_Visible = false;
 				this.Text = "Számla tételek";
 				list.Text = this.Text;
-				AddMethod(tabs["list"],new EventHandler(Requery),MethodType.Requery);
-				AddMethod(tabs["list"],new EventHandler(SaveDataSet),MethodType.Save);
-				AddMethod(tabs["list"],new EventHandler(SetCurrencyDigits),MethodType.AfterAddDataSourceCheck);
-				AddMethod(tabs["list"],new EventHandler(SetCurrencyDigits),MethodType.AfterRefreshDataSourceCheck);
+				AddMethod(Tabs("list"),new EventHandler(Requery),MethodType.Requery);
+				AddMethod(Tabs("list"),new EventHandler(SaveDataSet),MethodType.Save);
+				AddMethod(Tabs("list"),new EventHandler(SetCurrencyDigits),MethodType.PlusDigit);
+				AddMethod(Tabs("list"),new EventHandler(SetCurrencyDigits),MethodType.MinusDigit);
 				
 				this.itemList.SelectedClinetView = "Teljes";
 				CustomizeControls();
@@ -116,10 +117,95 @@ namespace Calmelix.Modules.Bill.Forms
 		private void Requery(object sender, EventArgs e) 
 		{
 			itemList.Requery();
-			dataSet_LastRequeried = DateTime.Now;
+			io.dataSet_LastRequeried = DateTime.Now;
 		}
 
 		#region Database access methods
+
+		private void SetCurrencyDigits(object sender, EventArgs e)
+		{
+			itemList.SetCurrencyDigits();
+		}
+		#endregion
+
+		#region Windows Form Designer generated code
+		/// <summary>
+		/// Clean up any resources being used.
+		/// </summary>
+		protected override void Dispose( bool disposing )
+		{
+			if( disposing )
+			{
+				if(components != null)
+					components.Dispose();
+			}
+			base.Dispose( disposing );
+		}
+
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+            this.itemList = new Calmelix.Modules.Bill.Controls.CSBillItemList();
+            ((System.ComponentModel.ISupportInitialize)(this.io.dataset)).BeginInit();
+            this.panel2.SuspendLayout();
+            this.tabControl.SuspendLayout();
+            this.list.SuspendLayout();
+            this.panel1.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // list
+            // 
+            this.list.Controls.Add(this.itemList);
+            // 
+            // comboBoxFilter
+            // 
+            this.comboBoxFilter.Text = "";
+            // 
+            // itemList
+            // 
+            this.itemList.BillRow = null;
+            this.itemList.DataTable = null;
+            this.itemList.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.itemList.Location = new System.Drawing.Point(0, 0);
+            this.itemList.Name = "itemList";
+            this.itemList.ReadOnly = false;
+            this.itemList.SelectedClinetView = null;
+            this.itemList.Size = new System.Drawing.Size(784, 514);
+            this.itemList.TabIndex = 0;
+            // 
+            // BillItems2
+            // 
+            this.ClientSize = new System.Drawing.Size(792, 566);
+            this.ComboBoxFilter_Visible = true;
+            this.Location = new System.Drawing.Point(0, 0);
+            this.Name = "BillItems2";
+            ((System.ComponentModel.ISupportInitialize)(this.io.dataset)).EndInit();
+            this.panel2.ResumeLayout(false);
+            this.tabControl.ResumeLayout(false);
+            this.list.ResumeLayout(false);
+            this.panel1.ResumeLayout(false);
+            this.ResumeLayout(false);
+
+        }
+
+    }
+		#endregion
+
+	/// <summary>
+	/// Saves the items of the BillItems2 window (its list's own data set) in one transaction.
+	/// </summary>
+	public class BillItemsIO : CalmelixFormsIO
+	{
+		private Calmelix.Modules.Bill.Controls.CSBillItemList itemList;
+
+		public BillItemsIO(Calmelix.Modules.Bill.Controls.CSBillItemList itemList)
+		{
+			this.itemList = itemList;
+		}
+
 
 		protected override void InsertDataRow (string tableName, DataRow billItemRow)
 		{
@@ -128,7 +214,7 @@ namespace Calmelix.Modules.Bill.Forms
 			// BillID must convert to Int32.
 			DataLayer.Instance.InsertBillItem(
 				ref billItemID, 
-				Convert.ToInt32 (BillID), 
+				Convert.ToInt32 (itemList.BillID), 
                 billItemRow["PROJECT_ID"],
                 billItemRow["ITEM_ID"], 
                 billItemRow["ITEM_RENAME"],
@@ -187,7 +273,7 @@ namespace Calmelix.Modules.Bill.Forms
 				// Item changes are committed before the transaction, and the list accepts changes
 				// only after Commit succeeds; on failure the counters are zeroed, the transaction
 				// rolled back and the exception rethrown.
-				DataLayer.Instance.CommitBillItemChanges(Convert.ToInt32 (BillID));
+				DataLayer.Instance.CommitBillItemChanges(Convert.ToInt32 (itemList.BillID));
 				DataLayer.Instance.Commit();
 				itemList.DataSet_AcceptChanges();
 			}
@@ -200,76 +286,5 @@ namespace Calmelix.Modules.Bill.Forms
 				throw ex;
 			}
 		}
-		
-		private void SetCurrencyDigits(object sender, EventArgs e)
-		{
-			itemList.SetCurrencyDigits();
-		}
-		#endregion
-
-		#region Windows Form Designer generated code
-		/// <summary>
-		/// Clean up any resources being used.
-		/// </summary>
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing )
-			{
-				if(components != null)
-					components.Dispose();
-			}
-			base.Dispose( disposing );
-		}
-
-		/// <summary>
-		/// Required method for Designer support - do not modify
-		/// the contents of this method with the code editor.
-		/// </summary>
-		private void InitializeComponent()
-		{
-            this.itemList = new Calmelix.Modules.Bill.Controls.CSBillItemList();
-            ((System.ComponentModel.ISupportInitialize)(this.dataset)).BeginInit();
-            this.panel2.SuspendLayout();
-            this.tabControl.SuspendLayout();
-            this.list.SuspendLayout();
-            this.panel1.SuspendLayout();
-            this.SuspendLayout();
-            // 
-            // list
-            // 
-            this.list.Controls.Add(this.itemList);
-            // 
-            // comboBoxFilter
-            // 
-            this.comboBoxFilter.Text = "";
-            // 
-            // itemList
-            // 
-            this.itemList.BillRow = null;
-            this.itemList.DataTable = null;
-            this.itemList.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.itemList.Location = new System.Drawing.Point(0, 0);
-            this.itemList.Name = "itemList";
-            this.itemList.ReadOnly = false;
-            this.itemList.SelectedClinetView = null;
-            this.itemList.Size = new System.Drawing.Size(784, 514);
-            this.itemList.TabIndex = 0;
-            // 
-            // BillItems2
-            // 
-            this.ClientSize = new System.Drawing.Size(792, 566);
-            this.ComboBoxFilter_Visible = true;
-            this.Location = new System.Drawing.Point(0, 0);
-            this.Name = "BillItems2";
-            ((System.ComponentModel.ISupportInitialize)(this.dataset)).EndInit();
-            this.panel2.ResumeLayout(false);
-            this.tabControl.ResumeLayout(false);
-            this.list.ResumeLayout(false);
-            this.panel1.ResumeLayout(false);
-            this.ResumeLayout(false);
-
-        }
-
-    }
-		#endregion
+	}
 }

@@ -46,8 +46,8 @@ namespace Calmelix.Modules.Bill.Forms
 
 				// Load and save are registered only on the "filter" tab, the one tab left after
 				// "list" and "view" are removed.
-				base.AddMethod((int)tabs["filter"], new EventHandler(this.LoadDataSet), TabBase.MethodType.LoadDataset);
-				base.AddMethod((int)tabs["filter"], new EventHandler(this.SaveDataSet), TabBase.MethodType.SaveDataset);
+				base.AddMethod((int)tabs["filter"], new EventHandler(this.LoadDataSet), TabBase.MethodType.Requery);
+				base.AddMethod((int)tabs["filter"], new EventHandler(this.SaveDataSet), TabBase.MethodType.Save);
 			}
 			catch (Exception ex)
 			{
@@ -307,5 +307,33 @@ namespace Calmelix.Modules.Bill.Forms
 		}
 		#endregion
     }
+	#endregion
+
+	#region class FilterDashboardSelector
+	/// <summary>
+	/// Dashboard selector for the saved filters, built on the FILTERS_ONDASHBOARD client view:
+	/// which filters are drawn on the dashboard, in which column and order, and on which axes.
+	/// </summary>
+	public class FilterDashboardSelector : DashboardSelector
+	{
+		#region public constructor
+		public FilterDashboardSelector()
+		{
+			io = new FilterDashboardSelectorIO();
+			ClientView = ClientViews.Instance.ClientViewCollection["FILTERS_ONDASHBOARD", "CORE"];
+			ClientInfo = ClientInfos.Instance.ClientInfoCollection["V_SEC_FILTERS_EXTENDEDPROPS"];
+			CustomizeControls();
+			this.Name = "FilterDashboardSelector";
+			this.SetClientUIProperties("FilterDashboardSelector", false);
+		}
+
+		protected override void BindGrid()
+		{
+			base.BindGrid();
+			gridControl.BindComboDatasource("Y_AXIS_OPTION", DataPool.Instance.ChartAxisOptions.Tables["YAxisOptions"], "CHART_NAME_LONG", "SERVER_NAME", string.Empty, true);
+			gridControl.BindComboDatasource("X_AXIS_OPTION", DataPool.Instance.ChartAxisOptions.Tables["XAxisOptions"], "CHART_NAME_LONG", "SERVER_NAME", string.Empty, true);
+		}
+		#endregion
+	}
 	#endregion
 }

@@ -69,7 +69,7 @@ namespace Calmelix.Modules.Bill.Forms
 
             // LoadDataSet is registered on the "filter" tab because "list" and "view" are removed
             // above; OnTabBaseLoad looks methods up by the selected tab name.
-            AddMethod(Tabs("filter"), new EventHandler(LoadDataSet), TabBase.MethodType.LoadDataSet);
+            AddMethod(Tabs("filter"), new EventHandler(LoadDataSet), TabBase.MethodType.Requery);
 
             OnFilterChanged();
         }
@@ -103,7 +103,7 @@ namespace Calmelix.Modules.Bill.Forms
         {
 
             if (RequeryOnLoad)
-                InvokeMethod(Tabs(tabControl.SelectedTab.Name), MethodType.LoadDataSet);
+                InvokeMethod(Tabs(tabControl.SelectedTab.Name), MethodType.Requery);
             return true;
         }
 
