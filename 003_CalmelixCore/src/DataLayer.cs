@@ -84,9 +84,19 @@ namespace Calmelix.Core
 
 		#region construction
 
+		/// <summary>
+		/// Makes the shared connection, Command and DataAdapter; nothing reaches the database before
+		/// Initialize.
+		/// </summary>
 		public DataLayer()
 		{
 			instance = this;
+			connection = new OracleConnection();
+			command = new OracleCommand();
+			command.Connection = connection;
+			OracleCommand selectCommand = new OracleCommand();
+			selectCommand.Connection = connection;
+			dataAdapter = new OracleDataAdapter(selectCommand);
 		}
 
 		#endregion
@@ -169,35 +179,24 @@ namespace Calmelix.Core
 			{
 				initialized = false;
 				transaction = null;
-				if (connection != null)
-				{
-					try { connection.Close(); }
-					catch {}
-				}
+				try { connection.Close(); }
+				catch {}
 
 				string dataSourcePart;
 				if (Settings.Instance != null && Settings.Instance.useTNSNAMES)
 					dataSourcePart = datasource;
 				else
 					dataSourcePart = String.Format("(DESCRIPTION=(ADDRESS=(PROTOCOL=TCP)(HOST={0})(PORT={1}))(CONNECT_DATA=(SID={2})))", host, port, datasource);
-				connection = new OracleConnection(String.Format("User Id={0};Password={1};Data Source={2}", userId, password, dataSourcePart));
+				connection.ConnectionString = String.Format("User Id={0};Password={1};Data Source={2}", userId, password, dataSourcePart);
 				connection.Open();
 
-				command = new OracleCommand();
-				command.Connection = connection;
-				command.CommandType = CommandType.Text;
-
-				OracleCommand selectCommand = new OracleCommand();
-				selectCommand.Connection = connection;
-				selectCommand.CommandType = CommandType.Text;
-				dataAdapter = new OracleDataAdapter(selectCommand);
-
-				logonId = ExecuteFunction("F_INSERT_LOGON", OracleDbType.Decimal);
-				employeeId = Convert.ToInt32(ExecuteFunction("F_GET_EMPLOYEE_ID", OracleDbType.Decimal));
-				object commonUser = ExecuteFunction("F_GET_COMMON_USER", OracleDbType.Varchar2);
-				object commonPassword = ExecuteFunction("F_GET_COMMON_PASSWORD", OracleDbType.Varchar2);
-				userId_Common = commonUser == DBNull.Value ? null : commonUser.ToString();
-				password_Common = commonPassword == DBNull.Value ? null : commonPassword.ToString();
+				logonId = ExecuteFunction("F_LOGON", OracleDbType.Decimal);
+				employeeId = Convert.ToInt32(ExecuteFunction("F_CURRENT_EMPLOYEE_ID", OracleDbType.Decimal));
+				OracleParameter commonUser = Out(OracleDbType.Varchar2);
+				OracleParameter commonPassword = Out(OracleDbType.Varchar2);
+				ExecuteProcedure("F_GET_COMMON_LOGIN", commonUser, commonPassword);
+				userId_Common = commonUser.Value == DBNull.Value ? null : commonUser.Value.ToString();
+				password_Common = commonPassword.Value == DBNull.Value ? null : commonPassword.Value.ToString();
 				initialized = true;
 			}
 		}
@@ -253,8 +252,13 @@ namespace Calmelix.Core
 			ExecuteProcedure("P_REFRESH_LOGONS");
 		}
 
+		/// <summary>
+		/// The old password must be the one this connection logged in with.
+		/// </summary>
 		public void ChangeOwnPassword(string oldPassword, string newPassword)
 		{
+			if (oldPassword != password)
+				throw new ApplicationException("The old password is not correct.");
 			ExecuteProcedure("P_CHANGE_OWN_PASSWORD", oldPassword, newPassword);
 			password = newPassword;
 		}
@@ -589,10 +593,10 @@ namespace Calmelix.Core
 		{
 			try
 			{
-				object clientInfosXml = ExecuteFunction("F_GET_CLIENT_INFOS", OracleDbType.Varchar2);
+				object clientInfosXml = ExecuteFunction("F_GET_CLIENTINFOS_XML", OracleDbType.Varchar2);
 				ClientInfos.Deserialize(CreateXmlReader(clientInfosXml.ToString()));
 
-				object settingsXml = ExecuteFunction("F_GET_EMPLOYEE_SETTINGS_XML", OracleDbType.Varchar2);
+				object settingsXml = ExecuteFunction("F_GET_CLIENT_SETTINGS", OracleDbType.Varchar2);
 				if (settingsXml != DBNull.Value && settingsXml.ToString() != string.Empty)
 					Settings.Deserialize(CreateXmlReader(settingsXml.ToString()));
 				else if (Settings.Instance == null)
@@ -619,7 +623,7 @@ namespace Calmelix.Core
 
 		public void SaveAllSettingsToDatabase()
 		{
-			ExecuteProcedure("P_SAVE_EMPLOYEE_SETTINGS_XML", In(OracleDbType.Varchar2, Settings.Instance.ToString()));
+			ExecuteProcedure("P_SAVE_CLIENT_SETTINGS", In(OracleDbType.Varchar2, Settings.Instance.ToString()));
 		}
 
 		public void SaveSettings()
@@ -633,7 +637,7 @@ namespace Calmelix.Core
 		/// </summary>
 		public void LoadAsyncClientViews()
 		{
-			string clientViewsXml = ExecuteFunction("F_GET_CLIENT_VIEWS", OracleDbType.Varchar2).ToString();
+			string clientViewsXml = ExecuteFunction("F_GET_CLIENTVIEWS_XML", OracleDbType.Varchar2).ToString();
 			Thread thread = new Thread(delegate()
 			{
 				try
@@ -659,7 +663,7 @@ namespace Calmelix.Core
 			{
 				if (row.RowState != DataRowState.Modified)
 					continue;
-				ExecuteProcedure("P_SAVE_BUBBLE_MESSAGE_STATS", row["ERROR_ID"], row["DisplayCount"], row["TotalDisplaySec"], row["MaxDisplaySec"], row["NormalReadSec"], row["OrderValue"]);
+				ExecuteProcedure("P_SAVE_BUBBLE_MESSAGE_STATS", row["ERROR_ID"], row["DisplayCount"], row["TotalDisplaySec"], row["MaxDisplaySec"], row["ResultEventCount"], row["OrderValue"]);
 			}
 		}
 
@@ -736,6 +740,25 @@ namespace Calmelix.Core
 		public void DropEmployee(object employeeId)
 		{
 			ExecuteProcedure("P_DROP_EMPLOYEE", employeeId);
+		}
+
+		/// <summary>
+		/// Grants an employee a right on a folder (PLS), an invoice status (BSLS) or a salary type of a
+		/// personal account (STS).
+		/// </summary>
+		public void SetPLSRight(int employeeId, object projectId, string right)
+		{
+			ExecuteProcedure("P_SET_PLS_RIGHT", employeeId, projectId, right);
+		}
+
+		public void SetBSLSRight(int employeeId, object billStatus, string right)
+		{
+			ExecuteProcedure("P_SET_BSLS_RIGHT", employeeId, billStatus, right);
+		}
+
+		public void SetSTSRight(int employeeId, object paProjectId, object salaryTypeId, string right)
+		{
+			ExecuteProcedure("P_SET_STS_RIGHT", employeeId, paProjectId, salaryTypeId, right);
 		}
 
 		public object InsertCompany(string companyName)
@@ -926,6 +949,21 @@ namespace Calmelix.Core
 			ExecuteProcedure("P_DELETE_PROJECT_STATUS", projectStatusId);
 		}
 
+		public object InsertBankAccount(object companyId, object bankAccountName, object bankAccountCurrency, object actualBalance)
+		{
+			return ExecuteFunction("F_INSERT_BANK_ACCOUNT", OracleDbType.Decimal, companyId, bankAccountName, bankAccountCurrency, actualBalance);
+		}
+
+		public void UpdateBankAccount(object bankAccountId, object bankAccountName, object bankAccountCurrency, object actualBalance)
+		{
+			ExecuteProcedure("P_UPDATE_BANK_ACCOUNT", bankAccountId, bankAccountName, bankAccountCurrency, actualBalance);
+		}
+
+		public void DeleteBankAccount(object bankAccountId)
+		{
+			ExecuteProcedure("P_DELETE_BANK_ACCOUNT", bankAccountId);
+		}
+
 		#endregion
 
 		#region bills, items, transactions
@@ -973,6 +1011,14 @@ namespace Calmelix.Core
 		public void DeleteBillItem(object billItemId)
 		{
 			ExecuteProcedure("P_DELETE_BILL_ITEM", billItemId);
+		}
+
+		/// <summary>
+		/// Changes an item movement between two folders (the pair of items behind L_BILL_ITEM_ID).
+		/// </summary>
+		public void UpdateTranslocation(object lBillItemId, object lProjectId, object rProjectId, object itemId, object billItemStatus)
+		{
+			ExecuteProcedure("P_UPDATE_TRANSLOCATION", lBillItemId, lProjectId, rProjectId, itemId, billItemStatus);
 		}
 
 		/// <summary>
@@ -1193,6 +1239,24 @@ namespace Calmelix.Core
 		public void DeleteNaturalBillType(object id)
 		{
 			ExecuteProcedure("P_DELETE_NATURAL_BILL_TYPE", id);
+		}
+
+		/// <summary>
+		/// A planning variable (natural bill) of a folder.
+		/// </summary>
+		public void InsertNaturalBill(out object billId, object projectId, object naturalBillTypeId, object billDirection, object billStatus, object netSum, object fulfillmentDate, object remark)
+		{
+			billId = ExecuteFunction("F_INSERT_NATURAL_BILL", OracleDbType.Decimal, projectId, naturalBillTypeId, billDirection, billStatus, netSum, fulfillmentDate, remark);
+		}
+
+		public void UpdateNaturalBill(object billId, object projectId, object naturalBillTypeId, object billDirection, object billStatus, object netSum, object fulfillmentDate, object remark)
+		{
+			ExecuteProcedure("P_UPDATE_NATURAL_BILL", billId, projectId, naturalBillTypeId, billDirection, billStatus, netSum, fulfillmentDate, remark);
+		}
+
+		public void DeleteNaturalBill(object billId)
+		{
+			ExecuteProcedure("P_DELETE_NATURAL_BILL", billId);
 		}
 
 		public object EvaluateExpression(string expression, object projectId, DateTime territoryDate, object companyId)
