@@ -1,6 +1,6 @@
--- Session objects of DataLayer beyond the login slice (00-09): the display currency, the
--- server-side SELECT behind GetSQLResultAsRefCur, changing one's own password, the common login of
--- non-unique employees, the client's UI property overrides and the macro recordings.
+-- Session objects of DataLayer beyond the login slice (00-09): the display currency, changing one's
+-- own password, the common login of non-unique employees, the client's UI property overrides and
+-- the macro recordings.
 -- Conventions: see 00_base.sql.
 
 -- DataLayer.SetCurrency: the currency the views show amounts in; 'XXX' (or none) = their own.
@@ -16,14 +16,6 @@ CREATE FUNCTION f_current_currency()
 RETURNS text
 LANGUAGE sql STABLE AS $$
 	SELECT coalesce(f_view_param('#SESSION', 'CURRENCY'), 'XXX')
-$$;
-
--- DataLayer.GetSQLResultAsRefCur: the client's SELECT, run here and handed back as a cursor.
-CREATE FUNCTION p_get_sql_result(p_sql text, OUT p_cur refcursor)
-LANGUAGE plpgsql AS $$
-BEGIN
-	OPEN p_cur FOR EXECUTE p_sql;
-END
 $$;
 
 -- DataLayer.ChangeOwnPassword(old, new): the old password must be the one the session logged in
