@@ -46,7 +46,9 @@ namespace Xceed.Grid
 					this.value = newValue;
 				if (row != null)
 					row.OnCellValueSet(this);
-				if (!GridControl.ValuesEqual(old, Value))
+				// A data row that is not bound yet (a template, a new row being filled) raises no events.
+				bool pending = dataRow != null && dataRow.sysRow == null;
+				if (!pending && !GridControl.ValuesEqual(old, Value))
 				{
 					OnValueChanged(EventArgs.Empty);
 					if (row != null)

@@ -744,6 +744,15 @@ namespace Xceed.Grid
 				return;
 			object value = cell.Value;
 			Control viewer = cell.CellViewer;
+			if (value == null || value == DBNull.Value)
+			{
+				string nullText = cell.NullText;
+				if (!string.IsNullOrEmpty(nullText))
+					using (StringFormat format = TextFormat(HorizontalAlignment.Left, VerticalAlignment.Center))
+					using (SolidBrush brush = new SolidBrush(SystemColors.GrayText))
+						g.DrawString(nullText, font, brush, rect, format);
+				return;
+			}
 			CheckBox checkBox = viewer as CheckBox;
 			if (checkBox != null || (viewer == null && value is bool))
 			{
@@ -761,15 +770,6 @@ namespace Xceed.Grid
 				if (size > 0)
 					ControlPaint.DrawCheckBox(g, new Rectangle(rect.X + (rect.Width - size) / 2, rect.Y + (rect.Height - size) / 2, size, size),
 						(isChecked ? ButtonState.Checked : ButtonState.Normal) | ButtonState.Flat);
-				return;
-			}
-			if (value == null || value == DBNull.Value)
-			{
-				string nullText = cell.NullText;
-				if (!string.IsNullOrEmpty(nullText))
-					using (StringFormat format = TextFormat(HorizontalAlignment.Left, VerticalAlignment.Center))
-					using (SolidBrush brush = new SolidBrush(SystemColors.GrayText))
-						g.DrawString(nullText, font, brush, rect, format);
 				return;
 			}
 			string text;

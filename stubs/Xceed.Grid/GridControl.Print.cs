@@ -101,7 +101,14 @@ namespace Xceed.Grid
 			using (StringFormat format = TextFormat(HorizontalAlignment.Left, VerticalAlignment.Center))
 			using (Pen pen = new Pen(Color.Gray))
 			{
-				// Column captions on every page.
+				// The title rows come first on the first page, then the column captions on every page.
+				while (next == 0 && rows.Count > 0 && rows[0] is TextRow && y + lineHeight <= page.Bottom)
+				{
+					TextRow title = (TextRow)rows[0];
+					g.DrawString(title.Text, title.Font ?? font, Brushes.Black, new RectangleF(page.Left, y, total * scale, lineHeight), format);
+					y += lineHeight;
+					rows.RemoveAt(0);
+				}
 				float x = page.Left;
 				foreach (Column column in printed)
 				{
