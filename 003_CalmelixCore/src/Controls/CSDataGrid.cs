@@ -382,7 +382,7 @@ namespace Calmelix.Core.Controls
 						Font font = row.Font != null ? row.Font : this.Font;
 						width = Math.Max(width, g.MeasureString(GetCellText(row.Cells[column.FieldName]), font).Width + 8);
 					}
-					column.Width = (int)Math.Min(400, Math.Ceiling(width));
+					SetColumnWidth(column.FieldName, (int)Math.Min(400, Math.Ceiling(width)));
 				}
 			}
 		}
