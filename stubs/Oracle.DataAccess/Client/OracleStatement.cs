@@ -15,6 +15,7 @@
 //   too declares its return value as the first OUT parameter. A RefCursor parameter's column is a
 //   refcursor whose rows are fetched at once (inside a transaction of its own when none is open):
 //   they fill the parameter's OracleRefCursor, and ExecuteReader / OracleDataAdapter.Fill read them.
+// * Oracle takes a non-reserved word such as FILTER as a bare column alias; PostgreSQL needs AS before it.
 // * Input values are sent as untyped text (the server converts them by context, as Oracle converted
 //   implicitly) and an empty string as NULL, as Oracle stores it; Blob/Raw values as bytea.
 // * One connection serves one statement at a time (calls are serialised); results are read whole.
@@ -46,6 +47,8 @@ namespace Oracle.DataAccess.Client
 		private static readonly Regex SelectIntoBlock = new Regex(
 			@"^\s*BEGIN\s+SELECT\s+(?<columns>.+?)\s+INTO\s+(?<into>:[\w$#]+(?:\s*,\s*:[\w$#]+)*)\s+(?<rest>FROM\s.+?)\s*;\s*END\s*;?\s*$",
 			RegexOptions.IgnoreCase | RegexOptions.Singleline);
+
+		private static readonly Regex BareKeywordAlias = new Regex(@"(?<=[\w)'])\s+(FILTER)(?=\s*(?:,|\bFROM\b))", RegexOptions.IgnoreCase);
 
 		private static readonly Regex RoutineName = new Regex(@"^[A-Za-z_][\w$]*(\.[A-Za-z_][\w$]*){0,2}$");
 
@@ -322,6 +325,7 @@ namespace Oracle.DataAccess.Client
 				}
 				text = "SELECT " + block.Groups["columns"].Value + " " + block.Groups["rest"].Value;
 			}
+			text = BareKeywordAlias.Replace(text, " AS $1");
 			plan.Sql = Bind(text, parameters, first, command.BindByName, plan);
 			return plan;
 		}
