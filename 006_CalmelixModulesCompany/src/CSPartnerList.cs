@@ -22,7 +22,7 @@ namespace Calmelix.Modules.Company
         /// Starts as Undefined so that the constructor's first assignment always counts as a change
         /// and fills the combo.
         /// </summary>
-        private ClientViewType clientViewType = ClientViewType.Undefined;
+        private ClientViewType clientViewType = ClientViewType.NotSet;
         protected DataRow lastCurrentRow = null;
         protected Xceed.Grid.Row lastCurrentGridRow = null;
         #endregion Members
@@ -653,6 +653,11 @@ namespace Calmelix.Modules.Company
             }
         }
 
+        public void MoveToIDobj(object IDobj)
+        {
+            this.theGridControl.MoveToIDobj(IDobj, "PARTNER_ID");
+        }
+
         /// <summary>
         /// Runs on every CurrentRow_Changed, so both cached values follow the grid's current row.
         /// </summary>
@@ -669,6 +674,21 @@ namespace Calmelix.Modules.Company
         private void buttonNewPartner_Click(object sender, EventArgs e)
         {
             theGridControl_InsertionRowSelector_DoubleClick(sender, e);
+        }
+
+        /// <summary>
+        /// The items that act on a partner are offered only while a stored partner is current.
+        /// </summary>
+        private void contextMenuStripPartnerList_Opening(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            DataRow row = this.CurrentRow;
+            bool partner = row != null && !row["PARTNER_ID"].Equals(DBNull.Value);
+            this.viedwToolStripMenuItem.Enabled = partner;
+            this.wToolStripMenuItem.Enabled = partner;
+            this.issueNewInvoiceToPartnerToolStripMenuItem.Enabled = partner;
+            this.enterNewReceivedInvoiceFromPartnerToolStripMenuItem.Enabled = partner;
+            this.listAllUnpaidInvoiceOfPartnerToolStripMenuItem.Enabled = partner;
+            this.openListForAllToolStripMenuItem.Enabled = partner;
         }
 
         private void theGridControl_CurrentRow_Changed(object sender, EventArgs e)

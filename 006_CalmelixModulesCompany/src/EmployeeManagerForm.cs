@@ -11,6 +11,7 @@ using Xceed.Grid.Editors;
 using Calmelix.Core;
 using Calmelix.Core.Forms;
 using System.Collections.Generic; 
+using DataRow = System.Data.DataRow;
 
 namespace Calmelix.Modules.Company
 {
@@ -144,32 +145,32 @@ namespace Calmelix.Modules.Company
 				#region Setting menu tab properties
 
 				this.AddMethod(this.Tabs("view"), new System.EventHandler(this.SaveDataSet), TabBase.MethodType.Save);
-				this.AddMethod(this.Tabs("view"), new System.EventHandler(this.LoadDataSet), TabBase.MethodType.Load);
+				this.AddMethod(this.Tabs("view"), new System.EventHandler(this.LoadDataSet), TabBase.MethodType.Requery);
 				this.AddMethod(this.Tabs("view"), new System.EventHandler(this.OnNew), TabBase.MethodType.New);
 				this.AddMethod(this.Tabs("view"), new System.EventHandler(this.OnDelete), TabBase.MethodType.Delete);
-				this.AddMethod(this.Tabs("view"), new System.EventHandler(this.LoadDataSet), TabBase.MethodType.RequeryEmployees4APA);
+				this.AddMethod(this.Tabs("view"), new System.EventHandler(this.LoadDataSet), TabBase.MethodType.EmployeeChanged);
 				this.AddMethod(this.Tabs("view"), new System.EventHandler(this.MoveFirst), TabBase.MethodType.MoveFirst);
-				this.AddMethod(this.Tabs("view"), new System.EventHandler(this.MovePrev), TabBase.MethodType.MovePrevious);
+				this.AddMethod(this.Tabs("view"), new System.EventHandler(this.MovePrev), TabBase.MethodType.MovePrev);
 				this.AddMethod(this.Tabs("view"), new System.EventHandler(this.MoveNext), TabBase.MethodType.MoveNext);
 				this.AddMethod(this.Tabs("view"), new System.EventHandler(this.MoveLast), TabBase.MethodType.MoveLast);
 
 				this.AddMethod(this.Tabs("list"), new System.EventHandler(this.SaveDataSet), TabBase.MethodType.Save);
-				this.AddMethod(this.Tabs("list"), new System.EventHandler(this.LoadDataSet), TabBase.MethodType.Load);
+				this.AddMethod(this.Tabs("list"), new System.EventHandler(this.LoadDataSet), TabBase.MethodType.Requery);
 				this.AddMethod(this.Tabs("list"), new System.EventHandler(this.OnNew), TabBase.MethodType.New);
 				this.AddMethod(this.Tabs("list"), new System.EventHandler(this.OnDelete), TabBase.MethodType.Delete);
-				this.AddMethod(this.Tabs("list"), new System.EventHandler(this.LoadDataSet), TabBase.MethodType.RequeryEmployees4APA);
+				this.AddMethod(this.Tabs("list"), new System.EventHandler(this.LoadDataSet), TabBase.MethodType.EmployeeChanged);
 				this.AddMethod(this.Tabs("list"), new System.EventHandler(this.MoveFirst), TabBase.MethodType.MoveFirst);
-				this.AddMethod(this.Tabs("list"), new System.EventHandler(this.MovePrev), TabBase.MethodType.MovePrevious);
+				this.AddMethod(this.Tabs("list"), new System.EventHandler(this.MovePrev), TabBase.MethodType.MovePrev);
 				this.AddMethod(this.Tabs("list"), new System.EventHandler(this.MoveNext), TabBase.MethodType.MoveNext);
 				this.AddMethod(this.Tabs("list"), new System.EventHandler(this.MoveLast), TabBase.MethodType.MoveLast);
 				
 				this.AddMethod(this.Tabs("filter"), new System.EventHandler(this.SaveDataSet), TabBase.MethodType.Save);
-				this.AddMethod(this.Tabs("filter"), new System.EventHandler(this.LoadDataSet), TabBase.MethodType.Load);
+				this.AddMethod(this.Tabs("filter"), new System.EventHandler(this.LoadDataSet), TabBase.MethodType.Requery);
 				this.AddMethod(this.Tabs("filter"), new System.EventHandler(this.OnNew), TabBase.MethodType.New);
 				this.AddMethod(this.Tabs("filter"), new System.EventHandler(this.OnDelete), TabBase.MethodType.Delete);
-				this.AddMethod(this.Tabs("filter"), new System.EventHandler(this.LoadDataSet), TabBase.MethodType.RequeryEmployees4APA);
+				this.AddMethod(this.Tabs("filter"), new System.EventHandler(this.LoadDataSet), TabBase.MethodType.EmployeeChanged);
 				this.AddMethod(this.Tabs("filter"), new System.EventHandler(this.MoveFirst), TabBase.MethodType.MoveFirst);
-				this.AddMethod(this.Tabs("filter"), new System.EventHandler(this.MovePrev), TabBase.MethodType.MovePrevious);
+				this.AddMethod(this.Tabs("filter"), new System.EventHandler(this.MovePrev), TabBase.MethodType.MovePrev);
 				this.AddMethod(this.Tabs("filter"), new System.EventHandler(this.MoveNext), TabBase.MethodType.MoveNext);
 				this.AddMethod(this.Tabs("filter"), new System.EventHandler(this.MoveLast), TabBase.MethodType.MoveLast);	
 
@@ -377,7 +378,7 @@ namespace Calmelix.Modules.Company
 						// A new user gets the dialog's user name and password as the login;
 						// otherwise the common login is used and the dialog's credentials go into
 						// the last two text arguments instead.
-						if (frm.UserType == HireEmployeeForm.UserTypes.NewUser)
+						if (frm.UserType == HireEmployeeForm.UserTypes.Unique)
 						{
 							dataRow["EMPLOYEE_ID"] = DataLayer.Instance.CreateEmployee(frm.EmployeeName, frm.UserName, frm.Password, String.Empty, String.Empty, Settings.Instance.CurrentCompanyId);
 						}

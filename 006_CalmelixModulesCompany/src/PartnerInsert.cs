@@ -166,16 +166,16 @@ namespace Calmelix.Modules.Company
         public void HideNewTool()
         {
             //theView
-            base.DisableControl(Calmelix.Core.TabBase.MethodType.NewRecord);
-            base.DisableControl(Calmelix.Core.TabBase.MethodType.CopyRecord);
-            base.DisableControl(Calmelix.Core.TabBase.MethodType.LoadDataSet);
+            base.DisableControl(Calmelix.Core.TabBase.MethodType.New);
+            base.DisableControl(Calmelix.Core.TabBase.MethodType.Copy);
+            base.DisableControl(Calmelix.Core.TabBase.MethodType.Requery);
             //theList
             this.labelNoDataInfo.Visible = false;
             //all
-            base.DisableControl(Calmelix.Core.TabBase.MethodType.MoveFirstRecord);
-            base.DisableControl(Calmelix.Core.TabBase.MethodType.MoveLastRecord);
-            base.DisableControl(Calmelix.Core.TabBase.MethodType.MoveNextRecord);
-            base.DisableControl(Calmelix.Core.TabBase.MethodType.MovePrevRecord);
+            base.DisableControl(Calmelix.Core.TabBase.MethodType.MoveFirst);
+            base.DisableControl(Calmelix.Core.TabBase.MethodType.MoveLast);
+            base.DisableControl(Calmelix.Core.TabBase.MethodType.MoveNext);
+            base.DisableControl(Calmelix.Core.TabBase.MethodType.MovePrev);
         }
         protected override void Dispose(bool disposing)
         {

@@ -83,36 +83,36 @@ namespace Calmelix.Modules.Company
 				#region methods
 				//view
 				#region menuitems
-				AddMethod((int)tabs["view"], new EventHandler(this.LoadDataSet), TabBase.MethodType.LoadDataSet);
-				AddMethod((int)tabs["view"], new EventHandler(this.SaveDataSet), TabBase.MethodType.SaveDataSet);
+				AddMethod((int)tabs["view"], new EventHandler(this.LoadDataSet), TabBase.MethodType.Requery);
+				AddMethod((int)tabs["view"], new EventHandler(this.SaveDataSet), TabBase.MethodType.Save);
 
-				AddMethod((int)tabs["view"], new EventHandler(this.NewRecord), TabBase.MethodType.NewRecord);
-				AddMethod((int)tabs["view"], new EventHandler(this.CopyRecord), TabBase.MethodType.CopyRecord);
-				AddMethod((int)tabs["view"], new EventHandler(this.UndoRecord), TabBase.MethodType.UndoRecord);
-				AddMethod((int)tabs["view"], new EventHandler(this.DeleteRecord), TabBase.MethodType.DeleteRecord);
+				AddMethod((int)tabs["view"], new EventHandler(this.NewRecord), TabBase.MethodType.New);
+				AddMethod((int)tabs["view"], new EventHandler(this.CopyRecord), TabBase.MethodType.Copy);
+				AddMethod((int)tabs["view"], new EventHandler(this.UndoRecord), TabBase.MethodType.Undo);
+				AddMethod((int)tabs["view"], new EventHandler(this.DeleteRecord), TabBase.MethodType.Delete);
 
-				AddMethod((int)tabs["view"], new EventHandler(this.MoveFirstRecord), TabBase.MethodType.MoveFirstRecord);
-				AddMethod((int)tabs["view"], new EventHandler(this.MovePrevRecord), TabBase.MethodType.MovePrevRecord);
-				AddMethod((int)tabs["view"], new EventHandler(this.MoveNextRecord), TabBase.MethodType.MoveNextRecord);
-				AddMethod((int)tabs["view"], new EventHandler(this.MoveLastRecord), TabBase.MethodType.MoveLastRecord);
+				AddMethod((int)tabs["view"], new EventHandler(this.MoveFirstRecord), TabBase.MethodType.MoveFirst);
+				AddMethod((int)tabs["view"], new EventHandler(this.MovePrevRecord), TabBase.MethodType.MovePrev);
+				AddMethod((int)tabs["view"], new EventHandler(this.MoveNextRecord), TabBase.MethodType.MoveNext);
+				AddMethod((int)tabs["view"], new EventHandler(this.MoveLastRecord), TabBase.MethodType.MoveLast);
 
 				AddMethod((int)tabs["view"], new EventHandler(this.FilterChanged), TabBase.MethodType.FilterChanged);
 
 				//list
-				AddMethod((int)tabs["list"], new EventHandler(this.LoadDataSet), TabBase.MethodType.LoadDataSet);
-				AddMethod((int)tabs["list"], new EventHandler(this.SaveDataSet), TabBase.MethodType.SaveDataSet);
+				AddMethod((int)tabs["list"], new EventHandler(this.LoadDataSet), TabBase.MethodType.Requery);
+				AddMethod((int)tabs["list"], new EventHandler(this.SaveDataSet), TabBase.MethodType.Save);
 
-				AddMethod((int)tabs["list"], new EventHandler(this.MoveFirstRecord), TabBase.MethodType.MoveFirstRecord);
-				AddMethod((int)tabs["list"], new EventHandler(this.MovePrevRecord), TabBase.MethodType.MovePrevRecord);
-				AddMethod((int)tabs["list"], new EventHandler(this.MoveNextRecord), TabBase.MethodType.MoveNextRecord);
-				AddMethod((int)tabs["list"], new EventHandler(this.MoveLastRecord), TabBase.MethodType.MoveLastRecord);
+				AddMethod((int)tabs["list"], new EventHandler(this.MoveFirstRecord), TabBase.MethodType.MoveFirst);
+				AddMethod((int)tabs["list"], new EventHandler(this.MovePrevRecord), TabBase.MethodType.MovePrev);
+				AddMethod((int)tabs["list"], new EventHandler(this.MoveNextRecord), TabBase.MethodType.MoveNext);
+				AddMethod((int)tabs["list"], new EventHandler(this.MoveLastRecord), TabBase.MethodType.MoveLast);
 
 				AddMethod((int)tabs["list"], new EventHandler(this.FilterChanged), TabBase.MethodType.FilterChanged);
-				AddMethod((int)tabs["list"], new EventHandler(this.ExportList), TabBase.MethodType.ExportList);
+				AddMethod((int)tabs["list"], new EventHandler(this.ExportList), TabBase.MethodType.Excel);
 
 				// On the list tab, Delete goes to the list's own handler, not to the single-record
 				// view.
-				AddMethod((int)tabs["list"], new EventHandler(this.theList.OnDelete), TabBase.MethodType.DeleteRecord);
+				AddMethod((int)tabs["list"], new EventHandler(this.theList.OnDelete), TabBase.MethodType.Delete);
 				#endregion
 				#endregion
 				ConnectFilterControl();
@@ -161,7 +161,7 @@ namespace Calmelix.Modules.Company
 		{
 			if (RequeryOnLoad)
 			{
-				InvokeMethod(Tabs(tabControl.SelectedTab.Name), TabBase.MethodType.LoadDataSet);
+				InvokeMethod(Tabs(tabControl.SelectedTab.Name), TabBase.MethodType.Requery);
 			}
 			return true;
 		}
@@ -364,7 +364,7 @@ namespace Calmelix.Modules.Company
 			if (this.tabControl.SelectedTab.Name == "view")
 			{
 				FlashNavBar(true);
-				InvokeMethod(Tabs(this.tabControl.SelectedTab.Name), TabBase.MethodType.NewRecord);
+				InvokeMethod(Tabs(this.tabControl.SelectedTab.Name), TabBase.MethodType.New);
 				CustomizeControls();
 				FlashNavBar(false);
 			}
