@@ -128,7 +128,7 @@ namespace Calmelix.Modules.Document
         private void csProjectSelector_BeforeSelect_ComboBoxMethod_SelectedIndexChanged (object sender, EventArgs e)
         {
             projectID = csProjectSelectorExplorer.SelectedProjectId;
-            InvokeMethod (Tabs("list"), TabBase.MethodType.Load);
+            InvokeMethod (Tabs("list"), TabBase.MethodType.Requery);
 
             // The title changes only after a successful load, so a failed one keeps the previous
             // title.
@@ -144,7 +144,7 @@ namespace Calmelix.Modules.Document
            
             projectName = ((DataRow) e.Node.Tag)["PROJECT_LAST_NAME"];
             
-            InvokeMethod (Tabs("list"), TabBase.MethodType.Load);
+            InvokeMethod (Tabs("list"), TabBase.MethodType.Requery);
 
             // Cancelling keeps the tree on its previous node when the load fails.
             if (!io.requerySuccess)

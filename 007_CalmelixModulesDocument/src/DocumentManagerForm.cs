@@ -54,8 +54,8 @@ namespace Calmelix.Modules.Document
 				bindingManagers[(int)tabs["list"]] = null;
 				bindingManagers[(int)tabs["filter"]] = documentFilter.BindingContext[ DataPool.Instance.DocumentFilters ];
 
-				AddMethod( (int)tabs["list"] ,new EventHandler(LoadDataSet), MethodType.InitList);
-				AddMethod( (int)tabs["list"], new EventHandler(FilterChanged), MethodType.FilterChange);
+				AddMethod( (int)tabs["list"] ,new EventHandler(LoadDataSet), MethodType.Requery);
+				AddMethod( (int)tabs["list"], new EventHandler(FilterChanged), MethodType.FilterChanged);
 				AddMethod( (int)tabs["list"], new EventHandler(SaveDataSet), MethodType.Save);
 				AddMethod( (int)tabs["list"], new EventHandler(documentList.OnDelete), MethodType.Delete);
 			
@@ -234,7 +234,7 @@ namespace Calmelix.Modules.Document
 		protected override bool OnTabBaseLoad()
 		{
 			if (RequeryOnLoad)
-				InvokeMethod(Tabs(tabControl.SelectedTab.Name),MethodType.InitList);
+				InvokeMethod(Tabs(tabControl.SelectedTab.Name),MethodType.Requery);
 			return true;
 		}
 

@@ -33,7 +33,7 @@ namespace Calmelix.Modules.Document.Controls
 			try
 			{
 				filters		= DataPool.Instance.DocumentFilters;
-				clientViews	= ClientViews.Instance.GetClientViews(ClientViewType.DocumentFilter);
+				clientViews	= ClientViews.Instance.GetClientViews(ClientViewType.Document);
 			}
 			catch
 			{}

@@ -419,6 +419,8 @@ namespace Calmelix.Modules.Document.Controls
 			CreateProjectsAsFolders	= 1,
 			LoadIntoSingleProject	= 2,
 			DoNotAskForProject		= 4,
+			// documents attached to one invoice: the files of folders go in flat, no folder is asked for
+			VisConf					= LoadIntoSingleProject | DoNotAskForProject,
 		}
 		public UploadFoldersModeEnum UploadFoldersMode = UploadFoldersModeEnum.CreateProjectsAsFolders;
 
