@@ -57,30 +57,30 @@ namespace Calmelix.Modules.Planning
                 bindingManagers[Tabs("filter")] = variableFilter.BindingContext[DataPool.Instance.VariableFilters];
 
                 // a funkciók kiépítése
-                AddMethod((int)tabs["list"], new EventHandler(SetCurrencyDigits), MethodType.SetCurrencyDigits);
+                AddMethod((int)tabs["list"], new EventHandler(SetCurrencyDigits), MethodType.PlusDigit);
                 // One handler serves both the single-column and all-columns digit commands. It
                 // does not tell them apart.
-                AddMethod((int)tabs["list"], new EventHandler(SetCurrencyDigits), MethodType.SetCurrencyDigitsAllColumns);
-                AddMethod((int)tabs["list"], new EventHandler(SaveDataSet), MethodType.SaveDataset);
-                AddMethod((int)tabs["list"], new EventHandler(FilterChanged), MethodType.ActFilterChanged);
+                AddMethod((int)tabs["list"], new EventHandler(SetCurrencyDigits), MethodType.MinusDigit);
+                AddMethod((int)tabs["list"], new EventHandler(SaveDataSet), MethodType.Save);
+                AddMethod((int)tabs["list"], new EventHandler(FilterChanged), MethodType.FilterChanged);
                 AddMethod((int)tabs["list"], new EventHandler(Print), MethodType.Print);
                 AddMethod((int)tabs["list"], new EventHandler(PrintPreview), MethodType.PrintPreview);
 
-                AddMethod((int)tabs["filter"], new EventHandler(RequeryFilter), MethodType.ReQueryFilter);
-                AddMethod((int)tabs["filter"], new EventHandler(SaveFilter), MethodType.SaveFilter);
-                AddMethod((int)tabs["filter"], new EventHandler(NewFilter), MethodType.NewFilter);
-                AddMethod((int)tabs["filter"], new EventHandler(CopyFilter), MethodType.CopyFilter);
-                AddMethod((int)tabs["filter"], new EventHandler(DeleteFilter), MethodType.DeleteFilter);
-                AddMethod((int)tabs["filter"], new EventHandler(FilterChanged), MethodType.ActFilterChanged);
+                AddMethod((int)tabs["filter"], new EventHandler(RequeryFilter), MethodType.Requery);
+                AddMethod((int)tabs["filter"], new EventHandler(SaveFilter), MethodType.Save);
+                AddMethod((int)tabs["filter"], new EventHandler(NewFilter), MethodType.New);
+                AddMethod((int)tabs["filter"], new EventHandler(CopyFilter), MethodType.Copy);
+                AddMethod((int)tabs["filter"], new EventHandler(DeleteFilter), MethodType.Delete);
+                AddMethod((int)tabs["filter"], new EventHandler(FilterChanged), MethodType.FilterChanged);
 
                 // These registrations for the view tab are made before the tab is removed at the
                 // end of this method.
-                AddMethod((int)tabs["view"], new EventHandler(LoadDataSet), MethodType.RequeryActTabData);
-                AddMethod((int)tabs["list"], new EventHandler(LoadDataSet), MethodType.RequeryActTabData);
+                AddMethod((int)tabs["view"], new EventHandler(LoadDataSet), MethodType.Requery);
+                AddMethod((int)tabs["list"], new EventHandler(LoadDataSet), MethodType.Requery);
 
                 // all tabs
-                AddMethod((int)tabs["view"], new EventHandler(SaveDataSet), MethodType.SaveDataset);
-                AddMethod((int)tabs["list"], new EventHandler(SaveDataSet), MethodType.SaveDataset);
+                AddMethod((int)tabs["view"], new EventHandler(SaveDataSet), MethodType.Save);
+                AddMethod((int)tabs["list"], new EventHandler(SaveDataSet), MethodType.Save);
 
                 // connecting the control filter to the list control
                 base.ConnectFilterControl(variableFilter, variableList, "NATURAL_BILL_FILTER");
@@ -133,7 +133,7 @@ namespace Calmelix.Modules.Planning
             // behaviour.
             if (tabControl.SelectedTab.Name == "view")
             {
-                this.InvokeMethod(Tabs(tabControl.SelectedTab.Name), MethodType.CopyBill);
+                this.InvokeMethod(Tabs(tabControl.SelectedTab.Name), MethodType.Copy);
                 CustomizeControls();
             }
             else
@@ -146,7 +146,7 @@ namespace Calmelix.Modules.Planning
         {
             if (tabControl.SelectedTab.Name == "view")
             {
-                this.InvokeMethod(Tabs(tabControl.SelectedTab.Name), MethodType.NewBill);
+                this.InvokeMethod(Tabs(tabControl.SelectedTab.Name), MethodType.New);
                 CustomizeControls();
             }
             else
@@ -194,7 +194,7 @@ namespace Calmelix.Modules.Planning
             // The requery targets whichever tab is selected when the window loads.
             if (this.RequeryOnLoad)
             {
-                this.InvokeMethod(Tabs(tabControl.SelectedTab.Name), MethodType.RequeryActTabData);
+                this.InvokeMethod(Tabs(tabControl.SelectedTab.Name), MethodType.Requery);
             }
             return true;
         }

@@ -47,11 +47,11 @@ namespace Calmelix.Modules.Query
 										"CURRENCY", "CURRENCY", string.Empty, false);				
 
 				// programs the DailyLiquid dataset buttons
-				AddMethod(this.Tabs("filter"), new EventHandler(LoadDataSet), MethodType.Open);
+				AddMethod(this.Tabs("filter"), new EventHandler(LoadDataSet), MethodType.Requery);
 				AddMethod(this.Tabs("filter"), new EventHandler(SaveDataSet), MethodType.Save);
 				AddMethod(this.Tabs("filter"), new EventHandler(OnExcelClicked), MethodType.Excel);
-				AddMethod(this.Tabs("filter"), new EventHandler(SetCurrencyDigits), MethodType.CurrencyChange);
-				AddMethod(this.Tabs("filter"), new EventHandler(SetCurrencyDigits), MethodType.FilterChange);
+				AddMethod(this.Tabs("filter"), new EventHandler(SetCurrencyDigits), MethodType.CurrencyChanged);
+				AddMethod(this.Tabs("filter"), new EventHandler(SetCurrencyDigits), MethodType.FilterChanged);
 
 				// The tooltip names the two chart inputs, gross amount and pay date grouped by
 				// week, over the current year.
@@ -392,7 +392,7 @@ namespace Calmelix.Modules.Query
 
 					foreach(Xceed.Grid.DataRow dr in this.gridControlDailyLiquid.SelectedRows)
 					{
-						ChartManager2.DisplaySystemChart("BankAccount Rolled+Changes", dr.Cells["BANK_ACCOUNT_ID"].Value);
+						ChartManager2.DisplaySystemChart("BankAccount Rolled+Changes", dr.Cells["BANK_ACCOUNT_ID"].Value, null, null, null, null, null, null, null);
 					}
 				}
 
@@ -411,7 +411,7 @@ namespace Calmelix.Modules.Query
 				// no BANK_ACCOUNT_ID cell.
 				if(this.gridControlDailyLiquid.CurrentRow!=null && 
 					this.gridControlDailyLiquid.CurrentRow is Xceed.Grid.DataRow )
-					ChartManager2.DisplaySystemChart("BankAccount Rolled+Changes", ((Xceed.Grid.DataRow)this.gridControlDailyLiquid.CurrentRow).Cells["BANK_ACCOUNT_ID"].Value);
+					ChartManager2.DisplaySystemChart("BankAccount Rolled+Changes", ((Xceed.Grid.DataRow)this.gridControlDailyLiquid.CurrentRow).Cells["BANK_ACCOUNT_ID"].Value, null, null, null, null, null, null, null);
 
 			}
 			catch(Exception ex)

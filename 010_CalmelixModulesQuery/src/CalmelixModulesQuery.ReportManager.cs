@@ -139,9 +139,9 @@ namespace Calmelix.Modules.Query
 			reportList.SelectedClinetView = "Initialize";
 
 			// Programs the dataset buttons
-			AddMethod((int)tabs["list"], new EventHandler(LoadDataSet), MethodType.Open);
+			AddMethod((int)tabs["list"], new EventHandler(LoadDataSet), MethodType.Requery);
 			AddMethod((int)tabs["list"], new EventHandler(SaveDataSet), MethodType.Save);
-			AddMethod((int)tabs["list"], new EventHandler(CurrencyChanged), MethodType.PerCompanyCurrencyChange);
+			AddMethod((int)tabs["list"], new EventHandler(CurrencyChanged), MethodType.CurrencyChanged);
 
 			SetClientUIProperties("ReportManager", false);
 		}

@@ -5,6 +5,7 @@ using System.Data.OleDb;
 using System.Drawing;
 using System.Windows.Forms;
 using Xceed.Grid;
+using DataRow = System.Data.DataRow;
 using Calmelix.Core;
 using Calmelix.Core.Controls;
 using Oracle.DataAccess.Client;

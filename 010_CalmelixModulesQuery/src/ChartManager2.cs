@@ -6,10 +6,10 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Xceed.Grid;
+using DataRow = System.Data.DataRow;
 
 using Calmelix.Core;
 using Calmelix.Core.Controls;
-using Calmelix.Core.DataEntryForms;
 using Calmelix.Modules.Query.Controls;
 
 namespace Calmelix.Modules.Query {
@@ -61,6 +61,61 @@ namespace Calmelix.Modules.Query {
 		public ChartManager2() {
 			InitializeComponent();
 			this.Constructor();
+		}
+		/// <summary>
+		/// The series ("Görbe") are edited on the filter tab, the charts ("Grafikon") on the list
+		/// tab; both tables are loaded and saved through one ChartIO. The series and charts may be
+		/// built on the employee's invoice, transaction, item and variable filters.
+		/// </summary>
+		public void Constructor() {
+			try {
+				io = new ChartIO();
+				GenerateTableSchema("series", "SERIES_ID", "SERIES");
+				GenerateTableSchema("charts", "CHART_ID", "CHARTS");
+
+				DataTable tableFilters = new DataTable("filters");
+				DataLayer.Instance.SetViewParam("VP_EMPLOYEES_FILTERS", "EMPLOYEE_ID", Convert.ToString(Settings.Instance.ImpersonatedEmployeeId));
+				DataLayer.Instance.GetSQLResult("SELECT FILTER_ID, FILTER_NAME, FILTER_TYPE FROM VP_EMPLOYEES_FILTERS WHERE FILTER_ID > 0 AND FILTER_TYPE IN "
+					+ "('FINANCIAL_BILL_FILTER', 'ACCOUNT_FILTER', 'ITEM_FILTER', 'NATURAL_BILL_FILTER') ORDER BY FILTER_NAME", tableFilters);
+				foreach (DataRow row in tableFilters.Rows) {
+					Filter f = DataPool.Instance.GetFilter(Convert.ToInt32(row["FILTER_ID"]));
+					if (f != null)
+						FiltersComboImageItemList.Add(f.GetFilterName4Combo());
+				}
+				seriesView.tableFilters = tableFilters;
+				chartView.tableFilters = tableFilters;
+				seriesView.FiltersComboImageItemList = FiltersComboImageItemList;
+				chartView.FiltersComboImageItemList = FiltersComboImageItemList;
+
+				seriesView.DataTable = io.dataset.Tables["series"];
+				seriesView.ParentTabBase = this;
+				bindingManagers[Tabs("filter")] = seriesView.BindingManager;
+				chartView.DataTable = io.dataset.Tables["charts"];
+				chartView.ParentTabBase = this;
+				bindingManagers[Tabs("list")] = chartView.BindingManager;
+				chartView.DataTableSeries = io.dataset.Tables["series"];
+
+				foreach (string tab in new string[] { "filter", "list" }) {
+					CSViewBase v = (tab == "filter") ? (CSViewBase)seriesView : chartView;
+					AddMethod(Tabs(tab), new EventHandler(LoadDataSet), MethodType.Requery);
+					AddMethod(Tabs(tab), new EventHandler(SaveDataSet), MethodType.Save);
+					AddMethod(Tabs(tab), new EventHandler(v.New), MethodType.New);
+					AddMethod(Tabs(tab), new EventHandler(v.Delete), MethodType.Delete);
+					AddMethod(Tabs(tab), new EventHandler(v.Undo), MethodType.Undo);
+					AddMethod(Tabs(tab), new EventHandler(v.MoveFirst), MethodType.MoveFirst);
+					AddMethod(Tabs(tab), new EventHandler(v.MovePrev), MethodType.MovePrev);
+					AddMethod(Tabs(tab), new EventHandler(v.MoveNext), MethodType.MoveNext);
+					AddMethod(Tabs(tab), new EventHandler(v.MoveLast), MethodType.MoveLast);
+					AddMethod(Tabs(tab), new EventHandler(Position_Changed), MethodType.PositionChanged);
+				}
+
+				RemoveTab("view");
+				SetClientUIProperties("ChartManager2", false);
+			}
+			catch (Exception ex) {
+				if (MainForm.Instance != null)
+					Log.Instance.HandleException(ex);
+			}
 		}
 		protected override void Dispose( bool disposing ) {
 			if( disposing ) {

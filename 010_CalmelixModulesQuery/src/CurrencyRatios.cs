@@ -52,7 +52,7 @@ namespace Calmelix.Modules.Query
 			clientInfos[(int)tabs["view"]] = ClientInfos.Instance.ClientInfoCollection["CURRENCY_RATIOS"];
 			clientViews[(int)tabs["view"]] = ClientViews.Instance.ClientViewCollection["CURRENCY_RATIOS", "CORE"];
 
-			this.AddMethod((int)tabs["view"], new System.EventHandler(this.Requery), TabBase.MethodType.Other);
+			this.AddMethod((int)tabs["view"], new System.EventHandler(this.Requery), TabBase.MethodType.Requery);
 
 			this.gridControlCurrencyRatios.ClientInfo = (ClientInfo)clientInfos[(int)tabs["view"]];
 			this.gridControlCurrencyRatios.TitleRow.Text = "Valuta Árfolyamok";

@@ -49,7 +49,7 @@ namespace Calmelix.Modules.Query
 			clientViews[(int) tabs["view"]] = ClientViews.Instance.ClientViewCollection["LOGONS", "CORE"];
 
 			// Methods
-			AddMethod((int) tabs["view"], new EventHandler(Requery), MethodType.All);
+			AddMethod((int) tabs["view"], new EventHandler(Requery), MethodType.Requery);
 
 			// Initialize date picker values
 			dateTimePickerFrom.Value = DateTime.Today.AddMonths(-1);
@@ -57,9 +57,7 @@ namespace Calmelix.Modules.Query
 			// value does not start a query.
 			dateTimePickerFrom.ValueChanged += new EventHandler(dateTimePicker_ValueChanged);
 			dateTimePickerTo.Value = DateTime.Today;
-			// This adds the same handler to the From picker a second time, so a change there runs
-			// Requery twice, while the To picker gets no handler here.
-			dateTimePickerFrom.ValueChanged += new EventHandler(dateTimePicker_ValueChanged);
+			dateTimePickerTo.ValueChanged += new EventHandler(dateTimePicker_ValueChanged);
 
 			// Grid title 
 			gridControlLogons.TitleRow.Text = "Bejelentkezések";

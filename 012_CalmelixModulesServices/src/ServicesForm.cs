@@ -56,12 +56,12 @@ namespace Calmelix.Modules.Services {
 			bindingManagers[(int)tabs["filter"]] = variableFilter.BindingContext[DataPool.Instance.ServicesFilters];
 
 			// bindings
-			AddMethod((int)tabs["view"], new BindingHandler(BindEvents), MethodType.BindEvents);
-			AddMethod((int)tabs["view"], new EventHandler(FilterChanged), MethodType.RowSelectedChanged);
+			AddMethod((int)tabs["view"], new BindingHandler(BindEvents), MethodType.Binding);
+			AddMethod((int)tabs["view"], new EventHandler(FilterChanged), MethodType.FilterChanged);
 
-			AddMethod((int)tabs["list"], new EventHandler(SetCurrencyDigits), MethodType.RowEnter);
-			AddMethod((int)tabs["list"], new EventHandler(SetCurrencyDigits), MethodType.CurrentCellChanged);
-			AddMethod((int)tabs["list"], new EventHandler(FilterChanged), MethodType.RowSelectedChanged);
+			AddMethod((int)tabs["list"], new EventHandler(SetCurrencyDigits), MethodType.PositionChanged);
+			AddMethod((int)tabs["list"], new EventHandler(SetCurrencyDigits), MethodType.PositionChanged);
+			AddMethod((int)tabs["list"], new EventHandler(FilterChanged), MethodType.FilterChanged);
 			AddMethod((int)tabs["list"], new EventHandler(Print), MethodType.Print);
 			AddMethod((int)tabs["list"], new EventHandler(PrintPreview), MethodType.PrintPreview);
 
@@ -70,8 +70,8 @@ namespace Calmelix.Modules.Services {
 			AddMethod((int)tabs["filter"], new EventHandler(NewFilter), MethodType.New);
 			AddMethod((int)tabs["filter"], new EventHandler(CopyFilter), MethodType.Copy);
 			AddMethod((int)tabs["filter"], new EventHandler(DeleteFilter), MethodType.Delete);
-			AddMethod((int)tabs["filter"], new EventHandler(FilterChanged), MethodType.RowSelectedChanged);
-			AddMethod((int)tabs["view"], new EventHandler(FilterChanged), MethodType.RowSelectedChanged);
+			AddMethod((int)tabs["filter"], new EventHandler(FilterChanged), MethodType.FilterChanged);
+			AddMethod((int)tabs["view"], new EventHandler(FilterChanged), MethodType.FilterChanged);
 
 			variableList.Mode = Calmelix.Core.Controls.CSScheduleList.Modes.full;
 			variableFilter.Initialize();
@@ -201,7 +201,7 @@ namespace Calmelix.Modules.Services {
 			BindFilter();
 			// After rebinding, the binding position follows the stored index.
 			this.BindingContext[DataPool.Instance.ServicesFilters].Position = Settings.Instance.CurrentServicesFilterIndex;
-			this.BindingContext[DataPool.Instance.ServicesFilters].Refresh();
+			((CurrencyManager)this.BindingContext[DataPool.Instance.ServicesFilters]).Refresh();
 			variableFilter.Filter = GetCurrentFilter();
 		}
 
@@ -217,7 +217,7 @@ namespace Calmelix.Modules.Services {
 			variableFilter.New();
 			// The binding moves to the last filter in the collection.
 			this.BindingContext[DataPool.Instance.ServicesFilters].Position = DataPool.Instance.ServicesFilters.Count-1;
-			this.BindingContext[DataPool.Instance.ServicesFilters].Refresh();
+			((CurrencyManager)this.BindingContext[DataPool.Instance.ServicesFilters]).Refresh();
 			// Order matters: GetCurrentFilter stores the new position in the settings index, which
 			// BindFilter then uses to select the combo entry. Rebinding first would select the old
 			// index.
@@ -230,7 +230,7 @@ namespace Calmelix.Modules.Services {
 			this.BindingContext[DataPool.Instance.ServicesFilters].EndCurrentEdit();
 			variableFilter.Copy();
 			this.BindingContext[DataPool.Instance.ServicesFilters].Position = DataPool.Instance.ServicesFilters.Count-1;
-			this.BindingContext[DataPool.Instance.ServicesFilters].Refresh();
+			((CurrencyManager)this.BindingContext[DataPool.Instance.ServicesFilters]).Refresh();
 			variableFilter.Filter = GetCurrentFilter();
 			BindFilter();
 			// A copied filter is marked with the copy color. New, Save and Delete reset it to the
@@ -243,7 +243,7 @@ namespace Calmelix.Modules.Services {
 			variableFilter.Delete();
 			// The position is left where the binding manager puts it after the delete, and
 			// GetCurrentFilter records that position.
-			this.BindingContext[DataPool.Instance.ServicesFilters].Refresh();
+			((CurrencyManager)this.BindingContext[DataPool.Instance.ServicesFilters]).Refresh();
 			variableFilter.Filter = GetCurrentFilter();
 			BindFilter();
 			SetBackColor(filter, SystemColors.Control);
@@ -254,7 +254,7 @@ namespace Calmelix.Modules.Services {
 			// position.
 			Settings.Instance.CurrentServicesFilterIndex = comboBoxFilter.SelectedIndex;
 			this.BindingContext[DataPool.Instance.ServicesFilters].Position = comboBoxFilter.SelectedIndex;
-			this.BindingContext[DataPool.Instance.ServicesFilters].Refresh();
+			((CurrencyManager)this.BindingContext[DataPool.Instance.ServicesFilters]).Refresh();
 		}
 
 		public ServicesFilter GetCurrentFilter() {

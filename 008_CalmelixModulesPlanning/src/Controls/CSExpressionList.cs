@@ -280,7 +280,7 @@ namespace Calmelix.Modules.Planning.Controls
 										row["EXPRESSION_EDITOR_DATA"],
 										row["DESCRIPTION"]);
 
-									row["NATURAL_EXPRESSION_NAME"] = naturalExpressionId;
+									row["NATURAL_EXPRESSION_ID"] = naturalExpressionId;
 								}
 								// Törlés
 								else if(row.RowState == DataRowState.Deleted)

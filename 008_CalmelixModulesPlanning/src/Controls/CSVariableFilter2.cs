@@ -40,7 +40,7 @@ namespace Calmelix.Modules.Planning.Controls
 				filters		= DataPool.Instance.VariableFilters;
             
 					
-				clientViews = ClientViews.Instance.GetClientViews(ClientViewType.ShortFilterList);
+				clientViews = ClientViews.Instance.GetClientViews(ClientViewType.Variable);
 			}
 			catch(Exception e)
 			{

@@ -11,6 +11,7 @@ using Calmelix.Core.Controls;
 
 using Oracle.DataAccess.Client;
 using Xceed.Grid;
+using DataRow = System.Data.DataRow;
 
 namespace Calmelix.Modules.Query.Controls {
 	/// <summary>

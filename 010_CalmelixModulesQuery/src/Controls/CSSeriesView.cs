@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using System.Resources;
 
 using Calmelix.Core;
-using Calmelix.Core.ConstantsTableNamesRepo;
-using Calmelix.Core.ConstantsTableColumnNamesRepo;
 using Calmelix.Core.Controls;
 
 namespace Calmelix.Modules.Query.Controls

@@ -75,7 +75,7 @@ namespace Calmelix.Modules.Services.Controls
 		}
 		private void FillClientViews()
 		{
-			clientViews = ClientViews.Instance.GetClientViews(ClientViewType.ServicesStruct);
+			clientViews = ClientViews.Instance.GetClientViews(ClientViewType.Schedule);
 		}
 		private void FillMethods()
 		{

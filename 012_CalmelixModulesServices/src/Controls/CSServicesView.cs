@@ -98,7 +98,7 @@ namespace Calmelix.Modules.Services.Controls {
         private void SelectedIndexChanged(object sender, System.EventArgs e) {
             // callerServicesForm must be assigned before the user can change the layout. The host
             // is expected to call RequeryServicesView with its current filter.
-            callerServicesForm.InvokeMethod((int)TabMethodType.DoChosenView, TabBase.MethodType.ExplicitCall);
+            callerServicesForm.InvokeMethod((int)TabMethodType.DoChosenView, TabBase.MethodType.Requery);
         }
         #region Component Designer generated code
         /// <summary>
