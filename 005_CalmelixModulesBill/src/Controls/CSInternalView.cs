@@ -164,6 +164,7 @@ namespace Calmelix.Modules.Bill.Controls
                     Log.Instance.NotifyUser("Bill-00543018", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return;
                 }
+                child.BillRow = this.CurrentRow;
                 this.callerBillManagerForm.ShowDialog(child, true);
             }
         }
