@@ -352,8 +352,8 @@ CREATE VIEW v_sec_bank_accounts AS
 CREATE VIEW v_bank_accounts_extendedprops AS
 	SELECT b.bank_account_id, b.company_id, b.bank_account_name_w_currency AS filter_name,
 		coalesce(x.is_ondashboard, 'N') AS is_ondashboard, x.dpriority,
-		CASE WHEN x.dpriority > 0 AND mod(x.dpriority, 2) = 1 THEN (x.dpriority + 1) / 2 END AS left_order,
-		CASE WHEN x.dpriority > 0 AND mod(x.dpriority, 2) = 0 THEN x.dpriority / 2 END AS right_order
+		CASE WHEN x.dpriority > 0 AND mod(x.dpriority, 2) = 1 THEN round((x.dpriority + 1) / 2) END AS left_order,
+		CASE WHEN x.dpriority > 0 AND mod(x.dpriority, 2) = 0 THEN round(x.dpriority / 2) END AS right_order
 	FROM v_sec_bank_accounts b
 	LEFT JOIN bank_account_extendedprops x ON x.bank_account_id = b.bank_account_id AND x.employee_id = f_current_employee_id();
 
