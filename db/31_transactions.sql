@@ -111,10 +111,11 @@ CREATE VIEW v_sec_transactions AS
 		b.bill_direction, b.bill_status, b.customer_partner_name, b.bill_original_serial_number,
 		b.bill_generated_serial_number, b.bill_title, b.issue_date, b.currency, b.counter_currency, b.gross_sum,
 		b.counter_gross_sum, b.remark, b.bill_attr_1, b.bill_attr_2, b.bill_attr_3, b.bill_attr_4, b.bill_attr_5,
-		'BILL_READ_WRITE'::varchar AS right4bill, b.split_flag, b.ledger_number, b.employee_stamp
+		f_right4bill(b.project_id, b.bill_status, b.employee_stamp) AS right4bill, b.split_flag, b.ledger_number,
+		b.employee_stamp
 	FROM bills b
 	JOIN v_sec_companies c ON c.company_id = b.company_id
-	WHERE b.bill_kind = 'TRANSACTION';
+	WHERE b.bill_kind = 'TRANSACTION' AND f_right4bill(b.project_id, b.bill_status, b.employee_stamp) IS NOT NULL;
 
 -- Bulk payments --------------------------------------------------------------------------------------
 
@@ -360,6 +361,11 @@ BEGIN
 	IF p_calc_logic NOT IN ('FIX', 'PREVIOUS_PERIOD', 'PREVIOUS_YEAR_SAME_PERIOD') THEN
 		PERFORM raise_application_error(-20001, 'BILL-080: Unknown amount logic: ' || coalesce(p_calc_logic, ''));
 	END IF;
+	-- The series is a variable type of the company, so the wizards offer its name again.
+	IF NOT EXISTS (SELECT 1 FROM natural_bill_types WHERE company_id = company AND natural_bill_type_name = 'Periodical Invoice: ' || p_name) THEN
+		INSERT INTO natural_bill_types (company_id, natural_bill_type_name, territory)
+		VALUES (company, 'Periodical Invoice: ' || p_name, CASE p_period WHEN 'DAY' THEN 'DAY' WHEN 'YEAR' THEN 'YEAR' ELSE 'MONTH' END);
+	END IF;
 	LOOP
 		d := f_period_start(p_start, p_period, n);
 		EXIT WHEN d > p_end;
@@ -426,10 +432,10 @@ SELECT 'ACCOUNT_FILTER', 'ACCOUNT_FILTER_TY', 'V_SEC_TRANSACTIONS', 'BILL_ID',
 	'sum(gross_sum), sum(counter_gross_sum), count(*), count(DISTINCT project_id)'
 FROM (VALUES
 	(1, 'COMPANY_ID', 'Company', 'ID', 'combobox', 'Companies', 'COMPANY_NAME', 'COMPANY_ID', 'N'),
-	(2, 'PROJECT_ID', 'Folder', 'ID', 'textbox', '', '', '', 'N'),
-	(3, 'COUNTER_PROJECT_ID', 'Counter Folder', 'ID', 'textbox', '', '', '', 'N'),
-	(4, 'BILL_ID', 'Transaction', 'ID', 'textbox', '', '', '', 'N'),
-	(5, 'TRANSACTION_ID', 'Transaction', 'ID', 'textbox', '', '', '', 'N'),
+	(2, 'PROJECT_ID', 'Folder', 'ID', 'combobox', 'AllProjects', 'PROJECT_NAME', 'PROJECT_ID', 'N'),
+	(3, 'COUNTER_PROJECT_ID', 'Counter Folder', 'ID', 'combobox', 'AllProjects', 'PROJECT_NAME', 'PROJECT_ID', 'N'),
+	(4, 'BILL_ID', 'Transaction', 'L', 'textbox', '', '', '', 'N'),
+	(5, 'TRANSACTION_ID', 'Transaction', 'L', 'textbox', '', '', '', 'N'),
 	(6, 'BILL_DIRECTION', 'Direction', 'LH', 'textbox', '', '', '', 'N'),
 	(7, 'BILL_STATUS', 'Status', 'ID', 'combobox', 'BillStatii', 'BILL_STATUS_NAME', 'BILL_STATUS', 'Y'),
 	(8, 'CUSTOMER_PARTNER_NAME', 'Partner', 'L', 'textbox', '', '', '', 'Y'),

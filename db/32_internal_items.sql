@@ -127,7 +127,8 @@ CREATE VIEW v_sec_bills_internal AS
 		l.bank_account_id AS l_bank_account_id, r.bank_account_id AS r_bank_account_id, l.net_sum, l.gross_sum, l.tax_sum,
 		l.tax_percent, l.currency, l.issue_date, l.fulfillment_date, l.original_pay_deadline_date,
 		l.actual_pay_deadline_date, l.project_fulfillment_date, l.bill_status, l.bill_title, l.remark,
-		l.bill_generated_serial_number, l.company_id, 'BILL_READ_WRITE'::varchar AS right4bill, l.customer_partner_name,
+		l.bill_generated_serial_number, l.company_id, f_right4bill(l.project_id, l.bill_status, l.employee_stamp) AS right4bill,
+		l.customer_partner_name,
 		l.bill_id, l.project_id
 	FROM bills l
 	JOIN bills r ON r.bill_id = l.internal_pair_bill_id
@@ -236,7 +237,7 @@ SELECT 'ITEM_FILTER', 'ITEM_FILTER_TY', 'V_SEC_STOCK_ITEMS', 'BILL_ITEM_ID',
 	'sum(purchasing_net_sum), sum(selling_net_sum), sum(net_item_sum), sum(units)'
 FROM (VALUES
 	(1, 'COMPANY_ID', 'Company', 'ID', 'combobox', 'Companies', 'COMPANY_NAME', 'COMPANY_ID', 'N'),
-	(2, 'PROJECT_ID', 'Folder', 'ID', 'textbox', '', '', '', 'N'),
+	(2, 'PROJECT_ID', 'Folder', 'ID', 'combobox', 'AllProjects', 'PROJECT_NAME', 'PROJECT_ID', 'N'),
 	(3, 'BILL_DIRECTION', 'Direction', 'LH', 'textbox', '', '', '', 'N'),
 	(4, 'ITEM_TYPE', 'Item Type', 'L', 'textbox', '', '', '', 'Y'),
 	(5, 'ITEM_ID', 'Item', 'ID', 'combobox', 'Items', 'ITEM_NAME', 'ITEM_ID', 'Y'),
@@ -334,3 +335,42 @@ FROM client_views v CROSS JOIN (VALUES
 	(23, 'EMPLOYEE_STAMP', 'Employee', 'System.Decimal', 100, NULL, false, false)
 ) AS c (sort_order, fieldname, title, datatype, width, controltype, summed, everyday)
 WHERE (v.name, v.type) IN (('ITEMS', 'CORE'), ('Explorer', 'ITEM'), ('Default', 'ITEM'));
+
+-- Bank accounts and company data ---------------------------------------------------------------------
+
+-- Money booked on a bank account: payments of invoices (to it for issued invoices, from it for received
+-- ones; an invoice with the bank account and a pay date but no payment rows is paid at once, internal
+-- transfers at their issue date), bulk payments and transactions whose counter side it is (OUTGOING
+-- moves money from the folder to the counter side).
+CREATE OR REPLACE FUNCTION f_bank_account_movements(p_bank_account_id numeric, OUT incomings numeric, OUT outgoings numeric)
+LANGUAGE sql STABLE AS $$
+	SELECT coalesce(sum(CASE WHEN m.incoming THEN m.amount END), 0), coalesce(sum(CASE WHEN NOT m.incoming THEN m.amount END), 0)
+	FROM (
+		SELECT p.counter_gross_sum AS amount, p.bill_direction = 'OUTGOING' AS incoming
+		FROM bills p WHERE p.bill_kind = 'PAYMENT' AND p.bank_account_id = p_bank_account_id
+		UNION ALL
+		SELECT b.gross_sum, b.bill_direction = 'OUTGOING'
+		FROM bills b JOIN v_bill_paid pd ON pd.main_bill_id = b.bill_id
+		WHERE b.bank_account_id = p_bank_account_id AND b.split_flag IN ('SINGLE', 'MAIN')
+			AND coalesce(b.actual_pay_deadline_date, CASE WHEN b.internal_mode = '#INTERNAL_TRANSFER' THEN b.issue_date END) IS NOT NULL
+			AND NOT EXISTS (SELECT 1 FROM bills p WHERE p.main_bill_id = b.bill_id AND p.bill_kind = 'PAYMENT')
+			AND NOT EXISTS (SELECT 1 FROM bulk_payment_allocations a WHERE a.invoice_bill_id = b.bill_id)
+		UNION ALL
+		SELECT t.counter_gross_sum, t.bill_direction = 'OUTGOING'
+		FROM bills t WHERE t.bill_kind IN ('TRANSACTION', 'BULK_PAYMENT') AND t.counter_project_id = p_bank_account_id
+			AND t.split_flag IN ('SINGLE', 'MAIN')
+	) m
+$$;
+
+-- Reset Company (27_base_company_data.sql): every bill of the company goes.
+CREATE FUNCTION f_delete_companys_data_bill(p_company_id numeric)
+RETURNS numeric
+LANGUAGE plpgsql AS $$
+DECLARE
+	n numeric;
+BEGIN
+	DELETE FROM bills WHERE company_id = p_company_id;
+	GET DIAGNOSTICS n = ROW_COUNT;
+	RETURN n;
+END
+$$;

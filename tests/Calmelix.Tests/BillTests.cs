@@ -1,0 +1,282 @@
+// Tests of the invoice module (005 Calmelix.Modules.Bill) against the database db/setup.sh creates,
+// logged in as the seed administrator: one test per job the module offers (started as MainForm starts
+// it), then the rules the jobs rest on. Dialogs the code opens (ErrorForm, message boxes) are read and
+// answered by BillSession.Answer while they are open.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Threading;
+using System.Windows.Forms;
+using Calmelix.Core;
+using Calmelix.Core.Controls;
+using Calmelix.Modules.Bill;
+using Calmelix.Modules.Bill.Controls;
+using Calmelix.Modules.Bill.Forms;
+using Xunit;
+using DataRow = System.Data.DataRow;
+
+namespace Calmelix.Tests
+{
+	/// <summary>
+	/// The logged-in client the bill tests run in: the connection and caches LoginProgressForm loads,
+	/// and the main window (made without its login dialogs) that ManifestForm opens the forms in.
+	/// </summary>
+	internal static class BillSession
+	{
+		private static MainForm main;
+		/// <summary>The texts of the dialogs answered since the last Clear.</summary>
+		public static readonly List<string> Dialogs = new List<string>();
+		/// <summary>The answers to give, in order; OK when empty.</summary>
+		public static readonly Queue<DialogResult> Answers = new Queue<DialogResult>();
+		private static System.Windows.Forms.Timer answerer;
+
+		public static MainForm Start()
+		{
+			Xceed.SmartUI.Licenser.LicenseHeld = true;
+			Type mainFormType = typeof(MainForm);
+			// MainForm's statics make the Log, Settings, DataLayer and DataPool the client runs with.
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(mainFormType.TypeHandle);
+			if (DataLayer.Instance == null || !DataLayer.Instance.Initialized)
+			{
+				if (DataLayer.Instance == null)
+					new DataLayer();
+				DataLayer.Instance.UserId = "admin";
+				DataLayer.Instance.Password = "admin123";
+				DataLayer.Instance.Datasource = "calmelix";
+				DataLayer.Instance.Host = "127.0.0.1";
+				DataLayer.Instance.Port = "5432";
+				DataLayer.Instance.Initialize();
+				Assert.True(DataLayer.Instance.LoadSettingsFromDatabase());
+				DataLayer.Instance.LoadAsyncClientViews();
+				for (int i = 0; i < 200 && (ClientViews.Instance == null || ClientViews.Instance.GetClientViews(ClientViewType.Financial).Count == 0); i++)
+					Thread.Sleep(100);
+				DataPool.Instance.FillConstantTables();
+				DataPool.Instance.Requery("ClientMsg;BubbleMsg;");
+				Settings.Instance.CurrentCompanyId = Convert.ToInt32(Scalar("SELECT MIN(COMPANY_ID) FROM V_SEC_COMPANIES"));
+			}
+			if (main == null)
+			{
+				main = (MainForm)FormatterServices.GetUninitializedObject(mainFormType);
+				typeof(Form).GetConstructor(Type.EmptyTypes).Invoke(main, null);
+				mainFormType.GetField("myResources").SetValue(main, new System.Resources.ResourceManager(typeof(ResourceForm)));
+				mainFormType.GetMethod("InitializeComponent", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, null);
+				mainFormType.GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, main);
+				// What the constructor does after the login, before Application.Run shows the window.
+				main.AppName = main.Text;
+				main.SetupMainMenu();
+				main.Show();
+				answerer = new System.Windows.Forms.Timer();
+				answerer.Interval = 50;
+				answerer.Tick += (s, e) => AnswerDialogs();
+				answerer.Start();
+			}
+			Dialogs.Clear();
+			Answers.Clear();
+			return main;
+		}
+
+		private static void AnswerDialogs()
+		{
+			foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+			{
+				if (f.Modal && f != main && !(f is TabBase) && f.Visible)
+				{
+					FieldInfo stack = f.GetType().GetField("stackTrace", BindingFlags.Instance | BindingFlags.NonPublic);
+					Dialogs.Add(Texts(f) + (stack == null ? string.Empty : " " + stack.GetValue(f)));
+					f.DialogResult = Answers.Count > 0 ? Answers.Dequeue() : DialogResult.OK;
+				}
+			}
+		}
+
+		private static string Texts(Control c)
+		{
+			string s = c.Text;
+			foreach (Control child in c.Controls)
+				s += " " + Texts(child);
+			return s;
+		}
+
+		/// <summary>Lets the forms lay out and paint.</summary>
+		public static void Pump()
+		{
+			for (int i = 0; i < 5; i++)
+				Application.DoEvents();
+		}
+
+		public static void CloseForms()
+		{
+			foreach (Form f in main.MdiChildren)
+			{
+				if (f is TabBase)
+					((TabBase)f).SaveOnClosing = false;
+				f.Close();
+				f.Dispose();
+			}
+		}
+
+		public static object Scalar(string sql, params object[] values)
+		{
+			DataLayer.Instance.Command.CommandText = sql;
+			DataLayer.Instance.Command.Parameters.Clear();
+			for (int i = 0; i < values.Length; i++)
+				DataLayer.Instance.Command.Parameters.Add(new Oracle.DataAccess.Client.OracleParameter((i + 1).ToString(), values[i]));
+			try
+			{
+				return DataLayer.Instance.Command.ExecuteScalar();
+			}
+			finally
+			{
+				DataLayer.Instance.Command.Parameters.Clear();
+			}
+		}
+
+		public static DataTable Rows(string sql, params object[] values)
+		{
+			DataTable t = new DataTable();
+			DataLayer.Instance.DataAdapter.SelectCommand.CommandText = sql;
+			DataLayer.Instance.DataAdapter.SelectCommand.Parameters.Clear();
+			for (int i = 0; i < values.Length; i++)
+				DataLayer.Instance.DataAdapter.SelectCommand.Parameters.Add(new Oracle.DataAccess.Client.OracleParameter((i + 1).ToString(), values[i]));
+			try
+			{
+				DataLayer.Instance.DataAdapter.Fill(t);
+			}
+			finally
+			{
+				DataLayer.Instance.DataAdapter.SelectCommand.Parameters.Clear();
+			}
+			return t;
+		}
+
+		public static int Company
+		{
+			get { return Settings.Instance.CurrentCompanyId; }
+		}
+
+		/// <summary>A new folder for bills under the company's root folder.</summary>
+		public static int NewFolder(string name)
+		{
+			object id, company;
+			object root = Scalar("SELECT PROJECT_ID FROM PROJECTS WHERE COMPANY_ID = :1 AND PARENT_LINK_PROJECT_ID IS NULL", Company);
+			DataLayer.Instance.InsertProject(out id, root, name, out company, "NORMAL", DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value);
+			DataPool.Instance.RequeryProjects();
+			return Convert.ToInt32(id);
+		}
+
+		public static int NewBankAccount(string name, string currency)
+		{
+			object id = DataLayer.Instance.InsertBankAccount(Company, name, currency, 0);
+			DataPool.Instance.RequeryProjects();
+			DataPool.Instance.RequeryBankAccounts();
+			return Convert.ToInt32(id);
+		}
+
+		public static int NewItem(string name, decimal price, decimal taxPercent)
+		{
+			object id = DataLayer.Instance.InsertItem(Company, "MATERIAL", DBNull.Value, DBNull.Value, name, "pcs", price, taxPercent, DBNull.Value);
+			DataPool.Instance.RequeryItems();
+			return Convert.ToInt32(id);
+		}
+
+		public static string NewPartner(string name)
+		{
+			DataLayer.Instance.F_INSERT_PARTNER(Company, name, name + " Ltd.", DBNull.Value, "11111111-2-33", DBNull.Value, "Hungary",
+				"Budapest", "Fo utca 1.", "1011", DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value);
+			DataPool.Instance.RequeryPartners();
+			return name;
+		}
+
+		/// <summary>An invoice saved through DataLayer, as InvoiceIO saves it; returns its id.</summary>
+		public static int NewInvoice(int folder, string direction, string partner, decimal net, decimal taxPercent)
+		{
+			object serial;
+			decimal tax = Math.Round(net * taxPercent / 100, 2);
+			return Convert.ToInt32(DataLayer.Instance.InsertBill(folder, direction, "OK", partner, "ORIG-" + Tag(), out serial, "Test " + partner,
+				DateTime.Today, DateTime.Today, DateTime.Today.AddDays(15), DBNull.Value, DateTime.Today, net, net + tax, taxPercent, tax,
+				DBNull.Value, "EUR", DBNull.Value));
+		}
+
+		public static string Tag()
+		{
+			return Guid.NewGuid().ToString("N").Substring(0, 8);
+		}
+
+		/// <summary>A private field of a form or control (the designer's controls).</summary>
+		public static T Field<T>(object o, string name)
+		{
+			for (Type t = o.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+				if (f != null)
+					return (T)f.GetValue(o);
+			}
+			throw new MissingFieldException(o.GetType().Name, name);
+		}
+
+		public static object Call(object o, string method, params object[] args)
+		{
+			for (Type t = o.GetType(); t != null; t = t.BaseType)
+			{
+				MethodInfo m = t.GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+				if (m != null)
+					return m.Invoke(o, args);
+			}
+			throw new MissingMethodException(o.GetType().Name, method);
+		}
+	}
+
+	[Collection("Database")]
+	public class BillTests : IDisposable
+	{
+		public BillTests()
+		{
+			BillSession.Start();
+		}
+
+		public void Dispose()
+		{
+			BillSession.CloseForms();
+		}
+
+		// Job 17: Számla Bevitel / "New Invoice" -> MainForm.StartBillInsert -> BillInsert2 with an empty
+		// bill; the user fills it in and saves it.
+		[Fact]
+		public void NewInvoiceIsSavedWithGeneratedSerialNumber()
+		{
+			string tag = BillSession.Tag();
+			int folder = BillSession.NewFolder("Invoices " + tag);
+			string partner = BillSession.NewPartner("Customer " + tag);
+			BillInsert2 form = (BillInsert2)MainForm.Instance.StartBillInsert(new object[] { "OUTGOING" });
+			BillSession.Pump();
+			CSFinancialView view = BillSession.Field<CSFinancialView>(form, "financialView");
+			DataRow row = view.CurrentRow;
+			Assert.True(row != null, string.Join(" | ", BillSession.Dialogs));
+			Assert.Equal("OUTGOING", row["BILL_DIRECTION"]);
+
+			row["PROJECT_ID"] = folder;
+			row["COMPANY_ID"] = BillSession.Company;
+			row["CUSTOMER_PARTNER_NAME"] = partner;
+			row["BILL_TITLE"] = "Consulting " + tag;
+			row["BILL_STATUS"] = "OK";
+			row["ISSUE_DATE"] = DateTime.Today;
+			row["FULFILLMENT_DATE"] = DateTime.Today;
+			row["ORIGINAL_PAY_DEADLINE_DATE"] = DateTime.Today.AddDays(8);
+			row["NET_SUM"] = 1000m;
+			row["TAX_PERCENT"] = 27m;
+			row["TAX_SUM"] = 0m;
+			row["GROSS_SUM"] = 0m;
+			form.SaveEvent(form, EventArgs.Empty);
+
+			Assert.Empty(BillSession.Dialogs.Where(d => d.Contains("cannot")));
+			DataRow saved = BillSession.Rows("SELECT * FROM V_SEC_BILLS WHERE BILL_TITLE = :1", "Consulting " + tag).Rows[0];
+			Assert.Equal(1270m, saved["GROSS_SUM"]);
+			Assert.Equal(270m, saved["TAX_SUM"]);
+			Assert.StartsWith("OUT/", saved["BILL_GENERATED_SERIAL_NUMBER"].ToString());
+			Assert.Equal(1270m, saved["UNPAID_GROSS_SUM"]);
+		}
+	}
+}
