@@ -33,10 +33,36 @@ namespace Calmelix.Tests
 		/// <summary>The answers to give, in order; OK when empty.</summary>
 		public static readonly Queue<DialogResult> Answers = new Queue<DialogResult>();
 		private static System.Windows.Forms.Timer answerer;
+		/// <summary>What to do with a modal window of the given type when it is shown (then it is closed).</summary>
+		public static readonly Dictionary<Type, Action<Form>> WhenShown = new Dictionary<Type, Action<Form>>();
+		/// <summary>Failures of the WhenShown actions, thrown again by Check.</summary>
+		public static readonly List<Exception> Failures = new List<Exception>();
+
+		/// <summary>
+		/// Mono's Line.RecalculateLine adds the font of a line's first text run to a static table of
+		/// kerning fonts after it has dropped an empty first run, so the font can already be there
+		/// (ArgumentException while a RichTextBox with several fonts, as CSFilter's description,
+		/// lays out). This table takes a second add of the same font.
+		/// </summary>
+		private class KerningFonts : Hashtable
+		{
+			public override void Add(object key, object value)
+			{
+				this[key] = value;
+			}
+		}
 
 		public static MainForm Start()
 		{
 			Xceed.SmartUI.Licenser.LicenseHeld = true;
+			FieldInfo kerning = typeof(Control).Assembly.GetType("System.Windows.Forms.Line").GetField("kerning_fonts", BindingFlags.Static | BindingFlags.NonPublic);
+			if (kerning != null && !(kerning.GetValue(null) is KerningFonts))
+			{
+				KerningFonts fonts = new KerningFonts();
+				foreach (DictionaryEntry e in (Hashtable)kerning.GetValue(null))
+					fonts[e.Key] = e.Value;
+				kerning.SetValue(null, fonts);
+			}
 			Type mainFormType = typeof(MainForm);
 			// MainForm's statics make the Log, Settings, DataLayer and DataPool the client runs with.
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(mainFormType.TypeHandle);
@@ -76,6 +102,8 @@ namespace Calmelix.Tests
 			}
 			Dialogs.Clear();
 			Answers.Clear();
+			WhenShown.Clear();
+			Failures.Clear();
 			return main;
 		}
 
@@ -83,7 +111,21 @@ namespace Calmelix.Tests
 		{
 			foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
 			{
-				if (f.Modal && f != main && !(f is TabBase) && f.Visible)
+				Action<Form> act;
+				if (f.Modal && f.Visible && WhenShown.TryGetValue(f.GetType(), out act))
+				{
+					WhenShown.Remove(f.GetType());
+					try
+					{
+						act(f);
+					}
+					catch (Exception ex)
+					{
+						Failures.Add(ex);
+					}
+					f.Close();
+				}
+				else if (f.Modal && f != main && !(f is TabBase) && f.Visible)
 				{
 					FieldInfo stack = f.GetType().GetField("stackTrace", BindingFlags.Instance | BindingFlags.NonPublic);
 					Dialogs.Add(Texts(f) + (stack == null ? string.Empty : " " + stack.GetValue(f)));
@@ -98,6 +140,13 @@ namespace Calmelix.Tests
 			foreach (Control child in c.Controls)
 				s += " " + Texts(child);
 			return s;
+		}
+
+		/// <summary>Throws what a WhenShown action failed with.</summary>
+		public static void Check()
+		{
+			if (Failures.Count > 0)
+				throw new Exception("In a dialog: " + Failures[0], Failures[0]);
 		}
 
 		/// <summary>Lets the forms lay out and paint.</summary>
@@ -200,6 +249,34 @@ namespace Calmelix.Tests
 				DBNull.Value, "EUR", DBNull.Value));
 		}
 
+		/// <summary>A temporary favourite filter of the invoices titled so, made current as the dashboard's drill-down does.</summary>
+		public static FinancialFilter TitleFilter(string title)
+		{
+			FinancialFilter f = (FinancialFilter)Filter.New("FINANCIAL_BILL_FILTER", true);
+			f.FilterName = title;
+			f.SetListCondition("BILL_TITLE", new ArrayList(new object[] { title }), new ArrayList(new object[] { title }), "N");
+			f.IsFavorite = true;
+			f.Temporary = true;
+			f.MatchLabels();
+			Settings.Instance.SetCurrentFilterID(f.FilterType, f.FilterId);
+			return f;
+		}
+
+		/// <summary>Shows the list of a filter window for the current filter, as the dashboard's drill-down does.</summary>
+		public static void ShowList(TabBase form)
+		{
+			form.RefreshFilters();
+			form.SelectTab("list");
+			form.DataSet_LastRequeried = new DateTime(2000, 1, 1);
+			form.RequeryEvent(form, EventArgs.Empty);
+			Pump();
+		}
+
+		public static T Mdi<T>() where T : Form
+		{
+			return MainForm.Instance.MdiChildren.OfType<T>().Last();
+		}
+
 		public static string Tag()
 		{
 			return Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -277,6 +354,63 @@ namespace Calmelix.Tests
 			Assert.Equal(270m, saved["TAX_SUM"]);
 			Assert.StartsWith("OUT/", saved["BILL_GENERATED_SERIAL_NUMBER"].ToString());
 			Assert.Equal(1270m, saved["UNPAID_GROSS_SUM"]);
+		}
+	
+		// Job 19: Számla Menedzser -> MainForm.StartBillManager: filter, invoice list, one invoice in the view.
+		[Fact]
+		public void InvoiceManagerListsTheFiltersInvoicesAndOpensOneInTheView()
+		{
+			string partner = BillSession.NewPartner("Manager " + BillSession.Tag());
+			int folder = BillSession.NewFolder(partner);
+			int id = BillSession.NewInvoice(folder, "OUTGOING", partner, 200m, 27m);
+			BillSession.TitleFilter("Test " + partner);
+
+			BillManager form = (BillManager)MainForm.Instance.StartBillManager();
+			BillSession.ShowList(form);
+			DataTable invoices = form.io.dataset.Tables["invoices"];
+			Assert.Equal(1, invoices.Rows.Count);
+			Assert.Equal(id, Convert.ToInt32(invoices.Rows[0]["BILL_ID"]));
+			Assert.Equal(254m, invoices.Rows[0]["GROSS_SUM"]);
+
+			BillSession.Call(form, "financialList_RowSelector_DoubleClick", form, new RowSelector_DoubleClickEventArgs(invoices.Rows[0], null));
+			Assert.Equal("view", BillSession.Field<TabControl>(form, "tabControl").SelectedTab.Name);
+			Assert.Equal(id, Convert.ToInt32(form.financialView.CurrentRow["BILL_ID"]));
+		}
+
+		// Job 21: Számla Lista -> MainForm.StartBillList (BillList2): the plain list of the current filter.
+		[Fact]
+		public void InvoiceListShowsTheCurrentFiltersInvoices()
+		{
+			string partner = BillSession.NewPartner("List " + BillSession.Tag());
+			int folder = BillSession.NewFolder(partner);
+			BillSession.NewInvoice(folder, "INCOMING", partner, 10m, 0m);
+			BillSession.NewInvoice(folder, "OUTGOING", partner, 20m, 0m);
+			BillSession.TitleFilter("Test " + partner);
+
+			BillList2 form = (BillList2)MainForm.Instance.StartBillList();
+			BillSession.ShowList(form);
+
+			DataTable invoices = form.io.dataset.Tables["invoices"];
+			Assert.Equal(2, invoices.Rows.Count);
+			Assert.Null(form.GetTabPage("view"));
+			Assert.Equal(new[] { "INCOMING", "OUTGOING" }, invoices.Rows.Cast<DataRow>().Select(r => r["BILL_DIRECTION"].ToString()).OrderBy(d => d));
+		}
+
+		// Job 20: Számla Explorer -> MainForm.StartBillExplorer: the invoices of the folder chosen in the tree.
+		[Fact]
+		public void InvoiceExplorerShowsTheInvoicesOfTheChosenFolder()
+		{
+			string partner = BillSession.NewPartner("Explorer " + BillSession.Tag());
+			int folder = BillSession.NewFolder(partner);
+			int id = BillSession.NewInvoice(folder, "OUTGOING", partner, 30m, 5m);
+
+			MainForm.Instance.StartBillExplorer();
+			BillExplorer2 form = BillSession.Mdi<BillExplorer2>();
+			BillSession.Field<CSProjectSelector>(form, "csProjectSelectorExplorer").SelectedProjectId = folder;
+			BillSession.Pump();
+
+			DataTable invoices = form.io.dataset.Tables["invoices"];
+			Assert.Equal(new[] { id }, invoices.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["BILL_ID"])));
 		}
 	}
 }
