@@ -32,7 +32,9 @@ namespace Calmelix.Tests
 		public static readonly List<string> Dialogs = new List<string>();
 		/// <summary>The answers to give, in order; OK when empty.</summary>
 		public static readonly Queue<DialogResult> Answers = new Queue<DialogResult>();
-		private static System.Windows.Forms.Timer answerer;
+		private static System.Windows.Forms.Timer answerer, actor;
+		/// <summary>Modal windows that are not dialogs to answer (handled by the test itself).</summary>
+		public static readonly HashSet<Type> Acting = new HashSet<Type>();
 		/// <summary>What to do with a modal window of the given type when it is shown (then it is closed).</summary>
 		public static readonly Dictionary<Type, Action<Form>> WhenShown = new Dictionary<Type, Action<Form>>();
 		/// <summary>Failures of the WhenShown actions, thrown again by Check.</summary>
@@ -95,6 +97,12 @@ namespace Calmelix.Tests
 				main.AppName = main.Text;
 				main.SetupMainMenu();
 				main.Show();
+				// Two timers: Mono doesn't tick a timer again while its Tick runs, and a WhenShown
+				// action (run by the first) can open dialogs the second one answers.
+				actor = new System.Windows.Forms.Timer();
+				actor.Interval = 50;
+				actor.Tick += (s, e) => ActOnWindows();
+				actor.Start();
 				answerer = new System.Windows.Forms.Timer();
 				answerer.Interval = 50;
 				answerer.Tick += (s, e) => AnswerDialogs();
@@ -104,10 +112,11 @@ namespace Calmelix.Tests
 			Answers.Clear();
 			WhenShown.Clear();
 			Failures.Clear();
+			Acting.Clear();
 			return main;
 		}
 
-		private static void AnswerDialogs()
+		private static void ActOnWindows()
 		{
 			foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
 			{
@@ -115,6 +124,7 @@ namespace Calmelix.Tests
 				if (f.Modal && f.Visible && WhenShown.TryGetValue(f.GetType(), out act))
 				{
 					WhenShown.Remove(f.GetType());
+					Acting.Add(f.GetType());
 					try
 					{
 						act(f);
@@ -123,9 +133,19 @@ namespace Calmelix.Tests
 					{
 						Failures.Add(ex);
 					}
+					Acting.Remove(f.GetType());
+					if (f is TabBase)
+						((TabBase)f).SaveOnClosing = false;
 					f.Close();
 				}
-				else if (f.Modal && f != main && !(f is TabBase) && f.Visible)
+			}
+		}
+
+		private static void AnswerDialogs()
+		{
+			foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+			{
+				if (f.Modal && f != main && !(f is TabBase) && f.Visible && !WhenShown.ContainsKey(f.GetType()) && !Acting.Contains(f.GetType()))
 				{
 					FieldInfo stack = f.GetType().GetField("stackTrace", BindingFlags.Instance | BindingFlags.NonPublic);
 					Dialogs.Add(Texts(f) + (stack == null ? string.Empty : " " + stack.GetValue(f)));
@@ -294,6 +314,22 @@ namespace Calmelix.Tests
 			throw new MissingFieldException(o.GetType().Name, name);
 		}
 
+		/// <summary>Sets a property of a control and writes it to its data bindings, as leaving the control does.</summary>
+		public static void Set(Control c, string property, object value)
+		{
+			for (Type t = c.GetType(); t != null; t = t.BaseType)
+			{
+				PropertyInfo p = t.GetProperty(property, BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly);
+				if (p != null)
+				{
+					p.SetValue(c, value, null);
+					break;
+				}
+			}
+			foreach (Binding b in c.DataBindings)
+				b.WriteValue();
+		}
+
 		public static object Call(object o, string method, params object[] args)
 		{
 			for (Type t = o.GetType(); t != null; t = t.BaseType)
@@ -356,6 +392,79 @@ namespace Calmelix.Tests
 			Assert.Equal(1270m, saved["UNPAID_GROSS_SUM"]);
 		}
 	
+		// Job 18: Számla Bevitel Varázslóval -> MainForm.StartBillNewWizard (modal BillWizard): step by step
+		// direction, partner, title, currency, amounts (calculator), status, dates, folder, serial number,
+		// remark; the last step saves the invoice.
+		[Fact]
+		public void NewInvoiceWizardSavesTheInvoiceAtTheLastStep()
+		{
+			string tag = BillSession.Tag();
+			string partner = BillSession.NewPartner("Wizard " + tag);
+			int folder = BillSession.NewFolder(partner);
+			var steps = new List<int>();
+			BillSession.WhenShown[typeof(BillWizard)] = f =>
+			{
+				CSFinancialWizardView v = BillSession.Field<CSFinancialWizardView>(f, "financialView");
+				Action next = () =>
+				{
+					BillSession.Call(v, "buttonNext_Click", v, EventArgs.Empty);
+					BillSession.Pump();
+					steps.Add(BillSession.Field<int>(v, "wizardStep"));
+				};
+				next();
+				Assert.NotNull(v.CurrentRow);
+				BillSession.Set(BillSession.Field<RadioButton>(v, "radioButtonOutgoing"), "Checked", true);
+				next();
+				BillSession.Set(BillSession.Field<CSComboBox>(v, "comboBoxPartner"), "SelectedValue", partner);
+				next();
+				BillSession.Set(BillSession.Field<CSComboBox>(v, "comboBoxTitle"), "Text", "Wizard " + tag);
+				next();
+				BillSession.Set(BillSession.Field<CSComboBox>(v, "comboBoxCurrency"), "SelectedValue", "EUR");
+				next();
+				// Net 0 is refused: the wizard stays at the amounts.
+				BillSession.Set(BillSession.Field<CSTextBox>(v, "textBoxNetSum"), "Text", "0");
+				next();
+				Assert.Equal(5, steps.Last());
+				BillSession.Set(BillSession.Field<CSTextBox>(v, "textBoxNetSum"), "Text", "500");
+				BillSession.Set(BillSession.Field<CSTextBox>(v, "textBoxTaxPercent"), "Text", "27");
+				BillSession.Set(BillSession.Field<CSTextBox>(v, "textBoxTaxSum"), "Text", "0");
+				BillSession.Set(BillSession.Field<CSTextBox>(v, "textBoxGrossSum"), "Text", "0");
+				BillSession.Call(v, "buttonCalculate_Click", v, EventArgs.Empty);
+				next();
+				BillSession.Set(BillSession.Field<CSComboBox>(v, "comboBoxStatus"), "SelectedValue", "OK");
+				next();
+				BillSession.Set(BillSession.Field<CSDateTimePicker>(v, "dateTimePickerIssue"), "Value", DateTime.Today);
+				BillSession.Set(BillSession.Field<CSDateTimePicker>(v, "dateTimePickerFulfillment"), "Value", DateTime.Today);
+				BillSession.Set(BillSession.Field<CSDateTimePicker>(v, "dateTimePickerPayDeadline"), "Value", DateTime.Today.AddDays(8));
+				BillSession.Set(BillSession.Field<CSDateTimePicker>(v, "dateTimePickerActualPayDeadline"), "Value", DateTime.Today.AddDays(5));
+				next();
+				if (BillSession.Field<int>(v, "wizardStep") == 8)
+					next();
+				v.projectSelector.SelectedProjectId = folder;
+				next();
+				BillSession.Set(BillSession.Field<CSTextBox>(v, "textBoxSerialNumber"), "Text", "W-" + tag);
+				next();
+				BillSession.Set(BillSession.Field<CSTextBox>(v, "textBoxRemark"), "Text", "made by the wizard");
+				next();
+			};
+			MainForm.Instance.StartBillNewWizard();
+			BillSession.Check();
+
+			Assert.True(steps.Last() == 12, string.Join(",", steps) + " " + string.Join(" | ", BillSession.Dialogs));
+			DataTable saved = BillSession.Rows("SELECT * FROM V_SEC_BILLS WHERE BILL_TITLE = :1", "Wizard " + tag);
+			Assert.True(saved.Rows.Count == 1, string.Join(",", steps) + " " + string.Join(" | ", BillSession.Dialogs));
+			DataRow r = saved.Rows[0];
+			Assert.Equal("OUTGOING", r["BILL_DIRECTION"]);
+			Assert.Equal(partner, r["CUSTOMER_PARTNER_NAME"]);
+			Assert.Equal(folder, Convert.ToInt32(r["PROJECT_ID"]));
+			Assert.Equal(500m, r["NET_SUM"]);
+			Assert.Equal(135m, r["TAX_SUM"]);
+			Assert.Equal(635m, r["GROSS_SUM"]);
+			Assert.Equal("W-" + tag, r["BILL_ORIGINAL_SERIAL_NUMBER"]);
+			Assert.True("made by the wizard" == r["REMARK"].ToString(), string.Join(" | ", BillSession.Dialogs));
+			Assert.Equal(DateTime.Today.AddDays(5), r["ACTUAL_PAY_DEADLINE_DATE"]);
+		}
+
 		// Job 19: Számla Menedzser -> MainForm.StartBillManager: filter, invoice list, one invoice in the view.
 		[Fact]
 		public void InvoiceManagerListsTheFiltersInvoicesAndOpensOneInTheView()
@@ -412,5 +521,51 @@ namespace Calmelix.Tests
 			DataTable invoices = form.io.dataset.Tables["invoices"];
 			Assert.Equal(new[] { id }, invoices.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["BILL_ID"])));
 		}
-	}
+	
+		[Fact]
+		public void ZzSmokeAllForms()
+		{
+			var starts = new List<KeyValuePair<string, Action>>();
+			MainForm m = MainForm.Instance;
+			starts.Add(new KeyValuePair<string, Action>("wizard", () => m.StartBillNewWizard()));
+			starts.Add(new KeyValuePair<string, Action>("filterwizard", () => m.StartBillFilterWizard()));
+			starts.Add(new KeyValuePair<string, Action>("periodical", () => m.StartPeriodicalBills()));
+			starts.Add(new KeyValuePair<string, Action>("periodicaltr", () => m.StartPeriodicalTransactions()));
+			starts.Add(new KeyValuePair<string, Action>("dashboard", () => m.StartDashboard()));
+			starts.Add(new KeyValuePair<string, Action>("supplier", () => m.StartSupplierForm()));
+			starts.Add(new KeyValuePair<string, Action>("move", () => m.StartBillMove()));
+			starts.Add(new KeyValuePair<string, Action>("newpayment", () => m.StartNewPayment()));
+			starts.Add(new KeyValuePair<string, Action>("paymentlist", () => m.StartPaymentList()));
+			starts.Add(new KeyValuePair<string, Action>("trmanager", () => m.StartTransationManager()));
+			starts.Add(new KeyValuePair<string, Action>("trexplorer", () => m.StartJournalExplorer()));
+			starts.Add(new KeyValuePair<string, Action>("internal", () => m.StartInternalBillManager()));
+			starts.Add(new KeyValuePair<string, Action>("internalins", () => m.StartInternalBillInsert()));
+			starts.Add(new KeyValuePair<string, Action>("transfer", () => m.StartInternalTransferManager()));
+			starts.Add(new KeyValuePair<string, Action>("transferins", () => m.StartInternalTransferInsert()));
+			starts.Add(new KeyValuePair<string, Action>("itemtrans", () => m.StartInternalItemTranslocationManager()));
+			starts.Add(new KeyValuePair<string, Action>("itemtransins", () => m.StartInternalItemTranslocationInsert()));
+			starts.Add(new KeyValuePair<string, Action>("items", () => m.StartItemManager()));
+			var report = new List<string>();
+			foreach (var kv in starts)
+			{
+				BillSession.Dialogs.Clear();
+				foreach (Type t in new[] { typeof(BillWizard), typeof(BillFilterWizard), typeof(BillPeriodical), typeof(JournalPeriodical) })
+					BillSession.WhenShown[t] = f => { BillSession.Pump(); System.Diagnostics.Process.Start("import", "-display :21 -window root /tmp/smoke_" + kv.Key + "_modal.png").WaitForExit(); };
+				try
+				{
+					kv.Value();
+					BillSession.Pump();
+					System.Diagnostics.Process.Start("import", "-display :21 -window root /tmp/smoke_" + kv.Key + ".png").WaitForExit();
+				}
+				catch (Exception ex)
+				{
+					report.Add(kv.Key + " EXC " + ex);
+				}
+				report.Add(kv.Key + ": " + string.Join(" | ", BillSession.Dialogs) + " F:" + string.Join(";", BillSession.Failures));
+				BillSession.Failures.Clear();
+				BillSession.CloseForms();
+			}
+			System.IO.File.WriteAllText("/tmp/smoke.txt", string.Join("\n", report));
+		}
+}
 }

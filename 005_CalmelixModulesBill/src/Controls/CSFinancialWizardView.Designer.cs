@@ -53,6 +53,9 @@ namespace Calmelix.Modules.Bill.Controls
 		{
 			// This call is required by the Windows Form Designer.
 			InitializeComponent();
+			// The step buttons keep to the right end of the bottom bar whatever its width (their
+			// anchors were set for the bar's width before scaling and put them off its left end).
+			this.panelButtonBottom.Layout += new LayoutEventHandler(this.panelButtonBottom_Layout);
         }
 
 		/// <summary>
@@ -603,6 +606,39 @@ namespace Calmelix.Modules.Bill.Controls
 			// panel
 			// 
 			this.panel.Controls.Add(this.richTextBox);
+			// The wizard's own layout of controls CSFinancialView now keeps elsewhere: the buttons at the
+			// bottom, the bank account in its group, the actual deadline among the dates, the status and
+			// the unpaid sum in panelStatus2 under the amounts.
+			this.panel.Controls.Add(this.panelButtonBottom);
+			// The wizard's bottom bar holds only its step buttons.
+			this.panelButtonBottom.Controls.Remove(this.buttonPrint);
+			this.panelButtonBottom.Controls.Remove(this.buttonAttachedDocuments);
+			this.panelButtonBottom.Controls.Remove(this.buttonViewCancel);
+			this.panel.Controls.Add(this.groupBoxBillInfo);
+			this.panelBankAccount.Controls.Add(this.labelBankAccount);
+			this.panelBankAccount.Controls.Add(this.comboBoxBankAccount);
+			this.labelBankAccount.Location = new System.Drawing.Point(3, 8);
+			this.comboBoxBankAccount.Location = new System.Drawing.Point(80, 5);
+			this.comboBoxBankAccount.Size = new System.Drawing.Size(145, 21);
+			this.panelDates.Controls.Add(this.labelActualPayDeadline);
+			this.panelDates.Controls.Add(this.dateTimePickerActualPayDeadline);
+			this.labelActualPayDeadline.Size = new System.Drawing.Size(108, 16);
+			this.panelAmmounts.Controls.Add(this.panelStatus2);
+			this.panelStatus2.Dock = System.Windows.Forms.DockStyle.Bottom;
+			this.groupBoxRemark.Controls.Add(this.panelRemark);
+			this.groupBoxRemark.Text = "Remark";
+			this.groupBoxRemark.Size = new System.Drawing.Size(586, 120);
+			this.panelRemark.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.panelStatus2.Controls.Add(this.labelStatus);
+			this.panelStatus2.Controls.Add(this.comboBoxStatus);
+			this.panelStatus2.Controls.Add(this.labelUnpaid);
+			this.panelStatus2.Controls.Add(this.textBoxUnpaidGross);
+			this.labelStatus.Location = new System.Drawing.Point(4, 3);
+			this.comboBoxStatus.Location = new System.Drawing.Point(91, 0);
+			this.labelUnpaid.Location = new System.Drawing.Point(4, 30);
+			this.textBoxUnpaidGross.Location = new System.Drawing.Point(91, 28);
+			this.buttonPayments.Location = new System.Drawing.Point(200, 0);
+			this.buttonPayments.Size = new System.Drawing.Size(125, 48);
 			this.panel.Controls.SetChildIndex(this.panelButtonBottom, 0);
 			this.panel.Controls.SetChildIndex(this.panelUpper, 0);
 			this.panel.Controls.SetChildIndex(this.panelLower, 0);
@@ -1219,6 +1255,19 @@ namespace Calmelix.Modules.Bill.Controls
 				Log.Instance.HandleException(ex);
 			}
 		}
+		private void panelButtonBottom_Layout(object sender, LayoutEventArgs e)
+		{
+			int right = panelButtonBottom.ClientSize.Width - 8;
+			foreach (Button button in new Button[] { buttonCancel, buttonNext, buttonBack, buttonShowDesc })
+			{
+				if (!button.Visible)
+					continue;
+				button.Anchor = AnchorStyles.Top | AnchorStyles.Left;
+				button.Location = new Point(right - button.Width, button.Top);
+				right -= button.Width + 8;
+			}
+		}
+
 		private void buttonBack_Click(object sender, EventArgs e)
 		{
 			if (wizardStep!=0) wizardStep--;
