@@ -182,13 +182,16 @@ namespace Calmelix.Core
 
 		/// <summary>
 		/// True when the filter selects its rows by a list of folders (a LIST condition on
-		/// PROJECT_ID); FavoriteProjectTreeIDs are those folders.
+		/// PROJECT_ID); FavoriteProjectTreeIDs are those folders. Neither is part of the filter's XML
+		/// (the serializer would read them while it loads a lazy filter, loading it again).
 		/// </summary>
+		[XmlIgnore]
 		public bool IndexFilter
 		{
 			get { return GetCondition("PROJECT_ID") != null && GetCondition("PROJECT_ID").ConditionType == "LIST"; }
 		}
 
+		[XmlIgnore]
 		public ArrayList FavoriteProjectTreeIDs
 		{
 			get

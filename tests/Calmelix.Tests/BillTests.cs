@@ -465,6 +465,63 @@ namespace Calmelix.Tests
 			Assert.Equal(DateTime.Today.AddDays(5), r["ACTUAL_PAY_DEADLINE_DATE"]);
 		}
 
+		// Job 22: Új pénzügyi szűrő varázsló -> MainForm.StartBillFilterWizard (modal BillFilterWizard): type
+		// (company), the company, direction, further conditions, name; Finish saves the filter and opens the
+		// invoice list on it.
+		[Fact]
+		public void InvoiceFilterWizardSavesTheFilterAndOpensTheListOnIt()
+		{
+			string tag = BillSession.Tag();
+			string partner = BillSession.NewPartner("FilterWizard " + tag);
+			int folder = BillSession.NewFolder(partner);
+			int outgoing = BillSession.NewInvoice(folder, "OUTGOING", partner, 40m, 0m);
+			BillSession.NewInvoice(folder, "INCOMING", partner, 50m, 0m);
+			var steps = new List<string>();
+			BillSession.WhenShown[typeof(BillFilterWizard)] = f =>
+			{
+				CSFinancialFilter2 ff = BillSession.Field<CSFinancialFilter2>(f, "financialFilter");
+				Action next = () =>
+				{
+					BillSession.Call(f, "buttonNext_Click", f, EventArgs.Empty);
+					BillSession.Pump();
+					steps.Add(BillSession.Field<int>(f, "wizardStep") + ":" + BillSession.Field<TabPage>(f, "filter").Text);
+				};
+				next();
+				ff.radioButtonCompany.Checked = true;
+				BillSession.Call(f, "radioButtonTypeWizard_Click", ff.radioButtonCompany, EventArgs.Empty);
+				next();
+				TreeView companies = BillSession.Field<TreeView>(BillSession.Field<CSCompanySelector>(ff, "companySelector"), "treeView");
+				foreach (TreeNode node in companies.Nodes)
+					node.Checked = Convert.ToInt32(((DataRow)node.Tag)["COMPANY_ID"]) == BillSession.Company;
+				next();
+				RadioButton outgoingOnly = BillSession.Field<RadioButton>(ff, "radioButtonOutgoing");
+				outgoingOnly.Checked = true;
+				BillSession.Call(ff, "radioButtonDirection_Click", outgoingOnly, EventArgs.Empty);
+				next();
+				ff.Filter.SetListCondition("BILL_TITLE", new ArrayList(new object[] { "Test " + partner }), new ArrayList(new object[] { "Test " + partner }), "N");
+				next();
+				BillSession.Set(BillSession.Field<TextBox>(ff, "textBoxName"), "Text", "Outgoing of " + tag);
+				next();
+				BillSession.Field<RadioButton>(f, "radioButtonSave").Checked = true;
+				BillSession.Field<CheckBox>(f, "checkBoxOpenList").Checked = true;
+				next();
+			};
+			MainForm.Instance.StartBillFilterWizard();
+			BillSession.Check();
+
+			Assert.True(steps.Count == 7 && steps[6].StartsWith("7"), string.Join(" / ", steps) + " " + string.Join(" | ", BillSession.Dialogs));
+			DataTable saved = BillSession.Rows("SELECT * FROM FILTERS WHERE FILTER_NAME = :1", "Outgoing of " + tag);
+			Assert.Equal(1, saved.Rows.Count);
+			Assert.Equal("FINANCIAL_BILL_FILTER", saved.Rows[0]["FILTER_TYPE"]);
+			Assert.Equal("N", saved.Rows[0]["IS_TEMPORARY"]);
+
+			BillList2 list = BillSession.Mdi<BillList2>();
+			BillSession.ShowList(list);
+			Assert.Equal(Convert.ToInt64(saved.Rows[0]["FILTER_ID"]), Convert.ToInt64(list.GetCurrentFilter().FilterId));
+			Assert.Equal(new[] { "BILL_DIRECTION", "BILL_TITLE", "COMPANY_ID" }, list.GetCurrentFilter().GetConditions().Keys.Cast<string>().OrderBy(k => k));
+			Assert.Equal(new[] { outgoing }, list.io.dataset.Tables["invoices"].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["BILL_ID"])));
+		}
+
 		// Job 19: Számla Menedzser -> MainForm.StartBillManager: filter, invoice list, one invoice in the view.
 		[Fact]
 		public void InvoiceManagerListsTheFiltersInvoicesAndOpensOneInTheView()
