@@ -80,5 +80,28 @@ namespace Calmelix.Core
 		}
 
 		#endregion
+
+		#region macros
+
+		/// <summary>
+		/// A macro (user function) of the company; its body is compiled by the database, whose
+		/// error tells the faulty line.
+		/// </summary>
+		public object InsertNaturalFunction(object companyId, object functionName, object functionParameters, object description, object functionBody)
+		{
+			return ExecuteFunction("F_INSERT_NATURAL_FUNCTION", OracleDbType.Decimal, companyId, functionName, functionParameters, description, functionBody);
+		}
+
+		public void UpdateNaturalFunction(object functionId, object functionName, object functionParameters, object description, object functionBody)
+		{
+			ExecuteProcedure("P_UPDATE_NATURAL_FUNCTION", functionId, functionName, functionParameters, description, functionBody);
+		}
+
+		public void DeleteNaturalFunction(object functionId)
+		{
+			ExecuteProcedure("P_DELETE_NATURAL_FUNCTION", functionId);
+		}
+
+		#endregion
 	}
 }

@@ -122,14 +122,12 @@ namespace Calmelix.Modules.Planning.Controls
 
 					clientInfo_ = ClientInfos.Instance.ClientInfoCollection["NATURAL_EXPRESSIONS"];
 				
-					// The data adapter is shared, so earlier parameters are cleared before this
-					// company's parameter is added.
-					DataLayer.Instance.DataAdapter.SelectCommand.Parameters.Clear();
-					DataLayer.Instance.DataAdapter.SelectCommand.Parameters.Add("companyId", companyId);
-
+					// The grid loads its ClientInfo on the shared adapter, whose parameters DataLayer
+					// clears first, so the company goes into the Where text as in LoadByProject.
 					this.gridControl.FinishEditing();
 					this.gridControl.BeginInit();
-					this.gridControl.ClientInfo = clientInfo_;
+					this.gridControl.ClientInfo = new ClientInfo(clientInfo_.Name, clientInfo_.DataSource, clientInfo_.Select, clientInfo_.Insert,
+						clientInfo_.Delete, clientInfo_.Update, string.Format(clientInfo_.Where, this.companyId), clientInfo_.OrderBy, clientInfo_.Export);
 					this.gridControl.ClientView = ClientViews.Instance.ClientViewCollection["NATURAL_EXPRESSIONS", "CORE"];
 					this.gridControl.BindComboDatasource("COMPANY_ID", DataPool.Instance.Companies, "COMPANY_NAME", "COMPANY_ID", string.Empty, false);					
 					this.gridControl.EndInit();
