@@ -681,3 +681,22 @@ INSERT INTO client_view_columns (view_name, view_type, sort_order, fieldname, ti
 	('MACRO_MANAGER', 'CORE', 3, 'FUNCTION_PARAMETERS', 'Parameters', 'System.String', 2, 150, NULL, true, false),
 	('MACRO_MANAGER', 'CORE', 4, 'DESCRIPTION', 'Description', 'System.String', 3, 300, NULL, true, false),
 	('MACRO_MANAGER', 'CORE', 5, 'FUNCTION_BODY', 'Body', 'System.String', 0, 60, NULL, false, false);
+
+-- Reset Company (F_DELETE_COMPANYS_ALL_DATA): the company's expressions and macros (its variables go
+-- with its folders).
+CREATE FUNCTION f_delete_companys_data_planning(p_company_id numeric) RETURNS numeric
+LANGUAGE plpgsql AS $$
+DECLARE
+	n numeric := 0;
+	k numeric;
+	f record;
+BEGIN
+	FOR f IN SELECT function_id FROM natural_functions WHERE company_id = p_company_id LOOP
+		PERFORM p_delete_natural_function(f.function_id);
+		n := n + 1;
+	END LOOP;
+	DELETE FROM natural_expressions WHERE company_id = p_company_id;
+	GET DIAGNOSTICS k = ROW_COUNT;
+	RETURN n + k;
+END
+$$;
