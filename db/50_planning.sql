@@ -261,6 +261,12 @@ INSERT INTO t_built_in_functions (funtion_name, parameter_list, description) VAL
 	('SQRT', 'x', 'Square root of x'),
 	('TRUNC', 'x,n', 'x cut to n decimals');
 
+-- The digits of ROUND and TRUNC arrive as numeric (whole numbers of an expression are numeric).
+CREATE FUNCTION round(p_value numeric, p_digits numeric) RETURNS numeric
+LANGUAGE sql IMMUTABLE AS $$ SELECT pg_catalog.round(p_value, p_digits::int) $$;
+CREATE FUNCTION trunc(p_value numeric, p_digits numeric) RETURNS numeric
+LANGUAGE sql IMMUTABLE AS $$ SELECT pg_catalog.trunc(p_value, p_digits::int) $$;
+
 -- Macros: user functions of a company, compiled as PL/pgSQL functions NATURAL_UDF.F_<FUNCTION_ID>
 -- with numeric parameters (FUNCTION_PARAMETERS, comma separated) returning numeric; FUNCTION_BODY is
 -- the body (BEGIN ... RETURN ...; END). The function runs with the rights of the one evaluating.
@@ -413,18 +419,23 @@ LANGUAGE sql STABLE AS $$
 $$;
 
 -- The right side of an expression as SQL, with $1 the date evaluated and $2 the folder evaluated.
+-- Whole numbers outside the references become numeric, so that 10/4 is 2.5 as on Oracle.
 CREATE FUNCTION f_expression_sql(p_expression text) RETURNS text
 LANGUAGE plpgsql IMMUTABLE AS $$
 DECLARE
-	s text := coalesce(p_expression, '');
+	rest text := coalesce(p_expression, '');
+	s text := '';
 	m text[];
-	ref text;
+	at int;
+	pattern text := '<"([0-9]+)"\[([0-9]*)\]\[([^]]*)\](\[[^]]*\])?>';
 BEGIN
 	LOOP
-		m := regexp_match(s, '<"([0-9]+)"\[([0-9]*)\]\[([^]]*)\](\[[^]]*\])?>');
+		m := regexp_match(rest, pattern);
+		at := CASE WHEN m IS NULL THEN length(rest) + 1 ELSE regexp_instr(rest, pattern) END;
+		s := s || regexp_replace(left(rest, at - 1), '(?<![[:alnum:]_$.])([0-9]+)(?![[:alnum:]_$.])', '\1::numeric', 'g');
 		EXIT WHEN m IS NULL;
-		ref := format('f_natural_value(%s, %s, f_territory_date(%L, $1))', m[1], coalesce(nullif(m[2], ''), '$2'), m[3]);
-		s := regexp_replace(s, '<"([0-9]+)"\[([0-9]*)\]\[([^]]*)\](\[[^]]*\])?>', replace(ref, '\', '\\'));
+		s := s || format('f_natural_value(%s, %s, f_territory_date(%L, $1))', m[1], coalesce(nullif(m[2], ''), '$2'), m[3]);
+		rest := substr(rest, at + length(regexp_substr(rest, pattern)));
 	END LOOP;
 	s := regexp_replace(s, '\$([0-9]+)\$', 'natural_udf.f_\1', 'g');
 	IF trim(s) = '' THEN
