@@ -317,7 +317,8 @@ namespace Calmelix.Core
 
 		/// <summary>
 		/// Runs a stored procedure on the shared Command. CommandText keeps the routine's name
-		/// (ErrorForm reads it), CommandType goes back to Text for the callers' own statements.
+		/// (ErrorForm reads it), CommandType goes back to Text and the parameters go, for the callers'
+		/// own statements (CEI_Worker, ChartIO).
 		/// </summary>
 		private void ExecuteProcedure(string name, params object[] args)
 		{
@@ -334,6 +335,7 @@ namespace Calmelix.Core
 				finally
 				{
 					command.CommandType = CommandType.Text;
+					command.Parameters.Clear();
 				}
 			}
 		}
@@ -361,6 +363,7 @@ namespace Calmelix.Core
 				finally
 				{
 					command.CommandType = CommandType.Text;
+					command.Parameters.Clear();
 				}
 			}
 		}

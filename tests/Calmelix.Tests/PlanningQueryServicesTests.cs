@@ -1,0 +1,403 @@
+using System;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using Calmelix.Core;
+using Oracle.DataAccess.Client;
+using Xunit;
+
+namespace Calmelix.Tests
+{
+	/// <summary>
+	/// Planning, queries, salary, booking diary and the CSV importer against the database db/setup.sh
+	/// creates, logged in as the seed administrator. Every test makes its own folders and rows.
+	/// </summary>
+	[Collection("Database")]
+	public class PlanningQueryServicesTests
+	{
+		/// <summary>
+		/// The login as LoginForm and LoginProgressForm do it (as DataLayerTests), waiting for the
+		/// ClientViews.
+		/// </summary>
+		private static DataLayer Login()
+		{
+			if (Settings.Instance == null)
+				new Settings();
+			if (Log.Instance == null)
+				new Log();
+			if (DataPool.Instance == null)
+				new DataPool();
+			DataLayer dataLayer = new DataLayer();
+			dataLayer.UserId = "admin";
+			dataLayer.Password = "admin123";
+			dataLayer.Datasource = "calmelix";
+			dataLayer.Host = "127.0.0.1";
+			dataLayer.Port = "5432";
+			dataLayer.Initialize();
+			Assert.True(dataLayer.LoadSettingsFromDatabase());
+			if (ClientViews.Instance == null || ClientViews.Instance.ClientViewCollection["VARIABLES", "CORE"] == null)
+			{
+				dataLayer.LoadAsyncClientViews();
+				for (int i = 0; i < 100 && (ClientViews.Instance == null || ClientViews.Instance.ClientViewCollection["VARIABLES", "CORE"] == null); i++)
+					Thread.Sleep(100);
+			}
+			return dataLayer;
+		}
+
+		private static object Scalar(DataLayer dataLayer, string sql)
+		{
+			DataTable t = new DataTable();
+			dataLayer.GetSQLResult(sql, t);
+			return t.Rows.Count == 0 ? null : t.Rows[0][0];
+		}
+
+		private static int CompanyId(DataLayer dataLayer)
+		{
+			return Convert.ToInt32(Scalar(dataLayer, "SELECT MIN(COMPANY_ID) FROM V_SEC_COMPANIES"));
+		}
+
+		/// <summary>A new folder under the company's root folder (or under parent).</summary>
+		private static object Folder(DataLayer dataLayer, string name, object parent, string type)
+		{
+			if (parent == null)
+				parent = Scalar(dataLayer, "SELECT MIN(PROJECT_ID) FROM V_SEC_PROJECTS WHERE PARENT_LINK_PROJECT_ID IS NULL AND COMPANY_ID = " + CompanyId(dataLayer));
+			object projectId, companyId;
+			dataLayer.InsertProject(out projectId, parent, name + " " + Guid.NewGuid().ToString("N").Substring(0, 6), out companyId, type,
+				DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value);
+			return projectId;
+		}
+
+		private static object VariableType(DataLayer dataLayer, string name, string territory)
+		{
+			return dataLayer.InsertNaturalBillType(name, CompanyId(dataLayer), "pcs", territory);
+		}
+
+		private static void Variable(DataLayer dataLayer, object folder, object type, decimal value, DateTime date)
+		{
+			object billId;
+			dataLayer.InsertNaturalBill(out billId, folder, type, "OUTGOING", DBNull.Value, value, date, DBNull.Value);
+		}
+
+		[Fact]
+		public void VariableManagerSavesANewVariableThatItsFilterFindsAgain()
+		{
+			DataLayer dataLayer = Login();
+			object folder = Folder(dataLayer, "Variables", null, "NORMAL");
+			object type = VariableType(dataLayer, "Headcount", "MONTH");
+
+			// what VariableManager's list saves: a row of its "variables" table through VariableIO
+			VariableIO io = new VariableIO();
+			io.dataset.Tables.Add(ClientViews.Instance.ClientViewCollection["VARIABLES", "CORE"].GenerateDataTableSchema("variables"));
+			DataRow row = io.dataset.Tables["variables"].NewRow();
+			row["PROJECT_ID"] = folder;
+			row["NATURAL_BILL_TYPE_ID"] = type;
+			row["BILL_DIRECTION"] = "OUTGOING";
+			row["NET_SUM"] = 12m;
+			row["FULFILLMENT_DATE"] = new DateTime(2024, 3, 1);
+			io.dataset.Tables["variables"].Rows.Add(row);
+			Assert.False(io.SaveDataSet(false));
+			Assert.True(Convert.ToInt32(row["BILL_ID"]) > 0);
+
+			Filter filter = Filter.New("NATURAL_BILL_FILTER", false);
+			filter.SetListCondition("PROJECT_ID", new System.Collections.ArrayList(new object[] { folder }), new System.Collections.ArrayList(new object[] { "f" }), "N");
+			DataTable found = new DataTable();
+			Assert.True(dataLayer.GetFilterResult(filter.FilterType, filter.ToString(), found));
+			Assert.Single(found.Rows);
+			Assert.Equal(12m, Convert.ToDecimal(found.Rows[0]["NET_SUM"]));
+		}
+
+		[Fact]
+		public void AnExpressionOnAFolderIsSavedAndEvaluatedInTheEditorsLanguage()
+		{
+			DataLayer dataLayer = Login();
+			object folder = Folder(dataLayer, "Coherency", null, "NORMAL");
+			object students = VariableType(dataLayer, "Students", "YEAR");
+			object fee = VariableType(dataLayer, "Fee", "YEAR");
+			Variable(dataLayer, folder, students, 100, new DateTime(2024, 3, 1));
+			Variable(dataLayer, folder, fee, 50, new DateTime(2024, 1, 1));
+			Variable(dataLayer, folder, fee, 40, new DateTime(2023, 1, 1));
+
+			object expressionId = "Income";
+			dataLayer.InsertNaturalExpression(ref expressionId, "<\"" + fee + "\"[][YYYY][]>=<\"" + students + "\"[][YYYY]>*<\"" + fee + "\"[][YYYY]>",
+				CompanyId(dataLayer), DBNull.Value, "test");
+			dataLayer.AddExpressionToProject(expressionId, folder, new DateTime(2024, 1, 1), new DateTime(2024, 12, 31), 1, "NO",
+				DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value);
+			dataLayer.SetViewParam("VP_SEC_PROJECTS_EXPRESSIONS", "PROJECT_ID", Convert.ToInt32(folder));
+			DataTable onFolder = new DataTable();
+			dataLayer.GetSQLResult(ClientInfos.Instance.ClientInfoCollection["PROJECTS_EXPRESSIONS"], onFolder);
+			Assert.Equal(Convert.ToDecimal(expressionId), Convert.ToDecimal(onFolder.Rows[0]["NATURAL_EXPRESSION_ID"]));
+
+			// ExpressionEditorForm evaluates the right side: the previous year's fee (YYYY-1), numbers
+			// divide as decimals, and an unknown variable counts as 0
+			string lastYear = "<\"" + students + "\"[][YYYY]>*<\"" + fee + "\"[" + folder + "][YYYY-1]> / 8 + <\"" + fee + "\"[][YYYY+5]>";
+			Assert.Equal(500m, Convert.ToDecimal(dataLayer.EvaluateExpression(lastYear, folder, new DateTime(2024, 6, 1), CompanyId(dataLayer))));
+			Assert.Equal(2.5m, Convert.ToDecimal(dataLayer.EvaluateExpression("case when 10 > 4 then 10/4 else 0 end", folder, DateTime.Today, DBNull.Value)));
+			OracleException bad = Assert.Throws<OracleException>(() => dataLayer.EvaluateExpression("<\"" + fee + "\"[][YYYY+Q]>", folder, DateTime.Today, DBNull.Value));
+			Assert.Equal(20043, bad.Number);
+		}
+
+		[Fact]
+		public void EvaluatingAFolderWithItsSubFoldersComputesEveryPeriodOnce()
+		{
+			DataLayer dataLayer = Login();
+			object folder = Folder(dataLayer, "Evaluate", null, "NORMAL");
+			object sub = Folder(dataLayer, "Evaluate sub", folder, "NORMAL");
+			object price = VariableType(dataLayer, "Price", "PROJECT");
+			object revenue = VariableType(dataLayer, "Revenue", "MONTH");
+			Variable(dataLayer, sub, price, 7, new DateTime(2024, 1, 1));
+			object expressionId = "Revenue";
+			dataLayer.InsertNaturalExpression(ref expressionId, "<\"" + revenue + "\"[][YYYY:MM][PLAN]>=<\"" + price + "\"[][]> * 3",
+				CompanyId(dataLayer), DBNull.Value, DBNull.Value);
+			dataLayer.AddExpressionToProject(expressionId, sub, new DateTime(2024, 1, 1), new DateTime(2024, 3, 31), 1, "NO",
+				DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value);
+
+			dataLayer.EvaluateFullProject(folder, "N");
+			Assert.Equal(0m, Convert.ToDecimal(Scalar(dataLayer, "SELECT COUNT(*) FROM V_SEC_NATURAL_BILLS WHERE NATURAL_BILL_TYPE_ID = " + revenue)));
+			dataLayer.EvaluateFullProject(folder, "Y");
+			dataLayer.EvaluateFullProject(folder, "Y");
+			dataLayer.SyncronizeFinancialBills(folder, "Y");
+			DataTable months = new DataTable();
+			dataLayer.GetSQLResult("SELECT NET_SUM, BILL_STATUS FROM V_SEC_NATURAL_BILLS WHERE NATURAL_BILL_TYPE_ID = " + revenue + " ORDER BY FULFILLMENT_DATE", months);
+			Assert.Equal(3, months.Rows.Count);
+			Assert.Equal(21m, Convert.ToDecimal(months.Rows[2]["NET_SUM"]));
+			Assert.Equal("PLAN", months.Rows[0]["BILL_STATUS"]);
+		}
+
+		[Fact]
+		public void CloningAFolderWithSubFoldersCopiesTheirExpressions()
+		{
+			DataLayer dataLayer = Login();
+			object source = Folder(dataLayer, "Clone source", null, "NORMAL");
+			object sourceSub = Folder(dataLayer, "Clone child", source, "NORMAL");
+			object destination = Folder(dataLayer, "Clone target", null, "NORMAL");
+			object expressionId = "Copied";
+			dataLayer.InsertNaturalExpression(ref expressionId, "1", CompanyId(dataLayer), DBNull.Value, DBNull.Value);
+			dataLayer.AddExpressionToProject(expressionId, sourceSub, DateTime.Today, DateTime.Today, 1, "NO",
+				DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value);
+
+			dataLayer.CloneNaturalProject(source, destination, "N");
+			Assert.Equal(0m, Convert.ToDecimal(Scalar(dataLayer, "SELECT COUNT(*) FROM V_SEC_PROJECTS WHERE PARENT_LINK_PROJECT_ID = " + destination)));
+			dataLayer.CloneNaturalProject(source, destination, "Y");
+			object copy = Scalar(dataLayer, "SELECT PROJECT_ID FROM V_SEC_PROJECTS WHERE PARENT_LINK_PROJECT_ID = " + destination);
+			Assert.NotNull(copy);
+			dataLayer.SetViewParam("VP_SEC_PROJECTS_EXPRESSIONS", "PROJECT_ID", Convert.ToInt32(copy));
+			Assert.Equal(Convert.ToDecimal(expressionId), Convert.ToDecimal(Scalar(dataLayer, "SELECT NATURAL_EXPRESSION_ID FROM VP_SEC_PROJECTS_EXPRESSIONS")));
+		}
+
+		[Fact]
+		public void AMacroIsCalledFromExpressionsAndAFaultyBodyTellsItsLine()
+		{
+			DataLayer dataLayer = Login();
+			object id = dataLayer.InsertNaturalFunction(CompanyId(dataLayer), "Twice", "x", "doubles", "BEGIN\n\tRETURN 2 * x;\nEND");
+			Assert.Equal(43m, Convert.ToDecimal(dataLayer.EvaluateExpression("$" + id + "$(21) + 1", DBNull.Value, DateTime.Today, DBNull.Value)));
+
+			OracleException faulty = Assert.Throws<OracleException>(() => dataLayer.UpdateNaturalFunction(id, "Twice", "x", "doubles", "BEGIN\n\tRETURN 2 * x;\n\tfoo bar;\nEND"));
+			Assert.Equal(20042, faulty.Number);
+			Assert.Contains("(line 3)", faulty.Message);
+			Assert.Throws<OracleException>(() => dataLayer.InsertNaturalFunction(CompanyId(dataLayer), "Bad", "x; DROP", null, "BEGIN RETURN 1; END"));
+			dataLayer.DeleteNaturalFunction(id);
+			Assert.Throws<OracleException>(() => dataLayer.EvaluateExpression("$" + id + "$(1)", DBNull.Value, DateTime.Today, DBNull.Value));
+		}
+
+		[Fact]
+		public void AReportTemplateIsFilledWithNamesDatesAndExpressions()
+		{
+			DataLayer dataLayer = Login();
+			string template = Path.GetTempFileName();
+			File.WriteAllText(template, "<Row><Cell><Data>{COMPANY_NAME}</Data></Cell><Cell><Data>{DATE1}</Data></Cell><Cell><Data>{=ROUND(10/3, 2)}</Data></Cell></Row>");
+			ReportIO io = new ReportIO();
+			io.dataset.Tables.Add(ClientViews.Instance.ClientViewCollection["REPORTS", "CORE"].GenerateDataTableSchema("reports"));
+			io.dataset.Tables["reports"].Columns.Add("REPORT_PATH");
+			DataRow row = io.dataset.Tables["reports"].NewRow();
+			row["EXCEL_REPORT_NAME"] = "Test report";
+			row["REPORT_PATH"] = template;
+			row["PARAM_COMPANY"] = "Y";
+			row["PARAM_PROJECT"] = row["PARAM_DATE1"] = row["PARAM_DATE2"] = "N";
+			io.dataset.Tables["reports"].Rows.Add(row);
+			Assert.False(io.SaveDataSet(false));
+			int reportId = Convert.ToInt32(row["EXCEL_REPORT_ID"]);
+
+			dataLayer.EvaluateExcelReport(reportId, 0, new DateTime(2024, 5, 1), CompanyId(dataLayer), DateTime.Today);
+			string report = (string)dataLayer.GetExcelReport(reportId, "N");
+			Assert.Contains("<Data>2024.05.01</Data>", report);
+			Assert.Contains("<Data>3.33</Data>", report);
+			Assert.Contains("{DATE1}", (string)dataLayer.GetExcelReport(reportId, "Y"));
+		}
+
+		[Fact]
+		public void ChartManagerBuildsItsTablesAndAFiltersSystemChartHasTwoSeries()
+		{
+			DataLayer dataLayer = Login();
+			object folder = Folder(dataLayer, "Chart", null, "NORMAL");
+			object type = VariableType(dataLayer, "Charted", "MONTH");
+			Variable(dataLayer, folder, type, 5, new DateTime(2024, 1, 10));
+			Variable(dataLayer, folder, type, 6, new DateTime(2024, 2, 10));
+			Filter filter = Filter.New("NATURAL_BILL_FILTER", false);
+			filter.SetListCondition("PROJECT_ID", new System.Collections.ArrayList(new object[] { folder }), new System.Collections.ArrayList(new object[] { "f" }), "N");
+			object filterId = dataLayer.F_INSERT_TEMPORARY_FILTER(filter.FilterType, filter.ToString());
+
+			int chartId = Convert.ToInt32(dataLayer.F_GET_SYSTEM_CHART("Filter Rolled+Changes", filterId, "MM", "SUM", "ISSUE_DATE", null, null, null, null));
+			DataTable points = ClientViews.Instance.ClientViewCollection["SERIESDATA", "CORE"].GenerateDataTableSchema("V#C_CHART_DATA");
+			Assert.True(dataLayer.GetChartResult(chartId, points, true));
+			Assert.Equal(2, points.Rows.Count);
+			// the changes (5, 6) and their running total (5, 11), one THE_SUM_<series> column each
+			decimal[] last = new decimal[2];
+			int n = 0;
+			foreach (DataColumn c in points.Columns)
+				if (c.ColumnName.StartsWith("THE_SUM_"))
+					last[n++] = Convert.ToDecimal(points.Rows[1][c]);
+			Array.Sort(last);
+			Assert.Equal(new decimal[] { 6, 11 }, last);
+			OracleException noAccount = Assert.Throws<OracleException>(() => dataLayer.F_GET_SYSTEM_CHART("BankAccount Rolled+Changes", folder, null, null, null, null, null, null, null));
+			Assert.Equal(20051, noAccount.Number);
+		}
+
+		[Fact]
+		public void CurrencyRatiosShowTheRatioValidOnTheChosenDate()
+		{
+			DataLayer dataLayer = Login();
+			dataLayer.Command.CommandText = "DELETE FROM CURRENCY_RATIOS WHERE CURRENCY = 'USD'";
+			dataLayer.Command.ExecuteNonQuery();
+			dataLayer.Command.CommandText = "INSERT INTO CURRENCY_RATIOS (CURRENCY, RATIO_DATE, RATIO) VALUES ('USD', DATE '2024-01-01', 350), ('USD', DATE '2024-06-01', 360)";
+			dataLayer.Command.ExecuteNonQuery();
+			ClientInfo ratios = ClientInfos.Instance.ClientInfoCollection["CURRENCY_RATIOS"];
+
+			dataLayer.SetViewParam("VP_CURRENCY_RATIOS", "DATE", new DateTime(2024, 5, 31));
+			DataTable t = new DataTable();
+			dataLayer.GetSQLResult(ratios.Select + ratios.DataSource + " WHERE CURRENCY = 'USD'", t);
+			Assert.Equal(350m, Convert.ToDecimal(t.Rows[0]["RATIO"]));
+			dataLayer.SetViewParam("VP_CURRENCY_RATIOS", "DATE", new DateTime(2024, 6, 1));
+			Assert.Equal(360m, Convert.ToDecimal(Scalar(dataLayer, "SELECT RATIO FROM VP_CURRENCY_RATIOS WHERE CURRENCY = 'USD'")));
+		}
+
+		[Fact]
+		public void TheLogonsListShowsThisLogonAsLoggedIn()
+		{
+			DataLayer dataLayer = Login();
+			dataLayer.RefreshLogons();
+			ClientInfo logons = ClientInfos.Instance.ClientInfoCollection["LOGONS"];
+			DataTable t = new DataTable();
+			dataLayer.GetSQLResult(logons.Select + logons.DataSource + " WHERE LOGOFF_TIME IS NULL AND LOGON_ID = " + dataLayer.GetLogonId(), t);
+			Assert.Single(t.Rows);
+		}
+
+		[Fact]
+		public void TheSplitMatrixHasAColumnPerPersonalAccountAndKeepsItsCells()
+		{
+			DataLayer dataLayer = Login();
+			int companyId = CompanyId(dataLayer);
+			object account = Folder(dataLayer, "PA", null, "PERSONAL_ACCOUNT");
+			object work = Folder(dataLayer, "Work", null, "NORMAL");
+			int salaryType = Convert.ToInt32(dataLayer.CreateSalaryType(companyId, "Allowance " + Guid.NewGuid().ToString("N").Substring(0, 6), DBNull.Value, DBNull.Value));
+			DateTime month = new DateTime(2024, 5, 1);
+
+			dataLayer.UpdatePABillSplit(salaryType, month, account, work, 40);
+			dataLayer.RecreatePASplitMatrix(companyId, month, salaryType);
+			ClientInfo matrix = ClientInfos.Instance.ClientInfoCollection["PA_MATRIX"];
+			DataTable t = new DataTable();
+			dataLayer.GetSQLResult(string.Format(matrix.Select, "N_PROJECT_ID, SPLIT_PERCENT_" + account) + string.Format(matrix.DataSource, dataLayer.GetLogonId())
+				+ " WHERE N_PROJECT_ID = " + work, t);
+			Assert.Equal(40m, Convert.ToDecimal(t.Rows[0]["SPLIT_PERCENT_" + account]));
+			Assert.Throws<OracleException>(() => dataLayer.UpdatePABillSplit(salaryType, month, account, work, 140));
+			Assert.Throws<OracleException>(() => dataLayer.UpdatePABillSplit(salaryType, month, work, account, 10));
+		}
+
+		[Fact]
+		public void ABookingTakesASlotOfTheServiceUntilItIsFull()
+		{
+			DataLayer dataLayer = Login();
+			int companyId = CompanyId(dataLayer);
+			object service = dataLayer.InsertService(companyId, "Sauna " + Guid.NewGuid().ToString("N").Substring(0, 6), 10, 27, 0, DBNull.Value, 1, 30, "N", "N", DBNull.Value);
+			dataLayer.InsertServicesInterval(DBNull.Value, "SERVICE", service, 0, DateTime.Today, DBNull.Value, "10:00", "11:00", "DAILY");
+
+			Filter filter = Filter.New("SCHEDULE_FILTER", false);
+			filter.SetListCondition("SERVICE_ID", new System.Collections.ArrayList(new object[] { service }), new System.Collections.ArrayList(new object[] { "s" }), "N");
+			DataTable slots = ClientViews.Instance.ClientViewCollection["SCHEDULES", "CORE"].GenerateDataTableSchema("SCHEDULES");
+			dataLayer.GetFilterResult(filter.FilterType, filter.ToString(), slots);
+			DataRow first = slots.Select(string.Empty, "FIRST_DATETIME")[0];
+			Assert.Equal(DateTime.Today.AddHours(10), Convert.ToDateTime(first["FIRST_DATETIME"]));
+
+			object entry = dataLayer.InsertScheduleEntry(DBNull.Value, DBNull.Value, service, "Guest", DateTime.Today.ToString("yyyy.MM.dd"), "10:00 - 10:30", DBNull.Value);
+			int employeeSchedule, serviceSchedule;
+			dataLayer.GetFirstSchedulesEntry(Convert.ToInt32(entry), out employeeSchedule, out serviceSchedule);
+			Assert.Equal(Convert.ToInt32(first["SERVICE_SCHEDULE_ID"]), serviceSchedule);
+			OracleException full = Assert.Throws<OracleException>(() => dataLayer.InsertScheduleEntry(DBNull.Value, DBNull.Value, service, "Other", DateTime.Today.ToString("yyyy.MM.dd"), "10:00 - 10:30", DBNull.Value));
+			Assert.Equal(20063, full.Number);
+			OracleException closed = Assert.Throws<OracleException>(() => dataLayer.InsertScheduleEntry(DBNull.Value, DBNull.Value, service, "Other", DateTime.Today.ToString("yyyy.MM.dd"), "12:00 - 12:30", DBNull.Value));
+			Assert.Equal(20061, closed.Number);
+			dataLayer.UpdateScheduleEntry(entry, DBNull.Value, service, "Guest", DateTime.Today.ToString("yyyy.MM.dd"), "10:30 - 11:00", "moved");
+			dataLayer.DeleteScheduleEntry(entry);
+		}
+
+		/// <summary>
+		/// A controller whose SQL takes the CSV columns as {1}, {2}: CEI_Worker quotes them and
+		/// doubles the quotes inside, on the client's own connection (job 57).
+		/// </summary>
+		private static string ImportFiles(string csv, out string controller)
+		{
+			string data = Path.GetTempFileName();
+			File.WriteAllText(data, csv);
+			controller = Path.GetTempFileName();
+			File.WriteAllText(controller, "<settings><worksheets><worksheet name=\"ratios\" lastcolumn=\"3\"><commands>"
+				+ "<command firstrow=\"1\"><sql>INSERT INTO CURRENCY_RATIOS (CURRENCY, RATIO_DATE, RATIO) "
+				+ "SELECT CURRENCY, TO_DATE({2}, 'YYYY.MM.DD'), {3}::numeric FROM CURRENCIES WHERE CURRENCY = {1} OR CURRENCY_NAME = {1}</sql></command>"
+				+ "</commands></worksheet></worksheets></settings>");
+			return data;
+		}
+
+		[Fact]
+		public void TheClientsCsvImportRunsTheControllersSqlForEveryRow()
+		{
+			DataLayer dataLayer = Login();
+			dataLayer.Command.CommandText = "DELETE FROM CURRENCY_RATIOS WHERE CURRENCY IN ('GBP', 'CHF')";
+			dataLayer.Command.ExecuteNonQuery();
+			string controller;
+			string data = ImportFiles("Currency;Date;Ratio\nGBP;2024.02.01;450\nO'Brien;2024.02.01;1\nCHF;2024.02.02;410\n", out controller);
+			CEI_Worker worker = new CEI_Worker();
+			System.Text.StringBuilder output = new System.Text.StringBuilder();
+			worker.CEIOutput += delegate(string line) { output.AppendLine(line); };
+			worker.Xml = controller;
+			worker.Xls = data;
+			worker.Delimiter = ';';
+			worker.HasColumnHeadings = true;
+			worker.Import();
+
+			Assert.True(output.ToString().Contains("Connected to database"), output.ToString());
+			Assert.Equal(2m, Convert.ToDecimal(Scalar(dataLayer, "SELECT COUNT(*) FROM CURRENCY_RATIOS WHERE CURRENCY IN ('GBP', 'CHF')")));
+			Assert.Contains("Ok  : WorkSheet: ratios\t\tRow: 2", output.ToString());
+			Assert.DoesNotContain("Error", output.ToString());
+		}
+
+		[Fact]
+		public void TheStandAloneImporterTakesItsConnectionAndFilesFromTheSwitches()
+		{
+			DataLayer dataLayer = Login();
+			dataLayer.Command.CommandText = "DELETE FROM CURRENCY_RATIOS WHERE CURRENCY = 'HUF'";
+			dataLayer.Command.ExecuteNonQuery();
+			string controller;
+			string data = ImportFiles("HUF|2024.03.01|2.5\n", out controller);
+			string log = Path.GetTempFileName();
+			string cei = Path.Combine(Path.GetDirectoryName(typeof(PlanningQueryServicesTests).Assembly.Location), "CEI.exe");
+			ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + cei + "\" -user admin -pw admin123 -sid calmelix -server 127.0.0.1 -port 5432 -controller \""
+				+ controller + "\" -data \"" + data + "\" -delimiter | -hascolumnheadings N -log \"" + log + "\"");
+			start.UseShellExecute = false;
+			start.RedirectStandardOutput = true;
+			Process process = Process.Start(start);
+			string output = process.StandardOutput.ReadToEnd();
+			process.WaitForExit();
+
+			Assert.Contains("Calmelix CSV Importer", output);
+			Assert.True(output.Contains("Success."), output);
+			Assert.Equal(2.5m, Convert.ToDecimal(Scalar(dataLayer, "SELECT RATIO FROM CURRENCY_RATIOS WHERE CURRENCY = 'HUF'")));
+			Assert.Contains("Ok  : WorkSheet: ratios", File.ReadAllText(log));
+
+			start.Arguments = "\"" + cei + "\" -help";
+			process = Process.Start(start);
+			output = process.StandardOutput.ReadToEnd();
+			process.WaitForExit();
+			Assert.Contains("Usage:", output);
+			Assert.DoesNotContain("Import started", output);
+		}
+	}
+}
