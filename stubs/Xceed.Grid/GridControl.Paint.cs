@@ -744,6 +744,15 @@ namespace Xceed.Grid
 				return;
 			object value = cell.Value;
 			Control viewer = cell.CellViewer;
+			if (value == null || value == DBNull.Value)
+			{
+				string nullText = cell.NullText;
+				if (!string.IsNullOrEmpty(nullText))
+					using (StringFormat format = TextFormat(HorizontalAlignment.Left, VerticalAlignment.Center))
+					using (SolidBrush brush = new SolidBrush(SystemColors.GrayText))
+						g.DrawString(nullText, font, brush, rect, format);
+				return;
+			}
 			CheckBox checkBox = viewer as CheckBox;
 			if (checkBox != null || (viewer == null && value is bool))
 			{
@@ -761,15 +770,6 @@ namespace Xceed.Grid
 				if (size > 0)
 					ControlPaint.DrawCheckBox(g, new Rectangle(rect.X + (rect.Width - size) / 2, rect.Y + (rect.Height - size) / 2, size, size),
 						(isChecked ? ButtonState.Checked : ButtonState.Normal) | ButtonState.Flat);
-				return;
-			}
-			if (value == null || value == DBNull.Value)
-			{
-				string nullText = cell.NullText;
-				if (!string.IsNullOrEmpty(nullText))
-					using (StringFormat format = TextFormat(HorizontalAlignment.Left, VerticalAlignment.Center))
-					using (SolidBrush brush = new SolidBrush(SystemColors.GrayText))
-						g.DrawString(nullText, font, brush, rect, format);
 				return;
 			}
 			string text;
@@ -796,6 +796,24 @@ namespace Xceed.Grid
 			using (StringFormat format = TextFormat(alignment, cell.VerticalAlignment))
 			using (SolidBrush brush = new SolidBrush(fore))
 				g.DrawString(text, font, brush, rect, format);
+		}
+
+		/// <summary>The text the cell shows (a combo box viewer's display text, a check box as "X" or empty).</summary>
+		public string GetCellText(Cell cell)
+		{
+			if (cell == null || cell.IsBlank)
+				return string.Empty;
+			object value = cell.Value;
+			if (value == null || value == DBNull.Value)
+				return string.Empty;
+			Control viewer = cell.CellViewer;
+			if (viewer is ComboBox)
+				return LookupText((ComboBox)viewer, value, cell.column);
+			if (viewer is CheckBox)
+				return ViewerChecked((CheckBox)viewer, value) ? "X" : string.Empty;
+			if (value is bool)
+				return (bool)value ? "X" : string.Empty;
+			return FormatValue(value, cell.column);
 		}
 
 		/// <summary>Whether a check box viewer shows the value as checked (its own ICellEditor decides).</summary>

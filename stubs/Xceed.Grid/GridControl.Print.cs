@@ -101,7 +101,14 @@ namespace Xceed.Grid
 			using (StringFormat format = TextFormat(HorizontalAlignment.Left, VerticalAlignment.Center))
 			using (Pen pen = new Pen(Color.Gray))
 			{
-				// Column captions on every page.
+				// The title rows come first on the first page, then the column captions on every page.
+				while (next == 0 && rows.Count > 0 && rows[0] is TextRow && y + lineHeight <= page.Bottom)
+				{
+					TextRow title = (TextRow)rows[0];
+					g.DrawString(title.Text, title.Font ?? font, Brushes.Black, new RectangleF(page.Left, y, total * scale, lineHeight), format);
+					y += lineHeight;
+					rows.RemoveAt(0);
+				}
 				float x = page.Left;
 				foreach (Column column in printed)
 				{
@@ -134,7 +141,7 @@ namespace Xceed.Grid
 					{
 						RectangleF cell = new RectangleF(x, y, column.Width * scale, lineHeight);
 						Cell c = FindCell(cellRow, column);
-						string text = c == null ? string.Empty : PrintText(c);
+						string text = GetCellText(c);
 						g.DrawRectangle(pen, cell.X, cell.Y, cell.Width, cell.Height);
 						RectangleF inside = RectangleF.Inflate(cell, -2, 0);
 						using (StringFormat cellFormat = TextFormat(c != null && IsNumber(c.Value) ? HorizontalAlignment.Right : HorizontalAlignment.Left, VerticalAlignment.Center))
@@ -145,23 +152,6 @@ namespace Xceed.Grid
 				}
 			}
 			return next;
-		}
-
-		private string PrintText(Cell cell)
-		{
-			if (cell.IsBlank)
-				return string.Empty;
-			object value = cell.Value;
-			if (value == null || value == DBNull.Value)
-				return string.Empty;
-			Control viewer = cell.CellViewer;
-			if (viewer is ComboBox)
-				return LookupText((ComboBox)viewer, value, cell.column);
-			if (viewer is CheckBox)
-				return ViewerChecked((CheckBox)viewer, value) ? "X" : string.Empty;
-			if (value is bool)
-				return (bool)value ? "X" : string.Empty;
-			return FormatValue(value, cell.column);
 		}
 	}
 }
