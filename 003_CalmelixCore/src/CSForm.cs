@@ -33,6 +33,7 @@ namespace Calmelix.Core
 		private int headerStartX = 4;
 		private Point dragStart = Point.Empty;
 		private Control fittedTo;
+		private bool mappingState;
 
 		public CSForm()
 		{
@@ -67,8 +68,6 @@ namespace Calmelix.Core
 		{
 			if (windowState2 == FormWindowState.Minimized)
 				return;
-			if (windowState2 == FormWindowState.Normal)
-				normalBounds = Bounds;
 			stateBeforeMinimize = windowState2;
 			windowState2 = FormWindowState.Minimized;
 			normalMinimumSize = MinimumSize;
@@ -91,9 +90,7 @@ namespace Calmelix.Core
 
 		public virtual void Maximalize()
 		{
-			if (windowState2 == FormWindowState.Normal)
-				normalBounds = Bounds;
-			else if (windowState2 == FormWindowState.Minimized)
+			if (windowState2 == FormWindowState.Minimized)
 				MinimumSize = normalMinimumSize;
 			windowState2 = FormWindowState.Maximized;
 			FitToParent();
@@ -121,8 +118,7 @@ namespace Calmelix.Core
 			else if (windowState2 == FormWindowState.Maximized)
 			{
 				windowState2 = FormWindowState.Normal;
-				if (!normalBounds.IsEmpty)
-					Bounds = normalBounds;
+				Bounds = normalBounds;
 			}
 			BringToFront();
 		}
@@ -136,6 +132,53 @@ namespace Calmelix.Core
 				Maximalize();
 			else
 				Restore();
+		}
+
+		/// <summary>
+		/// A minimise or maximise through WindowState (the main window minimises its windows so)
+		/// goes the form's own way, once the window system has done its part.
+		/// </summary>
+		protected override void OnResize(EventArgs e)
+		{
+			base.OnResize(e);
+			KeepNormalBounds();
+			if (!mappingState && WindowState != FormWindowState.Normal && IsHandleCreated)
+			{
+				mappingState = true;
+				BeginInvoke(new MethodInvoker(MapWindowState));
+			}
+		}
+
+		protected override void OnMove(EventArgs e)
+		{
+			base.OnMove(e);
+			KeepNormalBounds();
+		}
+
+		// the normal bounds are kept while the form is in its normal state
+		private void KeepNormalBounds()
+		{
+			if (!mappingState && windowState2 == FormWindowState.Normal && WindowState == FormWindowState.Normal)
+				normalBounds = Bounds;
+		}
+
+		private void MapWindowState()
+		{
+			FormWindowState wanted = WindowState;
+			try
+			{
+				if (wanted == FormWindowState.Normal)
+					return;
+				WindowState = FormWindowState.Normal;
+				if (wanted == FormWindowState.Minimized)
+					Minimalize();
+				else
+					Maximalize();
+			}
+			finally
+			{
+				mappingState = false;
+			}
 		}
 
 		private Rectangle ParentArea()
