@@ -398,7 +398,7 @@ namespace Calmelix.Core
 			
 					#region Meghatározzuk a könyvtárakat
 					// Ez a jelenlegi executable könyvtárával tér vissza!
-					calmelixBinFolder=System.IO.Path.GetDirectoryName((Assembly.GetExecutingAssembly()).GetName().CodeBase).Substring(6);
+					calmelixBinFolder=System.IO.Path.GetDirectoryName(new Uri((Assembly.GetExecutingAssembly()).GetName().CodeBase).LocalPath);
 					//Átvesszük a dokumentum gyűjtő path-ját
 					calmelixDocFolder=calmelixBinFolder+@"\"+ConfigurationSettings.AppSettings["watchDogHome"];
 					calmelixDocFolder=calmelixDocFolder.TrimEnd('\\')+@"\";
