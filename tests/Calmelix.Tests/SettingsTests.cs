@@ -187,19 +187,20 @@ namespace Calmelix.Tests
 	}
 
 	/// <summary>
-	/// Plays the user of the program's own windows on one thread (STA, with a message loop) for the
-	/// whole test run, with the licence held. The main window is made once as the program makes it
-	/// (new MainForm()); its login dialog is left with Cancel, so the constructor returns with
-	/// MainForm.Instance set. Each run opens the session as LoginForm and LoginProgressForm open it
+	/// Plays the user of the program's own windows on one thread (STA, with a message loop) kept for
+	/// the test run. Each run holds the licence, makes the main window as the program makes it (new
+	/// MainForm()) and leaves its login dialog with Cancel, so the constructor returns with
+	/// MainForm.Instance set; then it opens the session as LoginForm and LoginProgressForm open it
 	/// (DataLayer.Initialize, the ClientInfos and Settings, the current company, the ClientViews) as the
-	/// seed administrator and runs the steps; a timer answers the dialogs they open (the test's answer
-	/// function, else ErrorForm or a message box by its first button). What a step throws is thrown
-	/// again on the test's thread.
+	/// seed administrator and runs the steps. While a run lasts, a timer answers the dialogs of this
+	/// thread (the test's answer function, else ErrorForm or a message box by its first button). What
+	/// a step throws is thrown again on the test's thread.
 	/// </summary>
 	internal static class ProgramRobot
 	{
 		private static Control invoker;
 		private static Func<Form, bool> answer;
+		private static bool running;
 		private static readonly HashSet<Form> answered = new HashSet<Form>();
 
 		public static void Run(Action<MainForm> steps, Func<Form, bool> answerDialog)
@@ -212,10 +213,10 @@ namespace Calmelix.Tests
 				bool held = Xceed.SmartUI.Licenser.LicenseHeld;
 				Xceed.SmartUI.Licenser.LicenseHeld = true;
 				answer = answerDialog;
+				running = true;
 				try
 				{
-					if (MainForm.Instance == null)
-						new MainForm();
+					new MainForm();
 					Login();
 					steps(MainForm.Instance);
 				}
@@ -225,6 +226,7 @@ namespace Calmelix.Tests
 				}
 				finally
 				{
+					running = false;
 					answer = null;
 					Xceed.SmartUI.Licenser.LicenseHeld = held;
 					done.Set();
@@ -263,9 +265,11 @@ namespace Calmelix.Tests
 
 		private static void AnswerDialogs()
 		{
+			if (!running)
+				return;
 			foreach (Form form in new List<Form>(OpenForms()))
 			{
-				if (!form.Visible || answered.Contains(form) || form is MainForm)
+				if (!form.Visible || answered.Contains(form) || form is MainForm || form.InvokeRequired)
 					continue;
 				answered.Add(form);
 				if (form is LoginForm)
