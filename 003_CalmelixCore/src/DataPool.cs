@@ -2004,7 +2004,7 @@ namespace Calmelix.Core
                 {
                     foreach (DataRow compRow in this.companies.Tables["COMPANIES"].Rows)
                     {
-                        DataLayer.Instance.SetViewParam("VP_COMPANYS_EMPLOYEES_SERVICES", "COMPANY_ID", Convert.ToInt32(compRow["COMPANY_ID"]));
+                        DataLayer.Instance.SetViewParam("VP_COMPANYS_EMP_OP_INTERVALLS", "COMPANY_ID", Convert.ToInt32(compRow["COMPANY_ID"]));
 
                         DataLayer.Instance.DataAdapter.SelectCommand.CommandText = clientInfo.Select + clientInfo.DataSource + clientInfo.OrderBy;
                         DataLayer.Instance.DataAdapter.Fill(employeesInterval, "EMPLOYEES_INTERVAL");

@@ -555,9 +555,9 @@ namespace Calmelix.Core
       {
         if ((doReQuery || (gridControlServices.ClientView == null)))
         {
-          // The four booking grids are loaded together. They are keyed on the services tab page,
-          // which sits inside the bookings page, so the outer bookings page is what gets removed.
-          if (this.tabControlAPASettings.TabPages.Contains(this.tabPageServices))
+          // The four booking grids are loaded together, when the bookings page (which holds the
+          // services page) is shown.
+          if (this.tabControlAPASettings.TabPages.Contains(this.tabpageBookings))
           {
             this.LoadServices();
             this.LoadEmployeesServices();
