@@ -151,8 +151,13 @@ namespace Calmelix.Tests
 		private static void Start(Action<Form> user, Action<MainForm> started = null)
 		{
 			Exception failure = null;
+			string left = string.Empty;
+			bool autoInstall = WindowsFormsSynchronizationContext.AutoInstall;
 			Thread thread = new Thread(() =>
 			{
+				WindowsFormsSynchronizationContext.AutoInstall = false;
+				ThreadContext context = new ThreadContext();
+				SynchronizationContext.SetSynchronizationContext(context);
 				DateTime limit = DateTime.Now.AddSeconds(TimeLimitSeconds);
 				Timer timer = new Timer();
 				timer.Interval = 200;
@@ -164,10 +169,14 @@ namespace Calmelix.Tests
 						{
 							if (DateTime.Now < limit)
 								user(form);
-							else if (form.Modal)
-								form.DialogResult = DialogResult.Cancel;
 							else
-								form.Close();
+							{
+								left += " " + form.GetType().Name;
+								if (form.Modal)
+									form.DialogResult = DialogResult.Cancel;
+								else
+									form.Close();
+							}
 						}
 						catch (Exception e)
 						{
@@ -188,15 +197,53 @@ namespace Calmelix.Tests
 					failure = failure ?? e;
 				}
 				timer.Dispose();
+				context.Dispose();
 				if (DateTime.Now >= limit && failure == null)
-					failure = new TimeoutException("The start was closed after " + TimeLimitSeconds + " s.");
+					failure = new TimeoutException("The start was closed after " + TimeLimitSeconds + " s; open:" + left);
 			});
 			thread.IsBackground = true;
 			thread.SetApartmentState(ApartmentState.STA);
 			thread.Start();
-			Assert.True(thread.Join(TimeSpan.FromSeconds(TimeLimitSeconds + 30)), "The start did not end.");
+			bool ended = thread.Join(TimeSpan.FromSeconds(TimeLimitSeconds + 30));
+			WindowsFormsSynchronizationContext.AutoInstall = autoInstall;
+			Assert.True(ended, "The start did not end.");
 			if (failure != null)
 				throw new Exception("The start failed: " + failure.Message, failure);
+		}
+
+		/// <summary>
+		/// Mono's WindowsFormsSynchronizationContext posts to the one thread that first made it in the
+		/// process; this one posts to the start's own thread, where the login's BackgroundWorker
+		/// reports its progress.
+		/// </summary>
+		private class ThreadContext : SynchronizationContext
+		{
+			private readonly Control control = new Control();
+
+			public ThreadContext()
+			{
+				control.CreateControl();
+			}
+
+			public override void Post(SendOrPostCallback d, object state)
+			{
+				control.BeginInvoke(d, new object[] { state });
+			}
+
+			public override void Send(SendOrPostCallback d, object state)
+			{
+				control.Invoke(d, new object[] { state });
+			}
+
+			public override SynchronizationContext CreateCopy()
+			{
+				return this;
+			}
+
+			public void Dispose()
+			{
+				control.Dispose();
+			}
 		}
 
 		private static IEnumerable<Form> OpenForms()
