@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Reflection;
@@ -163,7 +164,7 @@ namespace Calmelix.Tests
 				timer.Interval = 200;
 				timer.Tick += delegate
 				{
-					foreach (Form form in new List<Form>(OpenForms()))
+					foreach (Form form in new ArrayList(Application.OpenForms))
 					{
 						try
 						{
@@ -244,12 +245,6 @@ namespace Calmelix.Tests
 			{
 				control.Dispose();
 			}
-		}
-
-		private static IEnumerable<Form> OpenForms()
-		{
-			foreach (Form form in Application.OpenForms)
-				yield return form;
 		}
 
 		private static Control Find(Form form, string name)
