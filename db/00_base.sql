@@ -29,7 +29,8 @@
 --   The code shows business errors ORA-20000..20019 and 20999 to the user.
 --
 -- Employees are database users. Each employee has a LOGIN role named like EMPLOYEES.DB_USER in lower
---   case (Oracle user ADMIN = role admin; EMPLOYEES.DB_USER holds 'ADMIN'), member of role
+--   case (Oracle user ADMIN = role admin; EMPLOYEES.DB_USER holds 'ADMIN'), with its password in upper
+--   case (Oracle compared passwords regardless of case; the ODP.NET stand-in sends them upper case), member of role
 --   CALMELIX_USER, which holds the rights on the objects (granted by default privileges below, so
 --   later files need no GRANTs for plain use). Application roles are database roles too: APO
 --   (company registration, may use schema APOSEC). Who is logged in: session_user (use it, not

@@ -139,7 +139,7 @@ BEGIN
 		IF EXISTS (SELECT 1 FROM pg_roles WHERE rolname = v_role) THEN
 			PERFORM raise_application_error(-20003, 'The user name is already taken: ' || upper(v_role));
 		END IF;
-		EXECUTE format('CREATE ROLE %I LOGIN PASSWORD %L IN ROLE calmelix_user', v_role, p_db_password);
+		EXECUTE format('CREATE ROLE %I LOGIN PASSWORD %L IN ROLE calmelix_user', v_role, upper(p_db_password));
 	ELSIF NOT EXISTS (SELECT 1 FROM pg_roles WHERE rolname = v_role) THEN
 		PERFORM raise_application_error(-20004, 'The common user does not exist: ' || upper(v_role));
 	END IF;

@@ -9,7 +9,7 @@ BEGIN
 	IF NOT EXISTS (SELECT 1 FROM pg_roles WHERE rolname = 'admin') THEN
 		CREATE ROLE admin LOGIN;
 	END IF;
-	ALTER ROLE admin LOGIN PASSWORD 'admin123';
+	ALTER ROLE admin LOGIN PASSWORD 'ADMIN123';
 	GRANT calmelix_user, apo TO admin;
 END
 $$;

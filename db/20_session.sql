@@ -31,7 +31,7 @@ BEGIN
 	IF NOT pg_has_role(session_user, 'calmelix_user', 'MEMBER') THEN
 		PERFORM raise_application_error(-20001, 'Only employees may change their password here.');
 	END IF;
-	EXECUTE format('ALTER ROLE %I PASSWORD %L', session_user, p_new_password);
+	EXECUTE format('ALTER ROLE %I PASSWORD %L', session_user, upper(p_new_password));
 END
 $$;
 
@@ -48,7 +48,7 @@ BEGIN
 	IF NOT EXISTS (SELECT 1 FROM pg_roles WHERE rolname = 'calmelix_common') THEN
 		CREATE ROLE calmelix_common LOGIN;
 	END IF;
-	ALTER ROLE calmelix_common LOGIN PASSWORD 'calmelix_common';
+	ALTER ROLE calmelix_common LOGIN PASSWORD 'CALMELIX_COMMON';
 	GRANT calmelix_user TO calmelix_common;
 END
 $$;

@@ -9,6 +9,8 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 db=calmelix
+# The cluster whose socket is in /var/run/postgresql (Debian's 15/main) unless PGHOST names another.
+export PGHOST=${PGHOST:-/var/run/postgresql}
 psql_as_postgres() { (cd / && runuser -u postgres -- env PGOPTIONS='-c client_min_messages=warning' psql -X -q -v ON_ERROR_STOP=1 "$@"); }
 
 if ! pg_lsclusters -h 15 main | grep -q online; then

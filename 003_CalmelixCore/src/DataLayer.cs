@@ -257,7 +257,7 @@ namespace Calmelix.Core
 		/// </summary>
 		public void ChangeOwnPassword(string oldPassword, string newPassword)
 		{
-			if (oldPassword != password)
+			if (String.Compare(oldPassword, password, true) != 0)
 				throw new ApplicationException("The old password is not correct.");
 			ExecuteProcedure("P_CHANGE_OWN_PASSWORD", oldPassword, newPassword);
 			password = newPassword;

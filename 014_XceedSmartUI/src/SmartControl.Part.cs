@@ -11,6 +11,15 @@ namespace Xceed.SmartUI
 {
    public abstract partial class SmartControl
    {
+      /// <summary>
+      /// A theme colour for the controls' DefaultBackColor; the control's default colour once the
+      /// theme is gone (Dispose clears it before the base Dispose reads BackColor).
+      /// </summary>
+      internal Color GetDefaultThemeColor( UIStyle.ThemeColor color )
+      {
+         return this.Theme == null ? Control.DefaultBackColor : this.Theme.GetThemeColor( color );
+      }
+
       #region Constructors
 
       protected SmartControl( )

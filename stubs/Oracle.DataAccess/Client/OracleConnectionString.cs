@@ -40,7 +40,10 @@ namespace Oracle.DataAccess.Client
 			npgsql.Username = user.Length > 1 && user.StartsWith("\"") && user.EndsWith("\"")
 				? user.Substring(1, user.Length - 2)
 				: user.ToLowerInvariant();
-			npgsql.Password = Get(connectionString, "password");
+			// Oracle compared passwords regardless of case (the client's login fields are upper case):
+			// the database keeps them upper case.
+			string password = Get(connectionString, "password");
+			npgsql.Password = password == null ? null : password.ToUpperInvariant();
 
 			string dataSource = (Get(connectionString, "data source") ?? String.Empty).Trim();
 			string host = "localhost", port = "5432", database = dataSource;

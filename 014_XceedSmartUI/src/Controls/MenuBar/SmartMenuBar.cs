@@ -13,6 +13,7 @@ namespace Xceed.SmartUI.Controls.MenuBar
          : base( container )
       {
          this.Items.InnerMargins = new Margins( 2, 1, 2, 1 );
+         this.Dock = System.Windows.Forms.DockStyle.Top;
       }
 
       protected override bool IsUIStyleSupported( UIStyle.UIStyle style )
@@ -37,7 +38,7 @@ namespace Xceed.SmartUI.Controls.MenuBar
       {
          get
          {
-            return this.Theme.GetThemeColor( ThemeColor.ControlBackground );
+            return this.GetDefaultThemeColor( ThemeColor.ControlBackground );
          }
       }
 

@@ -38,7 +38,7 @@ namespace Xceed.SmartUI.Controls.OfficeTaskPane
       {
          get
          {
-            return this.Theme.GetThemeColor( ThemeColor.ControlBackground );
+            return this.GetDefaultThemeColor( ThemeColor.ControlBackground );
          }
       }
 

@@ -36,7 +36,7 @@ namespace Xceed.SmartUI.Controls.OutlookShortcutBar
       {
          get
          {
-            return this.Theme.GetThemeColor( ThemeColor.ControlBackgroundDark );
+            return this.GetDefaultThemeColor( ThemeColor.ControlBackgroundDark );
          }
       }
 

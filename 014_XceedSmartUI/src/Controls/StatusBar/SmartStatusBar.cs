@@ -13,6 +13,7 @@ namespace Xceed.SmartUI.Controls.StatusBar
          : base( container )
       {
          this.Items.InnerMargins = new Margins( 2, 2, 2, 2 );
+         this.Dock = System.Windows.Forms.DockStyle.Bottom;
       }
 
       protected override bool IsUIStyleSupported( UIStyle.UIStyle style )
@@ -37,7 +38,7 @@ namespace Xceed.SmartUI.Controls.StatusBar
       {
          get
          {
-            return this.Theme.GetThemeColor( ThemeColor.ControlBackground );
+            return this.GetDefaultThemeColor( ThemeColor.ControlBackground );
          }
       }
 

@@ -13,6 +13,7 @@ namespace Xceed.SmartUI.Controls.ToolBar
          : base( container )
       {
          this.Items.InnerMargins = new Margins( 3, 2, 3, 2 );
+         this.Dock = System.Windows.Forms.DockStyle.Top;
       }
 
       protected override bool IsUIStyleSupported( UIStyle.UIStyle style )
@@ -37,7 +38,7 @@ namespace Xceed.SmartUI.Controls.ToolBar
       {
          get
          {
-            return this.Theme.GetThemeColor( ThemeColor.ControlBackground );
+            return this.GetDefaultThemeColor( ThemeColor.ControlBackground );
          }
       }
 
