@@ -54,6 +54,18 @@ namespace Calmelix.Tests
 			}
 		}
 
+		/// <summary>The documents folder of the session (MainForm.CalmelixDocFolder).</summary>
+		public static string DocFolder;
+
+		/// <summary>The files the program opened with the desktop's viewer (xdg-open).</summary>
+		public static string[] Opened()
+		{
+			string log = DocFolder + "opened.txt";
+			for (int i = 0; i < 40 && !System.IO.File.Exists(log); i++)
+				Thread.Sleep(50);
+			return System.IO.File.Exists(log) ? System.IO.File.ReadAllLines(log) : new string[0];
+		}
+
 		public static MainForm Start()
 		{
 			Xceed.SmartUI.Licenser.LicenseHeld = true;
@@ -88,6 +100,19 @@ namespace Calmelix.Tests
 			}
 			if (main == null)
 			{
+				// The folders the constructor sets: documents (printed invoices) go to a temporary
+				// folder, and what the program opens with the desktop's viewer is noted in Opened.
+				string docs = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "calmelix-bill-" + Tag()) + "/";
+				System.IO.Directory.CreateDirectory(docs + "bin");
+				mainFormType.GetField("calmelixDocFolder", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, docs);
+				mainFormType.GetField("calmelixBinFolder", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, System.IO.Path.GetDirectoryName(typeof(MainForm).Assembly.Location));
+				System.IO.File.WriteAllText(docs + "bin/xdg-open", "#!/bin/sh\necho \"$1\" >> " + docs + "opened.txt\n");
+				// PATH first: Mono looks for the viewer once, at the first shell start.
+				Environment.SetEnvironmentVariable("PATH", docs + "bin:" + Environment.GetEnvironmentVariable("PATH"));
+				System.Diagnostics.ProcessStartInfo chmod = new System.Diagnostics.ProcessStartInfo("chmod", "+x " + docs + "bin/xdg-open");
+				chmod.UseShellExecute = false;
+				System.Diagnostics.Process.Start(chmod).WaitForExit();
+				DocFolder = docs;
 				main = (MainForm)FormatterServices.GetUninitializedObject(mainFormType);
 				typeof(Form).GetConstructor(Type.EmptyTypes).Invoke(main, null);
 				mainFormType.GetField("myResources").SetValue(main, new System.Resources.ResourceManager(typeof(ResourceForm)));
@@ -267,6 +292,27 @@ namespace Calmelix.Tests
 			return Convert.ToInt32(DataLayer.Instance.InsertBill(folder, direction, "OK", partner, "ORIG-" + Tag(), out serial, "Test " + partner,
 				DateTime.Today, DateTime.Today, DateTime.Today.AddDays(15), DBNull.Value, DateTime.Today, net, net + tax, taxPercent, tax,
 				DBNull.Value, "EUR", DBNull.Value));
+		}
+
+		/// <summary>An item line on an invoice, the sums recomputed as BillItemsIO commits them.</summary>
+		public static int AddItem(int bill, int folder, string name, decimal units, decimal price, decimal taxPercent)
+		{
+			object id = DBNull.Value;
+			DataLayer.Instance.InsertBillItem(ref id, bill, folder, NewItem(name, price, taxPercent), name, units, price, taxPercent);
+			DataLayer.Instance.CommitBillItemChanges(bill);
+			return Convert.ToInt32(id);
+		}
+
+		/// <summary>Opens the invoice in the invoice manager's view, as a double click in its list does.</summary>
+		public static BillManager OpenInManager(int bill, string title)
+		{
+			TitleFilter(title);
+			BillManager form = (BillManager)MainForm.Instance.StartBillManager();
+			ShowList(form);
+			DataRow row = form.io.dataset.Tables["invoices"].Rows.Cast<DataRow>().First(r => Convert.ToInt32(r["BILL_ID"]) == bill);
+			Call(form, "financialList_RowSelector_DoubleClick", form, new RowSelector_DoubleClickEventArgs(row, null));
+			Pump();
+			return form;
 		}
 
 		/// <summary>A temporary favourite filter of the invoices titled so, made current as the dashboard's drill-down does.</summary>
@@ -520,6 +566,46 @@ namespace Calmelix.Tests
 			Assert.Equal(Convert.ToInt64(saved.Rows[0]["FILTER_ID"]), Convert.ToInt64(list.GetCurrentFilter().FilterId));
 			Assert.Equal(new[] { "BILL_DIRECTION", "BILL_TITLE", "COMPANY_ID" }, list.GetCurrentFilter().GetConditions().Keys.Cast<string>().OrderBy(k => k));
 			Assert.Equal(new[] { outgoing }, list.io.dataset.Tables["invoices"].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["BILL_ID"])));
+		}
+
+		// Job 23: invoice view "Print Invoice" -> CSFinancialView.PrintView: the invoice's HTML page is written to
+		// the documents folder and opened (PDF when the converter is there), the print is recorded.
+		[Fact]
+		public void PrintingAnInvoiceWritesItsPageAndRecordsThePrint()
+		{
+			string partner = BillSession.NewPartner("Print " + BillSession.Tag());
+			int folder = BillSession.NewFolder(partner);
+			int bill = BillSession.NewInvoice(folder, "OUTGOING", partner, 0m, 27m);
+			BillSession.AddItem(bill, folder, "Chair " + partner, 2m, 50m, 27m);
+			BillManager form = BillSession.OpenInManager(bill, "Test " + partner);
+
+			form.financialView.PrintView(form, EventArgs.Empty);
+
+			Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
+			Assert.Equal(new[] { "PRINT_START", "PRINT_FINISHED" }, BillSession.Rows("SELECT EVENT_NAME FROM BILL_PRINT_EVENTS WHERE BILL_ID = :1 ORDER BY 1 DESC", bill).Rows.Cast<DataRow>().Select(r => r[0].ToString()));
+			string page = BillSession.Opened().Last();
+			Assert.StartsWith(BillSession.DocFolder + "Invoice_", page);
+			string html = System.IO.File.ReadAllText(page);
+			string serial = BillSession.Scalar("SELECT BILL_GENERATED_SERIAL_NUMBER FROM BILLS WHERE BILL_ID = :1", bill).ToString();
+			Assert.Contains("Invoice " + serial, html);
+			Assert.Contains("Chair " + partner, html);
+			Assert.Contains("Gross: 127", html);
+		}
+
+		// Job 23, refused: an invoice without items is not printed (BILL-076) and its item list is marked.
+		[Fact]
+		public void AnInvoiceWithoutItemsIsNotPrinted()
+		{
+			string partner = BillSession.NewPartner("NoPrint " + BillSession.Tag());
+			int folder = BillSession.NewFolder(partner);
+			int bill = BillSession.NewInvoice(folder, "OUTGOING", partner, 100m, 27m);
+			BillManager form = BillSession.OpenInManager(bill, "Test " + partner);
+
+			form.financialView.PrintView(form, EventArgs.Empty);
+
+			Assert.Contains(BillSession.Dialogs, d => d.Contains("BILL-076"));
+			Assert.Equal(0L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM BILL_PRINT_EVENTS WHERE BILL_ID = :1 AND EVENT_NAME = 'PRINT_FINISHED'", bill)));
+			Assert.Equal("groupBoxItemList", form.financialView.CurrentRow.RowError);
 		}
 
 		// Job 19: Számla Menedzser -> MainForm.StartBillManager: filter, invoice list, one invoice in the view.

@@ -1266,7 +1266,7 @@ public class CSFinancialView : CSViewBase
 							}
 							catch
 							{
-								Process.Start(file);
+								OpenDocument(file);
 							}
 
 
@@ -1292,6 +1292,27 @@ public class CSFinancialView : CSViewBase
 				{
 					Log.Instance.EndJob();
 				}
+			}
+		}
+
+		/// <summary>
+		/// Opens a document with the desktop's viewer. Mono doesn't hand a document that is not a
+		/// program to the viewer (Process.Start fails with 'Access denied'), so there xdg-open is
+		/// started with it.
+		/// </summary>
+		private static void OpenDocument(string file)
+		{
+			try
+			{
+				Process.Start(file);
+			}
+			catch (System.ComponentModel.Win32Exception)
+			{
+				if (Environment.OSVersion.Platform != PlatformID.Unix)
+					throw;
+				ProcessStartInfo open = new ProcessStartInfo("xdg-open", "\"" + file + "\"");
+				open.UseShellExecute = false;
+				Process.Start(open);
 			}
 		}
 
