@@ -162,6 +162,12 @@ namespace Calmelix.Tests
 					if (f is TabBase)
 						((TabBase)f).SaveOnClosing = false;
 					f.Close();
+					if (f.Visible && f is TabBase)
+					{
+						// A refused save keeps a window open; the test is done with it.
+						typeof(TabBase).GetField("TabBaseClosingCancel", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(f, false);
+						f.Close();
+					}
 				}
 			}
 		}
@@ -606,6 +612,96 @@ namespace Calmelix.Tests
 			Assert.Contains(BillSession.Dialogs, d => d.Contains("BILL-076"));
 			Assert.Equal(0L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM BILL_PRINT_EVENTS WHERE BILL_ID = :1 AND EVENT_NAME = 'PRINT_FINISHED'", bill)));
 			Assert.Equal("groupBoxItemList", form.financialView.CurrentRow.RowError);
+		}
+
+		/// <summary>
+		/// Splits an invoice through its view's "Split Invoice" button: the split window's lines are
+		/// replaced by the given folder/net pairs and saved.
+		/// </summary>
+		private static List<string> Split(int bill, string title, params object[] folderNetPairs)
+		{
+			var seen = new List<string>();
+			BillSession.WhenShown[typeof(BillSplit)] = f =>
+			{
+				BillSplit split = (BillSplit)f;
+				DataTable lines = split.io.dataset.Tables[0];
+				seen.AddRange(lines.Rows.Cast<DataRow>().Select(r => r["PROJECT_ID"] + "=" + Convert.ToDecimal(r["NET_SUM"]).ToString("0.##")));
+				foreach (DataRow r in lines.Rows.Cast<DataRow>().ToArray())
+					r.Delete();
+				for (int i = 0; i < folderNetPairs.Length; i += 2)
+					lines.Rows.Add(new object[] { bill, folderNetPairs[i], folderNetPairs[i + 1], DBNull.Value });
+				BillSession.Call(split, "Save", split, EventArgs.Empty);
+				seen.Add("saved=" + split.HasBeenSaved);
+			};
+			BillManager form = BillSession.OpenInManager(bill, title);
+			BillSession.Call(form.financialView, "buttonSplit_Click", form, EventArgs.Empty);
+			BillSession.Check();
+			return seen;
+		}
+
+		// Job 24: invoice view "Split Invoice into Multiple Parts..." -> BillSplit: several lines make the
+		// invoice a MAIN invoice with a SPLIT part per folder; the parts' net sums add up to the invoice's.
+		[Fact]
+		public void SplittingAnInvoiceOverFoldersMakesAPartPerFolder()
+		{
+			string partner = BillSession.NewPartner("Split " + BillSession.Tag());
+			int a = BillSession.NewFolder(partner + " A"), b = BillSession.NewFolder(partner + " B");
+			int bill = BillSession.NewInvoice(a, "OUTGOING", partner, 100m, 27m);
+
+			List<string> seen = Split(bill, "Test " + partner, a, 60m, b, 40m);
+
+			Assert.Equal(new[] { a + "=100", "saved=True" }, seen);
+			Assert.Equal("MAIN", BillSession.Scalar("SELECT SPLIT_FLAG FROM BILLS WHERE BILL_ID = :1", bill));
+			DataTable parts = BillSession.Rows("SELECT PROJECT_ID, NET_SUM, TAX_SUM, GROSS_SUM FROM BILLS WHERE MAIN_BILL_ID = :1 AND SPLIT_FLAG = 'SPLIT' ORDER BY NET_SUM DESC", bill);
+			Assert.Equal(new[] { a, b }, parts.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["PROJECT_ID"])));
+			Assert.Equal(new[] { 76.2m, 50.8m }, parts.Rows.Cast<DataRow>().Select(r => (decimal)r["GROSS_SUM"]));
+			// The split window shows the parts the next time.
+			Assert.Equal(new[] { a + "=60", b + "=40", "saved=False" }, Split(bill, "Test " + partner).Take(2).Concat(new[] { "saved=False" }));
+		}
+
+		// Job 24, one line: the invoice moves to that folder whole (its parts join again).
+		[Fact]
+		public void SplittingAnInvoiceIntoOneLineMovesIt()
+		{
+			string partner = BillSession.NewPartner("Split1 " + BillSession.Tag());
+			int a = BillSession.NewFolder(partner + " A"), b = BillSession.NewFolder(partner + " B");
+			int bill = BillSession.NewInvoice(a, "INCOMING", partner, 80m, 0m);
+			Split(bill, "Test " + partner, a, 50m, b, 30m);
+
+			Split(bill, "Test " + partner, b, 80m);
+
+			Assert.Equal("SINGLE", BillSession.Scalar("SELECT SPLIT_FLAG FROM BILLS WHERE BILL_ID = :1", bill));
+			Assert.Equal(b, Convert.ToInt32(BillSession.Scalar("SELECT PROJECT_ID FROM BILLS WHERE BILL_ID = :1", bill)));
+			Assert.Equal(0L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM BILLS WHERE MAIN_BILL_ID = :1 AND SPLIT_FLAG = 'SPLIT'", bill)));
+		}
+
+		// Job 24, no line: after the user confirms, the invoice is deleted.
+		[Fact]
+		public void SplittingAnInvoiceIntoNoLinesDeletesItAfterConfirmation()
+		{
+			string partner = BillSession.NewPartner("Split0 " + BillSession.Tag());
+			int a = BillSession.NewFolder(partner);
+			int bill = BillSession.NewInvoice(a, "OUTGOING", partner, 10m, 0m);
+
+			Split(bill, "Test " + partner);
+
+			Assert.Contains(BillSession.Dialogs, d => d.Contains("Igen"));
+			Assert.Equal(0L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM BILLS WHERE BILL_ID = :1", bill)));
+		}
+
+		// Job 24, refused: parts that don't add up to the net sum are not saved (BILL-028).
+		[Fact]
+		public void PartsThatDoNotAddUpToTheNetSumAreRefused()
+		{
+			string partner = BillSession.NewPartner("SplitX " + BillSession.Tag());
+			int a = BillSession.NewFolder(partner + " A"), b = BillSession.NewFolder(partner + " B");
+			int bill = BillSession.NewInvoice(a, "OUTGOING", partner, 100m, 27m);
+
+			List<string> seen = Split(bill, "Test " + partner, a, 60m, b, 30m);
+
+			Assert.Equal("saved=False", seen.Last());
+			Assert.Contains(BillSession.Dialogs, d => d.Contains("BILL-028") && d.Contains("90"));
+			Assert.Equal("SINGLE", BillSession.Scalar("SELECT SPLIT_FLAG FROM BILLS WHERE BILL_ID = :1", bill));
 		}
 
 		// Job 19: Számla Menedzser -> MainForm.StartBillManager: filter, invoice list, one invoice in the view.
