@@ -704,6 +704,74 @@ namespace Calmelix.Tests
 			Assert.Equal("SINGLE", BillSession.Scalar("SELECT SPLIT_FLAG FROM BILLS WHERE BILL_ID = :1", bill));
 		}
 
+		/// <summary>
+		/// Pays an invoice through its view's "Payment" button: the payments window gets a line per
+		/// (bank account, amount) pair, dated today, and is saved.
+		/// </summary>
+		private static List<string> Pay(int bill, string title, params object[] accountAmountPairs)
+		{
+			var seen = new List<string>();
+			BillSession.WhenShown[typeof(BillPayment)] = f =>
+			{
+				BillPayment payment = (BillPayment)f;
+				DataTable lines = payment.io.dataset.Tables["invoice payments"];
+				seen.AddRange(lines.Rows.Cast<DataRow>().Select(r => Convert.ToDecimal(r["INVCURR_GROSS_SUM"]).ToString("0.##")));
+				for (int i = 0; i < accountAmountPairs.Length; i += 2)
+				{
+					DataRow line = lines.NewRow();
+					line["BANK_ACCOUNT_ID"] = accountAmountPairs[i];
+					line["PAY_DATE"] = DateTime.Today;
+					line["INVCURR_GROSS_SUM"] = accountAmountPairs[i + 1];
+					line["PAYMENT_CURRENCY"] = "EUR";
+					line["GROSS_SUM"] = accountAmountPairs[i + 1];
+					lines.Rows.Add(line);
+				}
+				payment.SaveDataSet(payment, EventArgs.Empty);
+				seen.Add("saved=" + payment.HasBeenSaved);
+			};
+			BillManager form = BillSession.OpenInManager(bill, title);
+			BillSession.Call(form.financialView, "buttonPayments_Click", form, EventArgs.Empty);
+			BillSession.Check();
+			return seen;
+		}
+
+		// Job 25: invoice view "Payment" -> BillPayment: the payments lower the invoice's unpaid amount and
+		// are booked on the bank account.
+		[Fact]
+		public void PaymentsLowerTheUnpaidAmountAndAreBookedOnTheBankAccount()
+		{
+			string partner = BillSession.NewPartner("Pay " + BillSession.Tag());
+			int folder = BillSession.NewFolder(partner);
+			int account = BillSession.NewBankAccount("Bank " + partner, "EUR");
+			int bill = BillSession.NewInvoice(folder, "OUTGOING", partner, 1000m, 27m);
+
+			Assert.Equal(new[] { "saved=True" }, Pay(bill, "Test " + partner, account, 400m));
+			Assert.Equal(870m, BillSession.Scalar("SELECT UNPAID_GROSS_SUM FROM V_SEC_BILLS WHERE BILL_ID = :1", bill));
+
+			Assert.Equal(new[] { "400", "saved=True" }, Pay(bill, "Test " + partner, account, 870m));
+			Assert.Equal(0m, BillSession.Scalar("SELECT UNPAID_GROSS_SUM FROM V_SEC_BILLS WHERE BILL_ID = :1", bill));
+			Assert.Equal(2m, BillSession.Scalar("SELECT PAYMENT_PARTS FROM V_SEC_BILLS WHERE BILL_ID = :1", bill));
+			Assert.Equal(1270m, BillSession.Scalar("SELECT COMPUTED_INCOMINGS FROM V_SEC_BANK_ACCOUNTS WHERE BANK_ACCOUNT_ID = :1", account));
+			Assert.StartsWith("PAY/", BillSession.Scalar("SELECT MIN(BILL_GENERATED_SERIAL_NUMBER) FROM BILLS WHERE MAIN_BILL_ID = :1 AND BILL_KIND = 'PAYMENT'", bill).ToString());
+		}
+
+		// Job 25, refused: a payment without a bank account, or from an account in another currency, is not saved.
+		[Fact]
+		public void APaymentWithoutBankAccountOrInAnotherCurrencyIsRefused()
+		{
+			string partner = BillSession.NewPartner("PayX " + BillSession.Tag());
+			int folder = BillSession.NewFolder(partner);
+			int huf = BillSession.NewBankAccount("HUF " + partner, "HUF");
+			int bill = BillSession.NewInvoice(folder, "INCOMING", partner, 100m, 0m);
+
+			Assert.Equal(new[] { "saved=False" }, Pay(bill, "Test " + partner, DBNull.Value, 50m));
+			Assert.Contains(BillSession.Dialogs, d => d.Contains("BILL-077"));
+			BillSession.Dialogs.Clear();
+			Assert.Equal(new[] { "saved=False" }, Pay(bill, "Test " + partner, huf, 50m));
+			Assert.Contains(BillSession.Dialogs, d => d.Contains("other currency"));
+			Assert.Equal(100m, BillSession.Scalar("SELECT UNPAID_GROSS_SUM FROM V_SEC_BILLS WHERE BILL_ID = :1", bill));
+		}
+
 		// Job 19: Számla Menedzser -> MainForm.StartBillManager: filter, invoice list, one invoice in the view.
 		[Fact]
 		public void InvoiceManagerListsTheFiltersInvoicesAndOpensOneInTheView()
