@@ -267,7 +267,7 @@ namespace Calmelix.Modules.Project
 			InitializeComponent();
 
 			// Initialize ClientView
-			ListClientViews = ClientViewType.ProjectMain;
+			ListClientViews = ClientViewType.Project;
 		}
 
 		/// <summary>

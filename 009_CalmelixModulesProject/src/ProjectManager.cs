@@ -5,8 +5,6 @@ using System.Data;
 using System.Windows.Forms;
 using Calmelix.Core;
 using Calmelix.Core.Controls;
-using Calmelix.Core.ExportImport;
-using Calmelix.Modules.Company;
 using Calmelix.Modules.Project.Controls;
 using RTF = System.Windows.Forms.RichTextBox;
 
@@ -43,6 +41,49 @@ namespace Calmelix.Modules.Project
 
 		#endregion
 		#region Constructor
+		public ProjectManager()
+		{
+			try
+			{
+				InitializeComponent();
+
+				io = new ProjectIO();
+				projectList.projectManager = this;
+				projectFilter.parentTabBase = this;
+				projectView.csProjectPropertyView1.ParentTabBase = this;
+
+				// The "folders" table, keyed by PROJECT_ID, must exist before the filter, list
+				// and view are bound to it.
+				GenerateTableSchema("folders", "PROJECT_ID", "PROJECTS");
+				RegisterBindControls(projectFilter, projectList, projectView.csProjectPropertyView1, "folders", "PROJECT_FILTER");
+				ConnectFilterControl(projectFilter, projectList, "PROJECT_FILTER");
+
+				//view
+				AddMethod(Tabs("view"), new EventHandler(LoadDataSet), MethodType.Requery);
+				AddMethod(Tabs("view"), new EventHandler(SaveDataSet), MethodType.Save);
+				AddMethod(Tabs("view"), new EventHandler(projectView.csProjectPropertyView1.New), MethodType.New);
+				AddMethod(Tabs("view"), new EventHandler(projectView.csProjectPropertyView1.Delete), MethodType.Delete);
+				AddMethod(Tabs("view"), new EventHandler(projectView.csProjectPropertyView1.Undo), MethodType.Undo);
+				AddMethod(Tabs("view"), new EventHandler(MoveFirstProject), MethodType.MoveFirst);
+				AddMethod(Tabs("view"), new EventHandler(MovePrevProject), MethodType.MovePrev);
+				AddMethod(Tabs("view"), new EventHandler(MoveNextProject), MethodType.MoveNext);
+				AddMethod(Tabs("view"), new EventHandler(MoveLastProject), MethodType.MoveLast);
+				AddMethod(Tabs("view"), new EventHandler(FilterChanged), MethodType.FilterChanged);
+
+				//list
+				AddMethod(Tabs("list"), new EventHandler(LoadDataSet), MethodType.Requery);
+				AddMethod(Tabs("list"), new EventHandler(SaveDataSet), MethodType.Save);
+				AddMethod(Tabs("list"), new EventHandler(FilterChanged), MethodType.FilterChanged);
+				AddMethod(Tabs("list"), new EventHandler(ExportList), MethodType.Excel);
+
+				SetClientUIProperties("ProjectManager", false);
+			}
+			catch (Exception ex)
+			{
+				if (MainForm.Instance != null)
+					Log.Instance.HandleException(ex);
+			}
+		}
 		#endregion
 		#region BaseClass
 		#endregion

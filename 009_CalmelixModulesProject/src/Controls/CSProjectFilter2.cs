@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Data.SqlTypes;
 using Calmelix.Core;
-using Calmelix.Core.ExportImport;
 using Calmelix.Core.Controls;
 using RTF = System.Windows.Forms.RichTextBox;
 
@@ -31,7 +30,7 @@ namespace Calmelix.Modules.Project.Controls
 				// filters on closing.
 				filterType = "PROJECT_FILTER";
 				filters = Calmelix.Core.DataPool.Instance.ProjectFilters;
-				clientViews = Calmelix.Core.ClientViews.Instance.GetClientViews(ClientViewType.ProjektTip);
+				clientViews = Calmelix.Core.ClientViews.Instance.GetClientViews(ClientViewType.Project);
 			}
 			catch (Exception e)
 			{
