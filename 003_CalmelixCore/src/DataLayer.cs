@@ -25,7 +25,7 @@ namespace Calmelix.Core
 	/// SelectCommand the callers overwrite. The routine wrappers below run on Command as
 	/// stored-procedure calls; the logic behind them lives in the database.
 	/// </summary>
-	public class DataLayer
+	public partial class DataLayer
 	{
 		#region static members
 
