@@ -610,6 +610,7 @@ namespace Calmelix.Core
                         partners.Tables.Add(tbl);
 
                         DataLayer.Instance.GetSQLResultAsRefCur(clientInfo.Select + clientInfo.DataSource + clientInfo.OrderBy, tbl, false);
+                        tbl.PrimaryKey = new DataColumn[] { tbl.Columns["PARTNER_ID"] };
 
                         partners.ExtendedProperties.Remove("REQUERY");
                         partners.ExtendedProperties.Add("REQUERY",false);
