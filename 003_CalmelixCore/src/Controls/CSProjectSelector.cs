@@ -681,6 +681,8 @@ namespace Calmelix.Core.Controls
 		{
 			TreeNode node = new TreeNode(row["PROJECT_LAST_NAME"].ToString());
 			node.Tag = row;
+			// The id stays readable when the host refills the table, which detaches the row.
+			node.Name = row["PROJECT_ID"].ToString();
 
 			if (row.Table.Columns.Contains("PLS_RIGHT"))
 			{
@@ -709,7 +711,7 @@ namespace Calmelix.Core.Controls
 			string id = Convert.ToString(projectId);
 			foreach (TreeNode node in nodes)
 			{
-				if (((DataRow)node.Tag)["PROJECT_ID"].ToString() == id)
+				if (node.Name == id)
 				{
 					return node;
 				}
@@ -728,7 +730,7 @@ namespace Calmelix.Core.Controls
 			{
 				if (node.Checked)
 				{
-					ids.Add(((DataRow)node.Tag)["PROJECT_ID"].ToString());
+					ids.Add(node.Name);
 				}
 				GetCheckedProjectIds(node.Nodes, ids);
 			}
@@ -738,7 +740,7 @@ namespace Calmelix.Core.Controls
 		{
 			foreach (TreeNode node in nodes)
 			{
-				bool check = checkedProjectIds.Contains(((DataRow)node.Tag)["PROJECT_ID"].ToString());
+				bool check = checkedProjectIds.Contains(node.Name);
 				if (node.Checked != check)
 				{
 					node.Checked = check;
@@ -756,7 +758,7 @@ namespace Calmelix.Core.Controls
 			{
 				if (node.IsExpanded)
 				{
-					ids.Add(((DataRow)node.Tag)["PROJECT_ID"].ToString());
+					ids.Add(node.Name);
 					GetExpandedProjectIds(node.Nodes, ids);
 				}
 			}
@@ -771,7 +773,7 @@ namespace Calmelix.Core.Controls
 			bool found = false;
 			foreach (TreeNode node in nodes)
 			{
-				bool listed = expandedProjectIds.Contains(((DataRow)node.Tag)["PROJECT_ID"].ToString());
+				bool listed = expandedProjectIds.Contains(node.Name);
 				if (ExpandNodes(node.Nodes) || listed)
 				{
 					node.Expand();
