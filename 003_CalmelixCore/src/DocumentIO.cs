@@ -41,9 +41,9 @@ namespace Calmelix.Core
                 MainForm.Instance.StatusText = Log.Instance.GetClientMessage("Document-00029372") + Log.Instance.GetClientMessage("Inserting: ") + docRow["DOCUMENT_NAME"].ToString();
 
                 string fullPath = docRow["DOCUMENT_NAME"].ToString();
-                // With no backslash, LastIndexOf gives -1 and the whole path becomes the file
-                // name; likewise with no dot the whole path becomes the type.
-                string fileName = fullPath.Substring(fullPath.LastIndexOf("\\") + 1);
+                // The file name is taken after the last separator of the platform's paths; with no
+                // dot the whole path becomes the type.
+                string fileName = System.IO.Path.GetFileName(fullPath);
                 string type = fullPath.Substring(fullPath.LastIndexOf(".") + 1);
                 byte[] fileContent = LoadDocument(fullPath, docRow);
 
@@ -84,7 +84,7 @@ namespace Calmelix.Core
 
                     // a file frissen lett cserélve a gridben
                     string fullPath = docRow["DOCUMENT_NAME"].ToString();
-                    fileName = fullPath.Substring(fullPath.LastIndexOf("\\") + 1);
+                    fileName = System.IO.Path.GetFileName(fullPath);
                     type = fullPath.Substring(fullPath.LastIndexOf(".") + 1);
                     fileContent = LoadDocument(fullPath, docRow);
                 }

@@ -727,7 +727,7 @@ namespace Calmelix.Modules.Document.Controls
 					if (System.IO.Directory.Exists(fn))
 					{
 						//Megkeresi, hogy az utolsó \ jel után ne legyen p.szimbólum és visszaadja
-						string s = fn.Substring(fn.LastIndexOf("\\") + 1);
+						string s = System.IO.Path.GetFileName(fn);
 						//P. jeleket a "\" jelekkel helyettesíti
 						s = s.Replace(".", "\\").Replace("[", "{").Replace("]", "}").Replace("$", "_");
 
