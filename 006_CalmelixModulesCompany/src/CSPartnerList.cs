@@ -125,7 +125,9 @@ namespace Calmelix.Modules.Company
                 // design mode and ignored.
                 try
                 {
-                    this.comboboxClientView.SelectedItem = value;
+                    // An unknown name keeps the current view, as on .NET (Mono would clear it first).
+                    if (value == null || this.comboboxClientView.Items.Contains(value))
+                        this.comboboxClientView.SelectedItem = value;
                     if (value != null && this.comboboxClientView.SelectedIndex == -1)
                     {
                         this.comboboxClientView.SelectedIndex = 0;

@@ -70,7 +70,9 @@ namespace Calmelix.Modules.Project
 			{
                 try
                 {
-                    this.comboboxClientView.SelectedItem = value;
+                    // An unknown name keeps the current view, as on .NET (Mono would clear it first).
+                    if (value == null || this.comboboxClientView.Items.Contains(value))
+                        this.comboboxClientView.SelectedItem = value;
                     // When the requested view name is not in the list, the first view is used so
                     // the grid still gets a view; a null value leaves the selection empty.
                     if (value != null && this.comboboxClientView.SelectedIndex == -1)

@@ -184,7 +184,9 @@ namespace Calmelix.Modules.Document.Controls
 			{
 				try
 				{
-					this.comboboxClientView.SelectedItem = value;
+					// An unknown name keeps the current view, as on .NET (Mono would clear it first).
+					if (value == null || this.comboboxClientView.Items.Contains(value))
+						this.comboboxClientView.SelectedItem = value;
 					// A name not found in the list selects the first view. A null value leaves no
 					// selection.
 					if (value != null && this.comboboxClientView.SelectedIndex == -1) this.comboboxClientView.SelectedIndex = 0;
