@@ -772,6 +772,36 @@ namespace Calmelix.Tests
 			Assert.Equal(100m, BillSession.Scalar("SELECT UNPAID_GROSS_SUM FROM V_SEC_BILLS WHERE BILL_ID = :1", bill));
 		}
 
+		// Job 26: invoice view "Attached Documents" -> the Document module's DocumentList, modal, on a
+		// temporary filter of the invoice's documents, new documents attached to the invoice.
+		[Fact]
+		public void AttachedDocumentsShowsTheInvoicesDocuments()
+		{
+			string partner = BillSession.NewPartner("Docs " + BillSession.Tag());
+			int folder = BillSession.NewFolder(partner);
+			int bill = BillSession.NewInvoice(folder, "INCOMING", partner, 10m, 0m);
+			object attached = DataLayer.Instance.InsertDocument("contract.txt", "txt", DBNull.Value, "1.0.0.0", 1, DBNull.Value, System.Text.Encoding.UTF8.GetBytes("contract"),
+				bill, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value);
+			object other = DataLayer.Instance.InsertDocument("other.txt", "txt", DBNull.Value, "1.0.0.0", 1, DBNull.Value, System.Text.Encoding.UTF8.GetBytes("other"),
+				DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value);
+			var seen = new List<string>();
+			BillSession.WhenShown[typeof(Calmelix.Modules.Document.DocumentList)] = f =>
+			{
+				var list = (Calmelix.Modules.Document.DocumentList)f;
+				seen.Add("bill=" + list.AttachedBILL["BILL_ID"]);
+				seen.Add("filter=" + string.Join(",", list.GetCurrentFilter().GetListCondition("BILL_ID").Cast<object>()));
+				DataTable documents = list.io.dataset.Tables["documents"];
+				seen.Add("attached=" + documents.Select("DOCUMENT_ID = " + attached).Length);
+				seen.Add("other=" + documents.Select("DOCUMENT_ID = " + other).Length);
+			};
+			BillManager form = BillSession.OpenInManager(bill, "Test " + partner);
+			BillSession.Call(form.financialView, "buttonAttachedDocuments_Click", form, EventArgs.Empty);
+			BillSession.Check();
+
+			Assert.Equal(new[] { "bill=" + bill, "filter=" + bill, "attached=1", "other=0" }, seen);
+			Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
+		}
+
 		// Job 19: Számla Menedzser -> MainForm.StartBillManager: filter, invoice list, one invoice in the view.
 		[Fact]
 		public void InvoiceManagerListsTheFiltersInvoicesAndOpensOneInTheView()
