@@ -850,6 +850,8 @@ FROM (VALUES
 ) AS d (o, c, t, ct, et, ds, dm, vm, v);
 
 INSERT INTO client_infos (name, datasource, select_sql, where_sql, orderby_sql) VALUES
+	-- The invoices of a filter (BillMove's list: its table is named after the data source).
+	('BILLS', 'V_SEC_BILLS', 'SELECT * FROM ', NULL, ' ORDER BY BILL_ID'),
 	('BILL_ITEMS', 'VP_SEC_BILL_ITEMS',
 		'SELECT BILL_ITEM_ID, BILL_ID, PROJECT_ID, ITEM_ID, ITEM_RENAME, UNITS, NET_UNIT_PRICE, TAX_PERCENT FROM ',
 		NULL, ' ORDER BY BILL_ITEM_ID'),

@@ -802,6 +802,49 @@ namespace Calmelix.Tests
 			Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
 		}
 
+		/// <summary>Selects the rows of the given bills in an invoice list's issued and received grids.</summary>
+		private static void SelectBills(CSBillsList list, params int[] bills)
+		{
+			foreach (string name in new[] { "gridControlIncoming", "gridControlOutgoing" })
+			{
+				CSDataGrid grid = BillSession.Field<CSDataGrid>(list, name);
+				foreach (Xceed.Grid.DataRow r in grid.DataRows)
+					if (bills.Contains(Convert.ToInt32(r.Cells["BILL_ID"].Value)))
+						grid.SelectedRows.Add(r);
+			}
+		}
+
+		// Job 27: Számla Áthelyezés -> MainForm.StartBillMove (BillMove): the invoices selected in the list
+		// (issued and received) move into the folder chosen in the tree.
+		[Fact]
+		public void MovingInvoicesPutsTheSelectedOnesIntoTheChosenFolder()
+		{
+			string partner = BillSession.NewPartner("Move " + BillSession.Tag());
+			int a = BillSession.NewFolder(partner + " A"), b = BillSession.NewFolder(partner + " B");
+			int issued = BillSession.NewInvoice(a, "OUTGOING", partner, 10m, 0m);
+			int received = BillSession.NewInvoice(a, "INCOMING", partner, 20m, 0m);
+			int staying = BillSession.NewInvoice(a, "OUTGOING", partner, 30m, 0m);
+			BillSession.TitleFilter("Test " + partner);
+
+			MainForm.Instance.StartBillMove();
+			BillMove form = BillSession.Mdi<BillMove>();
+			BillSession.ShowList(form);
+			CSBillsList list = BillSession.Field<CSBillsList>(form, "financialList");
+			Assert.Equal(3, form.io.dataset.Tables[0].Rows.Count);
+
+			// Nothing chosen yet: the user is told to choose a folder.
+			SelectBills(list, issued, received);
+			BillSession.Call(form, "financialList_MoveBills", list, EventArgs.Empty);
+			Assert.Equal(a, Convert.ToInt32(BillSession.Scalar("SELECT PROJECT_ID FROM BILLS WHERE BILL_ID = :1", issued)));
+
+			BillSession.Field<CSProjectSelector>(form, "projectSelector").SelectedProjectId = b;
+			SelectBills(list, issued, received);
+			BillSession.Call(form, "financialList_MoveBills", list, EventArgs.Empty);
+
+			Assert.Equal(2, BillSession.Dialogs.Count);
+			Assert.Equal(new[] { b, b, a }, new[] { issued, received, staying }.Select(id => Convert.ToInt32(BillSession.Scalar("SELECT PROJECT_ID FROM BILLS WHERE BILL_ID = :1", id))));
+		}
+
 		// Job 19: Számla Menedzser -> MainForm.StartBillManager: filter, invoice list, one invoice in the view.
 		[Fact]
 		public void InvoiceManagerListsTheFiltersInvoicesAndOpensOneInTheView()
@@ -859,50 +902,55 @@ namespace Calmelix.Tests
 			Assert.Equal(new[] { id }, invoices.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["BILL_ID"])));
 		}
 	
+		// Every window of the module opens from its MainForm start without an error (ManifestForm only logs
+		// a failing constructor, so the error log is read too).
 		[Fact]
-		public void ZzSmokeAllForms()
+		public void EveryBillWindowOpensFromItsStart()
 		{
-			var starts = new List<KeyValuePair<string, Action>>();
 			MainForm m = MainForm.Instance;
-			starts.Add(new KeyValuePair<string, Action>("wizard", () => m.StartBillNewWizard()));
-			starts.Add(new KeyValuePair<string, Action>("filterwizard", () => m.StartBillFilterWizard()));
-			starts.Add(new KeyValuePair<string, Action>("periodical", () => m.StartPeriodicalBills()));
-			starts.Add(new KeyValuePair<string, Action>("periodicaltr", () => m.StartPeriodicalTransactions()));
-			starts.Add(new KeyValuePair<string, Action>("dashboard", () => m.StartDashboard()));
-			starts.Add(new KeyValuePair<string, Action>("supplier", () => m.StartSupplierForm()));
-			starts.Add(new KeyValuePair<string, Action>("move", () => m.StartBillMove()));
-			starts.Add(new KeyValuePair<string, Action>("newpayment", () => m.StartNewPayment()));
-			starts.Add(new KeyValuePair<string, Action>("paymentlist", () => m.StartPaymentList()));
-			starts.Add(new KeyValuePair<string, Action>("trmanager", () => m.StartTransationManager()));
-			starts.Add(new KeyValuePair<string, Action>("trexplorer", () => m.StartJournalExplorer()));
-			starts.Add(new KeyValuePair<string, Action>("internal", () => m.StartInternalBillManager()));
-			starts.Add(new KeyValuePair<string, Action>("internalins", () => m.StartInternalBillInsert()));
-			starts.Add(new KeyValuePair<string, Action>("transfer", () => m.StartInternalTransferManager()));
-			starts.Add(new KeyValuePair<string, Action>("transferins", () => m.StartInternalTransferInsert()));
-			starts.Add(new KeyValuePair<string, Action>("itemtrans", () => m.StartInternalItemTranslocationManager()));
-			starts.Add(new KeyValuePair<string, Action>("itemtransins", () => m.StartInternalItemTranslocationInsert()));
-			starts.Add(new KeyValuePair<string, Action>("items", () => m.StartItemManager()));
-			var report = new List<string>();
-			foreach (var kv in starts)
+			var starts = new List<Tuple<string, Type, Action>>
+			{
+				Tuple.Create("StartBillInsert", typeof(BillInsert2), (Action)(() => m.StartBillInsert(new object[] { "INCOMING" }))),
+				Tuple.Create("StartBillNewWizard", typeof(BillWizard), (Action)(() => m.StartBillNewWizard())),
+				Tuple.Create("StartBillManager", typeof(BillManager), (Action)(() => m.StartBillManager())),
+				Tuple.Create("StartBillExplorer", typeof(BillExplorer2), (Action)(() => m.StartBillExplorer())),
+				Tuple.Create("StartBillList", typeof(BillList2), (Action)(() => m.StartBillList())),
+				Tuple.Create("StartBillFilterWizard", typeof(BillFilterWizard), (Action)(() => m.StartBillFilterWizard())),
+				Tuple.Create("StartBillMove", typeof(BillMove), (Action)(() => m.StartBillMove())),
+				Tuple.Create("StartPeriodicalBills", typeof(BillPeriodical), (Action)(() => m.StartPeriodicalBills())),
+				Tuple.Create("StartDashboard", typeof(BillDashboard), (Action)(() => m.StartDashboard())),
+				Tuple.Create("StartSupplierForm", typeof(SupplierForm), (Action)(() => m.StartSupplierForm())),
+				Tuple.Create("StartNewPayment", typeof(BulkPaymentInsert), (Action)(() => m.StartNewPayment())),
+				Tuple.Create("StartPaymentList", typeof(BulkPaymentList), (Action)(() => m.StartPaymentList())),
+				Tuple.Create("StartTransationManager", typeof(JournalManager), (Action)(() => m.StartTransationManager())),
+				Tuple.Create("StartJournalExplorer", typeof(JournalExplorer), (Action)(() => m.StartJournalExplorer())),
+				Tuple.Create("StartPeriodicalTransactions", typeof(JournalPeriodical), (Action)(() => m.StartPeriodicalTransactions())),
+				Tuple.Create("StartInternalBillManager", typeof(InternalBillManager), (Action)(() => m.StartInternalBillManager())),
+				Tuple.Create("StartInternalBillInsert", typeof(InternalBillManager), (Action)(() => m.StartInternalBillInsert())),
+				Tuple.Create("StartInternalTransferManager", typeof(InternalBillManager), (Action)(() => m.StartInternalTransferManager())),
+				Tuple.Create("StartInternalTransferInsert", typeof(InternalBillManager), (Action)(() => m.StartInternalTransferInsert())),
+				Tuple.Create("StartItemManager", typeof(ItemExplorer), (Action)(() => m.StartItemManager())),
+				Tuple.Create("StartInternalItemTranslocationManager", typeof(TranslocationManager), (Action)(() => m.StartInternalItemTranslocationManager())),
+				Tuple.Create("StartInternalItemTranslocationInsert", typeof(InternalBillManager), (Action)(() => m.StartInternalItemTranslocationInsert())),
+			};
+			var failed = new List<string>();
+			foreach (var start in starts)
 			{
 				BillSession.Dialogs.Clear();
-				foreach (Type t in new[] { typeof(BillWizard), typeof(BillFilterWizard), typeof(BillPeriodical), typeof(JournalPeriodical) })
-					BillSession.WhenShown[t] = f => { BillSession.Pump(); System.Diagnostics.Process.Start("import", "-display :21 -window root /tmp/smoke_" + kv.Key + "_modal.png").WaitForExit(); };
-				try
-				{
-					kv.Value();
-					BillSession.Pump();
-					System.Diagnostics.Process.Start("import", "-display :21 -window root /tmp/smoke_" + kv.Key + ".png").WaitForExit();
-				}
-				catch (Exception ex)
-				{
-					report.Add(kv.Key + " EXC " + ex);
-				}
-				report.Add(kv.Key + ": " + string.Join(" | ", BillSession.Dialogs) + " F:" + string.Join(";", BillSession.Failures));
-				BillSession.Failures.Clear();
+				long lastError = Convert.ToInt64(BillSession.Scalar("SELECT COALESCE(MAX(TRACELOG_ID), 0) FROM CLIENT_TRACELOG WHERE TRACE_TYPE <> 'I'"));
+				bool shown = false;
+				BillSession.WhenShown[start.Item2] = f => shown = true;
+				start.Item3();
+				BillSession.Pump();
+				shown |= MainForm.Instance.MdiChildren.Any(f => f.GetType() == start.Item2);
+				BillSession.WhenShown.Remove(start.Item2);
+				object error = BillSession.Scalar("SELECT MAX(ERROR_MESSAGE) FROM CLIENT_TRACELOG WHERE TRACE_TYPE <> 'I' AND TRACELOG_ID > :1", lastError);
+				if (!shown || BillSession.Dialogs.Count > 0 || error != DBNull.Value)
+					failed.Add(start.Item1 + (shown ? "" : " (no window)") + " " + string.Join(" | ", BillSession.Dialogs) + " " + error);
 				BillSession.CloseForms();
 			}
-			System.IO.File.WriteAllText("/tmp/smoke.txt", string.Join("\n", report));
+			BillSession.Check();
+			Assert.True(failed.Count == 0, string.Join("\n", failed));
 		}
-}
+	}
 }
