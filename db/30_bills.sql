@@ -813,6 +813,9 @@ BEGIN
 END
 $$;
 
+-- The status BillPeriodical gives new periodical invoices by default (a planned invoice).
+INSERT INTO bill_statii (bill_status, bill_status_name) VALUES ('TERV', 'Planned') ON CONFLICT DO NOTHING;
+
 -- Filter type, ClientInfos and ClientViews -----------------------------------------------------------
 
 -- Every column is visible in the filter's condition list (IS_VISIBLE Y): CSConditionList gives the

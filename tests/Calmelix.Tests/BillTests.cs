@@ -845,6 +845,124 @@ namespace Calmelix.Tests
 			Assert.Equal(new[] { b, b, a }, new[] { issued, received, staying }.Select(id => Convert.ToInt32(BillSession.Scalar("SELECT PROJECT_ID FROM BILLS WHERE BILL_ID = :1", id))));
 		}
 
+		/// <summary>
+		/// Runs the periodical invoices wizard (MainForm.StartPeriodicalBills) to create a series in the
+		/// folder: direction, status, amount and tax, payment term, folder, period and amount logic, dates.
+		/// Returns the steps it went through.
+		/// </summary>
+		private static List<int> CreatePeriodicalInvoices(string name, int folder, string period, string logic, decimal amount, DateTime start, DateTime end)
+		{
+			var steps = new List<int>();
+			BillSession.WhenShown[typeof(BillPeriodical)] = f =>
+			{
+				Action next = () =>
+				{
+					BillSession.Call(f, "buttonNext_Click", f, EventArgs.Empty);
+					steps.Add(BillSession.Field<int>(f, "wizardStep"));
+				};
+				next();
+				Assert.True(BillSession.Field<RadioButton>(f, "radioButtonCreate").Checked);
+				next();
+				BillSession.Field<CSComboBox>(f, "comboBoxUserVariableName").Text = name;
+				BillSession.Field<RadioButton>(f, "radioButtonOutgoing").Checked = true;
+				next();
+				Assert.Equal("TERV", BillSession.Field<CSComboBox>(f, "comboBoxStatus").SelectedValue);
+				next();
+				BillSession.Field<CSComboBox>(f, "comboBoxCurrency").SelectedValue = "EUR";
+				BillSession.Field<TextBox>(f, "textBoxCalcFix").Text = amount.ToString();
+				BillSession.Field<TextBox>(f, "textBoxTaxPercent").Text = "27";
+				next();
+				Assert.Equal("YYYY:MM:DD+15", BillSession.Field<CSComboBox>(f, "comboBoxDueDateExpression").SelectedValue);
+				next();
+				// No folder yet: the wizard stays at the folder page.
+				next();
+				BillSession.Field<CSProjectSelector>(f, "projectSelectorNew").SelectedProjectId = folder;
+				next();
+				BillSession.Field<CSComboBox>(f, "comboBoxPeriod").SelectedValue = period;
+				BillSession.Field<CSComboBox>(f, "comboBoxCalcLogic").SelectedValue = logic;
+				next();
+				BillSession.Field<CSDateTimePicker>(f, "dateTimePickerStart").Value = start;
+				BillSession.Field<CSDateTimePicker>(f, "dateTimePickerEnd").Value = end;
+				next();
+				BillSession.Field<RadioButton>(f, "radioButtonExit").Checked = true;
+				next();
+			};
+			MainForm.Instance.StartPeriodicalBills();
+			BillSession.Check();
+			return steps;
+		}
+
+		// Job 28: Számla -> Ismétlődő Számlák -> MainForm.StartPeriodicalBills (BillPeriodical): an invoice per
+		// period starting in the interval, titled by the period, net from the fixed amount, due 15 days later.
+		[Fact]
+		public void PeriodicalInvoicesAreMadeOnePerPeriod()
+		{
+			string name = "Rent " + BillSession.Tag();
+			int folder = BillSession.NewFolder(name);
+
+			List<int> steps = CreatePeriodicalInvoices(name, folder, "MONTH", "FIX", 100m, new DateTime(2026, 1, 1), new DateTime(2026, 3, 15));
+
+			Assert.True(steps.SequenceEqual(new[] { 1, 2, 3, 4, 5, 6, 6, 7, 8, 9, 9 }), string.Join(",", steps) + " " + string.Join(" | ", BillSession.Dialogs));
+			DataTable bills = BillSession.Rows("SELECT BILL_TITLE, ISSUE_DATE, ORIGINAL_PAY_DEADLINE_DATE, NET_SUM, GROSS_SUM, BILL_STATUS, BILL_DIRECTION FROM V_SEC_BILLS WHERE PROJECT_ID = :1 ORDER BY ISSUE_DATE", folder);
+			Assert.Equal(new[] { name + " 2026.01", name + " 2026.02", name + " 2026.03" }, bills.Rows.Cast<DataRow>().Select(r => r["BILL_TITLE"].ToString()));
+			Assert.Equal(new DateTime(2026, 2, 1), bills.Rows[1]["ISSUE_DATE"]);
+			Assert.Equal(new DateTime(2026, 2, 16), bills.Rows[1]["ORIGINAL_PAY_DEADLINE_DATE"]);
+			Assert.All(bills.Rows.Cast<DataRow>(), r => Assert.Equal(127m, r["GROSS_SUM"]));
+			Assert.All(bills.Rows.Cast<DataRow>(), r => Assert.Equal("TERV", r["BILL_STATUS"]));
+			// The series is offered by name the next time.
+			Assert.Equal(1L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM NATURAL_BILL_TYPES WHERE NATURAL_BILL_TYPE_NAME = :1", "Periodical Invoice: " + name)));
+		}
+
+		// Job 28, amounts: "previous period" continues the series with its last net amount (changed by the
+		// user), and a second run makes only the periods that have no invoice yet; quarters are titled Qn.
+		[Fact]
+		public void PeriodicalInvoicesContinueFromThePreviousPeriodsAmount()
+		{
+			string name = "Service " + BillSession.Tag();
+			int folder = BillSession.NewFolder(name);
+			CreatePeriodicalInvoices(name, folder, "QUARTER_YEAR", "FIX", 200m, new DateTime(2026, 1, 1), new DateTime(2026, 4, 1));
+			BillSession.Scalar("UPDATE BILLS SET NET_SUM = 250, TAX_SUM = 67.5, GROSS_SUM = 317.5, PERIODICAL_MODIFIED = 'Y' WHERE BILL_TITLE = :1", name + " 2026.Q2");
+
+			CreatePeriodicalInvoices(name, folder, "QUARTER_YEAR", "PREVIOUS_PERIOD", 999m, new DateTime(2026, 1, 1), new DateTime(2026, 12, 31));
+
+			DataTable bills = BillSession.Rows("SELECT BILL_TITLE, NET_SUM FROM V_SEC_BILLS WHERE PROJECT_ID = :1 ORDER BY ISSUE_DATE", folder);
+			Assert.Equal(new[] { name + " 2026.Q1=200", name + " 2026.Q2=250", name + " 2026.Q3=250", name + " 2026.Q4=250" },
+				bills.Rows.Cast<DataRow>().Select(r => r["BILL_TITLE"] + "=" + Convert.ToDecimal(r["NET_SUM"]).ToString("0.##")));
+		}
+
+		// Job 28, delete: the series' invoices nobody changed are deleted from the folder.
+		[Fact]
+		public void DeletingPeriodicalInvoicesKeepsTheChangedOnes()
+		{
+			string name = "Lease " + BillSession.Tag();
+			int folder = BillSession.NewFolder(name);
+			CreatePeriodicalInvoices(name, folder, "MONTH", "FIX", 10m, new DateTime(2026, 5, 1), new DateTime(2026, 7, 1));
+			BillSession.Scalar("UPDATE BILLS SET PERIODICAL_MODIFIED = 'Y' WHERE BILL_TITLE = :1", name + " 2026.06");
+			var steps = new List<int>();
+			BillSession.WhenShown[typeof(BillPeriodical)] = f =>
+			{
+				Action next = () =>
+				{
+					BillSession.Call(f, "buttonNext_Click", f, EventArgs.Empty);
+					steps.Add(BillSession.Field<int>(f, "wizardStep"));
+				};
+				next();
+				BillSession.Field<RadioButton>(f, "radioButtonDelete").Checked = true;
+				next();
+				BillSession.Field<CSComboBox>(f, "comboBoxUserVariableName").Text = name;
+				next();
+				BillSession.Field<CSProjectSelector>(f, "projectSelectorNew").SelectedProjectId = folder;
+				next();
+				BillSession.Field<RadioButton>(f, "radioButtonExit").Checked = true;
+				next();
+			};
+			MainForm.Instance.StartPeriodicalBills();
+			BillSession.Check();
+
+			Assert.True(steps.SequenceEqual(new[] { 1, 2, 3, 4, 4 }), string.Join(",", steps) + " " + string.Join(" | ", BillSession.Dialogs));
+			Assert.Equal(new[] { name + " 2026.06" }, BillSession.Rows("SELECT BILL_TITLE FROM BILLS WHERE PROJECT_ID = :1", folder).Rows.Cast<DataRow>().Select(r => r[0].ToString()));
+		}
+
 		// Job 19: Számla Menedzser -> MainForm.StartBillManager: filter, invoice list, one invoice in the view.
 		[Fact]
 		public void InvoiceManagerListsTheFiltersInvoicesAndOpensOneInTheView()
