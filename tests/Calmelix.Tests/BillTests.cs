@@ -334,6 +334,18 @@ namespace Calmelix.Tests
 			return f;
 		}
 
+		/// <summary>A saved (not temporary) filter of the invoices titled so, as the filter tab's Save makes it.</summary>
+		public static FinancialFilter SavedFilter(string name, string title)
+		{
+			FinancialFilter f = (FinancialFilter)Filter.New("FINANCIAL_BILL_FILTER", true);
+			f.FilterName = name;
+			f.SetListCondition("BILL_TITLE", new ArrayList(new object[] { title }), new ArrayList(new object[] { title }), "N");
+			f.MatchLabels();
+			f.FilterId = Convert.ToInt32(DataLayer.Instance.SaveFilter(f.FilterType, f.ToString(), f.IsFavorite, f.IsOnDashboard));
+			f.Modified = false;
+			return f;
+		}
+
 		/// <summary>Shows the list of a filter window for the current filter, as the dashboard's drill-down does.</summary>
 		public static void ShowList(TabBase form)
 		{
@@ -961,6 +973,95 @@ namespace Calmelix.Tests
 
 			Assert.True(steps.SequenceEqual(new[] { 1, 2, 3, 4, 4 }), string.Join(",", steps) + " " + string.Join(" | ", BillSession.Dialogs));
 			Assert.Equal(new[] { name + " 2026.06" }, BillSession.Rows("SELECT BILL_TITLE FROM BILLS WHERE PROJECT_ID = :1", folder).Rows.Cast<DataRow>().Select(r => r[0].ToString()));
+		}
+
+		// Job 29: Company -> Dashboard -> MainForm.StartDashboard (BillDashboard): on the "Selected Filters" tab
+		// the selector (FilterDashboardSelector) puts a saved filter on the dashboard as a chart, left or right
+		// by its order; a point of the chart drills down to the filter's invoices of that period.
+		[Fact]
+		public void DashboardDrawsTheChosenFilterAndDrillsDownToItsInvoices()
+		{
+			string partner = BillSession.NewPartner("Dash " + BillSession.Tag());
+			int folder = BillSession.NewFolder(partner);
+			int today = BillSession.NewInvoice(folder, "OUTGOING", partner, 100m, 0m);
+			int older = BillSession.NewInvoice(folder, "OUTGOING", partner, 50m, 0m);
+			BillSession.Scalar("UPDATE BILLS SET ISSUE_DATE = ISSUE_DATE - INTERVAL '40 days', ORIGINAL_PAY_DEADLINE_DATE = ORIGINAL_PAY_DEADLINE_DATE - INTERVAL '40 days' WHERE BILL_ID = :1", older);
+			FinancialFilter saved = BillSession.SavedFilter("Dashboard " + partner, "Test " + partner);
+
+			BillDashboard dashboard = (BillDashboard)MainForm.Instance.StartDashboard();
+			BillSession.Field<TabControl>(dashboard, "tabControl").SelectedIndex = 1;
+			BillSession.Pump();
+			var offered = new List<string>();
+			BillSession.WhenShown[typeof(FilterDashboardSelector)] = f =>
+			{
+				FilterDashboardSelector selector = (FilterDashboardSelector)f;
+				DataTable filters = selector.io.dataset.Tables[0];
+				offered.AddRange(filters.Rows.Cast<DataRow>().Select(r => r["FILTER_NAME"].ToString()));
+				DataRow row = filters.Select("FILTER_ID = " + saved.FilterId)[0];
+				row["IS_ONDASHBOARD"] = "Y";
+				row["RIGHT_ORDER"] = 1;
+				row["Y_AXIS_OPTION"] = "GROSS_SUM";
+				row["X_AXIS_OPTION"] = "ISSUE_DATE";
+				selector.SaveDataSet(selector, EventArgs.Empty);
+			};
+			BillSession.Call(dashboard, "StartDashboardSelector", dashboard, EventArgs.Empty);
+			BillSession.Check();
+
+			Assert.Contains("Dashboard " + partner, offered);
+			DataRow props = BillSession.Rows("SELECT IS_ONDASHBOARD, PRIORITY, Y_AXIS_OPTION, X_AXIS_OPTION FROM V_SEC_FILTERS_EXTENDEDPROPS WHERE FILTER_ID = :1", saved.FilterId).Rows[0];
+			Assert.Equal(new object[] { "Y", 2m, "GROSS_SUM", "ISSUE_DATE" }, props.ItemArray);
+			CSFilterSystemChart chart = BillSession.Field<ArrayList>(dashboard, "chartListFilters").Cast<CSFilterSystemChart>().Single(c => c.SelectedFilterID == saved.FilterId.ToString());
+			Assert.Same(BillSession.Field<Panel>(dashboard, "panelRightII"), chart.Parent);
+			Assert.Equal("GROSS_SUM", chart.SelectedYAxisOption);
+
+			Settings.Instance.moduleInvoiceAdvanced = true;
+			BillSession.Call(dashboard, "chartN_DrillDown", chart, new CSChart.DrillDownEventArgs
+			{
+				Series = 1, ChartFXHitType = "Point", DateType = "ISSUE_DATE", DateTypeName = "Issue",
+				XDate1 = DateTime.Today.AddDays(-7), XDate2 = DateTime.Today
+			});
+			BillManager manager = BillSession.Mdi<BillManager>();
+			Assert.Equal(new[] { today }, manager.io.dataset.Tables["invoices"].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["BILL_ID"])));
+			Assert.StartsWith("Dashboard " + partner + " drilldown:Issue between", manager.GetCurrentFilter().FilterName);
+			// The saved filter itself keeps no date condition.
+			Assert.Null(DataPool.Instance.GetFilter(saved.FilterId).GetCondition("ISSUE_DATE"));
+		}
+
+		// Job 29, bank accounts: the "Bank Accounts" tab's selector (BankAccountDashboardSelector) puts an
+		// account's balance chart on the dashboard; the chart's X takes a filter chart off again.
+		[Fact]
+		public void DashboardShowsTheChosenBankAccountAndTakesAFilterChartOff()
+		{
+			string tag = BillSession.Tag();
+			int account = BillSession.NewBankAccount("Dash bank " + tag, "EUR");
+			FinancialFilter saved = BillSession.SavedFilter("Dashboard X " + tag, "nothing " + tag);
+			DataLayer.Instance.SaveFilterOnDashboard(saved.FilterId, true);
+			DataLayer.Instance.SaveFilterOnDashboardPriority(saved.FilterId, "1", "ISSUE_DATE", "NET_SUM");
+			saved.IsOnDashboard = true;
+
+			BillDashboard dashboard = (BillDashboard)MainForm.Instance.StartDashboard();
+			BillSession.Field<TabControl>(dashboard, "tabControl").SelectedIndex = 0;
+			BillSession.WhenShown[typeof(BankAccountDashboardSelector)] = f =>
+			{
+				DashboardSelector selector = (DashboardSelector)f;
+				DataRow row = selector.io.dataset.Tables[0].Select("BANK_ACCOUNT_ID = " + account)[0];
+				row["IS_ONDASHBOARD"] = "Y";
+				row["LEFT_ORDER"] = 2;
+				selector.SaveDataSet(selector, EventArgs.Empty);
+			};
+			BillSession.Call(dashboard, "StartDashboardSelector", dashboard, EventArgs.Empty);
+			BillSession.Check();
+
+			Assert.Equal(3m, BillSession.Scalar("SELECT DPRIORITY FROM V_BANK_ACCOUNTS_EXTENDEDPROPS WHERE BANK_ACCOUNT_ID = :1", account));
+			CSBankAccountSystemChart accountChart = BillSession.Field<ArrayList>(dashboard, "chartListBAs").Cast<CSBankAccountSystemChart>().Single(c => c.BankAccountID == account.ToString());
+			Assert.Same(BillSession.Field<Panel>(dashboard, "panelLeft"), accountChart.Parent);
+
+			BillSession.Field<TabControl>(dashboard, "tabControl").SelectedIndex = 1;
+			BillSession.Pump();
+			CSChart filterChart = BillSession.Field<ArrayList>(dashboard, "chartListFilters").Cast<CSFilterSystemChart>().Single(c => c.SelectedFilterID == saved.FilterId.ToString());
+			BillSession.Call(dashboard, "chartN_XClicked", filterChart);
+			Assert.False(filterChart.Visible);
+			Assert.Equal("N", BillSession.Scalar("SELECT IS_ONDASHBOARD FROM V_SEC_FILTERS_EXTENDEDPROPS WHERE FILTER_ID = :1", saved.FilterId));
 		}
 
 		// Job 19: Számla Menedzser -> MainForm.StartBillManager: filter, invoice list, one invoice in the view.
