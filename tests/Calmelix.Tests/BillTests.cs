@@ -1064,6 +1064,50 @@ namespace Calmelix.Tests
 			Assert.Equal("N", BillSession.Scalar("SELECT IS_ONDASHBOARD FROM V_SEC_FILTERS_EXTENDEDPROPS WHERE FILTER_ID = :1", saved.FilterId));
 		}
 
+		// Job 30: MainForm.StartSupplierForm (SupplierForm): a supplier's received invoices, all or the unpaid
+		// ones; a new received invoice for the supplier is entered and saved from it.
+		[Fact]
+		public void SupplierFormListsTheSuppliersReceivedInvoicesAndTakesANewOne()
+		{
+			string partner = BillSession.NewPartner("Supplier " + BillSession.Tag());
+			int folder = BillSession.NewFolder(partner);
+			int account = BillSession.NewBankAccount("Bank " + partner, "EUR");
+			int unpaid = BillSession.NewInvoice(folder, "INCOMING", partner, 100m, 0m);
+			int paid = BillSession.NewInvoice(folder, "INCOMING", partner, 40m, 0m);
+			BillSession.NewInvoice(folder, "OUTGOING", partner, 70m, 0m);
+			object ignored;
+			DataLayer.Instance.F_INSERT_BILL_PAYMENT(paid, account, DBNull.Value, out ignored, DateTime.Today, 40m, "EUR", 40m, DBNull.Value);
+
+			SupplierForm form = (SupplierForm)MainForm.Instance.StartSupplierForm();
+			BillSession.Field<CSComboBox>(form, "comboBoxPartnerSelector").SelectedValue = BillSession.Scalar("SELECT PARTNER_ID FROM PARTNERS WHERE PARTNER_NAME = :1", partner);
+			Func<int[]> listed = () => form.io.dataset.Tables["invoices"].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["BILL_ID"])).OrderBy(id => id).ToArray();
+
+			BillSession.Call(form, "buttonSHOW_Click", BillSession.Field<Button>(form, "buttonUnpaidInvoices"), EventArgs.Empty);
+			Assert.Equal(new[] { unpaid }, listed());
+			BillSession.Call(form, "buttonSHOW_Click", BillSession.Field<Button>(form, "buttonAllInvoices"), EventArgs.Empty);
+			Assert.Equal(new[] { unpaid, paid }, listed());
+
+			BillSession.Call(form, "csBillsListSelected_ButtonNewInvoiceClicked", form, EventArgs.Empty);
+			CSFinancialViewSupplier view = BillSession.Field<CSFinancialViewSupplier>(form, "csFinancialView");
+			DataRow row = view.CurrentRow;
+			Assert.Equal(new object[] { partner, "INCOMING", "OK" }, new[] { row["CUSTOMER_PARTNER_NAME"], row["BILL_DIRECTION"], row["BILL_STATUS"] });
+			row["PROJECT_ID"] = folder;
+			row["BILL_TITLE"] = "Delivery " + partner;
+			row["BILL_ORIGINAL_SERIAL_NUMBER"] = "S-1";
+			row["ISSUE_DATE"] = DateTime.Today;
+			row["ORIGINAL_PAY_DEADLINE_DATE"] = DateTime.Today.AddDays(30);
+			row["NET_SUM"] = 10m;
+			row["TAX_PERCENT"] = 0m;
+			row["TAX_SUM"] = 0m;
+			row["GROSS_SUM"] = 10m;
+			row["CURRENCY"] = "EUR";
+			BillSession.Call(form, "csFinancialView_ButtonDoneClicked", form, EventArgs.Empty);
+
+			Assert.True(form.io.saveSuccess, string.Join(" | ", BillSession.Dialogs));
+			Assert.Equal("INCOMING", BillSession.Scalar("SELECT BILL_DIRECTION FROM V_SEC_BILLS WHERE BILL_TITLE = :1", "Delivery " + partner));
+			Assert.True(BillSession.Field<Button>(form, "buttonNewInvoice").Enabled);
+		}
+
 		// Job 19: Számla Menedzser -> MainForm.StartBillManager: filter, invoice list, one invoice in the view.
 		[Fact]
 		public void InvoiceManagerListsTheFiltersInvoicesAndOpensOneInTheView()
