@@ -41,3 +41,9 @@ INSERT INTO client_view_columns (view_name, view_type, sort_order, fieldname, ti
 	('FILTERS_ONDASHBOARD', 'CORE', 6, 'RIGHT_ORDER', 'Right Column', 'System.Decimal', 5, 80, NULL, true, false),
 	('FILTERS_ONDASHBOARD', 'CORE', 7, 'X_AXIS_OPTION', 'Dates', 'System.String', 6, 160, NULL, true, false),
 	('FILTERS_ONDASHBOARD', 'CORE', 8, 'Y_AXIS_OPTION', 'Amounts', 'System.String', 7, 160, NULL, true, false);
+
+-- The system charts of the lists' "Draw" buttons (f_get_system_chart, 24_charts.sql) are made without
+-- colours, and ChartForm sets the chart's back colour from CHART_BACKGROUND_COLOR: an empty name is a
+-- transparent colour, which the chart control refuses. Charts made without colours get white ones.
+ALTER TABLE charts ALTER COLUMN chart_background_color SET DEFAULT 'White';
+ALTER TABLE charts ALTER COLUMN chart_interior_color SET DEFAULT 'White';

@@ -1108,6 +1108,30 @@ namespace Calmelix.Tests
 			Assert.True(BillSession.Field<Button>(form, "buttonNewInvoice").Enabled);
 		}
 
+		// Job 31: the invoice list's "Draw" button -> ChartManager2.DisplaySystemChart: the list's filter as a
+		// chart (changes by month and their running total) in a new chart window.
+		[Fact]
+		public void TheInvoiceListsDrawButtonChartsItsFilter()
+		{
+			string partner = BillSession.NewPartner("Chart " + BillSession.Tag());
+			int folder = BillSession.NewFolder(partner);
+			BillSession.NewInvoice(folder, "OUTGOING", partner, 100m, 27m);
+			BillSession.NewInvoice(folder, "INCOMING", partner, 50m, 0m);
+			BillSession.TitleFilter("Test " + partner);
+			BillManager form = (BillManager)MainForm.Instance.StartBillManager();
+			BillSession.ShowList(form);
+
+			BillSession.Call(BillSession.Field<CSBillsList>(form, "financialList"), "buttonDraw_Click", form, EventArgs.Empty);
+			BillSession.Pump();
+
+			Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
+			Assert.IsType<Calmelix.Modules.Query.ChartForm>(MainForm.Instance.MdiChildren.Last());
+			DataTable series = BillSession.Rows("SELECT S.SERIES_NAME, S.SUM_DATA, (SELECT SUM(D.THE_SUM) FROM SERIES_DATA D WHERE D.SERIES_ID = S.SERIES_ID AND S.SERIES_NAME = 'Changes') AS TOTAL "
+				+ "FROM SERIES S WHERE S.FILTER_ID = (SELECT MAX(FILTER_ID) FROM FILTERS WHERE FILTER_NAME = :1) ORDER BY 1", "Test " + partner);
+			Assert.Equal(new[] { "Changes", "Rolled" }, series.Rows.Cast<DataRow>().Select(r => r["SERIES_NAME"].ToString()));
+			Assert.Equal(177m, series.Rows[0]["TOTAL"]);
+		}
+
 		// Job 19: Számla Menedzser -> MainForm.StartBillManager: filter, invoice list, one invoice in the view.
 		[Fact]
 		public void InvoiceManagerListsTheFiltersInvoicesAndOpensOneInTheView()
