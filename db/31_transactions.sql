@@ -228,7 +228,7 @@ BEGIN
 	END IF;
 	DELETE FROM bulk_payment_allocations WHERE bulk_bill_id = p_bill_id;
 	INSERT INTO bulk_payment_allocations (bulk_bill_id, invoice_bill_id, paid_invoice_gross_sum)
-	SELECT p_bill_id, invoice_bill_id, sum(amount) FROM bulk_payment_new_allocations GROUP BY invoice_bill_id;
+	SELECT p_bill_id, n.invoice_bill_id, sum(n.amount) FROM bulk_payment_new_allocations n GROUP BY n.invoice_bill_id;
 	DROP TABLE bulk_payment_new_allocations;
 END
 $$;

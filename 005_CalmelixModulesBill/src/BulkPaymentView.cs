@@ -138,6 +138,14 @@ namespace Calmelix.Modules.Bill
 			{
 				InitializeComponent();
 				Constructor();
+				// The view tab edits the payment rows ("group payments") in csBulkPaymentView: New,
+				// Save and Requery of the toolbar act on it (nothing else binds the control).
+				RegisterBindControls(null, null, csBulkPaymentView, "group payments", string.Empty);
+				csBulkPaymentView.ParentTabBase = this;
+				AddMethod(Tabs("view"), new System.EventHandler(SaveDataSet), MethodType.Save);
+				AddMethod(Tabs("view"), new System.EventHandler(LoadDataSet), MethodType.Requery);
+				AddMethod(Tabs("view"), new System.EventHandler(NewPayment), MethodType.New);
+				SelectTab("view");
 			}
 			catch(Exception exc)
 			{

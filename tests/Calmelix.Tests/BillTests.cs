@@ -1132,6 +1132,111 @@ namespace Calmelix.Tests
 			Assert.Equal(177m, series.Rows[0]["TOTAL"]);
 		}
 
+		/// <summary>
+		/// Fills the "New Payment" window (MainForm.StartNewPayment, BulkPaymentInsert) for a customer's
+		/// payment of the given amount to the bank account; the customer's unpaid invoices are listed.
+		/// </summary>
+		private static CSBulkPaymentView NewBulkPayment(string partner, int account, decimal amount, out BulkPaymentInsert form)
+		{
+			MainForm.Instance.StartNewPayment();
+			form = BillSession.Mdi<BulkPaymentInsert>();
+			CSBulkPaymentView view = BillSession.Field<CSBulkPaymentView>(form, "csBulkPaymentView");
+			DataRow row = view.CurrentRow;
+			Assert.True(row != null, string.Join(" | ", BillSession.Dialogs));
+			row["CUSTOMER_PARTNER_NAME"] = partner;
+			row["BILL_DIRECTION"] = "OUTGOING";
+			row["BILL_TITLE"] = "Payment of " + partner;
+			row["ISSUE_DATE"] = DateTime.Today;
+			row["BILL_STATUS"] = "OK";
+			row["GROSS_SUM"] = amount;
+			row["CURRENCY"] = "EUR";
+			row["COUNTER_GROSS_SUM"] = amount;
+			row["COUNTER_CURRENCY"] = "EUR";
+			BillSession.Field<CSComboProjectSelector>(view, "csComboProjectSelectorFromTo").ProjectID = account;
+			BillSession.Field<CSTextBox>(view, "textBoxInvoiceGrossSum").Text = amount.ToString();
+			BillSession.Call(view, "RefreshBillList", false);
+			return view;
+		}
+
+		private static decimal Unpaid(int bill)
+		{
+			return (decimal)BillSession.Scalar("SELECT UNPAID_GROSS_SUM FROM V_SEC_BILLS WHERE BILL_ID = :1", bill);
+		}
+
+		// Jobs 32 and 33: "New Payment" (BulkPaymentInsert): one payment of a customer shared over its unpaid
+		// invoices, "Pay oldest first" filling the oldest invoices first; the payment list (BulkPaymentList)
+		// shows it with the invoices it paid.
+		[Fact]
+		public void ABulkPaymentPaysTheOldestInvoicesFirst()
+		{
+			string partner = BillSession.NewPartner("Bulk " + BillSession.Tag());
+			int folder = BillSession.NewFolder(partner);
+			int account = BillSession.NewBankAccount("Bank " + partner, "EUR");
+			int oldest = BillSession.NewInvoice(folder, "OUTGOING", partner, 100m, 0m);
+			int middle = BillSession.NewInvoice(folder, "OUTGOING", partner, 200m, 0m);
+			int newest = BillSession.NewInvoice(folder, "OUTGOING", partner, 300m, 0m);
+			BillSession.Scalar("UPDATE BILLS SET ISSUE_DATE = ISSUE_DATE - INTERVAL '20 days' WHERE BILL_ID = :1", oldest);
+			BillSession.Scalar("UPDATE BILLS SET ISSUE_DATE = ISSUE_DATE - INTERVAL '10 days' WHERE BILL_ID = :1", middle);
+			BulkPaymentInsert form;
+			CSBulkPaymentView view = NewBulkPayment(partner, account, 250m, out form);
+			DataTable listed = BillSession.Field<DataTable>(view, "t_UnpaindBills");
+			Assert.Equal(new[] { oldest, middle, newest }, listed.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["BILL_ID"])).OrderBy(id => id));
+
+			BillSession.Call(view, "buttonPayOldestFirst_Click", view, EventArgs.Empty);
+			Assert.Equal(new object[] { 100m, 150m, DBNull.Value }, new[] { oldest, middle, newest }.Select(id => listed.Select("BILL_ID = " + id)[0]["PAID_INVOICE_GROSS_SUM"]));
+			Assert.Equal(0m, view.CurrentRow["NOT_USED_GROSS_SUM"]);
+			form.SaveDataSet(form, EventArgs.Empty);
+
+			Assert.True(form.io.saveSuccess, string.Join(" | ", BillSession.Dialogs));
+			Assert.Equal(new[] { 0m, 50m, 300m }, new[] { oldest, middle, newest }.Select(Unpaid));
+			Assert.Equal(250m, BillSession.Scalar("SELECT COMPUTED_INCOMINGS FROM V_SEC_BANK_ACCOUNTS WHERE BANK_ACCOUNT_ID = :1", account));
+			int payment = Convert.ToInt32(view.CurrentRow["BILL_ID"]);
+
+			// Job 33: the payment list of the customer shows the payment and, opened, the invoices it paid.
+			MainForm.Instance.StartPaymentList();
+			BulkPaymentList list = BillSession.Mdi<BulkPaymentList>();
+			BillSession.Field<CSComboBox>(list, "comboBoxFilter").SelectedItemID = BillSession.Scalar("SELECT PARTNER_ID FROM PARTNERS WHERE PARTNER_NAME = :1", partner);
+			BillSession.Pump();
+			DataTable payments = list.io.dataset.Tables["group payments"];
+			Assert.Equal(new[] { payment }, payments.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["BILL_ID"])));
+			var paid = new List<string>();
+			BillSession.WhenShown[typeof(BulkPaymentView)] = f =>
+			{
+				CSBulkPaymentView opened = BillSession.Field<CSBulkPaymentView>(f, "csBulkPaymentView");
+				paid.Add(opened.CurrentRow["BILL_TITLE"].ToString());
+				paid.AddRange(BillSession.Field<DataTable>(opened, "t_UnpaindBills").Rows.Cast<DataRow>()
+					.Select(r => r["BILL_ID"] + "=" + Convert.ToDecimal(r["PAID_INVOICE_GROSS_SUM"]).ToString("0.##")));
+			};
+			BillSession.Call(list, "bulkTransactionList_RowSelector_DoubleClick", list, new RowSelector_DoubleClickEventArgs(payments.Rows[0], null));
+			BillSession.Check();
+			Assert.Equal(new[] { "Payment of " + partner, oldest + "=100", middle + "=150" }, paid);
+		}
+
+		// Job 32, refused: invoices given more than the payment (BILL-078) leave the invoices unpaid.
+		[Fact]
+		public void ABulkPaymentCannotGiveTheInvoicesMoreThanItsAmount()
+		{
+			string partner = BillSession.NewPartner("BulkX " + BillSession.Tag());
+			int folder = BillSession.NewFolder(partner);
+			int account = BillSession.NewBankAccount("Bank " + partner, "EUR");
+			int a = BillSession.NewInvoice(folder, "OUTGOING", partner, 100m, 0m);
+			int b = BillSession.NewInvoice(folder, "OUTGOING", partner, 100m, 0m);
+			BulkPaymentInsert form;
+			CSBulkPaymentView view = NewBulkPayment(partner, account, 150m, out form);
+			DataTable listed = BillSession.Field<DataTable>(view, "t_UnpaindBills");
+			listed.Select("BILL_ID = " + a)[0]["PAID_INVOICE_GROSS_SUM"] = 100m;
+			listed.Select("BILL_ID = " + b)[0]["PAID_INVOICE_GROSS_SUM"] = 100m;
+			BillSession.Call(view, "BillList_to_Data");
+			BillSession.Call(view, "CalculateAmountNotUsed");
+			Assert.Equal(-50m, view.CurrentRow["NOT_USED_GROSS_SUM"]);
+
+			form.SaveDataSet(form, EventArgs.Empty);
+
+			Assert.False(form.io.saveSuccess);
+			Assert.Contains(BillSession.Dialogs, d => d.Contains("BILL-078"));
+			Assert.Equal(new[] { 100m, 100m }, new[] { a, b }.Select(Unpaid));
+		}
+
 		// Job 19: Számla Menedzser -> MainForm.StartBillManager: filter, invoice list, one invoice in the view.
 		[Fact]
 		public void InvoiceManagerListsTheFiltersInvoicesAndOpensOneInTheView()
