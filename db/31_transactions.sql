@@ -483,6 +483,8 @@ INSERT INTO tmp_transaction_columns VALUES
 
 INSERT INTO client_views (name, type, readonly) VALUES
 	('TRANSACTIONS', 'CORE', false), ('Default', 'ACCOUNT', false), ('Full', 'ACCOUNT', false),
+	-- The view a new transaction filter names (Filter.New gives ACCOUNT_FILTER "Entry Simple").
+	('Entry Simple', 'ACCOUNT', false),
 	('BULK_PAYMENT', 'CORE', false), ('Default', 'BULK_PAYMENT', false);
 
 INSERT INTO client_view_columns (view_name, view_type, sort_order, fieldname, title, datatype, visibleindex, width,
@@ -491,7 +493,7 @@ SELECT v.name, v.type, c.sort_order, c.fieldname, c.title, c.datatype, c.sort_or
 	CASE WHEN v.type = 'CORE' THEN true WHEN v.name = 'Full' THEN c.sort_order > 3 ELSE c.everyday END,
 	false, c.summed
 FROM client_views v CROSS JOIN tmp_transaction_columns c
-WHERE ((v.name, v.type) IN (('TRANSACTIONS', 'CORE'), ('Default', 'ACCOUNT'), ('Full', 'ACCOUNT'))
+WHERE ((v.name, v.type) IN (('TRANSACTIONS', 'CORE'), ('Default', 'ACCOUNT'), ('Full', 'ACCOUNT'), ('Entry Simple', 'ACCOUNT'))
 		AND c.fieldname NOT IN ('INVOICE_AMOUNT_LIST', 'NOT_USED_GROSS_SUM'))
 	OR (v.name, v.type) IN (('BULK_PAYMENT', 'CORE'), ('Default', 'BULK_PAYMENT'));
 

@@ -324,7 +324,13 @@ namespace Calmelix.Tests
 		/// <summary>A temporary favourite filter of the invoices titled so, made current as the dashboard's drill-down does.</summary>
 		public static FinancialFilter TitleFilter(string title)
 		{
-			FinancialFilter f = (FinancialFilter)Filter.New("FINANCIAL_BILL_FILTER", true);
+			return (FinancialFilter)TitleFilter("FINANCIAL_BILL_FILTER", title);
+		}
+
+		/// <summary>A temporary favourite filter of the given type on BILL_TITLE, made current.</summary>
+		public static Filter TitleFilter(string filterType, string title)
+		{
+			Filter f = Filter.New(filterType, true);
 			f.FilterName = title;
 			f.SetListCondition("BILL_TITLE", new ArrayList(new object[] { title }), new ArrayList(new object[] { title }), "N");
 			f.IsFavorite = true;
@@ -344,6 +350,15 @@ namespace Calmelix.Tests
 			f.FilterId = Convert.ToInt32(DataLayer.Instance.SaveFilter(f.FilterType, f.ToString(), f.IsFavorite, f.IsOnDashboard));
 			f.Modified = false;
 			return f;
+		}
+
+		/// <summary>A transaction between a folder and a bank account (or folder), as JournalIO saves it.</summary>
+		public static int NewTransaction(int folder, int counter, string direction, string title, decimal amount, DateTime date)
+		{
+			object transaction, serial;
+			return Convert.ToInt32(DataLayer.Instance.InsertTransaction(out transaction, folder, counter, direction, "OK", DBNull.Value, DBNull.Value,
+				out serial, title, date, "EUR", "EUR", amount, amount, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value,
+				DBNull.Value, DBNull.Value));
 		}
 
 		/// <summary>Shows the list of a filter window for the current filter, as the dashboard's drill-down does.</summary>
@@ -1235,6 +1250,92 @@ namespace Calmelix.Tests
 			Assert.False(form.io.saveSuccess);
 			Assert.Contains(BillSession.Dialogs, d => d.Contains("BILL-078"));
 			Assert.Equal(new[] { 100m, 100m }, new[] { a, b }.Select(Unpaid));
+		}
+
+		// Job 34: Számla -> Tranzakció Menedzser -> MainForm.StartTransationManager (JournalManager): a new
+		// transaction entered in the view (CSJournalView) is saved, booked on the bank account and listed by the
+		// filter; the list's chart button draws the filter.
+		[Fact]
+		public void TransactionManagerSavesANewTransactionAndListsIt()
+		{
+			string tag = BillSession.Tag();
+			int folder = BillSession.NewFolder("Costs " + tag);
+			int account = BillSession.NewBankAccount("Bank " + tag, "EUR");
+			BillSession.TitleFilter("ACCOUNT_FILTER", "Rent " + tag);
+			JournalManager form = (JournalManager)MainForm.Instance.StartTransationManager();
+			form.SelectTab("view");
+			form.InvokeMethod(form.Tabs("view"), TabBase.MethodType.New);
+			DataRow row = form.transactionView.CurrentRow;
+			Assert.NotNull(row);
+			row["PROJECT_ID"] = folder;
+			row["COUNTER_PROJECT_ID"] = account;
+			row["BILL_DIRECTION"] = "INCOMING";
+			row["BILL_STATUS"] = "OK";
+			row["BILL_TITLE"] = "Rent " + tag;
+			row["ISSUE_DATE"] = DateTime.Today;
+			row["CURRENCY"] = "EUR";
+			row["COUNTER_CURRENCY"] = "EUR";
+			row["GROSS_SUM"] = 500m;
+			row["COUNTER_GROSS_SUM"] = 500m;
+			form.SaveEvent(form, EventArgs.Empty);
+
+			Assert.True(form.io.saveSuccess, string.Join(" | ", BillSession.Dialogs));
+			DataRow saved = BillSession.Rows("SELECT * FROM V_SEC_TRANSACTIONS WHERE BILL_TITLE = :1", "Rent " + tag).Rows[0];
+			Assert.Equal(folder, Convert.ToInt32(saved["PROJECT_ID"]));
+			Assert.Equal(500m, saved["GROSS_SUM"]);
+			Assert.Equal(500m, BillSession.Scalar("SELECT COMPUTED_OUTGOINGS FROM V_SEC_BANK_ACCOUNTS WHERE BANK_ACCOUNT_ID = :1", account));
+
+			BillSession.ShowList(form);
+			Assert.Contains(form.io.dataset.Tables["transactions"].Rows.Cast<DataRow>(), r => r["BILL_TITLE"].Equals("Rent " + tag));
+			BillSession.Call(form.transactionList, "buttonDrawChart_Click", form, EventArgs.Empty);
+			Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
+			Assert.IsType<Calmelix.Modules.Query.ChartForm>(MainForm.Instance.MdiChildren.Last());
+		}
+
+		// Job 34, refused: a transaction needs both ends (BILL folders); the row stays unsaved.
+		[Fact]
+		public void ATransactionWithoutItsCounterFolderIsRefused()
+		{
+			string tag = BillSession.Tag();
+			int folder = BillSession.NewFolder("Costs " + tag);
+			BillSession.TitleFilter("ACCOUNT_FILTER", "Half " + tag);
+			JournalManager form = (JournalManager)MainForm.Instance.StartTransationManager();
+			form.SelectTab("view");
+			form.InvokeMethod(form.Tabs("view"), TabBase.MethodType.New);
+			DataRow row = form.transactionView.CurrentRow;
+			row["PROJECT_ID"] = folder;
+			row["BILL_DIRECTION"] = "INCOMING";
+			row["BILL_STATUS"] = "OK";
+			row["BILL_TITLE"] = "Half " + tag;
+			row["ISSUE_DATE"] = DateTime.Today;
+			row["CURRENCY"] = "EUR";
+			row["COUNTER_CURRENCY"] = "EUR";
+			row["GROSS_SUM"] = 5m;
+			row["COUNTER_GROSS_SUM"] = 5m;
+			form.SaveEvent(form, EventArgs.Empty);
+
+			Assert.False(form.io.saveSuccess);
+			Assert.Contains(BillSession.Dialogs, d => d.Contains("Folder has not been selected"));
+			Assert.Equal(0L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM V_SEC_TRANSACTIONS WHERE BILL_TITLE = :1", "Half " + tag)));
+		}
+
+		// Job 35: MainForm.StartJournalExplorer (JournalExplorer): the transactions of the folder chosen in the tree.
+		[Fact]
+		public void TransactionExplorerShowsTheTransactionsOfTheChosenFolder()
+		{
+			string tag = BillSession.Tag();
+			int folder = BillSession.NewFolder("Explore " + tag), other = BillSession.NewFolder("Other " + tag);
+			int account = BillSession.NewBankAccount("Bank " + tag, "EUR");
+			int mine = BillSession.NewTransaction(folder, account, "INCOMING", "Mine " + tag, 10m, DateTime.Today);
+			BillSession.NewTransaction(other, account, "INCOMING", "Other " + tag, 20m, DateTime.Today);
+
+			MainForm.Instance.StartJournalExplorer();
+			JournalExplorer form = BillSession.Mdi<JournalExplorer>();
+			BillSession.Field<CSProjectSelector>(form, "csProjectSelectorExplorer").SelectedProjectId = folder;
+			BillSession.Pump();
+
+			Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
+			Assert.Equal(new[] { mine }, form.io.dataset.Tables["transactions"].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["BILL_ID"])));
 		}
 
 		// Job 19: Számla Menedzser -> MainForm.StartBillManager: filter, invoice list, one invoice in the view.
