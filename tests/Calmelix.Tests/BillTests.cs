@@ -1338,6 +1338,44 @@ namespace Calmelix.Tests
 			Assert.Equal(new[] { mine }, form.io.dataset.Tables["transactions"].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["BILL_ID"])));
 		}
 
+		// Job 36: MMF "Periodical Transactions" -> MainForm.StartPeriodicalTransactions (JournalPeriodical): a
+		// transaction per month between the folder and the bank account, titled by the period.
+		[Fact]
+		public void PeriodicalTransactionsAreMadeOnePerPeriod()
+		{
+			string name = "Salary " + BillSession.Tag();
+			int folder = BillSession.NewFolder(name);
+			int account = BillSession.NewBankAccount("Bank " + name, "EUR");
+			var steps = new List<int>();
+			BillSession.WhenShown[typeof(JournalPeriodical)] = f =>
+			{
+				BillSession.Field<CSComboBox>(f, "comboBoxUserVariableName").Text = name;
+				BillSession.Field<CSComboBox>(f, "comboBoxStatus").SelectedValue = "OK";
+				BillSession.Field<CSComboBox>(f, "comboBoxCurrency").SelectedValue = "EUR";
+				BillSession.Field<TextBox>(f, "textBoxCalcFix").Text = "1500";
+				BillSession.Field<CSComboBox>(f, "comboBoxCalcLogic").SelectedValue = "FIX";
+				BillSession.Field<CSComboBox>(f, "comboBoxPeriod").SelectedValue = "MONTH";
+				BillSession.Field<CSProjectSelector>(f, "projectSelectorNew").SelectedProjectId = folder;
+				BillSession.Field<CSProjectSelector>(f, "projectSelectorRight").SelectedProjectId = account;
+				BillSession.Field<CSTransactionDirectionSelector>(f, "transactionDirectionSelector").Direction = "INCOMING";
+				BillSession.Field<CSDateTimePicker>(f, "dateTimePickerStart").Value = new DateTime(2026, 1, 1);
+				BillSession.Field<CSDateTimePicker>(f, "dateTimePickerEnd").Value = new DateTime(2026, 2, 28);
+				for (int i = 0; i < 12 && BillSession.Field<int>(f, "wizardStep") < 8; i++)
+				{
+					BillSession.Call(f, "buttonNext_Click", f, EventArgs.Empty);
+					steps.Add(BillSession.Field<int>(f, "wizardStep"));
+				}
+			};
+			MainForm.Instance.StartPeriodicalTransactions();
+			BillSession.Check();
+
+			Assert.True(steps.Last() == 8, string.Join(",", steps) + " " + string.Join(" | ", BillSession.Dialogs));
+			DataTable made = BillSession.Rows("SELECT BILL_TITLE, GROSS_SUM, COUNTER_PROJECT_ID, BILL_DIRECTION FROM V_SEC_TRANSACTIONS WHERE PROJECT_ID = :1 ORDER BY ISSUE_DATE", folder);
+			Assert.Equal(new[] { name + " 2026.01", name + " 2026.02" }, made.Rows.Cast<DataRow>().Select(r => r["BILL_TITLE"].ToString()));
+			Assert.All(made.Rows.Cast<DataRow>(), r => Assert.Equal(1500m, r["GROSS_SUM"]));
+			Assert.All(made.Rows.Cast<DataRow>(), r => Assert.Equal(account, Convert.ToInt32(r["COUNTER_PROJECT_ID"])));
+		}
+
 		// Job 19: Számla Menedzser -> MainForm.StartBillManager: filter, invoice list, one invoice in the view.
 		[Fact]
 		public void InvoiceManagerListsTheFiltersInvoicesAndOpensOneInTheView()
