@@ -482,9 +482,11 @@ BEGIN
 	SELECT round(sum(units * net_unit_price), 2), round(sum(units * net_unit_price * tax_percent / 100), 2)
 	INTO n, t FROM bill_items WHERE bill_id = p_bill_id;
 	IF n IS NOT NULL THEN
+		-- An internal invoice's other half (the issuing folder's bill) has the same amounts.
 		UPDATE bills SET net_sum = n, tax_sum = t, gross_sum = n + t,
 			tax_percent = CASE WHEN n = 0 THEN 0 ELSE round(t * 100 / n, 4) END
-		WHERE bill_id = p_bill_id;
+		WHERE bill_id = p_bill_id
+			OR bill_id = (SELECT internal_pair_bill_id FROM bills WHERE bill_id = p_bill_id AND internal_mode = '#INTERNAL_INVOICE');
 	END IF;
 END
 $$;

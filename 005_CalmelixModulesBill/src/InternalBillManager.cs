@@ -349,6 +349,10 @@ namespace Calmelix.Modules.Bill
 										internalMode);
 									
 									r["BILL_GENERATED_SERIAL_NUMBER"] = nullVal;
+									// The row's own bill (the receiving side, as the view reads it) is what
+									// the items window works on.
+									r["BILL_ID"] = r["L_BILL_ID"];
+									r["PROJECT_ID"] = r["L_PROJECT_ID"];
 
 									// With a fixed ID list, new bills are added to it so the next
 									// Requery still finds them.

@@ -1376,6 +1376,98 @@ namespace Calmelix.Tests
 			Assert.All(made.Rows.Cast<DataRow>(), r => Assert.Equal(account, Convert.ToInt32(r["COUNTER_PROJECT_ID"])));
 		}
 
+		/// <summary>Opens an internal bill manager (its MainForm start) and enters a new internal bill in its view.</summary>
+		private static InternalBillManager NewInternalBill(Action start, string title, int from, int to, object fromAccount, object toAccount, decimal net, decimal taxPercent)
+		{
+			start();
+			InternalBillManager form = BillSession.Mdi<InternalBillManager>();
+			form.InvokeMethod(form.Tabs("view"), TabBase.MethodType.Requery);
+			form.InvokeMethod(form.Tabs("view"), TabBase.MethodType.New);
+			CSInternalView view = BillSession.Field<CSInternalView>(form, "internalView");
+			DataRow row = view.CurrentRow;
+			row["L_PROJECT_ID"] = from;
+			row["R_PROJECT_ID"] = to;
+			row["L_BANK_ACCOUNT_ID"] = fromAccount;
+			row["R_BANK_ACCOUNT_ID"] = toAccount;
+			row["NET_SUM"] = net;
+			row["TAX_PERCENT"] = taxPercent;
+			row["TAX_SUM"] = Math.Round(net * taxPercent / 100, 2);
+			row["GROSS_SUM"] = net + Math.Round(net * taxPercent / 100, 2);
+			row["CURRENCY"] = "EUR";
+			row["ISSUE_DATE"] = DateTime.Today;
+			row["BILL_STATUS"] = "OK";
+			row["BILL_TITLE"] = title;
+			form.InvokeMethod(form.Tabs("view"), TabBase.MethodType.Save);
+			return form;
+		}
+
+		// Job 37: internal invoices (InternalBillManager, MainForm.StartInternalBillManager): an internal invoice
+		// between two folders is a received invoice of the one and an issued invoice of the other; its items
+		// (BillItems2, from the view's items button) make up its amounts.
+		[Fact]
+		public void AnInternalInvoiceIsAPairOfInvoicesWithItems()
+		{
+			string tag = BillSession.Tag();
+			int a = BillSession.NewFolder("Workshop " + tag), b = BillSession.NewFolder("Shop " + tag);
+			InternalBillManager form = NewInternalBill(() => MainForm.Instance.StartInternalBillManager(), "Parts " + tag, a, b, DBNull.Value, DBNull.Value, 100m, 27m);
+
+			DataTable pair = BillSession.Rows("SELECT PROJECT_ID, BILL_DIRECTION, GROSS_SUM, INTERNAL_MODE FROM BILLS WHERE BILL_TITLE = :1 ORDER BY BILL_ID", "Parts " + tag);
+			Assert.True(pair.Rows.Count == 2, string.Join(" | ", BillSession.Dialogs));
+			Assert.Equal(new[] { a + " INCOMING", b + " OUTGOING" }, pair.Rows.Cast<DataRow>().Select(r => r["PROJECT_ID"] + " " + r["BILL_DIRECTION"]));
+			Assert.All(pair.Rows.Cast<DataRow>(), r => Assert.Equal("#INTERNAL_INVOICE", r["INTERNAL_MODE"]));
+
+			int item = BillSession.NewItem("Screw " + tag, 2m, 27m);
+			BillSession.WhenShown[typeof(BillItems2)] = f =>
+			{
+				BillItems2 items = (BillItems2)f;
+				DataTable lines = items.io.dataset.Tables["invoice items"];
+				DataRow line = lines.NewRow();
+				line["BILL_ID"] = items.BillRow["BILL_ID"];
+				line["PROJECT_ID"] = items.BillRow["PROJECT_ID"];
+				line["ITEM_ID"] = item;
+				line["ITEM_RENAME"] = "Screw " + tag;
+				line["UNITS"] = 100m;
+				line["NET_UNIT_PRICE"] = 2m;
+				line["TAX_PERCENT"] = 27m;
+				lines.Rows.Add(line);
+				items.SaveDataSet(items, EventArgs.Empty);
+			};
+			BillSession.Call(BillSession.Field<CSInternalView>(form, "internalView"), "buttonBilltems_Click", form, EventArgs.Empty);
+			BillSession.Check();
+
+			Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
+			Assert.Equal(1L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM BILL_ITEMS I JOIN BILLS B ON B.BILL_ID = I.BILL_ID WHERE B.BILL_TITLE = :1", "Parts " + tag)));
+			Assert.Equal(new[] { 254m, 254m }, BillSession.Rows("SELECT GROSS_SUM FROM BILLS WHERE BILL_TITLE = :1", "Parts " + tag).Rows.Cast<DataRow>().Select(r => (decimal)r[0]));
+		}
+
+		// Job 38: internal transfers (InternalBillManager "#INTERNAL_TRANSFER", MainForm.StartInternalTransferManager):
+		// money moved from one bank account to another is booked out of the one and into the other.
+		[Fact]
+		public void AnInternalTransferMovesMoneyBetweenBankAccounts()
+		{
+			string tag = BillSession.Tag();
+			int a = BillSession.NewFolder("Main " + tag);
+			int from = BillSession.NewBankAccount("From " + tag, "EUR"), to = BillSession.NewBankAccount("To " + tag, "EUR");
+			NewInternalBill(() => MainForm.Instance.StartInternalTransferManager(), "Transfer " + tag, a, a, from, to, 300m, 0m);
+
+			Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
+			Assert.Equal(300m, BillSession.Scalar("SELECT COMPUTED_OUTGOINGS FROM V_SEC_BANK_ACCOUNTS WHERE BANK_ACCOUNT_ID = :1", from));
+			Assert.Equal(300m, BillSession.Scalar("SELECT COMPUTED_INCOMINGS FROM V_SEC_BANK_ACCOUNTS WHERE BANK_ACCOUNT_ID = :1", to));
+		}
+
+		// Job 38, refused: a transfer to the same bank account is not saved.
+		[Fact]
+		public void ATransferToTheSameBankAccountIsRefused()
+		{
+			string tag = BillSession.Tag();
+			int a = BillSession.NewFolder("Main " + tag);
+			int account = BillSession.NewBankAccount("Only " + tag, "EUR");
+			NewInternalBill(() => MainForm.Instance.StartInternalTransferInsert(), "Loop " + tag, a, a, account, account, 10m, 0m);
+
+			Assert.Contains(BillSession.Dialogs, d => d.Contains("BILL-077") && d.Contains("same"));
+			Assert.Equal(0L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM BILLS WHERE BILL_TITLE = :1", "Loop " + tag)));
+		}
+
 		// Job 19: Számla Menedzser -> MainForm.StartBillManager: filter, invoice list, one invoice in the view.
 		[Fact]
 		public void InvoiceManagerListsTheFiltersInvoicesAndOpensOneInTheView()
