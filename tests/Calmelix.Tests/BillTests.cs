@@ -1468,6 +1468,72 @@ namespace Calmelix.Tests
 			Assert.Equal(0L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM BILLS WHERE BILL_TITLE = :1", "Loop " + tag)));
 		}
 
+		/// <summary>Units of the item left in the folder, as the stock list (ITEM_FILTER's view) reads them.</summary>
+		private static decimal Stock(int folder, int item)
+		{
+			object left = BillSession.Scalar("SELECT MAX(REMAINING_UNITS) FROM V_SEC_STOCK_ITEMS WHERE PROJECT_ID = :1 AND ITEM_ID = :2", folder, item);
+			return left == DBNull.Value ? 0m : (decimal)left;
+		}
+
+		// Jobs 41 and 40: a stock movement (MainForm.StartInternalItemTranslocationInsert, InternalBillManager
+		// "#INTERNAL_ITEM_TRANSLOCATION") takes items from one stock folder to another; "Move Inventory"
+		// (TranslocationManager) lists and changes the movements; the inventory explorer (ItemExplorer) shows
+		// the items of the folder chosen in its tree.
+		[Fact]
+		public void StockMovesBetweenFoldersAndTheInventoryExplorerShowsIt()
+		{
+			string tag = BillSession.Tag();
+			string supplier = BillSession.NewPartner("Stock " + tag);
+			int store = BillSession.NewFolder("Store " + tag), shop = BillSession.NewFolder("Shop " + tag), outlet = BillSession.NewFolder("Outlet " + tag);
+			int chair = BillSession.NewItem("Chair " + tag, 5m, 27m);
+			int bought = BillSession.NewInvoice(store, "INCOMING", supplier, 0m, 27m);
+			object line = DBNull.Value;
+			DataLayer.Instance.InsertBillItem(ref line, bought, store, chair, "Chair " + tag, 10m, 5m, 27m);
+			DataLayer.Instance.CommitBillItemChanges(bought);
+			Assert.Equal(10m, Stock(store, chair));
+
+			InternalBillManager move = NewInternalBill(() => MainForm.Instance.StartInternalItemTranslocationInsert(), "Move " + tag, shop, store, DBNull.Value, DBNull.Value, 0m, 0m);
+			Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
+			BillSession.WhenShown[typeof(BillItems2)] = f =>
+			{
+				BillItems2 items = (BillItems2)f;
+				DataTable lines = items.io.dataset.Tables["invoice items"];
+				DataRow row = lines.NewRow();
+				row["BILL_ID"] = items.BillRow["BILL_ID"];
+				row["PROJECT_ID"] = items.BillRow["PROJECT_ID"];
+				row["ITEM_ID"] = chair;
+				row["ITEM_RENAME"] = "Chair " + tag;
+				row["UNITS"] = 4m;
+				row["NET_UNIT_PRICE"] = 5m;
+				row["TAX_PERCENT"] = 27m;
+				lines.Rows.Add(row);
+				items.SaveDataSet(items, EventArgs.Empty);
+			};
+			BillSession.Call(BillSession.Field<CSInternalView>(move, "internalView"), "buttonBilltems_Click", move, EventArgs.Empty);
+			BillSession.Check();
+			Assert.Equal(new[] { 6m, 4m }, new[] { Stock(store, chair), Stock(shop, chair) });
+
+			// Move Inventory: the movement is listed; sending it to the outlet instead moves the stock there.
+			MainForm.Instance.StartInternalItemTranslocationManager();
+			TranslocationManager manager = BillSession.Mdi<TranslocationManager>();
+			manager.InvokeMethod(manager.Tabs("list"), TabBase.MethodType.Requery);
+			DataRow movement = manager.io.dataset.Tables[0].Rows.Cast<DataRow>().Single(r => Convert.ToInt32(r["ITEM_ID"]) == chair);
+			Assert.Equal(new[] { shop, store }, new[] { Convert.ToInt32(movement["L_PROJECT_ID"]), Convert.ToInt32(movement["R_PROJECT_ID"]) });
+			movement["L_PROJECT_ID"] = outlet;
+			manager.SaveDataSet(manager, EventArgs.Empty);
+			Assert.True(manager.io.saveSuccess, string.Join(" | ", BillSession.Dialogs));
+			Assert.Equal(new[] { 6m, 0m, 4m }, new[] { Stock(store, chair), Stock(shop, chair), Stock(outlet, chair) });
+
+			// Inventory explorer: the outlet's items.
+			MainForm.Instance.StartItemManager();
+			ItemExplorer explorer = BillSession.Mdi<ItemExplorer>();
+			BillSession.Field<CSProjectSelector>(explorer, "csProjectSelectorItemExplorer").SelectedProjectId = outlet;
+			BillSession.Pump();
+			DataTable listed = explorer.io.dataset.Tables["items"];
+			Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
+			Assert.Equal(new[] { chair + "=4" }, listed.Rows.Cast<DataRow>().Select(r => r["ITEM_ID"] + "=" + Convert.ToDecimal(r["REMAINING_UNITS"]).ToString("0.##")));
+		}
+
 		// Job 19: Számla Menedzser -> MainForm.StartBillManager: filter, invoice list, one invoice in the view.
 		[Fact]
 		public void InvoiceManagerListsTheFiltersInvoicesAndOpensOneInTheView()
