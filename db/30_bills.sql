@@ -820,10 +820,9 @@ INSERT INTO bill_statii (bill_status, bill_status_name) VALUES ('TERV', 'Planned
 
 -- Filter type, ClientInfos and ClientViews -----------------------------------------------------------
 
--- Every column is visible in the filter's condition list (IS_VISIBLE Y): CSConditionList gives the
--- conditions of a hidden column rows without a header and drops them when it takes the filter, so
--- a hidden Company, Folder, Direction or id list (set by the type and direction buttons, the
--- dashboard's drill-downs) would be lost as soon as a window shows the filter.
+-- Company, folder, ids and direction are hidden in the filter's condition list (IS_VISIBLE N): the
+-- filter window's own controls (type, company/folder tree, direction buttons) and the drill-downs set
+-- them, and the condition list leaves hidden columns alone.
 INSERT INTO t_filter_types (filter_type, root_element, base_view, key_column, column_definitions, statistics_select)
 SELECT 'FINANCIAL_BILL_FILTER', 'FINANCIAL_BILL_FILTER_TY', 'V_SEC_BILLS', 'BILL_ID',
 	'<COLUMN_DEFINITION_LIST>' || string_agg(format('<FILTER_COLUMN_DEFINITION_TY><COLUMN_NAME>%s</COLUMN_NAME>'
@@ -833,11 +832,11 @@ SELECT 'FINANCIAL_BILL_FILTER', 'FINANCIAL_BILL_FILTER_TY', 'V_SEC_BILLS', 'BILL
 		c, t, ct, et, ds, dm, vm, v), '' ORDER BY o) || '</COLUMN_DEFINITION_LIST>',
 	'sum(net_sum), sum(tax_sum), sum(gross_sum), sum(unpaid_gross_sum)'
 FROM (VALUES
-	(1, 'COMPANY_ID', 'Company', 'ID', 'combobox', 'Companies', 'COMPANY_NAME', 'COMPANY_ID', 'Y'),
-	(2, 'PROJECT_ID', 'Folder', 'ID', 'combobox', 'AllProjects', 'PROJECT_NAME', 'PROJECT_ID', 'Y'),
-	(3, 'BILL_ID', 'Invoice', 'L', 'textbox', '', '', '', 'Y'),
-	(4, 'TRANSACTION_ID', 'Transaction', 'L', 'textbox', '', '', '', 'Y'),
-	(5, 'BILL_DIRECTION', 'Direction', 'LH', 'textbox', '', '', '', 'Y'),
+	(1, 'COMPANY_ID', 'Company', 'ID', 'combobox', 'Companies', 'COMPANY_NAME', 'COMPANY_ID', 'N'),
+	(2, 'PROJECT_ID', 'Folder', 'ID', 'combobox', 'AllProjects', 'PROJECT_NAME', 'PROJECT_ID', 'N'),
+	(3, 'BILL_ID', 'Invoice', 'L', 'textbox', '', '', '', 'N'),
+	(4, 'TRANSACTION_ID', 'Transaction', 'L', 'textbox', '', '', '', 'N'),
+	(5, 'BILL_DIRECTION', 'Direction', 'LH', 'textbox', '', '', '', 'N'),
 	(6, 'BILL_STATUS', 'Status', 'ID', 'combobox', 'BillStatii', 'BILL_STATUS_NAME', 'BILL_STATUS', 'Y'),
 	(7, 'CUSTOMER_PARTNER_NAME', 'Partner', 'L', 'textbox', '', '', '', 'Y'),
 	(8, 'BILL_TITLE', 'Title', 'L', 'textbox', '', '', '', 'Y'),

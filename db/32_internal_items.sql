@@ -236,9 +236,9 @@ SELECT 'ITEM_FILTER', 'ITEM_FILTER_TY', 'V_SEC_STOCK_ITEMS', 'BILL_ITEM_ID',
 		c, t, ct, et, ds, dm, vm, v), '' ORDER BY o) || '</COLUMN_DEFINITION_LIST>',
 	'sum(purchasing_net_sum), sum(selling_net_sum), sum(net_item_sum), sum(units)'
 FROM (VALUES
-	(1, 'COMPANY_ID', 'Company', 'ID', 'combobox', 'Companies', 'COMPANY_NAME', 'COMPANY_ID', 'Y'),
-	(2, 'PROJECT_ID', 'Folder', 'ID', 'combobox', 'AllProjects', 'PROJECT_NAME', 'PROJECT_ID', 'Y'),
-	(3, 'BILL_DIRECTION', 'Direction', 'LH', 'textbox', '', '', '', 'Y'),
+	(1, 'COMPANY_ID', 'Company', 'ID', 'combobox', 'Companies', 'COMPANY_NAME', 'COMPANY_ID', 'N'),
+	(2, 'PROJECT_ID', 'Folder', 'ID', 'combobox', 'AllProjects', 'PROJECT_NAME', 'PROJECT_ID', 'N'),
+	(3, 'BILL_DIRECTION', 'Direction', 'LH', 'textbox', '', '', '', 'N'),
 	(4, 'ITEM_TYPE', 'Item Type', 'L', 'textbox', '', '', '', 'Y'),
 	(5, 'ITEM_ID', 'Item', 'ID', 'combobox', 'Items', 'ITEM_NAME', 'ITEM_ID', 'Y'),
 	(6, 'BILL_ITEM_TYPE', 'Kind', 'L', 'textbox', '', '', '', 'Y'),

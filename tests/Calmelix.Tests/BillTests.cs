@@ -1534,6 +1534,191 @@ namespace Calmelix.Tests
 			Assert.Equal(new[] { chair + "=4" }, listed.Rows.Cast<DataRow>().Select(r => r["ITEM_ID"] + "=" + Convert.ToDecimal(r["REMAINING_UNITS"]).ToString("0.##")));
 		}
 
+		// Job 59: toolbar "Export to MS Excel (.csv)" on the invoice list (BillManager.ExportList ->
+		// CSBillsList.Export2Excel): the received and the issued invoices each go to a .csv file named after
+		// the filter, in the user's documents folder.
+		[Fact]
+		public void TheInvoiceListIsExportedToCsvFiles()
+		{
+			string partner = BillSession.NewPartner("Csv " + BillSession.Tag());
+			int folder = BillSession.NewFolder(partner);
+			BillSession.NewInvoice(folder, "INCOMING", partner, 11m, 0m);
+			BillSession.NewInvoice(folder, "OUTGOING", partner, 22m, 0m);
+			BillSession.TitleFilter("Test " + partner);
+			BillManager form = (BillManager)MainForm.Instance.StartBillManager();
+			BillSession.ShowList(form);
+			// Mono reads the documents folder once ($HOME), so the files are found by the filter's name there.
+			string documents = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+			form.ExcelEvent(form, EventArgs.Empty);
+
+			string[] files = System.IO.Directory.GetFiles(documents, "*Test " + partner + "*.csv").OrderBy(f => f).ToArray();
+			string[] texts = files.Select(System.IO.File.ReadAllText).ToArray();
+			foreach (string file in files)
+				System.IO.File.Delete(file);
+			Assert.Equal(2, files.Length);
+			Assert.Contains("Issued Invoices", files[0]);
+			Assert.Contains("Received Invoices", files[1]);
+			Assert.Contains("Test " + partner, texts[0]);
+			Assert.Contains("22", texts[0]);
+			Assert.Contains("11", texts[1]);
+		}
+
+		// Job 60: toolbar "Print Preview" on the invoice list -> the grids' print preview of the invoices.
+		[Fact]
+		public void TheInvoiceListHasAPrintPreview()
+		{
+			string partner = BillSession.NewPartner("Preview " + BillSession.Tag());
+			int folder = BillSession.NewFolder(partner);
+			BillSession.NewInvoice(folder, "OUTGOING", partner, 10m, 0m);
+			BillSession.TitleFilter("Test " + partner);
+			BillManager form = (BillManager)MainForm.Instance.StartBillManager();
+			BillSession.ShowList(form);
+			var pages = new List<int>();
+			Action<Form> drawPages = null;
+			drawPages = f =>
+			{
+				// Both grids (received, issued) are previewed, one window each.
+				BillSession.WhenShown[typeof(PrintPreviewDialog)] = drawPages;
+				// No printer here: the document's pages are drawn on a bitmap as the preview draws them.
+				System.Drawing.Printing.PrintDocument document = ((PrintPreviewDialog)f).Document;
+				MethodInfo begin = typeof(System.Drawing.Printing.PrintDocument).GetMethod("OnBeginPrint", BindingFlags.Instance | BindingFlags.NonPublic);
+				MethodInfo page = typeof(System.Drawing.Printing.PrintDocument).GetMethod("OnPrintPage", BindingFlags.Instance | BindingFlags.NonPublic);
+				begin.Invoke(document, new object[] { new System.Drawing.Printing.PrintEventArgs() });
+				using (var bitmap = new System.Drawing.Bitmap(850, 1100))
+				using (var g = System.Drawing.Graphics.FromImage(bitmap))
+				{
+					int n = 0;
+					System.Drawing.Printing.PrintPageEventArgs args;
+					do
+					{
+						args = new System.Drawing.Printing.PrintPageEventArgs(g, new System.Drawing.Rectangle(50, 50, 750, 1000), new System.Drawing.Rectangle(0, 0, 850, 1100), null);
+						page.Invoke(document, new object[] { args });
+						n++;
+					}
+					while (args.HasMorePages && n < 50);
+					pages.Add(n);
+				}
+			};
+			BillSession.WhenShown[typeof(PrintPreviewDialog)] = drawPages;
+			form.PrintPreviewEvent(form, EventArgs.Empty);
+			BillSession.Pump();
+			BillSession.WhenShown.Remove(typeof(PrintPreviewDialog));
+			BillSession.Check();
+
+			Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
+			Assert.Equal(2, pages.Count);
+			Assert.All(pages, n => Assert.True(n >= 1));
+		}
+
+		// Job 61: the record toolbar on the invoice view (BillManager): navigation, copy, new + undo, delete,
+		// save, and the precision buttons.
+		[Fact]
+		public void TheRecordToolbarWorksOnTheInvoiceView()
+		{
+			string partner = BillSession.NewPartner("Toolbar " + BillSession.Tag());
+			int folder = BillSession.NewFolder(partner);
+			int first = BillSession.NewInvoice(folder, "OUTGOING", partner, 10m, 0m);
+			int second = BillSession.NewInvoice(folder, "OUTGOING", partner, 20m, 0m);
+			int third = BillSession.NewInvoice(folder, "OUTGOING", partner, 30m, 0m);
+			BillManager form = BillSession.OpenInManager(first, "Test " + partner);
+			Func<int> current = () => Convert.ToInt32(form.financialView.CurrentRow["BILL_ID"]);
+			form.MoveLastEvent(form, EventArgs.Empty);
+			int last = current();
+			form.MoveFirstEvent(form, EventArgs.Empty);
+			int top = current();
+			form.MoveNextEvent(form, EventArgs.Empty);
+			int next = current();
+			form.MovePrevEvent(form, EventArgs.Empty);
+			Assert.Equal(new[] { first, second, third }, new[] { top, next, last }.OrderBy(id => id));
+			Assert.Equal(top, current());
+
+			// Copy: a new invoice like the current one, saved with its own serial number.
+			form.CopyEvent(form, EventArgs.Empty);
+			Assert.Equal(DataRowState.Added, form.financialView.CurrentRow.RowState);
+			form.SaveEvent(form, EventArgs.Empty);
+			Assert.True(form.io.saveSuccess, string.Join(" | ", BillSession.Dialogs));
+			Assert.Equal(4L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(DISTINCT BILL_GENERATED_SERIAL_NUMBER) FROM BILLS WHERE BILL_TITLE = :1", "Test " + partner)));
+
+			// New adds an invoice row; Undo takes back a change of a stored invoice.
+			int rows = form.io.dataset.Tables["invoices"].Rows.Count;
+			form.NewEvent(form, EventArgs.Empty);
+			Assert.Equal(rows + 1, form.io.dataset.Tables["invoices"].Rows.Count);
+			form.DeleteEvent(form, EventArgs.Empty);
+			Assert.Equal(rows, form.io.dataset.Tables["invoices"].Rows.Count);
+			form.MoveFirstEvent(form, EventArgs.Empty);
+			string title = form.financialView.CurrentRow["BILL_TITLE"].ToString();
+			form.financialView.CurrentRow["BILL_TITLE"] = "changed";
+			form.UndoEvent(form, EventArgs.Empty);
+			Assert.Equal(title, form.financialView.CurrentRow["BILL_TITLE"]);
+
+			// Delete the current invoice, then Save.
+			form.MoveFirstEvent(form, EventArgs.Empty);
+			int deleted = current();
+			form.DeleteEvent(form, EventArgs.Empty);
+			form.SaveEvent(form, EventArgs.Empty);
+			Assert.Equal(0L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM BILLS WHERE BILL_ID = :1", deleted)));
+
+			// Precision of the amounts shown.
+			int digits = Settings.Instance.CurrencyDigits;
+			form.SelectTab("list");
+			form.MinusDigitEvent(form, EventArgs.Empty);
+			Assert.Equal(Math.Max(digits - 1, 0), Settings.Instance.CurrencyDigits);
+			form.PlusDigitEvent(form, EventArgs.Empty);
+			Assert.Equal(Math.Max(digits - 1, 0) + 1, Settings.Instance.CurrencyDigits);
+			Settings.Instance.CurrencyDigits = digits;
+		}
+
+		// Job 62: saved filters on the invoice manager's filter tab: new, save, copy, delete.
+		[Fact]
+		public void InvoiceFiltersAreMadeSavedCopiedAndDeleted()
+		{
+			string tag = BillSession.Tag();
+			BillManager form = (BillManager)MainForm.Instance.StartBillManager();
+			form.SelectTab("filter");
+			form.NewEvent(form, EventArgs.Empty);
+			Filter made = form.GetCurrentFilter();
+			made.FilterName = "Mine " + tag;
+			CSFinancialFilter2 editor = BillSession.Field<CSFinancialFilter2>(form, "financialFilter");
+			RadioButton incoming = BillSession.Field<RadioButton>(editor, "radioButtonIncoming");
+			incoming.Checked = true;
+			BillSession.Call(editor, "radioButtonDirection_Click", incoming, EventArgs.Empty);
+			form.SaveEvent(form, EventArgs.Empty);
+			Assert.True(made.FilterId > 0, string.Join(" | ", BillSession.Dialogs));
+			Assert.Equal("Mine " + tag, BillSession.Scalar("SELECT FILTER_NAME FROM FILTERS WHERE FILTER_ID = :1", made.FilterId));
+
+			form.CopyEvent(form, EventArgs.Empty);
+			Filter copy = form.GetCurrentFilter();
+			Assert.NotSame(made, copy);
+			copy.FilterName = "Copy " + tag;
+			form.SaveEvent(form, EventArgs.Empty);
+			Assert.NotEqual(made.FilterId, copy.FilterId);
+			Assert.Contains("BILL_DIRECTION", BillSession.Scalar("SELECT F.FILTER AS X FROM FILTERS F WHERE F.FILTER_ID = :1", copy.FilterId).ToString());
+
+			form.DeleteEvent(form, EventArgs.Empty);
+			Assert.Contains(BillSession.Dialogs, d => d.Contains("delete the current filter"));
+			Assert.Equal(0L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM FILTERS WHERE FILTER_ID = :1", copy.FilterId)));
+			Assert.Equal(1L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM FILTERS WHERE FILTER_ID = :1", made.FilterId)));
+		}
+
+		// Filters: a hidden condition (the invoice ids a drill-down or the wizard sets) stays when a window's
+		// filter editor takes the filter, and limits the list.
+		[Fact]
+		public void HiddenConditionsSurviveTheFilterEditor()
+		{
+			string partner = BillSession.NewPartner("Hidden " + BillSession.Tag());
+			int folder = BillSession.NewFolder(partner);
+			int wanted = BillSession.NewInvoice(folder, "OUTGOING", partner, 1m, 0m);
+			BillSession.NewInvoice(folder, "OUTGOING", partner, 2m, 0m);
+			FinancialFilter f = BillSession.TitleFilter("Test " + partner);
+			f.SetListCondition("BILL_ID", new ArrayList(new object[] { wanted }), new ArrayList(new object[] { wanted }), "N");
+
+			BillManager form = (BillManager)MainForm.Instance.StartBillManager();
+			BillSession.ShowList(form);
+
+			Assert.NotNull(form.GetCurrentFilter().GetCondition("BILL_ID"));
+			Assert.Equal(new[] { wanted }, form.io.dataset.Tables["invoices"].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["BILL_ID"])));
+		}
+
 		// Job 19: Számla Menedzser -> MainForm.StartBillManager: filter, invoice list, one invoice in the view.
 		[Fact]
 		public void InvoiceManagerListsTheFiltersInvoicesAndOpensOneInTheView()

@@ -119,7 +119,10 @@ namespace Calmelix.Core.Controls
 			{
 				ColumnDefinition cd = this.filter.GetColumnDefinitions()[i];
 				FilterCondition condition = this.filter.GetCondition(cd.ColumnName);
-				if(condition!=null)
+				// A hidden column has no group (InitializeColumnDefinitions), so its conditions get no
+				// rows either: rows without their header would count as an empty group and the
+				// condition would be dropped from the filter.
+				if(condition!=null && cd.IsVisible.Equals("Y"))
 				{
 					string clientColumnName = Log.Instance.GetClientMessage(cd.ClientColumnName);
 
