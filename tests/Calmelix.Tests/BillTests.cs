@@ -1719,6 +1719,34 @@ namespace Calmelix.Tests
 			Assert.Equal(new[] { wanted }, form.io.dataset.Tables["invoices"].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["BILL_ID"])));
 		}
 
+		// Invoice amounts: gross = net + tax and tax = net x tax %; a saved invoice whose amounts disagree is
+		// refused (BILL-028), and the view's calculator derives the missing amounts from any two.
+		[Fact]
+		public void InvoiceAmountsMustAgreeAndTheCalculatorDerivesThem()
+		{
+			string partner = BillSession.NewPartner("Amounts " + BillSession.Tag());
+			int folder = BillSession.NewFolder(partner);
+			object serial;
+			Exception refused = Record.Exception(() => DataLayer.Instance.InsertBill(folder, "OUTGOING", "OK", partner, "X-1", out serial, "Wrong " + partner,
+				DateTime.Today, DateTime.Today, DateTime.Today.AddDays(8), DBNull.Value, DateTime.Today, 100m, 130m, 27m, 27m, DBNull.Value, "EUR", DBNull.Value));
+			Assert.Contains("BILL-028", refused.Message);
+			Exception early = Record.Exception(() => DataLayer.Instance.InsertBill(folder, "OUTGOING", "OK", partner, "X-2", out serial, "Early " + partner,
+				DateTime.Today, DateTime.Today, DateTime.Today.AddDays(-1), DBNull.Value, DateTime.Today, 100m, 127m, 27m, 27m, DBNull.Value, "EUR", DBNull.Value));
+			Assert.Contains("BILL-008", early.Message);
+
+			var net = new TextBox { Text = "0" };
+			var gross = new TextBox { Text = "127" };
+			var tax = new TextBox { Text = "0" };
+			var percent = new TextBox { Text = "27" };
+			Assert.True(InvoiceIO.CalculateAmounts(net, gross, tax, percent, false));
+			Assert.Equal(new[] { 100m, 27m }, new[] { Convert.ToDecimal(net.Text), Convert.ToDecimal(tax.Text) });
+			net.Text = "200"; gross.Text = "0"; tax.Text = "54"; percent.Text = "0";
+			Assert.True(InvoiceIO.CalculateAmounts(net, gross, tax, percent, false));
+			Assert.Equal(new[] { 254m, 27m }, new[] { Convert.ToDecimal(gross.Text), Convert.ToDecimal(percent.Text) });
+			net.Text = "0"; gross.Text = "0"; tax.Text = "0"; percent.Text = "0";
+			Assert.False(InvoiceIO.CalculateAmounts(net, gross, tax, percent, false));
+		}
+
 		// Job 19: Számla Menedzser -> MainForm.StartBillManager: filter, invoice list, one invoice in the view.
 		[Fact]
 		public void InvoiceManagerListsTheFiltersInvoicesAndOpensOneInTheView()
@@ -1774,6 +1802,16 @@ namespace Calmelix.Tests
 
 			DataTable invoices = form.io.dataset.Tables["invoices"];
 			Assert.Equal(new[] { id }, invoices.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["BILL_ID"])));
+
+			// A double click opens the invoice in BillView2 on the explorer's data; "Analytics" evaluates the folder.
+			var opened = new List<object>();
+			BillSession.WhenShown[typeof(BillView2)] = f => opened.Add(((BillView2)f).financialView.CurrentRow["BILL_ID"]);
+			BillSession.Call(form, "financialList_RowSelector_DoubleClick", form, new RowSelector_DoubleClickEventArgs(invoices.Rows[0], null));
+			BillSession.Check();
+			Assert.Equal(new[] { id }, opened.Select(Convert.ToInt32));
+			form.SelectTab("list");
+			form.AnalyticsEvent(form, EventArgs.Empty);
+			Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
 		}
 	
 		// Every window of the module opens from its MainForm start without an error (ManifestForm only logs
