@@ -420,6 +420,30 @@ BEGIN
 END
 $$;
 
+-- Called after every save of invoices (InvoiceIO, BillWizardIO): the variables of a periodical series'
+-- variable type ("Periodical Invoice: <name>", made by p_create_periodical_bills) are the series' bills,
+-- one per bill with its folder, direction, status, net (gross for transactions) and fulfillment date, so
+-- the planning's expressions see the actual amounts. Variables made by expressions are left alone.
+CREATE FUNCTION p_syncronize_natural_bills()
+RETURNS void
+LANGUAGE plpgsql AS $$
+BEGIN
+	DELETE FROM natural_bills nb USING natural_bill_types t, v_sec_companies c
+	WHERE t.natural_bill_type_id = nb.natural_bill_type_id AND c.company_id = t.company_id
+		AND t.natural_bill_type_name LIKE 'Periodical Invoice: %' AND nb.natural_expression_id IS NULL;
+	INSERT INTO natural_bills (project_id, natural_bill_type_id, bill_direction, bill_status, net_sum, fulfillment_date,
+		remark, creator_employee_id)
+	SELECT b.project_id, t.natural_bill_type_id, b.bill_direction, b.bill_status,
+		CASE b.bill_kind WHEN 'TRANSACTION' THEN b.gross_sum ELSE b.net_sum END,
+		coalesce(b.fulfillment_date, b.issue_date), b.bill_generated_serial_number, f_current_employee_id()
+	FROM bills b
+	JOIN natural_bill_types t ON t.company_id = b.company_id AND t.natural_bill_type_name = 'Periodical Invoice: ' || b.periodical_name
+	JOIN v_sec_companies c ON c.company_id = b.company_id
+	WHERE b.periodical_name IS NOT NULL AND b.project_id IS NOT NULL AND coalesce(b.fulfillment_date, b.issue_date) IS NOT NULL
+		AND b.bill_kind IN ('INVOICE', 'TRANSACTION');
+END
+$$;
+
 -- Filter type, ClientInfos and ClientViews -----------------------------------------------------------
 
 INSERT INTO t_filter_types (filter_type, root_element, base_view, key_column, column_definitions, statistics_select)

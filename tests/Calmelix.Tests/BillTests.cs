@@ -938,6 +938,18 @@ namespace Calmelix.Tests
 			Assert.All(bills.Rows.Cast<DataRow>(), r => Assert.Equal("TERV", r["BILL_STATUS"]));
 			// The series is offered by name the next time.
 			Assert.Equal(1L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM NATURAL_BILL_TYPES WHERE NATURAL_BILL_TYPE_NAME = :1", "Periodical Invoice: " + name)));
+
+			// Saving an invoice synchronizes the series' variables (P_SYNCRONIZE_NATURAL_BILLS): one per invoice,
+			// with the changed amount.
+			BillManager form = BillSession.OpenInManager(Convert.ToInt32(BillSession.Scalar("SELECT BILL_ID FROM BILLS WHERE BILL_TITLE = :1", name + " 2026.02")), name + " 2026.02");
+			DataRow row = form.financialView.CurrentRow;
+			row["NET_SUM"] = 120m;
+			row["TAX_SUM"] = 32.4m;
+			row["GROSS_SUM"] = 152.4m;
+			form.SaveEvent(form, EventArgs.Empty);
+			Assert.True(form.io.saveSuccess, string.Join(" | ", BillSession.Dialogs));
+			DataTable variables = BillSession.Rows("SELECT NET_SUM FROM V_SEC_NATURAL_BILLS WHERE NATURAL_BILL_TYPE_NAME = :1 ORDER BY FULFILLMENT_DATE", "Periodical Invoice: " + name);
+			Assert.Equal(new[] { 100m, 120m, 100m }, variables.Rows.Cast<DataRow>().Select(r => (decimal)r[0]));
 		}
 
 		// Job 28, amounts: "previous period" continues the series with its last net amount (changed by the
