@@ -43,7 +43,10 @@ INSERT INTO client_view_columns (view_name, view_type, sort_order, fieldname, ti
 	('FILTERS_ONDASHBOARD', 'CORE', 8, 'Y_AXIS_OPTION', 'Amounts', 'System.String', 7, 160, NULL, true, false);
 
 -- The system charts of the lists' "Draw" buttons (f_get_system_chart, 24_charts.sql) are made without
--- colours, and ChartForm sets the chart's back colour from CHART_BACKGROUND_COLOR: an empty name is a
--- transparent colour, which the chart control refuses. Charts made without colours get white ones.
+-- colours and line widths, and ChartForm reads them: an empty colour name is a transparent colour, which
+-- the chart control refuses as back colour, and an empty line width doesn't convert. Charts and series
+-- made without them get these.
 ALTER TABLE charts ALTER COLUMN chart_background_color SET DEFAULT 'White';
 ALTER TABLE charts ALTER COLUMN chart_interior_color SET DEFAULT 'White';
+ALTER TABLE series ALTER COLUMN series_color SET DEFAULT 'SteelBlue';
+ALTER TABLE series ALTER COLUMN series_line_width SET DEFAULT '2';

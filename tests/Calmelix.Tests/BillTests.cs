@@ -27,7 +27,6 @@ namespace Calmelix.Tests
 	/// </summary>
 	internal static class BillSession
 	{
-		private static MainForm main;
 		/// <summary>The texts of the dialogs answered since the last Clear.</summary>
 		public static readonly List<string> Dialogs = new List<string>();
 		/// <summary>The answers to give, in order; OK when empty.</summary>
@@ -66,9 +65,51 @@ namespace Calmelix.Tests
 			return System.IO.File.Exists(log) ? System.IO.File.ReadAllLines(log) : new string[0];
 		}
 
-		public static MainForm Start()
+		/// <summary>The started program the tests run in (the "Calmelix program" collection's).</summary>
+		public static CalmelixProgram Program;
+		private static bool installed;
+		/// <summary>While a bill test runs: the timers act on windows and answer dialogs only then.</summary>
+		private static bool active;
+
+		/// <summary>
+		/// Joins the started program: the test's windows are acted on (WhenShown) and its dialogs answered
+		/// and noted (Dialogs), by timers of the program's UI thread and by the program's own watcher.
+		/// </summary>
+		public static void Start(CalmelixProgram program)
 		{
-			Xceed.SmartUI.Licenser.LicenseHeld = true;
+			Program = program;
+			Dialogs.Clear();
+			Answers.Clear();
+			WhenShown.Clear();
+			Failures.Clear();
+			Acting.Clear();
+			if (!installed)
+			{
+				installed = true;
+				program.Run(Install);
+			}
+			program.Answer = AnswerText;
+			program.Fill = delegate { };
+			active = true;
+		}
+
+		/// <summary>Ends the test: its windows close and the program's watcher answers as before.</summary>
+		public static void Stop()
+		{
+			Run(CloseForms);
+			active = false;
+			Program.Answer = delegate { return DialogResult.OK; };
+			Program.Fill = delegate { };
+		}
+
+		/// <summary>Runs the test's steps on the program's UI thread, as its window's events run.</summary>
+		public static void Run(Action steps)
+		{
+			Program.Run(steps);
+		}
+
+		private static void Install()
+		{
 			FieldInfo kerning = typeof(Control).Assembly.GetType("System.Windows.Forms.Line").GetField("kerning_fonts", BindingFlags.Static | BindingFlags.NonPublic);
 			if (kerning != null && !(kerning.GetValue(null) is KerningFonts))
 			{
@@ -77,68 +118,45 @@ namespace Calmelix.Tests
 					fonts[e.Key] = e.Value;
 				kerning.SetValue(null, fonts);
 			}
-			Type mainFormType = typeof(MainForm);
-			// MainForm's statics make the Log, Settings, DataLayer and DataPool the client runs with.
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(mainFormType.TypeHandle);
-			if (DataLayer.Instance == null || !DataLayer.Instance.Initialized)
+			// Documents (printed invoices) go to a temporary folder, and what the program opens with
+			// the desktop's viewer (xdg-open) is noted in Opened.
+			string docs = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "calmelix-bill-" + Tag()) + "/";
+			System.IO.Directory.CreateDirectory(docs + "bin");
+			typeof(MainForm).GetField("calmelixDocFolder", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, docs);
+			System.IO.File.WriteAllText(docs + "bin/xdg-open", "#!/bin/sh\necho \"$1\" >> " + docs + "opened.txt\n");
+			Environment.SetEnvironmentVariable("PATH", docs + "bin:" + Environment.GetEnvironmentVariable("PATH"));
+			System.Diagnostics.ProcessStartInfo chmod = new System.Diagnostics.ProcessStartInfo("chmod", "+x " + docs + "bin/xdg-open");
+			chmod.UseShellExecute = false;
+			System.Diagnostics.Process.Start(chmod).WaitForExit();
+			DocFolder = docs;
+			// Two timers: Mono doesn't tick a timer again while its Tick runs, and a WhenShown action
+			// (run by the first) can open dialogs the second one answers.
+			actor = new System.Windows.Forms.Timer();
+			actor.Interval = 50;
+			actor.Tick += (s, e) => { if (active) ActOnWindows(); };
+			actor.Start();
+			answerer = new System.Windows.Forms.Timer();
+			answerer.Interval = 50;
+			answerer.Tick += (s, e) => { if (active) AnswerDialogs(); };
+			answerer.Start();
+		}
+
+		/// <summary>
+		/// The program's watcher meets a message (its text) or another modal window (its title): noted
+		/// and answered, unless it is a window the test acts on or a message already answered here.
+		/// </summary>
+		private static DialogResult AnswerText(string text)
+		{
+			foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
 			{
-				if (DataLayer.Instance == null)
-					new DataLayer();
-				DataLayer.Instance.UserId = "admin";
-				DataLayer.Instance.Password = "admin123";
-				DataLayer.Instance.Datasource = "calmelix";
-				DataLayer.Instance.Host = "127.0.0.1";
-				DataLayer.Instance.Port = "5432";
-				DataLayer.Instance.Initialize();
-				Assert.True(DataLayer.Instance.LoadSettingsFromDatabase());
-				DataLayer.Instance.LoadAsyncClientViews();
-				for (int i = 0; i < 200 && (ClientViews.Instance == null || ClientViews.Instance.GetClientViews(ClientViewType.Financial).Count == 0); i++)
-					Thread.Sleep(100);
-				DataPool.Instance.FillConstantTables();
-				DataPool.Instance.Requery("ClientMsg;BubbleMsg;");
-				Settings.Instance.CurrentCompanyId = Convert.ToInt32(Scalar("SELECT MIN(COMPANY_ID) FROM V_SEC_COMPANIES"));
+				if (f.Visible && f.Modal && f.Text == text && (WhenShown.ContainsKey(f.GetType()) || Acting.Contains(f.GetType())))
+					return DialogResult.None;
+				if (f is Calmelix.Core.Forms.ErrorForm && f.DialogResult != DialogResult.None
+					&& f.Controls.Find("textboxErrorMessage", true).Cast<Control>().Any(c => c.Text == text))
+					return f.DialogResult;
 			}
-			if (main == null)
-			{
-				// The folders the constructor sets: documents (printed invoices) go to a temporary
-				// folder, and what the program opens with the desktop's viewer is noted in Opened.
-				string docs = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "calmelix-bill-" + Tag()) + "/";
-				System.IO.Directory.CreateDirectory(docs + "bin");
-				mainFormType.GetField("calmelixDocFolder", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, docs);
-				mainFormType.GetField("calmelixBinFolder", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, System.IO.Path.GetDirectoryName(typeof(MainForm).Assembly.Location));
-				System.IO.File.WriteAllText(docs + "bin/xdg-open", "#!/bin/sh\necho \"$1\" >> " + docs + "opened.txt\n");
-				// PATH first: Mono looks for the viewer once, at the first shell start.
-				Environment.SetEnvironmentVariable("PATH", docs + "bin:" + Environment.GetEnvironmentVariable("PATH"));
-				System.Diagnostics.ProcessStartInfo chmod = new System.Diagnostics.ProcessStartInfo("chmod", "+x " + docs + "bin/xdg-open");
-				chmod.UseShellExecute = false;
-				System.Diagnostics.Process.Start(chmod).WaitForExit();
-				DocFolder = docs;
-				main = (MainForm)FormatterServices.GetUninitializedObject(mainFormType);
-				typeof(Form).GetConstructor(Type.EmptyTypes).Invoke(main, null);
-				mainFormType.GetField("myResources").SetValue(main, new System.Resources.ResourceManager(typeof(ResourceForm)));
-				mainFormType.GetMethod("InitializeComponent", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, null);
-				mainFormType.GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, main);
-				// What the constructor does after the login, before Application.Run shows the window.
-				main.AppName = main.Text;
-				main.SetupMainMenu();
-				main.Show();
-				// Two timers: Mono doesn't tick a timer again while its Tick runs, and a WhenShown
-				// action (run by the first) can open dialogs the second one answers.
-				actor = new System.Windows.Forms.Timer();
-				actor.Interval = 50;
-				actor.Tick += (s, e) => ActOnWindows();
-				actor.Start();
-				answerer = new System.Windows.Forms.Timer();
-				answerer.Interval = 50;
-				answerer.Tick += (s, e) => AnswerDialogs();
-				answerer.Start();
-			}
-			Dialogs.Clear();
-			Answers.Clear();
-			WhenShown.Clear();
-			Failures.Clear();
-			Acting.Clear();
-			return main;
+			Dialogs.Add(text);
+			return Answers.Count > 0 ? Answers.Dequeue() : DialogResult.OK;
 		}
 
 		private static void ActOnWindows()
@@ -176,7 +194,7 @@ namespace Calmelix.Tests
 		{
 			foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
 			{
-				if (f.Modal && f != main && !(f is TabBase) && f.Visible && !WhenShown.ContainsKey(f.GetType()) && !Acting.Contains(f.GetType()))
+				if (f.Modal && f != MainForm.Instance && !(f is TabBase) && f.Visible && f.DialogResult == DialogResult.None && !WhenShown.ContainsKey(f.GetType()) && !Acting.Contains(f.GetType()))
 				{
 					FieldInfo stack = f.GetType().GetField("stackTrace", BindingFlags.Instance | BindingFlags.NonPublic);
 					Dialogs.Add(Texts(f) + (stack == null ? string.Empty : " " + stack.GetValue(f)));
@@ -191,6 +209,18 @@ namespace Calmelix.Tests
 			foreach (Control child in c.Controls)
 				s += " " + Texts(child);
 			return s;
+		}
+
+		/// <summary>The last error the client logged (also those only logged, "suppressed").</summary>
+		public static long LastError()
+		{
+			return Convert.ToInt64(Scalar("SELECT COALESCE(MAX(TRACELOG_ID), 0) FROM CLIENT_TRACELOG WHERE TRACE_TYPE <> 'I'"));
+		}
+
+		/// <summary>The errors the client logged after the given one.</summary>
+		public static string[] ErrorsSince(long last)
+		{
+			return Rows("SELECT ERROR_MESSAGE FROM CLIENT_TRACELOG WHERE TRACE_TYPE <> 'I' AND TRACELOG_ID > :1", last).Rows.Cast<DataRow>().Select(r => r[0].ToString()).ToArray();
 		}
 
 		/// <summary>Throws what a WhenShown action failed with.</summary>
@@ -209,7 +239,7 @@ namespace Calmelix.Tests
 
 		public static void CloseForms()
 		{
-			foreach (Form f in main.MdiChildren)
+			foreach (Form f in MainForm.Instance.MdiChildren)
 			{
 				if (f is TabBase)
 					((TabBase)f).SaveOnClosing = false;
@@ -421,17 +451,17 @@ namespace Calmelix.Tests
 		}
 	}
 
-	[Collection("Database")]
+	[Collection("Calmelix program")]
 	public class BillTests : IDisposable
 	{
-		public BillTests()
+		public BillTests(CalmelixProgram program)
 		{
-			BillSession.Start();
+			BillSession.Start(program);
 		}
 
 		public void Dispose()
 		{
-			BillSession.CloseForms();
+			BillSession.Stop();
 		}
 
 		// Job 17: Számla Bevitel / "New Invoice" -> MainForm.StartBillInsert -> BillInsert2 with an empty
@@ -439,36 +469,39 @@ namespace Calmelix.Tests
 		[Fact]
 		public void NewInvoiceIsSavedWithGeneratedSerialNumber()
 		{
-			string tag = BillSession.Tag();
-			int folder = BillSession.NewFolder("Invoices " + tag);
-			string partner = BillSession.NewPartner("Customer " + tag);
-			BillInsert2 form = (BillInsert2)MainForm.Instance.StartBillInsert(new object[] { "OUTGOING" });
-			BillSession.Pump();
-			CSFinancialView view = BillSession.Field<CSFinancialView>(form, "financialView");
-			DataRow row = view.CurrentRow;
-			Assert.True(row != null, string.Join(" | ", BillSession.Dialogs));
-			Assert.Equal("OUTGOING", row["BILL_DIRECTION"]);
+			BillSession.Run(() =>
+			{
+				string tag = BillSession.Tag();
+				int folder = BillSession.NewFolder("Invoices " + tag);
+				string partner = BillSession.NewPartner("Customer " + tag);
+				BillInsert2 form = (BillInsert2)MainForm.Instance.StartBillInsert(new object[] { "OUTGOING" });
+				BillSession.Pump();
+				CSFinancialView view = BillSession.Field<CSFinancialView>(form, "financialView");
+				DataRow row = view.CurrentRow;
+				Assert.True(row != null, string.Join(" | ", BillSession.Dialogs));
+				Assert.Equal("OUTGOING", row["BILL_DIRECTION"]);
 
-			row["PROJECT_ID"] = folder;
-			row["COMPANY_ID"] = BillSession.Company;
-			row["CUSTOMER_PARTNER_NAME"] = partner;
-			row["BILL_TITLE"] = "Consulting " + tag;
-			row["BILL_STATUS"] = "OK";
-			row["ISSUE_DATE"] = DateTime.Today;
-			row["FULFILLMENT_DATE"] = DateTime.Today;
-			row["ORIGINAL_PAY_DEADLINE_DATE"] = DateTime.Today.AddDays(8);
-			row["NET_SUM"] = 1000m;
-			row["TAX_PERCENT"] = 27m;
-			row["TAX_SUM"] = 0m;
-			row["GROSS_SUM"] = 0m;
-			form.SaveEvent(form, EventArgs.Empty);
+				row["PROJECT_ID"] = folder;
+				row["COMPANY_ID"] = BillSession.Company;
+				row["CUSTOMER_PARTNER_NAME"] = partner;
+				row["BILL_TITLE"] = "Consulting " + tag;
+				row["BILL_STATUS"] = "OK";
+				row["ISSUE_DATE"] = DateTime.Today;
+				row["FULFILLMENT_DATE"] = DateTime.Today;
+				row["ORIGINAL_PAY_DEADLINE_DATE"] = DateTime.Today.AddDays(8);
+				row["NET_SUM"] = 1000m;
+				row["TAX_PERCENT"] = 27m;
+				row["TAX_SUM"] = 0m;
+				row["GROSS_SUM"] = 0m;
+				form.SaveEvent(form, EventArgs.Empty);
 
-			Assert.Empty(BillSession.Dialogs.Where(d => d.Contains("cannot")));
-			DataRow saved = BillSession.Rows("SELECT * FROM V_SEC_BILLS WHERE BILL_TITLE = :1", "Consulting " + tag).Rows[0];
-			Assert.Equal(1270m, saved["GROSS_SUM"]);
-			Assert.Equal(270m, saved["TAX_SUM"]);
-			Assert.StartsWith("OUT/", saved["BILL_GENERATED_SERIAL_NUMBER"].ToString());
-			Assert.Equal(1270m, saved["UNPAID_GROSS_SUM"]);
+				Assert.Empty(BillSession.Dialogs.Where(d => d.Contains("cannot")));
+				DataRow saved = BillSession.Rows("SELECT * FROM V_SEC_BILLS WHERE BILL_TITLE = :1", "Consulting " + tag).Rows[0];
+				Assert.Equal(1270m, saved["GROSS_SUM"]);
+				Assert.Equal(270m, saved["TAX_SUM"]);
+				Assert.StartsWith("OUT/", saved["BILL_GENERATED_SERIAL_NUMBER"].ToString());
+				Assert.Equal(1270m, saved["UNPAID_GROSS_SUM"]);
+			});
 		}
 	
 		// Job 18: Számla Bevitel Varázslóval -> MainForm.StartBillNewWizard (modal BillWizard): step by step
@@ -477,71 +510,74 @@ namespace Calmelix.Tests
 		[Fact]
 		public void NewInvoiceWizardSavesTheInvoiceAtTheLastStep()
 		{
-			string tag = BillSession.Tag();
-			string partner = BillSession.NewPartner("Wizard " + tag);
-			int folder = BillSession.NewFolder(partner);
-			var steps = new List<int>();
-			BillSession.WhenShown[typeof(BillWizard)] = f =>
+			BillSession.Run(() =>
 			{
-				CSFinancialWizardView v = BillSession.Field<CSFinancialWizardView>(f, "financialView");
-				Action next = () =>
+				string tag = BillSession.Tag();
+				string partner = BillSession.NewPartner("Wizard " + tag);
+				int folder = BillSession.NewFolder(partner);
+				var steps = new List<int>();
+				BillSession.WhenShown[typeof(BillWizard)] = f =>
 				{
-					BillSession.Call(v, "buttonNext_Click", v, EventArgs.Empty);
-					BillSession.Pump();
-					steps.Add(BillSession.Field<int>(v, "wizardStep"));
-				};
-				next();
-				Assert.NotNull(v.CurrentRow);
-				BillSession.Set(BillSession.Field<RadioButton>(v, "radioButtonOutgoing"), "Checked", true);
-				next();
-				BillSession.Set(BillSession.Field<CSComboBox>(v, "comboBoxPartner"), "SelectedValue", partner);
-				next();
-				BillSession.Set(BillSession.Field<CSComboBox>(v, "comboBoxTitle"), "Text", "Wizard " + tag);
-				next();
-				BillSession.Set(BillSession.Field<CSComboBox>(v, "comboBoxCurrency"), "SelectedValue", "EUR");
-				next();
-				// Net 0 is refused: the wizard stays at the amounts.
-				BillSession.Set(BillSession.Field<CSTextBox>(v, "textBoxNetSum"), "Text", "0");
-				next();
-				Assert.Equal(5, steps.Last());
-				BillSession.Set(BillSession.Field<CSTextBox>(v, "textBoxNetSum"), "Text", "500");
-				BillSession.Set(BillSession.Field<CSTextBox>(v, "textBoxTaxPercent"), "Text", "27");
-				BillSession.Set(BillSession.Field<CSTextBox>(v, "textBoxTaxSum"), "Text", "0");
-				BillSession.Set(BillSession.Field<CSTextBox>(v, "textBoxGrossSum"), "Text", "0");
-				BillSession.Call(v, "buttonCalculate_Click", v, EventArgs.Empty);
-				next();
-				BillSession.Set(BillSession.Field<CSComboBox>(v, "comboBoxStatus"), "SelectedValue", "OK");
-				next();
-				BillSession.Set(BillSession.Field<CSDateTimePicker>(v, "dateTimePickerIssue"), "Value", DateTime.Today);
-				BillSession.Set(BillSession.Field<CSDateTimePicker>(v, "dateTimePickerFulfillment"), "Value", DateTime.Today);
-				BillSession.Set(BillSession.Field<CSDateTimePicker>(v, "dateTimePickerPayDeadline"), "Value", DateTime.Today.AddDays(8));
-				BillSession.Set(BillSession.Field<CSDateTimePicker>(v, "dateTimePickerActualPayDeadline"), "Value", DateTime.Today.AddDays(5));
-				next();
-				if (BillSession.Field<int>(v, "wizardStep") == 8)
+					CSFinancialWizardView v = BillSession.Field<CSFinancialWizardView>(f, "financialView");
+					Action next = () =>
+					{
+						BillSession.Call(v, "buttonNext_Click", v, EventArgs.Empty);
+						BillSession.Pump();
+						steps.Add(BillSession.Field<int>(v, "wizardStep"));
+					};
 					next();
-				v.projectSelector.SelectedProjectId = folder;
-				next();
-				BillSession.Set(BillSession.Field<CSTextBox>(v, "textBoxSerialNumber"), "Text", "W-" + tag);
-				next();
-				BillSession.Set(BillSession.Field<CSTextBox>(v, "textBoxRemark"), "Text", "made by the wizard");
-				next();
-			};
-			MainForm.Instance.StartBillNewWizard();
-			BillSession.Check();
+					Assert.NotNull(v.CurrentRow);
+					BillSession.Set(BillSession.Field<RadioButton>(v, "radioButtonOutgoing"), "Checked", true);
+					next();
+					BillSession.Set(BillSession.Field<CSComboBox>(v, "comboBoxPartner"), "SelectedValue", partner);
+					next();
+					BillSession.Set(BillSession.Field<CSComboBox>(v, "comboBoxTitle"), "Text", "Wizard " + tag);
+					next();
+					BillSession.Set(BillSession.Field<CSComboBox>(v, "comboBoxCurrency"), "SelectedValue", "EUR");
+					next();
+					// Net 0 is refused: the wizard stays at the amounts.
+					BillSession.Set(BillSession.Field<CSTextBox>(v, "textBoxNetSum"), "Text", "0");
+					next();
+					Assert.Equal(5, steps.Last());
+					BillSession.Set(BillSession.Field<CSTextBox>(v, "textBoxNetSum"), "Text", "500");
+					BillSession.Set(BillSession.Field<CSTextBox>(v, "textBoxTaxPercent"), "Text", "27");
+					BillSession.Set(BillSession.Field<CSTextBox>(v, "textBoxTaxSum"), "Text", "0");
+					BillSession.Set(BillSession.Field<CSTextBox>(v, "textBoxGrossSum"), "Text", "0");
+					BillSession.Call(v, "buttonCalculate_Click", v, EventArgs.Empty);
+					next();
+					BillSession.Set(BillSession.Field<CSComboBox>(v, "comboBoxStatus"), "SelectedValue", "OK");
+					next();
+					BillSession.Set(BillSession.Field<CSDateTimePicker>(v, "dateTimePickerIssue"), "Value", DateTime.Today);
+					BillSession.Set(BillSession.Field<CSDateTimePicker>(v, "dateTimePickerFulfillment"), "Value", DateTime.Today);
+					BillSession.Set(BillSession.Field<CSDateTimePicker>(v, "dateTimePickerPayDeadline"), "Value", DateTime.Today.AddDays(8));
+					BillSession.Set(BillSession.Field<CSDateTimePicker>(v, "dateTimePickerActualPayDeadline"), "Value", DateTime.Today.AddDays(5));
+					next();
+					if (BillSession.Field<int>(v, "wizardStep") == 8)
+						next();
+					v.projectSelector.SelectedProjectId = folder;
+					next();
+					BillSession.Set(BillSession.Field<CSTextBox>(v, "textBoxSerialNumber"), "Text", "W-" + tag);
+					next();
+					BillSession.Set(BillSession.Field<CSTextBox>(v, "textBoxRemark"), "Text", "made by the wizard");
+					next();
+				};
+				MainForm.Instance.StartBillNewWizard();
+				BillSession.Check();
 
-			Assert.True(steps.Last() == 12, string.Join(",", steps) + " " + string.Join(" | ", BillSession.Dialogs));
-			DataTable saved = BillSession.Rows("SELECT * FROM V_SEC_BILLS WHERE BILL_TITLE = :1", "Wizard " + tag);
-			Assert.True(saved.Rows.Count == 1, string.Join(",", steps) + " " + string.Join(" | ", BillSession.Dialogs));
-			DataRow r = saved.Rows[0];
-			Assert.Equal("OUTGOING", r["BILL_DIRECTION"]);
-			Assert.Equal(partner, r["CUSTOMER_PARTNER_NAME"]);
-			Assert.Equal(folder, Convert.ToInt32(r["PROJECT_ID"]));
-			Assert.Equal(500m, r["NET_SUM"]);
-			Assert.Equal(135m, r["TAX_SUM"]);
-			Assert.Equal(635m, r["GROSS_SUM"]);
-			Assert.Equal("W-" + tag, r["BILL_ORIGINAL_SERIAL_NUMBER"]);
-			Assert.True("made by the wizard" == r["REMARK"].ToString(), string.Join(" | ", BillSession.Dialogs));
-			Assert.Equal(DateTime.Today.AddDays(5), r["ACTUAL_PAY_DEADLINE_DATE"]);
+				Assert.True(steps.Last() == 12, string.Join(",", steps) + " " + string.Join(" | ", BillSession.Dialogs));
+				DataTable saved = BillSession.Rows("SELECT * FROM V_SEC_BILLS WHERE BILL_TITLE = :1", "Wizard " + tag);
+				Assert.True(saved.Rows.Count == 1, string.Join(",", steps) + " " + string.Join(" | ", BillSession.Dialogs));
+				DataRow r = saved.Rows[0];
+				Assert.Equal("OUTGOING", r["BILL_DIRECTION"]);
+				Assert.Equal(partner, r["CUSTOMER_PARTNER_NAME"]);
+				Assert.Equal(folder, Convert.ToInt32(r["PROJECT_ID"]));
+				Assert.Equal(500m, r["NET_SUM"]);
+				Assert.Equal(135m, r["TAX_SUM"]);
+				Assert.Equal(635m, r["GROSS_SUM"]);
+				Assert.Equal("W-" + tag, r["BILL_ORIGINAL_SERIAL_NUMBER"]);
+				Assert.True("made by the wizard" == r["REMARK"].ToString(), string.Join(" | ", BillSession.Dialogs));
+				Assert.Equal(DateTime.Today.AddDays(5), r["ACTUAL_PAY_DEADLINE_DATE"]);
+			});
 		}
 
 		// Job 22: Új pénzügyi szűrő varázsló -> MainForm.StartBillFilterWizard (modal BillFilterWizard): type
@@ -550,55 +586,58 @@ namespace Calmelix.Tests
 		[Fact]
 		public void InvoiceFilterWizardSavesTheFilterAndOpensTheListOnIt()
 		{
-			string tag = BillSession.Tag();
-			string partner = BillSession.NewPartner("FilterWizard " + tag);
-			int folder = BillSession.NewFolder(partner);
-			int outgoing = BillSession.NewInvoice(folder, "OUTGOING", partner, 40m, 0m);
-			BillSession.NewInvoice(folder, "INCOMING", partner, 50m, 0m);
-			var steps = new List<string>();
-			BillSession.WhenShown[typeof(BillFilterWizard)] = f =>
+			BillSession.Run(() =>
 			{
-				CSFinancialFilter2 ff = BillSession.Field<CSFinancialFilter2>(f, "financialFilter");
-				Action next = () =>
+				string tag = BillSession.Tag();
+				string partner = BillSession.NewPartner("FilterWizard " + tag);
+				int folder = BillSession.NewFolder(partner);
+				int outgoing = BillSession.NewInvoice(folder, "OUTGOING", partner, 40m, 0m);
+				BillSession.NewInvoice(folder, "INCOMING", partner, 50m, 0m);
+				var steps = new List<string>();
+				BillSession.WhenShown[typeof(BillFilterWizard)] = f =>
 				{
-					BillSession.Call(f, "buttonNext_Click", f, EventArgs.Empty);
-					BillSession.Pump();
-					steps.Add(BillSession.Field<int>(f, "wizardStep") + ":" + BillSession.Field<TabPage>(f, "filter").Text);
+					CSFinancialFilter2 ff = BillSession.Field<CSFinancialFilter2>(f, "financialFilter");
+					Action next = () =>
+					{
+						BillSession.Call(f, "buttonNext_Click", f, EventArgs.Empty);
+						BillSession.Pump();
+						steps.Add(BillSession.Field<int>(f, "wizardStep") + ":" + BillSession.Field<TabPage>(f, "filter").Text);
+					};
+					next();
+					ff.radioButtonCompany.Checked = true;
+					BillSession.Call(f, "radioButtonTypeWizard_Click", ff.radioButtonCompany, EventArgs.Empty);
+					next();
+					TreeView companies = BillSession.Field<TreeView>(BillSession.Field<CSCompanySelector>(ff, "companySelector"), "treeView");
+					foreach (TreeNode node in companies.Nodes)
+						node.Checked = Convert.ToInt32(((DataRow)node.Tag)["COMPANY_ID"]) == BillSession.Company;
+					next();
+					RadioButton outgoingOnly = BillSession.Field<RadioButton>(ff, "radioButtonOutgoing");
+					outgoingOnly.Checked = true;
+					BillSession.Call(ff, "radioButtonDirection_Click", outgoingOnly, EventArgs.Empty);
+					next();
+					ff.Filter.SetListCondition("BILL_TITLE", new ArrayList(new object[] { "Test " + partner }), new ArrayList(new object[] { "Test " + partner }), "N");
+					next();
+					BillSession.Set(BillSession.Field<TextBox>(ff, "textBoxName"), "Text", "Outgoing of " + tag);
+					next();
+					BillSession.Field<RadioButton>(f, "radioButtonSave").Checked = true;
+					BillSession.Field<CheckBox>(f, "checkBoxOpenList").Checked = true;
+					next();
 				};
-				next();
-				ff.radioButtonCompany.Checked = true;
-				BillSession.Call(f, "radioButtonTypeWizard_Click", ff.radioButtonCompany, EventArgs.Empty);
-				next();
-				TreeView companies = BillSession.Field<TreeView>(BillSession.Field<CSCompanySelector>(ff, "companySelector"), "treeView");
-				foreach (TreeNode node in companies.Nodes)
-					node.Checked = Convert.ToInt32(((DataRow)node.Tag)["COMPANY_ID"]) == BillSession.Company;
-				next();
-				RadioButton outgoingOnly = BillSession.Field<RadioButton>(ff, "radioButtonOutgoing");
-				outgoingOnly.Checked = true;
-				BillSession.Call(ff, "radioButtonDirection_Click", outgoingOnly, EventArgs.Empty);
-				next();
-				ff.Filter.SetListCondition("BILL_TITLE", new ArrayList(new object[] { "Test " + partner }), new ArrayList(new object[] { "Test " + partner }), "N");
-				next();
-				BillSession.Set(BillSession.Field<TextBox>(ff, "textBoxName"), "Text", "Outgoing of " + tag);
-				next();
-				BillSession.Field<RadioButton>(f, "radioButtonSave").Checked = true;
-				BillSession.Field<CheckBox>(f, "checkBoxOpenList").Checked = true;
-				next();
-			};
-			MainForm.Instance.StartBillFilterWizard();
-			BillSession.Check();
+				MainForm.Instance.StartBillFilterWizard();
+				BillSession.Check();
 
-			Assert.True(steps.Count == 7 && steps[6].StartsWith("7"), string.Join(" / ", steps) + " " + string.Join(" | ", BillSession.Dialogs));
-			DataTable saved = BillSession.Rows("SELECT * FROM FILTERS WHERE FILTER_NAME = :1", "Outgoing of " + tag);
-			Assert.Equal(1, saved.Rows.Count);
-			Assert.Equal("FINANCIAL_BILL_FILTER", saved.Rows[0]["FILTER_TYPE"]);
-			Assert.Equal("N", saved.Rows[0]["IS_TEMPORARY"]);
+				Assert.True(steps.Count == 7 && steps[6].StartsWith("7"), string.Join(" / ", steps) + " " + string.Join(" | ", BillSession.Dialogs));
+				DataTable saved = BillSession.Rows("SELECT * FROM FILTERS WHERE FILTER_NAME = :1", "Outgoing of " + tag);
+				Assert.Equal(1, saved.Rows.Count);
+				Assert.Equal("FINANCIAL_BILL_FILTER", saved.Rows[0]["FILTER_TYPE"]);
+				Assert.Equal("N", saved.Rows[0]["IS_TEMPORARY"]);
 
-			BillList2 list = BillSession.Mdi<BillList2>();
-			BillSession.ShowList(list);
-			Assert.Equal(Convert.ToInt64(saved.Rows[0]["FILTER_ID"]), Convert.ToInt64(list.GetCurrentFilter().FilterId));
-			Assert.Equal(new[] { "BILL_DIRECTION", "BILL_TITLE", "COMPANY_ID" }, list.GetCurrentFilter().GetConditions().Keys.Cast<string>().OrderBy(k => k));
-			Assert.Equal(new[] { outgoing }, list.io.dataset.Tables["invoices"].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["BILL_ID"])));
+				BillList2 list = BillSession.Mdi<BillList2>();
+				BillSession.ShowList(list);
+				Assert.Equal(Convert.ToInt64(saved.Rows[0]["FILTER_ID"]), Convert.ToInt64(list.GetCurrentFilter().FilterId));
+				Assert.Equal(new[] { "BILL_DIRECTION", "BILL_TITLE", "COMPANY_ID" }, list.GetCurrentFilter().GetConditions().Keys.Cast<string>().OrderBy(k => k));
+				Assert.Equal(new[] { outgoing }, list.io.dataset.Tables["invoices"].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["BILL_ID"])));
+			});
 		}
 
 		// Job 23: invoice view "Print Invoice" -> CSFinancialView.PrintView: the invoice's HTML page is written to
@@ -606,39 +645,45 @@ namespace Calmelix.Tests
 		[Fact]
 		public void PrintingAnInvoiceWritesItsPageAndRecordsThePrint()
 		{
-			string partner = BillSession.NewPartner("Print " + BillSession.Tag());
-			int folder = BillSession.NewFolder(partner);
-			int bill = BillSession.NewInvoice(folder, "OUTGOING", partner, 0m, 27m);
-			BillSession.AddItem(bill, folder, "Chair " + partner, 2m, 50m, 27m);
-			BillManager form = BillSession.OpenInManager(bill, "Test " + partner);
+			BillSession.Run(() =>
+			{
+				string partner = BillSession.NewPartner("Print " + BillSession.Tag());
+				int folder = BillSession.NewFolder(partner);
+				int bill = BillSession.NewInvoice(folder, "OUTGOING", partner, 0m, 27m);
+				BillSession.AddItem(bill, folder, "Chair " + partner, 2m, 50m, 27m);
+				BillManager form = BillSession.OpenInManager(bill, "Test " + partner);
 
-			form.financialView.PrintView(form, EventArgs.Empty);
+				form.financialView.PrintView(form, EventArgs.Empty);
 
-			Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
-			Assert.Equal(new[] { "PRINT_START", "PRINT_FINISHED" }, BillSession.Rows("SELECT EVENT_NAME FROM BILL_PRINT_EVENTS WHERE BILL_ID = :1 ORDER BY 1 DESC", bill).Rows.Cast<DataRow>().Select(r => r[0].ToString()));
-			string page = BillSession.Opened().Last();
-			Assert.StartsWith(BillSession.DocFolder + "Invoice_", page);
-			string html = System.IO.File.ReadAllText(page);
-			string serial = BillSession.Scalar("SELECT BILL_GENERATED_SERIAL_NUMBER FROM BILLS WHERE BILL_ID = :1", bill).ToString();
-			Assert.Contains("Invoice " + serial, html);
-			Assert.Contains("Chair " + partner, html);
-			Assert.Contains("Gross: 127", html);
+				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
+				Assert.Equal(new[] { "PRINT_START", "PRINT_FINISHED" }, BillSession.Rows("SELECT EVENT_NAME FROM BILL_PRINT_EVENTS WHERE BILL_ID = :1 ORDER BY 1 DESC", bill).Rows.Cast<DataRow>().Select(r => r[0].ToString()));
+				string page = BillSession.Opened().Last();
+				Assert.StartsWith(BillSession.DocFolder + "Invoice_", page);
+				string html = System.IO.File.ReadAllText(page);
+				string serial = BillSession.Scalar("SELECT BILL_GENERATED_SERIAL_NUMBER FROM BILLS WHERE BILL_ID = :1", bill).ToString();
+				Assert.Contains("Invoice " + serial, html);
+				Assert.Contains("Chair " + partner, html);
+				Assert.Contains("Gross: 127", html);
+			});
 		}
 
 		// Job 23, refused: an invoice without items is not printed (BILL-076) and its item list is marked.
 		[Fact]
 		public void AnInvoiceWithoutItemsIsNotPrinted()
 		{
-			string partner = BillSession.NewPartner("NoPrint " + BillSession.Tag());
-			int folder = BillSession.NewFolder(partner);
-			int bill = BillSession.NewInvoice(folder, "OUTGOING", partner, 100m, 27m);
-			BillManager form = BillSession.OpenInManager(bill, "Test " + partner);
+			BillSession.Run(() =>
+			{
+				string partner = BillSession.NewPartner("NoPrint " + BillSession.Tag());
+				int folder = BillSession.NewFolder(partner);
+				int bill = BillSession.NewInvoice(folder, "OUTGOING", partner, 100m, 27m);
+				BillManager form = BillSession.OpenInManager(bill, "Test " + partner);
 
-			form.financialView.PrintView(form, EventArgs.Empty);
+				form.financialView.PrintView(form, EventArgs.Empty);
 
-			Assert.Contains(BillSession.Dialogs, d => d.Contains("BILL-076"));
-			Assert.Equal(0L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM BILL_PRINT_EVENTS WHERE BILL_ID = :1 AND EVENT_NAME = 'PRINT_FINISHED'", bill)));
-			Assert.Equal("groupBoxItemList", form.financialView.CurrentRow.RowError);
+				Assert.Contains(BillSession.Dialogs, d => d.Contains("BILL-076"));
+				Assert.Equal(0L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM BILL_PRINT_EVENTS WHERE BILL_ID = :1 AND EVENT_NAME = 'PRINT_FINISHED'", bill)));
+				Assert.Equal("groupBoxItemList", form.financialView.CurrentRow.RowError);
+			});
 		}
 
 		/// <summary>
@@ -671,64 +716,76 @@ namespace Calmelix.Tests
 		[Fact]
 		public void SplittingAnInvoiceOverFoldersMakesAPartPerFolder()
 		{
-			string partner = BillSession.NewPartner("Split " + BillSession.Tag());
-			int a = BillSession.NewFolder(partner + " A"), b = BillSession.NewFolder(partner + " B");
-			int bill = BillSession.NewInvoice(a, "OUTGOING", partner, 100m, 27m);
+			BillSession.Run(() =>
+			{
+				string partner = BillSession.NewPartner("Split " + BillSession.Tag());
+				int a = BillSession.NewFolder(partner + " A"), b = BillSession.NewFolder(partner + " B");
+				int bill = BillSession.NewInvoice(a, "OUTGOING", partner, 100m, 27m);
 
-			List<string> seen = Split(bill, "Test " + partner, a, 60m, b, 40m);
+				List<string> seen = Split(bill, "Test " + partner, a, 60m, b, 40m);
 
-			Assert.Equal(new[] { a + "=100", "saved=True" }, seen);
-			Assert.Equal("MAIN", BillSession.Scalar("SELECT SPLIT_FLAG FROM BILLS WHERE BILL_ID = :1", bill));
-			DataTable parts = BillSession.Rows("SELECT PROJECT_ID, NET_SUM, TAX_SUM, GROSS_SUM FROM BILLS WHERE MAIN_BILL_ID = :1 AND SPLIT_FLAG = 'SPLIT' ORDER BY NET_SUM DESC", bill);
-			Assert.Equal(new[] { a, b }, parts.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["PROJECT_ID"])));
-			Assert.Equal(new[] { 76.2m, 50.8m }, parts.Rows.Cast<DataRow>().Select(r => (decimal)r["GROSS_SUM"]));
-			// The split window shows the parts the next time.
-			Assert.Equal(new[] { a + "=60", b + "=40", "saved=False" }, Split(bill, "Test " + partner).Take(2).Concat(new[] { "saved=False" }));
+				Assert.Equal(new[] { a + "=100", "saved=True" }, seen);
+				Assert.Equal("MAIN", BillSession.Scalar("SELECT SPLIT_FLAG FROM BILLS WHERE BILL_ID = :1", bill));
+				DataTable parts = BillSession.Rows("SELECT PROJECT_ID, NET_SUM, TAX_SUM, GROSS_SUM FROM BILLS WHERE MAIN_BILL_ID = :1 AND SPLIT_FLAG = 'SPLIT' ORDER BY NET_SUM DESC", bill);
+				Assert.Equal(new[] { a, b }, parts.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["PROJECT_ID"])));
+				Assert.Equal(new[] { 76.2m, 50.8m }, parts.Rows.Cast<DataRow>().Select(r => (decimal)r["GROSS_SUM"]));
+				// The split window shows the parts the next time.
+				Assert.Equal(new[] { a + "=60", b + "=40", "saved=False" }, Split(bill, "Test " + partner).Take(2).Concat(new[] { "saved=False" }));
+			});
 		}
 
 		// Job 24, one line: the invoice moves to that folder whole (its parts join again).
 		[Fact]
 		public void SplittingAnInvoiceIntoOneLineMovesIt()
 		{
-			string partner = BillSession.NewPartner("Split1 " + BillSession.Tag());
-			int a = BillSession.NewFolder(partner + " A"), b = BillSession.NewFolder(partner + " B");
-			int bill = BillSession.NewInvoice(a, "INCOMING", partner, 80m, 0m);
-			Split(bill, "Test " + partner, a, 50m, b, 30m);
+			BillSession.Run(() =>
+			{
+				string partner = BillSession.NewPartner("Split1 " + BillSession.Tag());
+				int a = BillSession.NewFolder(partner + " A"), b = BillSession.NewFolder(partner + " B");
+				int bill = BillSession.NewInvoice(a, "INCOMING", partner, 80m, 0m);
+				Split(bill, "Test " + partner, a, 50m, b, 30m);
 
-			Split(bill, "Test " + partner, b, 80m);
+				Split(bill, "Test " + partner, b, 80m);
 
-			Assert.Equal("SINGLE", BillSession.Scalar("SELECT SPLIT_FLAG FROM BILLS WHERE BILL_ID = :1", bill));
-			Assert.Equal(b, Convert.ToInt32(BillSession.Scalar("SELECT PROJECT_ID FROM BILLS WHERE BILL_ID = :1", bill)));
-			Assert.Equal(0L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM BILLS WHERE MAIN_BILL_ID = :1 AND SPLIT_FLAG = 'SPLIT'", bill)));
+				Assert.Equal("SINGLE", BillSession.Scalar("SELECT SPLIT_FLAG FROM BILLS WHERE BILL_ID = :1", bill));
+				Assert.Equal(b, Convert.ToInt32(BillSession.Scalar("SELECT PROJECT_ID FROM BILLS WHERE BILL_ID = :1", bill)));
+				Assert.Equal(0L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM BILLS WHERE MAIN_BILL_ID = :1 AND SPLIT_FLAG = 'SPLIT'", bill)));
+			});
 		}
 
 		// Job 24, no line: after the user confirms, the invoice is deleted.
 		[Fact]
 		public void SplittingAnInvoiceIntoNoLinesDeletesItAfterConfirmation()
 		{
-			string partner = BillSession.NewPartner("Split0 " + BillSession.Tag());
-			int a = BillSession.NewFolder(partner);
-			int bill = BillSession.NewInvoice(a, "OUTGOING", partner, 10m, 0m);
+			BillSession.Run(() =>
+			{
+				string partner = BillSession.NewPartner("Split0 " + BillSession.Tag());
+				int a = BillSession.NewFolder(partner);
+				int bill = BillSession.NewInvoice(a, "OUTGOING", partner, 10m, 0m);
 
-			Split(bill, "Test " + partner);
+				Split(bill, "Test " + partner);
 
-			Assert.Contains(BillSession.Dialogs, d => d.Contains("Igen"));
-			Assert.Equal(0L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM BILLS WHERE BILL_ID = :1", bill)));
+				Assert.Contains(BillSession.Dialogs, d => d.Contains("No rows are left, so the invoice will be deleted"));
+				Assert.Equal(0L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM BILLS WHERE BILL_ID = :1", bill)));
+			});
 		}
 
 		// Job 24, refused: parts that don't add up to the net sum are not saved (BILL-028).
 		[Fact]
 		public void PartsThatDoNotAddUpToTheNetSumAreRefused()
 		{
-			string partner = BillSession.NewPartner("SplitX " + BillSession.Tag());
-			int a = BillSession.NewFolder(partner + " A"), b = BillSession.NewFolder(partner + " B");
-			int bill = BillSession.NewInvoice(a, "OUTGOING", partner, 100m, 27m);
+			BillSession.Run(() =>
+			{
+				string partner = BillSession.NewPartner("SplitX " + BillSession.Tag());
+				int a = BillSession.NewFolder(partner + " A"), b = BillSession.NewFolder(partner + " B");
+				int bill = BillSession.NewInvoice(a, "OUTGOING", partner, 100m, 27m);
 
-			List<string> seen = Split(bill, "Test " + partner, a, 60m, b, 30m);
+				List<string> seen = Split(bill, "Test " + partner, a, 60m, b, 30m);
 
-			Assert.Equal("saved=False", seen.Last());
-			Assert.Contains(BillSession.Dialogs, d => d.Contains("BILL-028") && d.Contains("90"));
-			Assert.Equal("SINGLE", BillSession.Scalar("SELECT SPLIT_FLAG FROM BILLS WHERE BILL_ID = :1", bill));
+				Assert.Equal("saved=False", seen.Last());
+				Assert.Contains(BillSession.Dialogs, d => d.Contains("BILL-028") && d.Contains("90"));
+				Assert.Equal("SINGLE", BillSession.Scalar("SELECT SPLIT_FLAG FROM BILLS WHERE BILL_ID = :1", bill));
+			});
 		}
 
 		/// <summary>
@@ -767,36 +824,42 @@ namespace Calmelix.Tests
 		[Fact]
 		public void PaymentsLowerTheUnpaidAmountAndAreBookedOnTheBankAccount()
 		{
-			string partner = BillSession.NewPartner("Pay " + BillSession.Tag());
-			int folder = BillSession.NewFolder(partner);
-			int account = BillSession.NewBankAccount("Bank " + partner, "EUR");
-			int bill = BillSession.NewInvoice(folder, "OUTGOING", partner, 1000m, 27m);
+			BillSession.Run(() =>
+			{
+				string partner = BillSession.NewPartner("Pay " + BillSession.Tag());
+				int folder = BillSession.NewFolder(partner);
+				int account = BillSession.NewBankAccount("Bank " + partner, "EUR");
+				int bill = BillSession.NewInvoice(folder, "OUTGOING", partner, 1000m, 27m);
 
-			Assert.Equal(new[] { "saved=True" }, Pay(bill, "Test " + partner, account, 400m));
-			Assert.Equal(870m, BillSession.Scalar("SELECT UNPAID_GROSS_SUM FROM V_SEC_BILLS WHERE BILL_ID = :1", bill));
+				Assert.Equal(new[] { "saved=True" }, Pay(bill, "Test " + partner, account, 400m));
+				Assert.Equal(870m, BillSession.Scalar("SELECT UNPAID_GROSS_SUM FROM V_SEC_BILLS WHERE BILL_ID = :1", bill));
 
-			Assert.Equal(new[] { "400", "saved=True" }, Pay(bill, "Test " + partner, account, 870m));
-			Assert.Equal(0m, BillSession.Scalar("SELECT UNPAID_GROSS_SUM FROM V_SEC_BILLS WHERE BILL_ID = :1", bill));
-			Assert.Equal(2m, BillSession.Scalar("SELECT PAYMENT_PARTS FROM V_SEC_BILLS WHERE BILL_ID = :1", bill));
-			Assert.Equal(1270m, BillSession.Scalar("SELECT COMPUTED_INCOMINGS FROM V_SEC_BANK_ACCOUNTS WHERE BANK_ACCOUNT_ID = :1", account));
-			Assert.StartsWith("PAY/", BillSession.Scalar("SELECT MIN(BILL_GENERATED_SERIAL_NUMBER) FROM BILLS WHERE MAIN_BILL_ID = :1 AND BILL_KIND = 'PAYMENT'", bill).ToString());
+				Assert.Equal(new[] { "400", "saved=True" }, Pay(bill, "Test " + partner, account, 870m));
+				Assert.Equal(0m, BillSession.Scalar("SELECT UNPAID_GROSS_SUM FROM V_SEC_BILLS WHERE BILL_ID = :1", bill));
+				Assert.Equal(2m, BillSession.Scalar("SELECT PAYMENT_PARTS FROM V_SEC_BILLS WHERE BILL_ID = :1", bill));
+				Assert.Equal(1270m, BillSession.Scalar("SELECT COMPUTED_INCOMINGS FROM V_SEC_BANK_ACCOUNTS WHERE BANK_ACCOUNT_ID = :1", account));
+				Assert.StartsWith("PAY/", BillSession.Scalar("SELECT MIN(BILL_GENERATED_SERIAL_NUMBER) FROM BILLS WHERE MAIN_BILL_ID = :1 AND BILL_KIND = 'PAYMENT'", bill).ToString());
+			});
 		}
 
 		// Job 25, refused: a payment without a bank account, or from an account in another currency, is not saved.
 		[Fact]
 		public void APaymentWithoutBankAccountOrInAnotherCurrencyIsRefused()
 		{
-			string partner = BillSession.NewPartner("PayX " + BillSession.Tag());
-			int folder = BillSession.NewFolder(partner);
-			int huf = BillSession.NewBankAccount("HUF " + partner, "HUF");
-			int bill = BillSession.NewInvoice(folder, "INCOMING", partner, 100m, 0m);
+			BillSession.Run(() =>
+			{
+				string partner = BillSession.NewPartner("PayX " + BillSession.Tag());
+				int folder = BillSession.NewFolder(partner);
+				int huf = BillSession.NewBankAccount("HUF " + partner, "HUF");
+				int bill = BillSession.NewInvoice(folder, "INCOMING", partner, 100m, 0m);
 
-			Assert.Equal(new[] { "saved=False" }, Pay(bill, "Test " + partner, DBNull.Value, 50m));
-			Assert.Contains(BillSession.Dialogs, d => d.Contains("BILL-077"));
-			BillSession.Dialogs.Clear();
-			Assert.Equal(new[] { "saved=False" }, Pay(bill, "Test " + partner, huf, 50m));
-			Assert.Contains(BillSession.Dialogs, d => d.Contains("other currency"));
-			Assert.Equal(100m, BillSession.Scalar("SELECT UNPAID_GROSS_SUM FROM V_SEC_BILLS WHERE BILL_ID = :1", bill));
+				Assert.Equal(new[] { "saved=False" }, Pay(bill, "Test " + partner, DBNull.Value, 50m));
+				Assert.Contains(BillSession.Dialogs, d => d.Contains("BILL-077"));
+				BillSession.Dialogs.Clear();
+				Assert.Equal(new[] { "saved=False" }, Pay(bill, "Test " + partner, huf, 50m));
+				Assert.Contains(BillSession.Dialogs, d => d.Contains("other currency"));
+				Assert.Equal(100m, BillSession.Scalar("SELECT UNPAID_GROSS_SUM FROM V_SEC_BILLS WHERE BILL_ID = :1", bill));
+			});
 		}
 
 		// Job 26: invoice view "Attached Documents" -> the Document module's DocumentList, modal, on a
@@ -804,29 +867,32 @@ namespace Calmelix.Tests
 		[Fact]
 		public void AttachedDocumentsShowsTheInvoicesDocuments()
 		{
-			string partner = BillSession.NewPartner("Docs " + BillSession.Tag());
-			int folder = BillSession.NewFolder(partner);
-			int bill = BillSession.NewInvoice(folder, "INCOMING", partner, 10m, 0m);
-			object attached = DataLayer.Instance.InsertDocument("contract.txt", "txt", DBNull.Value, "1.0.0.0", 1, DBNull.Value, System.Text.Encoding.UTF8.GetBytes("contract"),
-				bill, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value);
-			object other = DataLayer.Instance.InsertDocument("other.txt", "txt", DBNull.Value, "1.0.0.0", 1, DBNull.Value, System.Text.Encoding.UTF8.GetBytes("other"),
-				DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value);
-			var seen = new List<string>();
-			BillSession.WhenShown[typeof(Calmelix.Modules.Document.DocumentList)] = f =>
+			BillSession.Run(() =>
 			{
-				var list = (Calmelix.Modules.Document.DocumentList)f;
-				seen.Add("bill=" + list.AttachedBILL["BILL_ID"]);
-				seen.Add("filter=" + string.Join(",", list.GetCurrentFilter().GetListCondition("BILL_ID").Cast<object>()));
-				DataTable documents = list.io.dataset.Tables["documents"];
-				seen.Add("attached=" + documents.Select("DOCUMENT_ID = " + attached).Length);
-				seen.Add("other=" + documents.Select("DOCUMENT_ID = " + other).Length);
-			};
-			BillManager form = BillSession.OpenInManager(bill, "Test " + partner);
-			BillSession.Call(form.financialView, "buttonAttachedDocuments_Click", form, EventArgs.Empty);
-			BillSession.Check();
+				string partner = BillSession.NewPartner("Docs " + BillSession.Tag());
+				int folder = BillSession.NewFolder(partner);
+				int bill = BillSession.NewInvoice(folder, "INCOMING", partner, 10m, 0m);
+				object attached = DataLayer.Instance.InsertDocument("contract.txt", "txt", DBNull.Value, "1.0.0.0", 1, DBNull.Value, System.Text.Encoding.UTF8.GetBytes("contract"),
+					bill, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value);
+				object other = DataLayer.Instance.InsertDocument("other.txt", "txt", DBNull.Value, "1.0.0.0", 1, DBNull.Value, System.Text.Encoding.UTF8.GetBytes("other"),
+					DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value);
+				var seen = new List<string>();
+				BillSession.WhenShown[typeof(Calmelix.Modules.Document.DocumentList)] = f =>
+				{
+					var list = (Calmelix.Modules.Document.DocumentList)f;
+					seen.Add("bill=" + list.AttachedBILL["BILL_ID"]);
+					seen.Add("filter=" + string.Join(",", list.GetCurrentFilter().GetListCondition("BILL_ID").Cast<object>()));
+					DataTable documents = list.io.dataset.Tables["documents"];
+					seen.Add("attached=" + documents.Select("DOCUMENT_ID = " + attached).Length);
+					seen.Add("other=" + documents.Select("DOCUMENT_ID = " + other).Length);
+				};
+				BillManager form = BillSession.OpenInManager(bill, "Test " + partner);
+				BillSession.Call(form.financialView, "buttonAttachedDocuments_Click", form, EventArgs.Empty);
+				BillSession.Check();
 
-			Assert.Equal(new[] { "bill=" + bill, "filter=" + bill, "attached=1", "other=0" }, seen);
-			Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
+				Assert.Equal(new[] { "bill=" + bill, "filter=" + bill, "attached=1", "other=0" }, seen);
+				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
+			});
 		}
 
 		/// <summary>Selects the rows of the given bills in an invoice list's issued and received grids.</summary>
@@ -846,30 +912,33 @@ namespace Calmelix.Tests
 		[Fact]
 		public void MovingInvoicesPutsTheSelectedOnesIntoTheChosenFolder()
 		{
-			string partner = BillSession.NewPartner("Move " + BillSession.Tag());
-			int a = BillSession.NewFolder(partner + " A"), b = BillSession.NewFolder(partner + " B");
-			int issued = BillSession.NewInvoice(a, "OUTGOING", partner, 10m, 0m);
-			int received = BillSession.NewInvoice(a, "INCOMING", partner, 20m, 0m);
-			int staying = BillSession.NewInvoice(a, "OUTGOING", partner, 30m, 0m);
-			BillSession.TitleFilter("Test " + partner);
+			BillSession.Run(() =>
+			{
+				string partner = BillSession.NewPartner("Move " + BillSession.Tag());
+				int a = BillSession.NewFolder(partner + " A"), b = BillSession.NewFolder(partner + " B");
+				int issued = BillSession.NewInvoice(a, "OUTGOING", partner, 10m, 0m);
+				int received = BillSession.NewInvoice(a, "INCOMING", partner, 20m, 0m);
+				int staying = BillSession.NewInvoice(a, "OUTGOING", partner, 30m, 0m);
+				BillSession.TitleFilter("Test " + partner);
 
-			MainForm.Instance.StartBillMove();
-			BillMove form = BillSession.Mdi<BillMove>();
-			BillSession.ShowList(form);
-			CSBillsList list = BillSession.Field<CSBillsList>(form, "financialList");
-			Assert.Equal(3, form.io.dataset.Tables[0].Rows.Count);
+				MainForm.Instance.StartBillMove();
+				BillMove form = BillSession.Mdi<BillMove>();
+				BillSession.ShowList(form);
+				CSBillsList list = BillSession.Field<CSBillsList>(form, "financialList");
+				Assert.Equal(3, form.io.dataset.Tables[0].Rows.Count);
 
-			// Nothing chosen yet: the user is told to choose a folder.
-			SelectBills(list, issued, received);
-			BillSession.Call(form, "financialList_MoveBills", list, EventArgs.Empty);
-			Assert.Equal(a, Convert.ToInt32(BillSession.Scalar("SELECT PROJECT_ID FROM BILLS WHERE BILL_ID = :1", issued)));
+				// Nothing chosen yet: the user is told to choose a folder.
+				SelectBills(list, issued, received);
+				BillSession.Call(form, "financialList_MoveBills", list, EventArgs.Empty);
+				Assert.Equal(a, Convert.ToInt32(BillSession.Scalar("SELECT PROJECT_ID FROM BILLS WHERE BILL_ID = :1", issued)));
 
-			BillSession.Field<CSProjectSelector>(form, "projectSelector").SelectedProjectId = b;
-			SelectBills(list, issued, received);
-			BillSession.Call(form, "financialList_MoveBills", list, EventArgs.Empty);
+				BillSession.Field<CSProjectSelector>(form, "projectSelector").SelectedProjectId = b;
+				SelectBills(list, issued, received);
+				BillSession.Call(form, "financialList_MoveBills", list, EventArgs.Empty);
 
-			Assert.Equal(2, BillSession.Dialogs.Count);
-			Assert.Equal(new[] { b, b, a }, new[] { issued, received, staying }.Select(id => Convert.ToInt32(BillSession.Scalar("SELECT PROJECT_ID FROM BILLS WHERE BILL_ID = :1", id))));
+				Assert.Equal(2, BillSession.Dialogs.Count);
+				Assert.Equal(new[] { b, b, a }, new[] { issued, received, staying }.Select(id => Convert.ToInt32(BillSession.Scalar("SELECT PROJECT_ID FROM BILLS WHERE BILL_ID = :1", id))));
+			});
 		}
 
 		/// <summary>
@@ -924,32 +993,35 @@ namespace Calmelix.Tests
 		[Fact]
 		public void PeriodicalInvoicesAreMadeOnePerPeriod()
 		{
-			string name = "Rent " + BillSession.Tag();
-			int folder = BillSession.NewFolder(name);
+			BillSession.Run(() =>
+			{
+				string name = "Rent " + BillSession.Tag();
+				int folder = BillSession.NewFolder(name);
 
-			List<int> steps = CreatePeriodicalInvoices(name, folder, "MONTH", "FIX", 100m, new DateTime(2026, 1, 1), new DateTime(2026, 3, 15));
+				List<int> steps = CreatePeriodicalInvoices(name, folder, "MONTH", "FIX", 100m, new DateTime(2026, 1, 1), new DateTime(2026, 3, 15));
 
-			Assert.True(steps.SequenceEqual(new[] { 1, 2, 3, 4, 5, 6, 6, 7, 8, 9, 9 }), string.Join(",", steps) + " " + string.Join(" | ", BillSession.Dialogs));
-			DataTable bills = BillSession.Rows("SELECT BILL_TITLE, ISSUE_DATE, ORIGINAL_PAY_DEADLINE_DATE, NET_SUM, GROSS_SUM, BILL_STATUS, BILL_DIRECTION FROM V_SEC_BILLS WHERE PROJECT_ID = :1 ORDER BY ISSUE_DATE", folder);
-			Assert.Equal(new[] { name + " 2026.01", name + " 2026.02", name + " 2026.03" }, bills.Rows.Cast<DataRow>().Select(r => r["BILL_TITLE"].ToString()));
-			Assert.Equal(new DateTime(2026, 2, 1), bills.Rows[1]["ISSUE_DATE"]);
-			Assert.Equal(new DateTime(2026, 2, 16), bills.Rows[1]["ORIGINAL_PAY_DEADLINE_DATE"]);
-			Assert.All(bills.Rows.Cast<DataRow>(), r => Assert.Equal(127m, r["GROSS_SUM"]));
-			Assert.All(bills.Rows.Cast<DataRow>(), r => Assert.Equal("TERV", r["BILL_STATUS"]));
-			// The series is offered by name the next time.
-			Assert.Equal(1L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM NATURAL_BILL_TYPES WHERE NATURAL_BILL_TYPE_NAME = :1", "Periodical Invoice: " + name)));
+				Assert.True(steps.SequenceEqual(new[] { 1, 2, 3, 4, 5, 6, 6, 7, 8, 9, 9 }), string.Join(",", steps) + " " + string.Join(" | ", BillSession.Dialogs));
+				DataTable bills = BillSession.Rows("SELECT BILL_TITLE, ISSUE_DATE, ORIGINAL_PAY_DEADLINE_DATE, NET_SUM, GROSS_SUM, BILL_STATUS, BILL_DIRECTION FROM V_SEC_BILLS WHERE PROJECT_ID = :1 ORDER BY ISSUE_DATE", folder);
+				Assert.Equal(new[] { name + " 2026.01", name + " 2026.02", name + " 2026.03" }, bills.Rows.Cast<DataRow>().Select(r => r["BILL_TITLE"].ToString()));
+				Assert.Equal(new DateTime(2026, 2, 1), bills.Rows[1]["ISSUE_DATE"]);
+				Assert.Equal(new DateTime(2026, 2, 16), bills.Rows[1]["ORIGINAL_PAY_DEADLINE_DATE"]);
+				Assert.All(bills.Rows.Cast<DataRow>(), r => Assert.Equal(127m, r["GROSS_SUM"]));
+				Assert.All(bills.Rows.Cast<DataRow>(), r => Assert.Equal("TERV", r["BILL_STATUS"]));
+				// The series is offered by name the next time.
+				Assert.Equal(1L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM NATURAL_BILL_TYPES WHERE NATURAL_BILL_TYPE_NAME = :1", "Periodical Invoice: " + name)));
 
-			// Saving an invoice synchronizes the series' variables (P_SYNCRONIZE_NATURAL_BILLS): one per invoice,
-			// with the changed amount.
-			BillManager form = BillSession.OpenInManager(Convert.ToInt32(BillSession.Scalar("SELECT BILL_ID FROM BILLS WHERE BILL_TITLE = :1", name + " 2026.02")), name + " 2026.02");
-			DataRow row = form.financialView.CurrentRow;
-			row["NET_SUM"] = 120m;
-			row["TAX_SUM"] = 32.4m;
-			row["GROSS_SUM"] = 152.4m;
-			form.SaveEvent(form, EventArgs.Empty);
-			Assert.True(form.io.saveSuccess, string.Join(" | ", BillSession.Dialogs));
-			DataTable variables = BillSession.Rows("SELECT NET_SUM FROM V_SEC_NATURAL_BILLS WHERE NATURAL_BILL_TYPE_NAME = :1 ORDER BY FULFILLMENT_DATE", "Periodical Invoice: " + name);
-			Assert.Equal(new[] { 100m, 120m, 100m }, variables.Rows.Cast<DataRow>().Select(r => (decimal)r[0]));
+				// Saving an invoice synchronizes the series' variables (P_SYNCRONIZE_NATURAL_BILLS): one per invoice,
+				// with the changed amount.
+				BillManager form = BillSession.OpenInManager(Convert.ToInt32(BillSession.Scalar("SELECT BILL_ID FROM BILLS WHERE BILL_TITLE = :1", name + " 2026.02")), name + " 2026.02");
+				DataRow row = form.financialView.CurrentRow;
+				row["NET_SUM"] = 120m;
+				row["TAX_SUM"] = 32.4m;
+				row["GROSS_SUM"] = 152.4m;
+				form.SaveEvent(form, EventArgs.Empty);
+				Assert.True(form.io.saveSuccess, string.Join(" | ", BillSession.Dialogs));
+				DataTable variables = BillSession.Rows("SELECT NET_SUM FROM V_SEC_NATURAL_BILLS WHERE NATURAL_BILL_TYPE_NAME = :1 ORDER BY FULFILLMENT_DATE", "Periodical Invoice: " + name);
+				Assert.Equal(new[] { 100m, 120m, 100m }, variables.Rows.Cast<DataRow>().Select(r => (decimal)r[0]));
+			});
 		}
 
 		// Job 28, amounts: "previous period" continues the series with its last net amount (changed by the
@@ -957,49 +1029,55 @@ namespace Calmelix.Tests
 		[Fact]
 		public void PeriodicalInvoicesContinueFromThePreviousPeriodsAmount()
 		{
-			string name = "Service " + BillSession.Tag();
-			int folder = BillSession.NewFolder(name);
-			CreatePeriodicalInvoices(name, folder, "QUARTER_YEAR", "FIX", 200m, new DateTime(2026, 1, 1), new DateTime(2026, 4, 1));
-			BillSession.Scalar("UPDATE BILLS SET NET_SUM = 250, TAX_SUM = 67.5, GROSS_SUM = 317.5, PERIODICAL_MODIFIED = 'Y' WHERE BILL_TITLE = :1", name + " 2026.Q2");
+			BillSession.Run(() =>
+			{
+				string name = "Service " + BillSession.Tag();
+				int folder = BillSession.NewFolder(name);
+				CreatePeriodicalInvoices(name, folder, "QUARTER_YEAR", "FIX", 200m, new DateTime(2026, 1, 1), new DateTime(2026, 4, 1));
+				BillSession.Scalar("UPDATE BILLS SET NET_SUM = 250, TAX_SUM = 67.5, GROSS_SUM = 317.5, PERIODICAL_MODIFIED = 'Y' WHERE BILL_TITLE = :1", name + " 2026.Q2");
 
-			CreatePeriodicalInvoices(name, folder, "QUARTER_YEAR", "PREVIOUS_PERIOD", 999m, new DateTime(2026, 1, 1), new DateTime(2026, 12, 31));
+				CreatePeriodicalInvoices(name, folder, "QUARTER_YEAR", "PREVIOUS_PERIOD", 999m, new DateTime(2026, 1, 1), new DateTime(2026, 12, 31));
 
-			DataTable bills = BillSession.Rows("SELECT BILL_TITLE, NET_SUM FROM V_SEC_BILLS WHERE PROJECT_ID = :1 ORDER BY ISSUE_DATE", folder);
-			Assert.Equal(new[] { name + " 2026.Q1=200", name + " 2026.Q2=250", name + " 2026.Q3=250", name + " 2026.Q4=250" },
-				bills.Rows.Cast<DataRow>().Select(r => r["BILL_TITLE"] + "=" + Convert.ToDecimal(r["NET_SUM"]).ToString("0.##")));
+				DataTable bills = BillSession.Rows("SELECT BILL_TITLE, NET_SUM FROM V_SEC_BILLS WHERE PROJECT_ID = :1 ORDER BY ISSUE_DATE", folder);
+				Assert.Equal(new[] { name + " 2026.Q1=200", name + " 2026.Q2=250", name + " 2026.Q3=250", name + " 2026.Q4=250" },
+					bills.Rows.Cast<DataRow>().Select(r => r["BILL_TITLE"] + "=" + Convert.ToDecimal(r["NET_SUM"]).ToString("0.##")));
+			});
 		}
 
 		// Job 28, delete: the series' invoices nobody changed are deleted from the folder.
 		[Fact]
 		public void DeletingPeriodicalInvoicesKeepsTheChangedOnes()
 		{
-			string name = "Lease " + BillSession.Tag();
-			int folder = BillSession.NewFolder(name);
-			CreatePeriodicalInvoices(name, folder, "MONTH", "FIX", 10m, new DateTime(2026, 5, 1), new DateTime(2026, 7, 1));
-			BillSession.Scalar("UPDATE BILLS SET PERIODICAL_MODIFIED = 'Y' WHERE BILL_TITLE = :1", name + " 2026.06");
-			var steps = new List<int>();
-			BillSession.WhenShown[typeof(BillPeriodical)] = f =>
+			BillSession.Run(() =>
 			{
-				Action next = () =>
+				string name = "Lease " + BillSession.Tag();
+				int folder = BillSession.NewFolder(name);
+				CreatePeriodicalInvoices(name, folder, "MONTH", "FIX", 10m, new DateTime(2026, 5, 1), new DateTime(2026, 7, 1));
+				BillSession.Scalar("UPDATE BILLS SET PERIODICAL_MODIFIED = 'Y' WHERE BILL_TITLE = :1", name + " 2026.06");
+				var steps = new List<int>();
+				BillSession.WhenShown[typeof(BillPeriodical)] = f =>
 				{
-					BillSession.Call(f, "buttonNext_Click", f, EventArgs.Empty);
-					steps.Add(BillSession.Field<int>(f, "wizardStep"));
+					Action next = () =>
+					{
+						BillSession.Call(f, "buttonNext_Click", f, EventArgs.Empty);
+						steps.Add(BillSession.Field<int>(f, "wizardStep"));
+					};
+					next();
+					BillSession.Field<RadioButton>(f, "radioButtonDelete").Checked = true;
+					next();
+					BillSession.Field<CSComboBox>(f, "comboBoxUserVariableName").Text = name;
+					next();
+					BillSession.Field<CSProjectSelector>(f, "projectSelectorNew").SelectedProjectId = folder;
+					next();
+					BillSession.Field<RadioButton>(f, "radioButtonExit").Checked = true;
+					next();
 				};
-				next();
-				BillSession.Field<RadioButton>(f, "radioButtonDelete").Checked = true;
-				next();
-				BillSession.Field<CSComboBox>(f, "comboBoxUserVariableName").Text = name;
-				next();
-				BillSession.Field<CSProjectSelector>(f, "projectSelectorNew").SelectedProjectId = folder;
-				next();
-				BillSession.Field<RadioButton>(f, "radioButtonExit").Checked = true;
-				next();
-			};
-			MainForm.Instance.StartPeriodicalBills();
-			BillSession.Check();
+				MainForm.Instance.StartPeriodicalBills();
+				BillSession.Check();
 
-			Assert.True(steps.SequenceEqual(new[] { 1, 2, 3, 4, 4 }), string.Join(",", steps) + " " + string.Join(" | ", BillSession.Dialogs));
-			Assert.Equal(new[] { name + " 2026.06" }, BillSession.Rows("SELECT BILL_TITLE FROM BILLS WHERE PROJECT_ID = :1", folder).Rows.Cast<DataRow>().Select(r => r[0].ToString()));
+				Assert.True(steps.SequenceEqual(new[] { 1, 2, 3, 4, 4 }), string.Join(",", steps) + " " + string.Join(" | ", BillSession.Dialogs));
+				Assert.Equal(new[] { name + " 2026.06" }, BillSession.Rows("SELECT BILL_TITLE FROM BILLS WHERE PROJECT_ID = :1", folder).Rows.Cast<DataRow>().Select(r => r[0].ToString()));
+			});
 		}
 
 		// Job 29: Company -> Dashboard -> MainForm.StartDashboard (BillDashboard): on the "Selected Filters" tab
@@ -1008,50 +1086,53 @@ namespace Calmelix.Tests
 		[Fact]
 		public void DashboardDrawsTheChosenFilterAndDrillsDownToItsInvoices()
 		{
-			string partner = BillSession.NewPartner("Dash " + BillSession.Tag());
-			int folder = BillSession.NewFolder(partner);
-			int today = BillSession.NewInvoice(folder, "OUTGOING", partner, 100m, 0m);
-			int older = BillSession.NewInvoice(folder, "OUTGOING", partner, 50m, 0m);
-			BillSession.Scalar("UPDATE BILLS SET ISSUE_DATE = ISSUE_DATE - INTERVAL '40 days', ORIGINAL_PAY_DEADLINE_DATE = ORIGINAL_PAY_DEADLINE_DATE - INTERVAL '40 days' WHERE BILL_ID = :1", older);
-			FinancialFilter saved = BillSession.SavedFilter("Dashboard " + partner, "Test " + partner);
-
-			BillDashboard dashboard = (BillDashboard)MainForm.Instance.StartDashboard();
-			BillSession.Field<TabControl>(dashboard, "tabControl").SelectedIndex = 1;
-			BillSession.Pump();
-			var offered = new List<string>();
-			BillSession.WhenShown[typeof(FilterDashboardSelector)] = f =>
+			BillSession.Run(() =>
 			{
-				FilterDashboardSelector selector = (FilterDashboardSelector)f;
-				DataTable filters = selector.io.dataset.Tables[0];
-				offered.AddRange(filters.Rows.Cast<DataRow>().Select(r => r["FILTER_NAME"].ToString()));
-				DataRow row = filters.Select("FILTER_ID = " + saved.FilterId)[0];
-				row["IS_ONDASHBOARD"] = "Y";
-				row["RIGHT_ORDER"] = 1;
-				row["Y_AXIS_OPTION"] = "GROSS_SUM";
-				row["X_AXIS_OPTION"] = "ISSUE_DATE";
-				selector.SaveDataSet(selector, EventArgs.Empty);
-			};
-			BillSession.Call(dashboard, "StartDashboardSelector", dashboard, EventArgs.Empty);
-			BillSession.Check();
+				string partner = BillSession.NewPartner("Dash " + BillSession.Tag());
+				int folder = BillSession.NewFolder(partner);
+				int today = BillSession.NewInvoice(folder, "OUTGOING", partner, 100m, 0m);
+				int older = BillSession.NewInvoice(folder, "OUTGOING", partner, 50m, 0m);
+				BillSession.Scalar("UPDATE BILLS SET ISSUE_DATE = ISSUE_DATE - INTERVAL '40 days', ORIGINAL_PAY_DEADLINE_DATE = ORIGINAL_PAY_DEADLINE_DATE - INTERVAL '40 days' WHERE BILL_ID = :1", older);
+				FinancialFilter saved = BillSession.SavedFilter("Dashboard " + partner, "Test " + partner);
 
-			Assert.Contains("Dashboard " + partner, offered);
-			DataRow props = BillSession.Rows("SELECT IS_ONDASHBOARD, PRIORITY, Y_AXIS_OPTION, X_AXIS_OPTION FROM V_SEC_FILTERS_EXTENDEDPROPS WHERE FILTER_ID = :1", saved.FilterId).Rows[0];
-			Assert.Equal(new object[] { "Y", 2m, "GROSS_SUM", "ISSUE_DATE" }, props.ItemArray);
-			CSFilterSystemChart chart = BillSession.Field<ArrayList>(dashboard, "chartListFilters").Cast<CSFilterSystemChart>().Single(c => c.SelectedFilterID == saved.FilterId.ToString());
-			Assert.Same(BillSession.Field<Panel>(dashboard, "panelRightII"), chart.Parent);
-			Assert.Equal("GROSS_SUM", chart.SelectedYAxisOption);
+				BillDashboard dashboard = (BillDashboard)MainForm.Instance.StartDashboard();
+				BillSession.Field<TabControl>(dashboard, "tabControl").SelectedIndex = 1;
+				BillSession.Pump();
+				var offered = new List<string>();
+				BillSession.WhenShown[typeof(FilterDashboardSelector)] = f =>
+				{
+					FilterDashboardSelector selector = (FilterDashboardSelector)f;
+					DataTable filters = selector.io.dataset.Tables[0];
+					offered.AddRange(filters.Rows.Cast<DataRow>().Select(r => r["FILTER_NAME"].ToString()));
+					DataRow row = filters.Select("FILTER_ID = " + saved.FilterId)[0];
+					row["IS_ONDASHBOARD"] = "Y";
+					row["RIGHT_ORDER"] = 1;
+					row["Y_AXIS_OPTION"] = "GROSS_SUM";
+					row["X_AXIS_OPTION"] = "ISSUE_DATE";
+					selector.SaveDataSet(selector, EventArgs.Empty);
+				};
+				BillSession.Call(dashboard, "StartDashboardSelector", dashboard, EventArgs.Empty);
+				BillSession.Check();
 
-			Settings.Instance.moduleInvoiceAdvanced = true;
-			BillSession.Call(dashboard, "chartN_DrillDown", chart, new CSChart.DrillDownEventArgs
-			{
-				Series = 1, ChartFXHitType = "Point", DateType = "ISSUE_DATE", DateTypeName = "Issue",
-				XDate1 = DateTime.Today.AddDays(-7), XDate2 = DateTime.Today
+				Assert.Contains("Dashboard " + partner, offered);
+				DataRow props = BillSession.Rows("SELECT IS_ONDASHBOARD, PRIORITY, Y_AXIS_OPTION, X_AXIS_OPTION FROM V_SEC_FILTERS_EXTENDEDPROPS WHERE FILTER_ID = :1", saved.FilterId).Rows[0];
+				Assert.Equal(new object[] { "Y", 2m, "GROSS_SUM", "ISSUE_DATE" }, props.ItemArray);
+				CSFilterSystemChart chart = BillSession.Field<ArrayList>(dashboard, "chartListFilters").Cast<CSFilterSystemChart>().Single(c => c.SelectedFilterID == saved.FilterId.ToString());
+				Assert.Same(BillSession.Field<Panel>(dashboard, "panelRightII"), chart.Parent);
+				Assert.Equal("GROSS_SUM", chart.SelectedYAxisOption);
+
+				Settings.Instance.moduleInvoiceAdvanced = true;
+				BillSession.Call(dashboard, "chartN_DrillDown", chart, new CSChart.DrillDownEventArgs
+				{
+					Series = 1, ChartFXHitType = "Point", DateType = "ISSUE_DATE", DateTypeName = "Issue",
+					XDate1 = DateTime.Today.AddDays(-7), XDate2 = DateTime.Today
+				});
+				BillManager manager = BillSession.Mdi<BillManager>();
+				Assert.Equal(new[] { today }, manager.io.dataset.Tables["invoices"].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["BILL_ID"])));
+				Assert.StartsWith("Dashboard " + partner + " drilldown:Issue between", manager.GetCurrentFilter().FilterName);
+				// The saved filter itself keeps no date condition.
+				Assert.Null(DataPool.Instance.GetFilter(saved.FilterId).GetCondition("ISSUE_DATE"));
 			});
-			BillManager manager = BillSession.Mdi<BillManager>();
-			Assert.Equal(new[] { today }, manager.io.dataset.Tables["invoices"].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["BILL_ID"])));
-			Assert.StartsWith("Dashboard " + partner + " drilldown:Issue between", manager.GetCurrentFilter().FilterName);
-			// The saved filter itself keeps no date condition.
-			Assert.Null(DataPool.Instance.GetFilter(saved.FilterId).GetCondition("ISSUE_DATE"));
 		}
 
 		// Job 29, bank accounts: the "Bank Accounts" tab's selector (BankAccountDashboardSelector) puts an
@@ -1059,36 +1140,39 @@ namespace Calmelix.Tests
 		[Fact]
 		public void DashboardShowsTheChosenBankAccountAndTakesAFilterChartOff()
 		{
-			string tag = BillSession.Tag();
-			int account = BillSession.NewBankAccount("Dash bank " + tag, "EUR");
-			FinancialFilter saved = BillSession.SavedFilter("Dashboard X " + tag, "nothing " + tag);
-			DataLayer.Instance.SaveFilterOnDashboard(saved.FilterId, true);
-			DataLayer.Instance.SaveFilterOnDashboardPriority(saved.FilterId, "1", "ISSUE_DATE", "NET_SUM");
-			saved.IsOnDashboard = true;
-
-			BillDashboard dashboard = (BillDashboard)MainForm.Instance.StartDashboard();
-			BillSession.Field<TabControl>(dashboard, "tabControl").SelectedIndex = 0;
-			BillSession.WhenShown[typeof(BankAccountDashboardSelector)] = f =>
+			BillSession.Run(() =>
 			{
-				DashboardSelector selector = (DashboardSelector)f;
-				DataRow row = selector.io.dataset.Tables[0].Select("BANK_ACCOUNT_ID = " + account)[0];
-				row["IS_ONDASHBOARD"] = "Y";
-				row["LEFT_ORDER"] = 2;
-				selector.SaveDataSet(selector, EventArgs.Empty);
-			};
-			BillSession.Call(dashboard, "StartDashboardSelector", dashboard, EventArgs.Empty);
-			BillSession.Check();
+				string tag = BillSession.Tag();
+				int account = BillSession.NewBankAccount("Dash bank " + tag, "EUR");
+				FinancialFilter saved = BillSession.SavedFilter("Dashboard X " + tag, "nothing " + tag);
+				DataLayer.Instance.SaveFilterOnDashboard(saved.FilterId, true);
+				DataLayer.Instance.SaveFilterOnDashboardPriority(saved.FilterId, "1", "ISSUE_DATE", "NET_SUM");
+				saved.IsOnDashboard = true;
 
-			Assert.Equal(3m, BillSession.Scalar("SELECT DPRIORITY FROM V_BANK_ACCOUNTS_EXTENDEDPROPS WHERE BANK_ACCOUNT_ID = :1", account));
-			CSBankAccountSystemChart accountChart = BillSession.Field<ArrayList>(dashboard, "chartListBAs").Cast<CSBankAccountSystemChart>().Single(c => c.BankAccountID == account.ToString());
-			Assert.Same(BillSession.Field<Panel>(dashboard, "panelLeft"), accountChart.Parent);
+				BillDashboard dashboard = (BillDashboard)MainForm.Instance.StartDashboard();
+				BillSession.Field<TabControl>(dashboard, "tabControl").SelectedIndex = 0;
+				BillSession.WhenShown[typeof(BankAccountDashboardSelector)] = f =>
+				{
+					DashboardSelector selector = (DashboardSelector)f;
+					DataRow row = selector.io.dataset.Tables[0].Select("BANK_ACCOUNT_ID = " + account)[0];
+					row["IS_ONDASHBOARD"] = "Y";
+					row["LEFT_ORDER"] = 2;
+					selector.SaveDataSet(selector, EventArgs.Empty);
+				};
+				BillSession.Call(dashboard, "StartDashboardSelector", dashboard, EventArgs.Empty);
+				BillSession.Check();
 
-			BillSession.Field<TabControl>(dashboard, "tabControl").SelectedIndex = 1;
-			BillSession.Pump();
-			CSChart filterChart = BillSession.Field<ArrayList>(dashboard, "chartListFilters").Cast<CSFilterSystemChart>().Single(c => c.SelectedFilterID == saved.FilterId.ToString());
-			BillSession.Call(dashboard, "chartN_XClicked", filterChart);
-			Assert.False(filterChart.Visible);
-			Assert.Equal("N", BillSession.Scalar("SELECT IS_ONDASHBOARD FROM V_SEC_FILTERS_EXTENDEDPROPS WHERE FILTER_ID = :1", saved.FilterId));
+				Assert.Equal(3m, BillSession.Scalar("SELECT DPRIORITY FROM V_BANK_ACCOUNTS_EXTENDEDPROPS WHERE BANK_ACCOUNT_ID = :1", account));
+				CSBankAccountSystemChart accountChart = BillSession.Field<ArrayList>(dashboard, "chartListBAs").Cast<CSBankAccountSystemChart>().Single(c => c.BankAccountID == account.ToString());
+				Assert.Same(BillSession.Field<Panel>(dashboard, "panelLeft"), accountChart.Parent);
+
+				BillSession.Field<TabControl>(dashboard, "tabControl").SelectedIndex = 1;
+				BillSession.Pump();
+				CSChart filterChart = BillSession.Field<ArrayList>(dashboard, "chartListFilters").Cast<CSFilterSystemChart>().Single(c => c.SelectedFilterID == saved.FilterId.ToString());
+				BillSession.Call(dashboard, "chartN_XClicked", filterChart);
+				Assert.False(filterChart.Visible);
+				Assert.Equal("N", BillSession.Scalar("SELECT IS_ONDASHBOARD FROM V_SEC_FILTERS_EXTENDEDPROPS WHERE FILTER_ID = :1", saved.FilterId));
+			});
 		}
 
 		// Job 30: MainForm.StartSupplierForm (SupplierForm): a supplier's received invoices, all or the unpaid
@@ -1096,43 +1180,46 @@ namespace Calmelix.Tests
 		[Fact]
 		public void SupplierFormListsTheSuppliersReceivedInvoicesAndTakesANewOne()
 		{
-			string partner = BillSession.NewPartner("Supplier " + BillSession.Tag());
-			int folder = BillSession.NewFolder(partner);
-			int account = BillSession.NewBankAccount("Bank " + partner, "EUR");
-			int unpaid = BillSession.NewInvoice(folder, "INCOMING", partner, 100m, 0m);
-			int paid = BillSession.NewInvoice(folder, "INCOMING", partner, 40m, 0m);
-			BillSession.NewInvoice(folder, "OUTGOING", partner, 70m, 0m);
-			object ignored;
-			DataLayer.Instance.F_INSERT_BILL_PAYMENT(paid, account, DBNull.Value, out ignored, DateTime.Today, 40m, "EUR", 40m, DBNull.Value);
+			BillSession.Run(() =>
+			{
+				string partner = BillSession.NewPartner("Supplier " + BillSession.Tag());
+				int folder = BillSession.NewFolder(partner);
+				int account = BillSession.NewBankAccount("Bank " + partner, "EUR");
+				int unpaid = BillSession.NewInvoice(folder, "INCOMING", partner, 100m, 0m);
+				int paid = BillSession.NewInvoice(folder, "INCOMING", partner, 40m, 0m);
+				BillSession.NewInvoice(folder, "OUTGOING", partner, 70m, 0m);
+				object ignored;
+				DataLayer.Instance.F_INSERT_BILL_PAYMENT(paid, account, DBNull.Value, out ignored, DateTime.Today, 40m, "EUR", 40m, DBNull.Value);
 
-			SupplierForm form = (SupplierForm)MainForm.Instance.StartSupplierForm();
-			BillSession.Field<CSComboBox>(form, "comboBoxPartnerSelector").SelectedValue = BillSession.Scalar("SELECT PARTNER_ID FROM PARTNERS WHERE PARTNER_NAME = :1", partner);
-			Func<int[]> listed = () => form.io.dataset.Tables["invoices"].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["BILL_ID"])).OrderBy(id => id).ToArray();
+				SupplierForm form = (SupplierForm)MainForm.Instance.StartSupplierForm();
+				BillSession.Field<CSComboBox>(form, "comboBoxPartnerSelector").SelectedValue = BillSession.Scalar("SELECT PARTNER_ID FROM PARTNERS WHERE PARTNER_NAME = :1", partner);
+				Func<int[]> listed = () => form.io.dataset.Tables["invoices"].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["BILL_ID"])).OrderBy(id => id).ToArray();
 
-			BillSession.Call(form, "buttonSHOW_Click", BillSession.Field<Button>(form, "buttonUnpaidInvoices"), EventArgs.Empty);
-			Assert.Equal(new[] { unpaid }, listed());
-			BillSession.Call(form, "buttonSHOW_Click", BillSession.Field<Button>(form, "buttonAllInvoices"), EventArgs.Empty);
-			Assert.Equal(new[] { unpaid, paid }, listed());
+				BillSession.Call(form, "buttonSHOW_Click", BillSession.Field<Button>(form, "buttonUnpaidInvoices"), EventArgs.Empty);
+				Assert.Equal(new[] { unpaid }, listed());
+				BillSession.Call(form, "buttonSHOW_Click", BillSession.Field<Button>(form, "buttonAllInvoices"), EventArgs.Empty);
+				Assert.Equal(new[] { unpaid, paid }, listed());
 
-			BillSession.Call(form, "csBillsListSelected_ButtonNewInvoiceClicked", form, EventArgs.Empty);
-			CSFinancialViewSupplier view = BillSession.Field<CSFinancialViewSupplier>(form, "csFinancialView");
-			DataRow row = view.CurrentRow;
-			Assert.Equal(new object[] { partner, "INCOMING", "OK" }, new[] { row["CUSTOMER_PARTNER_NAME"], row["BILL_DIRECTION"], row["BILL_STATUS"] });
-			row["PROJECT_ID"] = folder;
-			row["BILL_TITLE"] = "Delivery " + partner;
-			row["BILL_ORIGINAL_SERIAL_NUMBER"] = "S-1";
-			row["ISSUE_DATE"] = DateTime.Today;
-			row["ORIGINAL_PAY_DEADLINE_DATE"] = DateTime.Today.AddDays(30);
-			row["NET_SUM"] = 10m;
-			row["TAX_PERCENT"] = 0m;
-			row["TAX_SUM"] = 0m;
-			row["GROSS_SUM"] = 10m;
-			row["CURRENCY"] = "EUR";
-			BillSession.Call(form, "csFinancialView_ButtonDoneClicked", form, EventArgs.Empty);
+				BillSession.Call(form, "csBillsListSelected_ButtonNewInvoiceClicked", form, EventArgs.Empty);
+				CSFinancialViewSupplier view = BillSession.Field<CSFinancialViewSupplier>(form, "csFinancialView");
+				DataRow row = view.CurrentRow;
+				Assert.Equal(new object[] { partner, "INCOMING", "OK" }, new[] { row["CUSTOMER_PARTNER_NAME"], row["BILL_DIRECTION"], row["BILL_STATUS"] });
+				row["PROJECT_ID"] = folder;
+				row["BILL_TITLE"] = "Delivery " + partner;
+				row["BILL_ORIGINAL_SERIAL_NUMBER"] = "S-1";
+				row["ISSUE_DATE"] = DateTime.Today;
+				row["ORIGINAL_PAY_DEADLINE_DATE"] = DateTime.Today.AddDays(30);
+				row["NET_SUM"] = 10m;
+				row["TAX_PERCENT"] = 0m;
+				row["TAX_SUM"] = 0m;
+				row["GROSS_SUM"] = 10m;
+				row["CURRENCY"] = "EUR";
+				BillSession.Call(form, "csFinancialView_ButtonDoneClicked", form, EventArgs.Empty);
 
-			Assert.True(form.io.saveSuccess, string.Join(" | ", BillSession.Dialogs));
-			Assert.Equal("INCOMING", BillSession.Scalar("SELECT BILL_DIRECTION FROM V_SEC_BILLS WHERE BILL_TITLE = :1", "Delivery " + partner));
-			Assert.True(BillSession.Field<Button>(form, "buttonNewInvoice").Enabled);
+				Assert.True(form.io.saveSuccess, string.Join(" | ", BillSession.Dialogs));
+				Assert.Equal("INCOMING", BillSession.Scalar("SELECT BILL_DIRECTION FROM V_SEC_BILLS WHERE BILL_TITLE = :1", "Delivery " + partner));
+				Assert.True(BillSession.Field<Button>(form, "buttonNewInvoice").Enabled);
+			});
 		}
 
 		// Job 31: the invoice list's "Draw" button -> ChartManager2.DisplaySystemChart: the list's filter as a
@@ -1140,23 +1227,28 @@ namespace Calmelix.Tests
 		[Fact]
 		public void TheInvoiceListsDrawButtonChartsItsFilter()
 		{
-			string partner = BillSession.NewPartner("Chart " + BillSession.Tag());
-			int folder = BillSession.NewFolder(partner);
-			BillSession.NewInvoice(folder, "OUTGOING", partner, 100m, 27m);
-			BillSession.NewInvoice(folder, "INCOMING", partner, 50m, 0m);
-			BillSession.TitleFilter("Test " + partner);
-			BillManager form = (BillManager)MainForm.Instance.StartBillManager();
-			BillSession.ShowList(form);
+			BillSession.Run(() =>
+			{
+				string partner = BillSession.NewPartner("Chart " + BillSession.Tag());
+				int folder = BillSession.NewFolder(partner);
+				BillSession.NewInvoice(folder, "OUTGOING", partner, 100m, 27m);
+				BillSession.NewInvoice(folder, "INCOMING", partner, 50m, 0m);
+				BillSession.TitleFilter("Test " + partner);
+				BillManager form = (BillManager)MainForm.Instance.StartBillManager();
+				BillSession.ShowList(form);
 
-			BillSession.Call(BillSession.Field<CSBillsList>(form, "financialList"), "buttonDraw_Click", form, EventArgs.Empty);
-			BillSession.Pump();
+				long last = BillSession.LastError();
+				BillSession.Call(BillSession.Field<CSBillsList>(form, "financialList"), "buttonDraw_Click", form, EventArgs.Empty);
+				BillSession.Pump();
+				Assert.Empty(BillSession.ErrorsSince(last));
 
-			Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
-			Assert.IsType<Calmelix.Modules.Query.ChartForm>(MainForm.Instance.MdiChildren.Last());
-			DataTable series = BillSession.Rows("SELECT S.SERIES_NAME, S.SUM_DATA, (SELECT SUM(D.THE_SUM) FROM SERIES_DATA D WHERE D.SERIES_ID = S.SERIES_ID AND S.SERIES_NAME = 'Changes') AS TOTAL "
-				+ "FROM SERIES S WHERE S.FILTER_ID = (SELECT MAX(FILTER_ID) FROM FILTERS WHERE FILTER_NAME = :1) ORDER BY 1", "Test " + partner);
-			Assert.Equal(new[] { "Changes", "Rolled" }, series.Rows.Cast<DataRow>().Select(r => r["SERIES_NAME"].ToString()));
-			Assert.Equal(177m, series.Rows[0]["TOTAL"]);
+				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
+				Assert.IsType<Calmelix.Modules.Query.ChartForm>(MainForm.Instance.MdiChildren.Last());
+				DataTable series = BillSession.Rows("SELECT S.SERIES_NAME, S.SUM_DATA, (SELECT SUM(D.THE_SUM) FROM SERIES_DATA D WHERE D.SERIES_ID = S.SERIES_ID AND S.SERIES_NAME = 'Changes') AS TOTAL "
+					+ "FROM SERIES S WHERE S.FILTER_ID = (SELECT MAX(FILTER_ID) FROM FILTERS WHERE FILTER_NAME = :1) ORDER BY 1", "Test " + partner);
+				Assert.Equal(new[] { "Changes", "Rolled" }, series.Rows.Cast<DataRow>().Select(r => r["SERIES_NAME"].ToString()));
+				Assert.Equal(177m, series.Rows[0]["TOTAL"]);
+			});
 		}
 
 		/// <summary>
@@ -1196,72 +1288,79 @@ namespace Calmelix.Tests
 		[Fact]
 		public void ABulkPaymentPaysTheOldestInvoicesFirst()
 		{
-			string partner = BillSession.NewPartner("Bulk " + BillSession.Tag());
-			int folder = BillSession.NewFolder(partner);
-			int account = BillSession.NewBankAccount("Bank " + partner, "EUR");
-			int oldest = BillSession.NewInvoice(folder, "OUTGOING", partner, 100m, 0m);
-			int middle = BillSession.NewInvoice(folder, "OUTGOING", partner, 200m, 0m);
-			int newest = BillSession.NewInvoice(folder, "OUTGOING", partner, 300m, 0m);
-			BillSession.Scalar("UPDATE BILLS SET ISSUE_DATE = ISSUE_DATE - INTERVAL '20 days' WHERE BILL_ID = :1", oldest);
-			BillSession.Scalar("UPDATE BILLS SET ISSUE_DATE = ISSUE_DATE - INTERVAL '10 days' WHERE BILL_ID = :1", middle);
-			BulkPaymentInsert form;
-			CSBulkPaymentView view = NewBulkPayment(partner, account, 250m, out form);
-			DataTable listed = BillSession.Field<DataTable>(view, "t_UnpaindBills");
-			Assert.Equal(new[] { oldest, middle, newest }, listed.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["BILL_ID"])).OrderBy(id => id));
-
-			BillSession.Call(view, "buttonPayOldestFirst_Click", view, EventArgs.Empty);
-			Assert.Equal(new object[] { 100m, 150m, DBNull.Value }, new[] { oldest, middle, newest }.Select(id => listed.Select("BILL_ID = " + id)[0]["PAID_INVOICE_GROSS_SUM"]));
-			Assert.Equal(0m, view.CurrentRow["NOT_USED_GROSS_SUM"]);
-			form.SaveDataSet(form, EventArgs.Empty);
-
-			Assert.True(form.io.saveSuccess, string.Join(" | ", BillSession.Dialogs));
-			Assert.Equal(new[] { 0m, 50m, 300m }, new[] { oldest, middle, newest }.Select(Unpaid));
-			Assert.Equal(250m, BillSession.Scalar("SELECT COMPUTED_INCOMINGS FROM V_SEC_BANK_ACCOUNTS WHERE BANK_ACCOUNT_ID = :1", account));
-			int payment = Convert.ToInt32(view.CurrentRow["BILL_ID"]);
-
-			// Job 33: the payment list of the customer shows the payment and, opened, the invoices it paid.
-			MainForm.Instance.StartPaymentList();
-			BulkPaymentList list = BillSession.Mdi<BulkPaymentList>();
-			BillSession.Field<CSComboBox>(list, "comboBoxFilter").SelectedItemID = BillSession.Scalar("SELECT PARTNER_ID FROM PARTNERS WHERE PARTNER_NAME = :1", partner);
-			BillSession.Pump();
-			DataTable payments = list.io.dataset.Tables["group payments"];
-			Assert.Equal(new[] { payment }, payments.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["BILL_ID"])));
-			var paid = new List<string>();
-			BillSession.WhenShown[typeof(BulkPaymentView)] = f =>
+			BillSession.Run(() =>
 			{
-				CSBulkPaymentView opened = BillSession.Field<CSBulkPaymentView>(f, "csBulkPaymentView");
-				paid.Add(opened.CurrentRow["BILL_TITLE"].ToString());
-				paid.AddRange(BillSession.Field<DataTable>(opened, "t_UnpaindBills").Rows.Cast<DataRow>()
-					.Select(r => r["BILL_ID"] + "=" + Convert.ToDecimal(r["PAID_INVOICE_GROSS_SUM"]).ToString("0.##")));
-			};
-			BillSession.Call(list, "bulkTransactionList_RowSelector_DoubleClick", list, new RowSelector_DoubleClickEventArgs(payments.Rows[0], null));
-			BillSession.Check();
-			Assert.Equal(new[] { "Payment of " + partner, oldest + "=100", middle + "=150" }, paid);
+				string partner = BillSession.NewPartner("Bulk " + BillSession.Tag());
+				int folder = BillSession.NewFolder(partner);
+				int account = BillSession.NewBankAccount("Bank " + partner, "EUR");
+				int oldest = BillSession.NewInvoice(folder, "OUTGOING", partner, 100m, 0m);
+				int middle = BillSession.NewInvoice(folder, "OUTGOING", partner, 200m, 0m);
+				int newest = BillSession.NewInvoice(folder, "OUTGOING", partner, 300m, 0m);
+				BillSession.Scalar("UPDATE BILLS SET ISSUE_DATE = ISSUE_DATE - INTERVAL '20 days' WHERE BILL_ID = :1", oldest);
+				BillSession.Scalar("UPDATE BILLS SET ISSUE_DATE = ISSUE_DATE - INTERVAL '10 days' WHERE BILL_ID = :1", middle);
+				BulkPaymentInsert form;
+				CSBulkPaymentView view = NewBulkPayment(partner, account, 250m, out form);
+				DataTable listed = BillSession.Field<DataTable>(view, "t_UnpaindBills");
+				Assert.Equal(new[] { oldest, middle, newest }, listed.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["BILL_ID"])).OrderBy(id => id));
+
+				BillSession.Call(view, "buttonPayOldestFirst_Click", view, EventArgs.Empty);
+				Assert.Equal(new object[] { 100m, 150m, DBNull.Value }, new[] { oldest, middle, newest }.Select(id => listed.Select("BILL_ID = " + id)[0]["PAID_INVOICE_GROSS_SUM"]));
+				Assert.Equal(0m, view.CurrentRow["NOT_USED_GROSS_SUM"]);
+				form.SaveDataSet(form, EventArgs.Empty);
+
+				Assert.True(form.io.saveSuccess, string.Join(" | ", BillSession.Dialogs));
+				Assert.Equal(new[] { 0m, 50m, 300m }, new[] { oldest, middle, newest }.Select(Unpaid));
+				Assert.Equal(250m, BillSession.Scalar("SELECT COMPUTED_INCOMINGS FROM V_SEC_BANK_ACCOUNTS WHERE BANK_ACCOUNT_ID = :1", account));
+				int payment = Convert.ToInt32(view.CurrentRow["BILL_ID"]);
+
+				// Job 33: the payment list of the customer shows the payment and, opened, the invoices it paid.
+				MainForm.Instance.StartPaymentList();
+				BulkPaymentList list = BillSession.Mdi<BulkPaymentList>();
+				BillSession.Field<CSComboBox>(list, "comboBoxFilter").SelectedItemID = BillSession.Scalar("SELECT PARTNER_ID FROM PARTNERS WHERE PARTNER_NAME = :1", partner);
+				BillSession.Call(list, "OnFilterChanged");
+				BillSession.Pump();
+				DataTable payments = list.io.dataset.Tables["group payments"];
+				Assert.Equal(new[] { payment }, payments.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["BILL_ID"])));
+				var paid = new List<string>();
+				BillSession.WhenShown[typeof(BulkPaymentView)] = f =>
+				{
+					CSBulkPaymentView opened = BillSession.Field<CSBulkPaymentView>(f, "csBulkPaymentView");
+					paid.Add(opened.CurrentRow["BILL_TITLE"].ToString());
+					paid.AddRange(BillSession.Field<DataTable>(opened, "t_UnpaindBills").Rows.Cast<DataRow>()
+						.Select(r => r["BILL_ID"] + "=" + Convert.ToDecimal(r["PAID_INVOICE_GROSS_SUM"]).ToString("0.##")));
+				};
+				BillSession.Call(list, "bulkTransactionList_RowSelector_DoubleClick", list, new RowSelector_DoubleClickEventArgs(payments.Rows[0], null));
+				BillSession.Check();
+				Assert.Equal(new[] { "Payment of " + partner, oldest + "=100", middle + "=150" }, paid);
+			});
 		}
 
 		// Job 32, refused: invoices given more than the payment (BILL-078) leave the invoices unpaid.
 		[Fact]
 		public void ABulkPaymentCannotGiveTheInvoicesMoreThanItsAmount()
 		{
-			string partner = BillSession.NewPartner("BulkX " + BillSession.Tag());
-			int folder = BillSession.NewFolder(partner);
-			int account = BillSession.NewBankAccount("Bank " + partner, "EUR");
-			int a = BillSession.NewInvoice(folder, "OUTGOING", partner, 100m, 0m);
-			int b = BillSession.NewInvoice(folder, "OUTGOING", partner, 100m, 0m);
-			BulkPaymentInsert form;
-			CSBulkPaymentView view = NewBulkPayment(partner, account, 150m, out form);
-			DataTable listed = BillSession.Field<DataTable>(view, "t_UnpaindBills");
-			listed.Select("BILL_ID = " + a)[0]["PAID_INVOICE_GROSS_SUM"] = 100m;
-			listed.Select("BILL_ID = " + b)[0]["PAID_INVOICE_GROSS_SUM"] = 100m;
-			BillSession.Call(view, "BillList_to_Data");
-			BillSession.Call(view, "CalculateAmountNotUsed");
-			Assert.Equal(-50m, view.CurrentRow["NOT_USED_GROSS_SUM"]);
+			BillSession.Run(() =>
+			{
+				string partner = BillSession.NewPartner("BulkX " + BillSession.Tag());
+				int folder = BillSession.NewFolder(partner);
+				int account = BillSession.NewBankAccount("Bank " + partner, "EUR");
+				int a = BillSession.NewInvoice(folder, "OUTGOING", partner, 100m, 0m);
+				int b = BillSession.NewInvoice(folder, "OUTGOING", partner, 100m, 0m);
+				BulkPaymentInsert form;
+				CSBulkPaymentView view = NewBulkPayment(partner, account, 150m, out form);
+				DataTable listed = BillSession.Field<DataTable>(view, "t_UnpaindBills");
+				listed.Select("BILL_ID = " + a)[0]["PAID_INVOICE_GROSS_SUM"] = 100m;
+				listed.Select("BILL_ID = " + b)[0]["PAID_INVOICE_GROSS_SUM"] = 100m;
+				BillSession.Call(view, "BillList_to_Data");
+				BillSession.Call(view, "CalculateAmountNotUsed");
+				Assert.Equal(-50m, view.CurrentRow["NOT_USED_GROSS_SUM"]);
 
-			form.SaveDataSet(form, EventArgs.Empty);
+				form.SaveDataSet(form, EventArgs.Empty);
 
-			Assert.False(form.io.saveSuccess);
-			Assert.Contains(BillSession.Dialogs, d => d.Contains("BILL-078"));
-			Assert.Equal(new[] { 100m, 100m }, new[] { a, b }.Select(Unpaid));
+				Assert.False(form.io.saveSuccess);
+				Assert.Contains(BillSession.Dialogs, d => d.Contains("BILL-078"));
+				Assert.Equal(new[] { 100m, 100m }, new[] { a, b }.Select(Unpaid));
+			});
 		}
 
 		// Job 34: Számla -> Tranzakció Menedzser -> MainForm.StartTransationManager (JournalManager): a new
@@ -1270,84 +1369,95 @@ namespace Calmelix.Tests
 		[Fact]
 		public void TransactionManagerSavesANewTransactionAndListsIt()
 		{
-			string tag = BillSession.Tag();
-			int folder = BillSession.NewFolder("Costs " + tag);
-			int account = BillSession.NewBankAccount("Bank " + tag, "EUR");
-			BillSession.TitleFilter("ACCOUNT_FILTER", "Rent " + tag);
-			JournalManager form = (JournalManager)MainForm.Instance.StartTransationManager();
-			form.SelectTab("view");
-			form.InvokeMethod(form.Tabs("view"), TabBase.MethodType.New);
-			DataRow row = form.transactionView.CurrentRow;
-			Assert.NotNull(row);
-			row["PROJECT_ID"] = folder;
-			row["COUNTER_PROJECT_ID"] = account;
-			row["BILL_DIRECTION"] = "INCOMING";
-			row["BILL_STATUS"] = "OK";
-			row["BILL_TITLE"] = "Rent " + tag;
-			row["ISSUE_DATE"] = DateTime.Today;
-			row["CURRENCY"] = "EUR";
-			row["COUNTER_CURRENCY"] = "EUR";
-			row["GROSS_SUM"] = 500m;
-			row["COUNTER_GROSS_SUM"] = 500m;
-			form.SaveEvent(form, EventArgs.Empty);
+			BillSession.Run(() =>
+			{
+				string tag = BillSession.Tag();
+				int folder = BillSession.NewFolder("Costs " + tag);
+				int account = BillSession.NewBankAccount("Bank " + tag, "EUR");
+				BillSession.TitleFilter("ACCOUNT_FILTER", "Rent " + tag);
+				JournalManager form = (JournalManager)MainForm.Instance.StartTransationManager();
+				form.SelectTab("view");
+				form.InvokeMethod(form.Tabs("view"), TabBase.MethodType.New);
+				DataRow row = form.transactionView.CurrentRow;
+				Assert.NotNull(row);
+				row["PROJECT_ID"] = folder;
+				row["COUNTER_PROJECT_ID"] = account;
+				row["BILL_DIRECTION"] = "INCOMING";
+				row["BILL_STATUS"] = "OK";
+				row["BILL_TITLE"] = "Rent " + tag;
+				row["ISSUE_DATE"] = DateTime.Today;
+				row["CURRENCY"] = "EUR";
+				row["COUNTER_CURRENCY"] = "EUR";
+				row["GROSS_SUM"] = 500m;
+				row["COUNTER_GROSS_SUM"] = 500m;
+				form.SaveEvent(form, EventArgs.Empty);
 
-			Assert.True(form.io.saveSuccess, string.Join(" | ", BillSession.Dialogs));
-			DataRow saved = BillSession.Rows("SELECT * FROM V_SEC_TRANSACTIONS WHERE BILL_TITLE = :1", "Rent " + tag).Rows[0];
-			Assert.Equal(folder, Convert.ToInt32(saved["PROJECT_ID"]));
-			Assert.Equal(500m, saved["GROSS_SUM"]);
-			Assert.Equal(500m, BillSession.Scalar("SELECT COMPUTED_OUTGOINGS FROM V_SEC_BANK_ACCOUNTS WHERE BANK_ACCOUNT_ID = :1", account));
+				Assert.True(form.io.saveSuccess, string.Join(" | ", BillSession.Dialogs));
+				DataRow saved = BillSession.Rows("SELECT * FROM V_SEC_TRANSACTIONS WHERE BILL_TITLE = :1", "Rent " + tag).Rows[0];
+				Assert.Equal(folder, Convert.ToInt32(saved["PROJECT_ID"]));
+				Assert.Equal(500m, saved["GROSS_SUM"]);
+				Assert.Equal(500m, BillSession.Scalar("SELECT COMPUTED_OUTGOINGS FROM V_SEC_BANK_ACCOUNTS WHERE BANK_ACCOUNT_ID = :1", account));
 
-			BillSession.ShowList(form);
-			Assert.Contains(form.io.dataset.Tables["transactions"].Rows.Cast<DataRow>(), r => r["BILL_TITLE"].Equals("Rent " + tag));
-			BillSession.Call(form.transactionList, "buttonDrawChart_Click", form, EventArgs.Empty);
-			Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
-			Assert.IsType<Calmelix.Modules.Query.ChartForm>(MainForm.Instance.MdiChildren.Last());
+				BillSession.ShowList(form);
+				Assert.Contains(form.io.dataset.Tables["transactions"].Rows.Cast<DataRow>(), r => r["BILL_TITLE"].Equals("Rent " + tag));
+				long last = BillSession.LastError();
+				BillSession.Call(form.transactionList, "buttonDrawChart_Click", form, EventArgs.Empty);
+				Assert.Empty(BillSession.ErrorsSince(last));
+				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
+				Assert.IsType<Calmelix.Modules.Query.ChartForm>(MainForm.Instance.MdiChildren.Last());
+			});
 		}
 
 		// Job 34, refused: a transaction needs both ends (BILL folders); the row stays unsaved.
 		[Fact]
 		public void ATransactionWithoutItsCounterFolderIsRefused()
 		{
-			string tag = BillSession.Tag();
-			int folder = BillSession.NewFolder("Costs " + tag);
-			BillSession.TitleFilter("ACCOUNT_FILTER", "Half " + tag);
-			JournalManager form = (JournalManager)MainForm.Instance.StartTransationManager();
-			form.SelectTab("view");
-			form.InvokeMethod(form.Tabs("view"), TabBase.MethodType.New);
-			DataRow row = form.transactionView.CurrentRow;
-			row["PROJECT_ID"] = folder;
-			row["BILL_DIRECTION"] = "INCOMING";
-			row["BILL_STATUS"] = "OK";
-			row["BILL_TITLE"] = "Half " + tag;
-			row["ISSUE_DATE"] = DateTime.Today;
-			row["CURRENCY"] = "EUR";
-			row["COUNTER_CURRENCY"] = "EUR";
-			row["GROSS_SUM"] = 5m;
-			row["COUNTER_GROSS_SUM"] = 5m;
-			form.SaveEvent(form, EventArgs.Empty);
+			BillSession.Run(() =>
+			{
+				string tag = BillSession.Tag();
+				int folder = BillSession.NewFolder("Costs " + tag);
+				BillSession.TitleFilter("ACCOUNT_FILTER", "Half " + tag);
+				JournalManager form = (JournalManager)MainForm.Instance.StartTransationManager();
+				form.SelectTab("view");
+				form.InvokeMethod(form.Tabs("view"), TabBase.MethodType.New);
+				DataRow row = form.transactionView.CurrentRow;
+				row["PROJECT_ID"] = folder;
+				row["BILL_DIRECTION"] = "INCOMING";
+				row["BILL_STATUS"] = "OK";
+				row["BILL_TITLE"] = "Half " + tag;
+				row["ISSUE_DATE"] = DateTime.Today;
+				row["CURRENCY"] = "EUR";
+				row["COUNTER_CURRENCY"] = "EUR";
+				row["GROSS_SUM"] = 5m;
+				row["COUNTER_GROSS_SUM"] = 5m;
+				form.SaveEvent(form, EventArgs.Empty);
 
-			Assert.False(form.io.saveSuccess);
-			Assert.Contains(BillSession.Dialogs, d => d.Contains("Folder has not been selected"));
-			Assert.Equal(0L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM V_SEC_TRANSACTIONS WHERE BILL_TITLE = :1", "Half " + tag)));
+				Assert.False(form.io.saveSuccess);
+				Assert.Contains(BillSession.Dialogs, d => d.Contains("Folder has not been selected"));
+				Assert.Equal(0L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM V_SEC_TRANSACTIONS WHERE BILL_TITLE = :1", "Half " + tag)));
+			});
 		}
 
 		// Job 35: MainForm.StartJournalExplorer (JournalExplorer): the transactions of the folder chosen in the tree.
 		[Fact]
 		public void TransactionExplorerShowsTheTransactionsOfTheChosenFolder()
 		{
-			string tag = BillSession.Tag();
-			int folder = BillSession.NewFolder("Explore " + tag), other = BillSession.NewFolder("Other " + tag);
-			int account = BillSession.NewBankAccount("Bank " + tag, "EUR");
-			int mine = BillSession.NewTransaction(folder, account, "INCOMING", "Mine " + tag, 10m, DateTime.Today);
-			BillSession.NewTransaction(other, account, "INCOMING", "Other " + tag, 20m, DateTime.Today);
+			BillSession.Run(() =>
+			{
+				string tag = BillSession.Tag();
+				int folder = BillSession.NewFolder("Explore " + tag), other = BillSession.NewFolder("Other " + tag);
+				int account = BillSession.NewBankAccount("Bank " + tag, "EUR");
+				int mine = BillSession.NewTransaction(folder, account, "INCOMING", "Mine " + tag, 10m, DateTime.Today);
+				BillSession.NewTransaction(other, account, "INCOMING", "Other " + tag, 20m, DateTime.Today);
 
-			MainForm.Instance.StartJournalExplorer();
-			JournalExplorer form = BillSession.Mdi<JournalExplorer>();
-			BillSession.Field<CSProjectSelector>(form, "csProjectSelectorExplorer").SelectedProjectId = folder;
-			BillSession.Pump();
+				MainForm.Instance.StartJournalExplorer();
+				JournalExplorer form = BillSession.Mdi<JournalExplorer>();
+				BillSession.Field<CSProjectSelector>(form, "csProjectSelectorExplorer").SelectedProjectId = folder;
+				BillSession.Pump();
 
-			Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
-			Assert.Equal(new[] { mine }, form.io.dataset.Tables["transactions"].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["BILL_ID"])));
+				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
+				Assert.Equal(new[] { mine }, form.io.dataset.Tables["transactions"].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["BILL_ID"])));
+			});
 		}
 
 		// Job 36: MMF "Periodical Transactions" -> MainForm.StartPeriodicalTransactions (JournalPeriodical): a
@@ -1355,37 +1465,40 @@ namespace Calmelix.Tests
 		[Fact]
 		public void PeriodicalTransactionsAreMadeOnePerPeriod()
 		{
-			string name = "Salary " + BillSession.Tag();
-			int folder = BillSession.NewFolder(name);
-			int account = BillSession.NewBankAccount("Bank " + name, "EUR");
-			var steps = new List<int>();
-			BillSession.WhenShown[typeof(JournalPeriodical)] = f =>
+			BillSession.Run(() =>
 			{
-				BillSession.Field<CSComboBox>(f, "comboBoxUserVariableName").Text = name;
-				BillSession.Field<CSComboBox>(f, "comboBoxStatus").SelectedValue = "OK";
-				BillSession.Field<CSComboBox>(f, "comboBoxCurrency").SelectedValue = "EUR";
-				BillSession.Field<TextBox>(f, "textBoxCalcFix").Text = "1500";
-				BillSession.Field<CSComboBox>(f, "comboBoxCalcLogic").SelectedValue = "FIX";
-				BillSession.Field<CSComboBox>(f, "comboBoxPeriod").SelectedValue = "MONTH";
-				BillSession.Field<CSProjectSelector>(f, "projectSelectorNew").SelectedProjectId = folder;
-				BillSession.Field<CSProjectSelector>(f, "projectSelectorRight").SelectedProjectId = account;
-				BillSession.Field<CSTransactionDirectionSelector>(f, "transactionDirectionSelector").Direction = "INCOMING";
-				BillSession.Field<CSDateTimePicker>(f, "dateTimePickerStart").Value = new DateTime(2026, 1, 1);
-				BillSession.Field<CSDateTimePicker>(f, "dateTimePickerEnd").Value = new DateTime(2026, 2, 28);
-				for (int i = 0; i < 12 && BillSession.Field<int>(f, "wizardStep") < 8; i++)
+				string name = "Salary " + BillSession.Tag();
+				int folder = BillSession.NewFolder(name);
+				int account = BillSession.NewBankAccount("Bank " + name, "EUR");
+				var steps = new List<int>();
+				BillSession.WhenShown[typeof(JournalPeriodical)] = f =>
 				{
-					BillSession.Call(f, "buttonNext_Click", f, EventArgs.Empty);
-					steps.Add(BillSession.Field<int>(f, "wizardStep"));
-				}
-			};
-			MainForm.Instance.StartPeriodicalTransactions();
-			BillSession.Check();
+					BillSession.Field<CSComboBox>(f, "comboBoxUserVariableName").Text = name;
+					BillSession.Field<CSComboBox>(f, "comboBoxStatus").SelectedValue = "OK";
+					BillSession.Field<CSComboBox>(f, "comboBoxCurrency").SelectedValue = "EUR";
+					BillSession.Field<TextBox>(f, "textBoxCalcFix").Text = "1500";
+					BillSession.Field<CSComboBox>(f, "comboBoxCalcLogic").SelectedValue = "FIX";
+					BillSession.Field<CSComboBox>(f, "comboBoxPeriod").SelectedValue = "MONTH";
+					BillSession.Field<CSProjectSelector>(f, "projectSelectorNew").SelectedProjectId = folder;
+					BillSession.Field<CSProjectSelector>(f, "projectSelectorRight").SelectedProjectId = account;
+					BillSession.Field<CSTransactionDirectionSelector>(f, "transactionDirectionSelector").Direction = "INCOMING";
+					BillSession.Field<CSDateTimePicker>(f, "dateTimePickerStart").Value = new DateTime(2026, 1, 1);
+					BillSession.Field<CSDateTimePicker>(f, "dateTimePickerEnd").Value = new DateTime(2026, 2, 28);
+					for (int i = 0; i < 12 && BillSession.Field<int>(f, "wizardStep") < 8; i++)
+					{
+						BillSession.Call(f, "buttonNext_Click", f, EventArgs.Empty);
+						steps.Add(BillSession.Field<int>(f, "wizardStep"));
+					}
+				};
+				MainForm.Instance.StartPeriodicalTransactions();
+				BillSession.Check();
 
-			Assert.True(steps.Last() == 8, string.Join(",", steps) + " " + string.Join(" | ", BillSession.Dialogs));
-			DataTable made = BillSession.Rows("SELECT BILL_TITLE, GROSS_SUM, COUNTER_PROJECT_ID, BILL_DIRECTION FROM V_SEC_TRANSACTIONS WHERE PROJECT_ID = :1 ORDER BY ISSUE_DATE", folder);
-			Assert.Equal(new[] { name + " 2026.01", name + " 2026.02" }, made.Rows.Cast<DataRow>().Select(r => r["BILL_TITLE"].ToString()));
-			Assert.All(made.Rows.Cast<DataRow>(), r => Assert.Equal(1500m, r["GROSS_SUM"]));
-			Assert.All(made.Rows.Cast<DataRow>(), r => Assert.Equal(account, Convert.ToInt32(r["COUNTER_PROJECT_ID"])));
+				Assert.True(steps.Last() == 8, string.Join(",", steps) + " " + string.Join(" | ", BillSession.Dialogs));
+				DataTable made = BillSession.Rows("SELECT BILL_TITLE, GROSS_SUM, COUNTER_PROJECT_ID, BILL_DIRECTION FROM V_SEC_TRANSACTIONS WHERE PROJECT_ID = :1 ORDER BY ISSUE_DATE", folder);
+				Assert.Equal(new[] { name + " 2026.01", name + " 2026.02" }, made.Rows.Cast<DataRow>().Select(r => r["BILL_TITLE"].ToString()));
+				Assert.All(made.Rows.Cast<DataRow>(), r => Assert.Equal(1500m, r["GROSS_SUM"]));
+				Assert.All(made.Rows.Cast<DataRow>(), r => Assert.Equal(account, Convert.ToInt32(r["COUNTER_PROJECT_ID"])));
+			});
 		}
 
 		/// <summary>Opens an internal bill manager (its MainForm start) and enters a new internal bill in its view.</summary>
@@ -1419,37 +1532,40 @@ namespace Calmelix.Tests
 		[Fact]
 		public void AnInternalInvoiceIsAPairOfInvoicesWithItems()
 		{
-			string tag = BillSession.Tag();
-			int a = BillSession.NewFolder("Workshop " + tag), b = BillSession.NewFolder("Shop " + tag);
-			InternalBillManager form = NewInternalBill(() => MainForm.Instance.StartInternalBillManager(), "Parts " + tag, a, b, DBNull.Value, DBNull.Value, 100m, 27m);
-
-			DataTable pair = BillSession.Rows("SELECT PROJECT_ID, BILL_DIRECTION, GROSS_SUM, INTERNAL_MODE FROM BILLS WHERE BILL_TITLE = :1 ORDER BY BILL_ID", "Parts " + tag);
-			Assert.True(pair.Rows.Count == 2, string.Join(" | ", BillSession.Dialogs));
-			Assert.Equal(new[] { a + " INCOMING", b + " OUTGOING" }, pair.Rows.Cast<DataRow>().Select(r => r["PROJECT_ID"] + " " + r["BILL_DIRECTION"]));
-			Assert.All(pair.Rows.Cast<DataRow>(), r => Assert.Equal("#INTERNAL_INVOICE", r["INTERNAL_MODE"]));
-
-			int item = BillSession.NewItem("Screw " + tag, 2m, 27m);
-			BillSession.WhenShown[typeof(BillItems2)] = f =>
+			BillSession.Run(() =>
 			{
-				BillItems2 items = (BillItems2)f;
-				DataTable lines = items.io.dataset.Tables["invoice items"];
-				DataRow line = lines.NewRow();
-				line["BILL_ID"] = items.BillRow["BILL_ID"];
-				line["PROJECT_ID"] = items.BillRow["PROJECT_ID"];
-				line["ITEM_ID"] = item;
-				line["ITEM_RENAME"] = "Screw " + tag;
-				line["UNITS"] = 100m;
-				line["NET_UNIT_PRICE"] = 2m;
-				line["TAX_PERCENT"] = 27m;
-				lines.Rows.Add(line);
-				items.SaveDataSet(items, EventArgs.Empty);
-			};
-			BillSession.Call(BillSession.Field<CSInternalView>(form, "internalView"), "buttonBilltems_Click", form, EventArgs.Empty);
-			BillSession.Check();
+				string tag = BillSession.Tag();
+				int a = BillSession.NewFolder("Workshop " + tag), b = BillSession.NewFolder("Shop " + tag);
+				InternalBillManager form = NewInternalBill(() => MainForm.Instance.StartInternalBillManager(), "Parts " + tag, a, b, DBNull.Value, DBNull.Value, 100m, 27m);
 
-			Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
-			Assert.Equal(1L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM BILL_ITEMS I JOIN BILLS B ON B.BILL_ID = I.BILL_ID WHERE B.BILL_TITLE = :1", "Parts " + tag)));
-			Assert.Equal(new[] { 254m, 254m }, BillSession.Rows("SELECT GROSS_SUM FROM BILLS WHERE BILL_TITLE = :1", "Parts " + tag).Rows.Cast<DataRow>().Select(r => (decimal)r[0]));
+				DataTable pair = BillSession.Rows("SELECT PROJECT_ID, BILL_DIRECTION, GROSS_SUM, INTERNAL_MODE FROM BILLS WHERE BILL_TITLE = :1 ORDER BY BILL_ID", "Parts " + tag);
+				Assert.True(pair.Rows.Count == 2, string.Join(" | ", BillSession.Dialogs));
+				Assert.Equal(new[] { a + " INCOMING", b + " OUTGOING" }, pair.Rows.Cast<DataRow>().Select(r => r["PROJECT_ID"] + " " + r["BILL_DIRECTION"]));
+				Assert.All(pair.Rows.Cast<DataRow>(), r => Assert.Equal("#INTERNAL_INVOICE", r["INTERNAL_MODE"]));
+
+				int item = BillSession.NewItem("Screw " + tag, 2m, 27m);
+				BillSession.WhenShown[typeof(BillItems2)] = f =>
+				{
+					BillItems2 items = (BillItems2)f;
+					DataTable lines = items.io.dataset.Tables["invoice items"];
+					DataRow line = lines.NewRow();
+					line["BILL_ID"] = items.BillRow["BILL_ID"];
+					line["PROJECT_ID"] = items.BillRow["PROJECT_ID"];
+					line["ITEM_ID"] = item;
+					line["ITEM_RENAME"] = "Screw " + tag;
+					line["UNITS"] = 100m;
+					line["NET_UNIT_PRICE"] = 2m;
+					line["TAX_PERCENT"] = 27m;
+					lines.Rows.Add(line);
+					items.SaveDataSet(items, EventArgs.Empty);
+				};
+				BillSession.Call(BillSession.Field<CSInternalView>(form, "internalView"), "buttonBilltems_Click", form, EventArgs.Empty);
+				BillSession.Check();
+
+				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
+				Assert.Equal(1L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM BILL_ITEMS I JOIN BILLS B ON B.BILL_ID = I.BILL_ID WHERE B.BILL_TITLE = :1", "Parts " + tag)));
+				Assert.Equal(new[] { 254m, 254m }, BillSession.Rows("SELECT GROSS_SUM FROM BILLS WHERE BILL_TITLE = :1", "Parts " + tag).Rows.Cast<DataRow>().Select(r => (decimal)r[0]));
+			});
 		}
 
 		// Job 38: internal transfers (InternalBillManager "#INTERNAL_TRANSFER", MainForm.StartInternalTransferManager):
@@ -1457,27 +1573,33 @@ namespace Calmelix.Tests
 		[Fact]
 		public void AnInternalTransferMovesMoneyBetweenBankAccounts()
 		{
-			string tag = BillSession.Tag();
-			int a = BillSession.NewFolder("Main " + tag);
-			int from = BillSession.NewBankAccount("From " + tag, "EUR"), to = BillSession.NewBankAccount("To " + tag, "EUR");
-			NewInternalBill(() => MainForm.Instance.StartInternalTransferManager(), "Transfer " + tag, a, a, from, to, 300m, 0m);
+			BillSession.Run(() =>
+			{
+				string tag = BillSession.Tag();
+				int a = BillSession.NewFolder("Main " + tag);
+				int from = BillSession.NewBankAccount("From " + tag, "EUR"), to = BillSession.NewBankAccount("To " + tag, "EUR");
+				NewInternalBill(() => MainForm.Instance.StartInternalTransferManager(), "Transfer " + tag, a, a, from, to, 300m, 0m);
 
-			Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
-			Assert.Equal(300m, BillSession.Scalar("SELECT COMPUTED_OUTGOINGS FROM V_SEC_BANK_ACCOUNTS WHERE BANK_ACCOUNT_ID = :1", from));
-			Assert.Equal(300m, BillSession.Scalar("SELECT COMPUTED_INCOMINGS FROM V_SEC_BANK_ACCOUNTS WHERE BANK_ACCOUNT_ID = :1", to));
+				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
+				Assert.Equal(300m, BillSession.Scalar("SELECT COMPUTED_OUTGOINGS FROM V_SEC_BANK_ACCOUNTS WHERE BANK_ACCOUNT_ID = :1", from));
+				Assert.Equal(300m, BillSession.Scalar("SELECT COMPUTED_INCOMINGS FROM V_SEC_BANK_ACCOUNTS WHERE BANK_ACCOUNT_ID = :1", to));
+			});
 		}
 
 		// Job 38, refused: a transfer to the same bank account is not saved.
 		[Fact]
 		public void ATransferToTheSameBankAccountIsRefused()
 		{
-			string tag = BillSession.Tag();
-			int a = BillSession.NewFolder("Main " + tag);
-			int account = BillSession.NewBankAccount("Only " + tag, "EUR");
-			NewInternalBill(() => MainForm.Instance.StartInternalTransferInsert(), "Loop " + tag, a, a, account, account, 10m, 0m);
+			BillSession.Run(() =>
+			{
+				string tag = BillSession.Tag();
+				int a = BillSession.NewFolder("Main " + tag);
+				int account = BillSession.NewBankAccount("Only " + tag, "EUR");
+				NewInternalBill(() => MainForm.Instance.StartInternalTransferInsert(), "Loop " + tag, a, a, account, account, 10m, 0m);
 
-			Assert.Contains(BillSession.Dialogs, d => d.Contains("BILL-077") && d.Contains("same"));
-			Assert.Equal(0L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM BILLS WHERE BILL_TITLE = :1", "Loop " + tag)));
+				Assert.Contains(BillSession.Dialogs, d => d.Contains("BILL-077") && d.Contains("same"));
+				Assert.Equal(0L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM BILLS WHERE BILL_TITLE = :1", "Loop " + tag)));
+			});
 		}
 
 		/// <summary>Units of the item left in the folder, as the stock list (ITEM_FILTER's view) reads them.</summary>
@@ -1494,56 +1616,59 @@ namespace Calmelix.Tests
 		[Fact]
 		public void StockMovesBetweenFoldersAndTheInventoryExplorerShowsIt()
 		{
-			string tag = BillSession.Tag();
-			string supplier = BillSession.NewPartner("Stock " + tag);
-			int store = BillSession.NewFolder("Store " + tag), shop = BillSession.NewFolder("Shop " + tag), outlet = BillSession.NewFolder("Outlet " + tag);
-			int chair = BillSession.NewItem("Chair " + tag, 5m, 27m);
-			int bought = BillSession.NewInvoice(store, "INCOMING", supplier, 0m, 27m);
-			object line = DBNull.Value;
-			DataLayer.Instance.InsertBillItem(ref line, bought, store, chair, "Chair " + tag, 10m, 5m, 27m);
-			DataLayer.Instance.CommitBillItemChanges(bought);
-			Assert.Equal(10m, Stock(store, chair));
-
-			InternalBillManager move = NewInternalBill(() => MainForm.Instance.StartInternalItemTranslocationInsert(), "Move " + tag, shop, store, DBNull.Value, DBNull.Value, 0m, 0m);
-			Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
-			BillSession.WhenShown[typeof(BillItems2)] = f =>
+			BillSession.Run(() =>
 			{
-				BillItems2 items = (BillItems2)f;
-				DataTable lines = items.io.dataset.Tables["invoice items"];
-				DataRow row = lines.NewRow();
-				row["BILL_ID"] = items.BillRow["BILL_ID"];
-				row["PROJECT_ID"] = items.BillRow["PROJECT_ID"];
-				row["ITEM_ID"] = chair;
-				row["ITEM_RENAME"] = "Chair " + tag;
-				row["UNITS"] = 4m;
-				row["NET_UNIT_PRICE"] = 5m;
-				row["TAX_PERCENT"] = 27m;
-				lines.Rows.Add(row);
-				items.SaveDataSet(items, EventArgs.Empty);
-			};
-			BillSession.Call(BillSession.Field<CSInternalView>(move, "internalView"), "buttonBilltems_Click", move, EventArgs.Empty);
-			BillSession.Check();
-			Assert.Equal(new[] { 6m, 4m }, new[] { Stock(store, chair), Stock(shop, chair) });
+				string tag = BillSession.Tag();
+				string supplier = BillSession.NewPartner("Stock " + tag);
+				int store = BillSession.NewFolder("Store " + tag), shop = BillSession.NewFolder("Shop " + tag), outlet = BillSession.NewFolder("Outlet " + tag);
+				int chair = BillSession.NewItem("Chair " + tag, 5m, 27m);
+				int bought = BillSession.NewInvoice(store, "INCOMING", supplier, 0m, 27m);
+				object line = DBNull.Value;
+				DataLayer.Instance.InsertBillItem(ref line, bought, store, chair, "Chair " + tag, 10m, 5m, 27m);
+				DataLayer.Instance.CommitBillItemChanges(bought);
+				Assert.Equal(10m, Stock(store, chair));
 
-			// Move Inventory: the movement is listed; sending it to the outlet instead moves the stock there.
-			MainForm.Instance.StartInternalItemTranslocationManager();
-			TranslocationManager manager = BillSession.Mdi<TranslocationManager>();
-			manager.InvokeMethod(manager.Tabs("list"), TabBase.MethodType.Requery);
-			DataRow movement = manager.io.dataset.Tables[0].Rows.Cast<DataRow>().Single(r => Convert.ToInt32(r["ITEM_ID"]) == chair);
-			Assert.Equal(new[] { shop, store }, new[] { Convert.ToInt32(movement["L_PROJECT_ID"]), Convert.ToInt32(movement["R_PROJECT_ID"]) });
-			movement["L_PROJECT_ID"] = outlet;
-			manager.SaveDataSet(manager, EventArgs.Empty);
-			Assert.True(manager.io.saveSuccess, string.Join(" | ", BillSession.Dialogs));
-			Assert.Equal(new[] { 6m, 0m, 4m }, new[] { Stock(store, chair), Stock(shop, chair), Stock(outlet, chair) });
+				InternalBillManager move = NewInternalBill(() => MainForm.Instance.StartInternalItemTranslocationInsert(), "Move " + tag, shop, store, DBNull.Value, DBNull.Value, 0m, 0m);
+				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
+				BillSession.WhenShown[typeof(BillItems2)] = f =>
+				{
+					BillItems2 items = (BillItems2)f;
+					DataTable lines = items.io.dataset.Tables["invoice items"];
+					DataRow row = lines.NewRow();
+					row["BILL_ID"] = items.BillRow["BILL_ID"];
+					row["PROJECT_ID"] = items.BillRow["PROJECT_ID"];
+					row["ITEM_ID"] = chair;
+					row["ITEM_RENAME"] = "Chair " + tag;
+					row["UNITS"] = 4m;
+					row["NET_UNIT_PRICE"] = 5m;
+					row["TAX_PERCENT"] = 27m;
+					lines.Rows.Add(row);
+					items.SaveDataSet(items, EventArgs.Empty);
+				};
+				BillSession.Call(BillSession.Field<CSInternalView>(move, "internalView"), "buttonBilltems_Click", move, EventArgs.Empty);
+				BillSession.Check();
+				Assert.Equal(new[] { 6m, 4m }, new[] { Stock(store, chair), Stock(shop, chair) });
 
-			// Inventory explorer: the outlet's items.
-			MainForm.Instance.StartItemManager();
-			ItemExplorer explorer = BillSession.Mdi<ItemExplorer>();
-			BillSession.Field<CSProjectSelector>(explorer, "csProjectSelectorItemExplorer").SelectedProjectId = outlet;
-			BillSession.Pump();
-			DataTable listed = explorer.io.dataset.Tables["items"];
-			Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
-			Assert.Equal(new[] { chair + "=4" }, listed.Rows.Cast<DataRow>().Select(r => r["ITEM_ID"] + "=" + Convert.ToDecimal(r["REMAINING_UNITS"]).ToString("0.##")));
+				// Move Inventory: the movement is listed; sending it to the outlet instead moves the stock there.
+				MainForm.Instance.StartInternalItemTranslocationManager();
+				TranslocationManager manager = BillSession.Mdi<TranslocationManager>();
+				manager.InvokeMethod(manager.Tabs("list"), TabBase.MethodType.Requery);
+				DataRow movement = manager.io.dataset.Tables[0].Rows.Cast<DataRow>().Single(r => Convert.ToInt32(r["ITEM_ID"]) == chair);
+				Assert.Equal(new[] { shop, store }, new[] { Convert.ToInt32(movement["L_PROJECT_ID"]), Convert.ToInt32(movement["R_PROJECT_ID"]) });
+				movement["L_PROJECT_ID"] = outlet;
+				manager.SaveDataSet(manager, EventArgs.Empty);
+				Assert.True(manager.io.saveSuccess, string.Join(" | ", BillSession.Dialogs));
+				Assert.Equal(new[] { 6m, 0m, 4m }, new[] { Stock(store, chair), Stock(shop, chair), Stock(outlet, chair) });
+
+				// Inventory explorer: the outlet's items.
+				MainForm.Instance.StartItemManager();
+				ItemExplorer explorer = BillSession.Mdi<ItemExplorer>();
+				BillSession.Field<CSProjectSelector>(explorer, "csProjectSelectorItemExplorer").SelectedProjectId = outlet;
+				BillSession.Pump();
+				DataTable listed = explorer.io.dataset.Tables["items"];
+				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
+				Assert.Equal(new[] { chair + "=4" }, listed.Rows.Cast<DataRow>().Select(r => r["ITEM_ID"] + "=" + Convert.ToDecimal(r["REMAINING_UNITS"]).ToString("0.##")));
+			});
 		}
 
 		// Job 59: toolbar "Export to MS Excel (.csv)" on the invoice list (BillManager.ExportList ->
@@ -1552,74 +1677,80 @@ namespace Calmelix.Tests
 		[Fact]
 		public void TheInvoiceListIsExportedToCsvFiles()
 		{
-			string partner = BillSession.NewPartner("Csv " + BillSession.Tag());
-			int folder = BillSession.NewFolder(partner);
-			BillSession.NewInvoice(folder, "INCOMING", partner, 11m, 0m);
-			BillSession.NewInvoice(folder, "OUTGOING", partner, 22m, 0m);
-			BillSession.TitleFilter("Test " + partner);
-			BillManager form = (BillManager)MainForm.Instance.StartBillManager();
-			BillSession.ShowList(form);
-			// Mono reads the documents folder once ($HOME), so the files are found by the filter's name there.
-			string documents = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-			form.ExcelEvent(form, EventArgs.Empty);
+			BillSession.Run(() =>
+			{
+				string partner = BillSession.NewPartner("Csv " + BillSession.Tag());
+				int folder = BillSession.NewFolder(partner);
+				BillSession.NewInvoice(folder, "INCOMING", partner, 11m, 0m);
+				BillSession.NewInvoice(folder, "OUTGOING", partner, 22m, 0m);
+				BillSession.TitleFilter("Test " + partner);
+				BillManager form = (BillManager)MainForm.Instance.StartBillManager();
+				BillSession.ShowList(form);
+				// Mono reads the documents folder once ($HOME), so the files are found by the filter's name there.
+				string documents = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+				form.ExcelEvent(form, EventArgs.Empty);
 
-			string[] files = System.IO.Directory.GetFiles(documents, "*Test " + partner + "*.csv").OrderBy(f => f).ToArray();
-			string[] texts = files.Select(System.IO.File.ReadAllText).ToArray();
-			foreach (string file in files)
-				System.IO.File.Delete(file);
-			Assert.Equal(2, files.Length);
-			Assert.Contains("Issued Invoices", files[0]);
-			Assert.Contains("Received Invoices", files[1]);
-			Assert.Contains("Test " + partner, texts[0]);
-			Assert.Contains("22", texts[0]);
-			Assert.Contains("11", texts[1]);
+				string[] files = System.IO.Directory.GetFiles(documents, "*Test " + partner + "*.csv").OrderBy(f => f).ToArray();
+				string[] texts = files.Select(System.IO.File.ReadAllText).ToArray();
+				foreach (string file in files)
+					System.IO.File.Delete(file);
+				Assert.Equal(2, files.Length);
+				Assert.Contains("Issued Invoices", files[0]);
+				Assert.Contains("Received Invoices", files[1]);
+				Assert.Contains("Test " + partner, texts[0]);
+				Assert.Contains("22", texts[0]);
+				Assert.Contains("11", texts[1]);
+			});
 		}
 
 		// Job 60: toolbar "Print Preview" on the invoice list -> the grids' print preview of the invoices.
 		[Fact]
 		public void TheInvoiceListHasAPrintPreview()
 		{
-			string partner = BillSession.NewPartner("Preview " + BillSession.Tag());
-			int folder = BillSession.NewFolder(partner);
-			BillSession.NewInvoice(folder, "OUTGOING", partner, 10m, 0m);
-			BillSession.TitleFilter("Test " + partner);
-			BillManager form = (BillManager)MainForm.Instance.StartBillManager();
-			BillSession.ShowList(form);
-			var pages = new List<int>();
-			Action<Form> drawPages = null;
-			drawPages = f =>
+			BillSession.Run(() =>
 			{
-				// Both grids (received, issued) are previewed, one window each.
-				BillSession.WhenShown[typeof(PrintPreviewDialog)] = drawPages;
-				// No printer here: the document's pages are drawn on a bitmap as the preview draws them.
-				System.Drawing.Printing.PrintDocument document = ((PrintPreviewDialog)f).Document;
-				MethodInfo begin = typeof(System.Drawing.Printing.PrintDocument).GetMethod("OnBeginPrint", BindingFlags.Instance | BindingFlags.NonPublic);
-				MethodInfo page = typeof(System.Drawing.Printing.PrintDocument).GetMethod("OnPrintPage", BindingFlags.Instance | BindingFlags.NonPublic);
-				begin.Invoke(document, new object[] { new System.Drawing.Printing.PrintEventArgs() });
-				using (var bitmap = new System.Drawing.Bitmap(850, 1100))
-				using (var g = System.Drawing.Graphics.FromImage(bitmap))
+				string partner = BillSession.NewPartner("Preview " + BillSession.Tag());
+				int folder = BillSession.NewFolder(partner);
+				BillSession.NewInvoice(folder, "OUTGOING", partner, 10m, 0m);
+				BillSession.TitleFilter("Test " + partner);
+				BillManager form = (BillManager)MainForm.Instance.StartBillManager();
+				BillSession.ShowList(form);
+				var pages = new List<int>();
+				Action<Form> drawPages = null;
+				drawPages = f =>
 				{
-					int n = 0;
-					System.Drawing.Printing.PrintPageEventArgs args;
-					do
+					// Both grids (received, issued) are previewed, one window each.
+					BillSession.WhenShown[typeof(PrintPreviewDialog)] = drawPages;
+					// No printer here: the document's pages are drawn on a bitmap as the preview draws them.
+					System.Drawing.Printing.PrintDocument document = ((PrintPreviewDialog)f).Document;
+					MethodInfo begin = typeof(System.Drawing.Printing.PrintDocument).GetMethod("OnBeginPrint", BindingFlags.Instance | BindingFlags.NonPublic);
+					MethodInfo page = typeof(System.Drawing.Printing.PrintDocument).GetMethod("OnPrintPage", BindingFlags.Instance | BindingFlags.NonPublic);
+					begin.Invoke(document, new object[] { new System.Drawing.Printing.PrintEventArgs() });
+					using (var bitmap = new System.Drawing.Bitmap(850, 1100))
+					using (var g = System.Drawing.Graphics.FromImage(bitmap))
 					{
-						args = new System.Drawing.Printing.PrintPageEventArgs(g, new System.Drawing.Rectangle(50, 50, 750, 1000), new System.Drawing.Rectangle(0, 0, 850, 1100), null);
-						page.Invoke(document, new object[] { args });
-						n++;
+						int n = 0;
+						System.Drawing.Printing.PrintPageEventArgs args;
+						do
+						{
+							args = new System.Drawing.Printing.PrintPageEventArgs(g, new System.Drawing.Rectangle(50, 50, 750, 1000), new System.Drawing.Rectangle(0, 0, 850, 1100), null);
+							page.Invoke(document, new object[] { args });
+							n++;
+						}
+						while (args.HasMorePages && n < 50);
+						pages.Add(n);
 					}
-					while (args.HasMorePages && n < 50);
-					pages.Add(n);
-				}
-			};
-			BillSession.WhenShown[typeof(PrintPreviewDialog)] = drawPages;
-			form.PrintPreviewEvent(form, EventArgs.Empty);
-			BillSession.Pump();
-			BillSession.WhenShown.Remove(typeof(PrintPreviewDialog));
-			BillSession.Check();
+				};
+				BillSession.WhenShown[typeof(PrintPreviewDialog)] = drawPages;
+				form.PrintPreviewEvent(form, EventArgs.Empty);
+				BillSession.Pump();
+				BillSession.WhenShown.Remove(typeof(PrintPreviewDialog));
+				BillSession.Check();
 
-			Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
-			Assert.Equal(2, pages.Count);
-			Assert.All(pages, n => Assert.True(n >= 1));
+				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
+				Assert.Equal(2, pages.Count);
+				Assert.All(pages, n => Assert.True(n >= 1));
+			});
 		}
 
 		// Job 61: the record toolbar on the invoice view (BillManager): navigation, copy, new + undo, delete,
@@ -1627,89 +1758,95 @@ namespace Calmelix.Tests
 		[Fact]
 		public void TheRecordToolbarWorksOnTheInvoiceView()
 		{
-			string partner = BillSession.NewPartner("Toolbar " + BillSession.Tag());
-			int folder = BillSession.NewFolder(partner);
-			int first = BillSession.NewInvoice(folder, "OUTGOING", partner, 10m, 0m);
-			int second = BillSession.NewInvoice(folder, "OUTGOING", partner, 20m, 0m);
-			int third = BillSession.NewInvoice(folder, "OUTGOING", partner, 30m, 0m);
-			BillManager form = BillSession.OpenInManager(first, "Test " + partner);
-			Func<int> current = () => Convert.ToInt32(form.financialView.CurrentRow["BILL_ID"]);
-			form.MoveLastEvent(form, EventArgs.Empty);
-			int last = current();
-			form.MoveFirstEvent(form, EventArgs.Empty);
-			int top = current();
-			form.MoveNextEvent(form, EventArgs.Empty);
-			int next = current();
-			form.MovePrevEvent(form, EventArgs.Empty);
-			Assert.Equal(new[] { first, second, third }, new[] { top, next, last }.OrderBy(id => id));
-			Assert.Equal(top, current());
+			BillSession.Run(() =>
+			{
+				string partner = BillSession.NewPartner("Toolbar " + BillSession.Tag());
+				int folder = BillSession.NewFolder(partner);
+				int first = BillSession.NewInvoice(folder, "OUTGOING", partner, 10m, 0m);
+				int second = BillSession.NewInvoice(folder, "OUTGOING", partner, 20m, 0m);
+				int third = BillSession.NewInvoice(folder, "OUTGOING", partner, 30m, 0m);
+				BillManager form = BillSession.OpenInManager(first, "Test " + partner);
+				Func<int> current = () => Convert.ToInt32(form.financialView.CurrentRow["BILL_ID"]);
+				form.MoveLastEvent(form, EventArgs.Empty);
+				int last = current();
+				form.MoveFirstEvent(form, EventArgs.Empty);
+				int top = current();
+				form.MoveNextEvent(form, EventArgs.Empty);
+				int next = current();
+				form.MovePrevEvent(form, EventArgs.Empty);
+				Assert.Equal(new[] { first, second, third }, new[] { top, next, last }.OrderBy(id => id));
+				Assert.Equal(top, current());
 
-			// Copy: a new invoice like the current one, saved with its own serial number.
-			form.CopyEvent(form, EventArgs.Empty);
-			Assert.Equal(DataRowState.Added, form.financialView.CurrentRow.RowState);
-			form.SaveEvent(form, EventArgs.Empty);
-			Assert.True(form.io.saveSuccess, string.Join(" | ", BillSession.Dialogs));
-			Assert.Equal(4L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(DISTINCT BILL_GENERATED_SERIAL_NUMBER) FROM BILLS WHERE BILL_TITLE = :1", "Test " + partner)));
+				// Copy: a new invoice like the current one, saved with its own serial number.
+				form.CopyEvent(form, EventArgs.Empty);
+				Assert.Equal(DataRowState.Added, form.financialView.CurrentRow.RowState);
+				form.SaveEvent(form, EventArgs.Empty);
+				Assert.True(form.io.saveSuccess, string.Join(" | ", BillSession.Dialogs));
+				Assert.Equal(4L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(DISTINCT BILL_GENERATED_SERIAL_NUMBER) FROM BILLS WHERE BILL_TITLE = :1", "Test " + partner)));
 
-			// New adds an invoice row; Undo takes back a change of a stored invoice.
-			int rows = form.io.dataset.Tables["invoices"].Rows.Count;
-			form.NewEvent(form, EventArgs.Empty);
-			Assert.Equal(rows + 1, form.io.dataset.Tables["invoices"].Rows.Count);
-			form.DeleteEvent(form, EventArgs.Empty);
-			Assert.Equal(rows, form.io.dataset.Tables["invoices"].Rows.Count);
-			form.MoveFirstEvent(form, EventArgs.Empty);
-			string title = form.financialView.CurrentRow["BILL_TITLE"].ToString();
-			form.financialView.CurrentRow["BILL_TITLE"] = "changed";
-			form.UndoEvent(form, EventArgs.Empty);
-			Assert.Equal(title, form.financialView.CurrentRow["BILL_TITLE"]);
+				// New adds an invoice row; Undo takes back a change of a stored invoice.
+				int rows = form.io.dataset.Tables["invoices"].Rows.Count;
+				form.NewEvent(form, EventArgs.Empty);
+				Assert.Equal(rows + 1, form.io.dataset.Tables["invoices"].Rows.Count);
+				form.DeleteEvent(form, EventArgs.Empty);
+				Assert.Equal(rows, form.io.dataset.Tables["invoices"].Rows.Count);
+				form.MoveFirstEvent(form, EventArgs.Empty);
+				string title = form.financialView.CurrentRow["BILL_TITLE"].ToString();
+				form.financialView.CurrentRow["BILL_TITLE"] = "changed";
+				form.UndoEvent(form, EventArgs.Empty);
+				Assert.Equal(title, form.financialView.CurrentRow["BILL_TITLE"]);
 
-			// Delete the current invoice, then Save.
-			form.MoveFirstEvent(form, EventArgs.Empty);
-			int deleted = current();
-			form.DeleteEvent(form, EventArgs.Empty);
-			form.SaveEvent(form, EventArgs.Empty);
-			Assert.Equal(0L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM BILLS WHERE BILL_ID = :1", deleted)));
+				// Delete the current invoice, then Save.
+				form.MoveFirstEvent(form, EventArgs.Empty);
+				int deleted = current();
+				form.DeleteEvent(form, EventArgs.Empty);
+				form.SaveEvent(form, EventArgs.Empty);
+				Assert.Equal(0L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM BILLS WHERE BILL_ID = :1", deleted)));
 
-			// Precision of the amounts shown.
-			int digits = Settings.Instance.CurrencyDigits;
-			form.SelectTab("list");
-			form.MinusDigitEvent(form, EventArgs.Empty);
-			Assert.Equal(Math.Max(digits - 1, 0), Settings.Instance.CurrencyDigits);
-			form.PlusDigitEvent(form, EventArgs.Empty);
-			Assert.Equal(Math.Max(digits - 1, 0) + 1, Settings.Instance.CurrencyDigits);
-			Settings.Instance.CurrencyDigits = digits;
+				// Precision of the amounts shown.
+				int digits = Settings.Instance.CurrencyDigits;
+				form.SelectTab("list");
+				form.MinusDigitEvent(form, EventArgs.Empty);
+				Assert.Equal(Math.Max(digits - 1, 0), Settings.Instance.CurrencyDigits);
+				form.PlusDigitEvent(form, EventArgs.Empty);
+				Assert.Equal(Math.Max(digits - 1, 0) + 1, Settings.Instance.CurrencyDigits);
+				Settings.Instance.CurrencyDigits = digits;
+			});
 		}
 
 		// Job 62: saved filters on the invoice manager's filter tab: new, save, copy, delete.
 		[Fact]
 		public void InvoiceFiltersAreMadeSavedCopiedAndDeleted()
 		{
-			string tag = BillSession.Tag();
-			BillManager form = (BillManager)MainForm.Instance.StartBillManager();
-			form.SelectTab("filter");
-			form.NewEvent(form, EventArgs.Empty);
-			Filter made = form.GetCurrentFilter();
-			made.FilterName = "Mine " + tag;
-			CSFinancialFilter2 editor = BillSession.Field<CSFinancialFilter2>(form, "financialFilter");
-			RadioButton incoming = BillSession.Field<RadioButton>(editor, "radioButtonIncoming");
-			incoming.Checked = true;
-			BillSession.Call(editor, "radioButtonDirection_Click", incoming, EventArgs.Empty);
-			form.SaveEvent(form, EventArgs.Empty);
-			Assert.True(made.FilterId > 0, string.Join(" | ", BillSession.Dialogs));
-			Assert.Equal("Mine " + tag, BillSession.Scalar("SELECT FILTER_NAME FROM FILTERS WHERE FILTER_ID = :1", made.FilterId));
+			BillSession.Run(() =>
+			{
+				string tag = BillSession.Tag();
+				BillManager form = (BillManager)MainForm.Instance.StartBillManager();
+				form.SelectTab("filter");
+				form.NewEvent(form, EventArgs.Empty);
+				Filter made = form.GetCurrentFilter();
+				made.FilterName = "Mine " + tag;
+				CSFinancialFilter2 editor = BillSession.Field<CSFinancialFilter2>(form, "financialFilter");
+				RadioButton incoming = BillSession.Field<RadioButton>(editor, "radioButtonIncoming");
+				incoming.Checked = true;
+				BillSession.Call(editor, "radioButtonDirection_Click", incoming, EventArgs.Empty);
+				form.SaveEvent(form, EventArgs.Empty);
+				Assert.True(made.FilterId > 0, string.Join(" | ", BillSession.Dialogs));
+				Assert.Equal("Mine " + tag, BillSession.Scalar("SELECT FILTER_NAME FROM FILTERS WHERE FILTER_ID = :1", made.FilterId));
 
-			form.CopyEvent(form, EventArgs.Empty);
-			Filter copy = form.GetCurrentFilter();
-			Assert.NotSame(made, copy);
-			copy.FilterName = "Copy " + tag;
-			form.SaveEvent(form, EventArgs.Empty);
-			Assert.NotEqual(made.FilterId, copy.FilterId);
-			Assert.Contains("BILL_DIRECTION", BillSession.Scalar("SELECT F.FILTER AS X FROM FILTERS F WHERE F.FILTER_ID = :1", copy.FilterId).ToString());
+				form.CopyEvent(form, EventArgs.Empty);
+				Filter copy = form.GetCurrentFilter();
+				Assert.NotSame(made, copy);
+				copy.FilterName = "Copy " + tag;
+				form.SaveEvent(form, EventArgs.Empty);
+				Assert.NotEqual(made.FilterId, copy.FilterId);
+				Assert.Contains("BILL_DIRECTION", BillSession.Scalar("SELECT F.FILTER AS X FROM FILTERS F WHERE F.FILTER_ID = :1", copy.FilterId).ToString());
 
-			form.DeleteEvent(form, EventArgs.Empty);
-			Assert.Contains(BillSession.Dialogs, d => d.Contains("delete the current filter"));
-			Assert.Equal(0L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM FILTERS WHERE FILTER_ID = :1", copy.FilterId)));
-			Assert.Equal(1L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM FILTERS WHERE FILTER_ID = :1", made.FilterId)));
+				form.DeleteEvent(form, EventArgs.Empty);
+				Assert.Contains(BillSession.Dialogs, d => d.Contains("delete the current filter"));
+				Assert.Equal(0L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM FILTERS WHERE FILTER_ID = :1", copy.FilterId)));
+				Assert.Equal(1L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM FILTERS WHERE FILTER_ID = :1", made.FilterId)));
+			});
 		}
 
 		// Filters: a hidden condition (the invoice ids a drill-down or the wizard sets) stays when a window's
@@ -1717,18 +1854,21 @@ namespace Calmelix.Tests
 		[Fact]
 		public void HiddenConditionsSurviveTheFilterEditor()
 		{
-			string partner = BillSession.NewPartner("Hidden " + BillSession.Tag());
-			int folder = BillSession.NewFolder(partner);
-			int wanted = BillSession.NewInvoice(folder, "OUTGOING", partner, 1m, 0m);
-			BillSession.NewInvoice(folder, "OUTGOING", partner, 2m, 0m);
-			FinancialFilter f = BillSession.TitleFilter("Test " + partner);
-			f.SetListCondition("BILL_ID", new ArrayList(new object[] { wanted }), new ArrayList(new object[] { wanted }), "N");
+			BillSession.Run(() =>
+			{
+				string partner = BillSession.NewPartner("Hidden " + BillSession.Tag());
+				int folder = BillSession.NewFolder(partner);
+				int wanted = BillSession.NewInvoice(folder, "OUTGOING", partner, 1m, 0m);
+				BillSession.NewInvoice(folder, "OUTGOING", partner, 2m, 0m);
+				FinancialFilter f = BillSession.TitleFilter("Test " + partner);
+				f.SetListCondition("BILL_ID", new ArrayList(new object[] { wanted }), new ArrayList(new object[] { wanted }), "N");
 
-			BillManager form = (BillManager)MainForm.Instance.StartBillManager();
-			BillSession.ShowList(form);
+				BillManager form = (BillManager)MainForm.Instance.StartBillManager();
+				BillSession.ShowList(form);
 
-			Assert.NotNull(form.GetCurrentFilter().GetCondition("BILL_ID"));
-			Assert.Equal(new[] { wanted }, form.io.dataset.Tables["invoices"].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["BILL_ID"])));
+				Assert.NotNull(form.GetCurrentFilter().GetCondition("BILL_ID"));
+				Assert.Equal(new[] { wanted }, form.io.dataset.Tables["invoices"].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["BILL_ID"])));
+			});
 		}
 
 		// Invoice amounts: gross = net + tax and tax = net x tax %; a saved invoice whose amounts disagree is
@@ -1736,94 +1876,106 @@ namespace Calmelix.Tests
 		[Fact]
 		public void InvoiceAmountsMustAgreeAndTheCalculatorDerivesThem()
 		{
-			string partner = BillSession.NewPartner("Amounts " + BillSession.Tag());
-			int folder = BillSession.NewFolder(partner);
-			object serial;
-			Exception refused = Record.Exception(() => DataLayer.Instance.InsertBill(folder, "OUTGOING", "OK", partner, "X-1", out serial, "Wrong " + partner,
-				DateTime.Today, DateTime.Today, DateTime.Today.AddDays(8), DBNull.Value, DateTime.Today, 100m, 130m, 27m, 27m, DBNull.Value, "EUR", DBNull.Value));
-			Assert.Contains("BILL-028", refused.Message);
-			Exception early = Record.Exception(() => DataLayer.Instance.InsertBill(folder, "OUTGOING", "OK", partner, "X-2", out serial, "Early " + partner,
-				DateTime.Today, DateTime.Today, DateTime.Today.AddDays(-1), DBNull.Value, DateTime.Today, 100m, 127m, 27m, 27m, DBNull.Value, "EUR", DBNull.Value));
-			Assert.Contains("BILL-008", early.Message);
+			BillSession.Run(() =>
+			{
+				string partner = BillSession.NewPartner("Amounts " + BillSession.Tag());
+				int folder = BillSession.NewFolder(partner);
+				object serial;
+				Exception refused = Record.Exception(() => DataLayer.Instance.InsertBill(folder, "OUTGOING", "OK", partner, "X-1", out serial, "Wrong " + partner,
+					DateTime.Today, DateTime.Today, DateTime.Today.AddDays(8), DBNull.Value, DateTime.Today, 100m, 130m, 27m, 27m, DBNull.Value, "EUR", DBNull.Value));
+				Assert.Contains("BILL-028", refused.Message);
+				Exception early = Record.Exception(() => DataLayer.Instance.InsertBill(folder, "OUTGOING", "OK", partner, "X-2", out serial, "Early " + partner,
+					DateTime.Today, DateTime.Today, DateTime.Today.AddDays(-1), DBNull.Value, DateTime.Today, 100m, 127m, 27m, 27m, DBNull.Value, "EUR", DBNull.Value));
+				Assert.Contains("BILL-008", early.Message);
 
-			var net = new TextBox { Text = "0" };
-			var gross = new TextBox { Text = "127" };
-			var tax = new TextBox { Text = "0" };
-			var percent = new TextBox { Text = "27" };
-			Assert.True(InvoiceIO.CalculateAmounts(net, gross, tax, percent, false));
-			Assert.Equal(new[] { 100m, 27m }, new[] { Convert.ToDecimal(net.Text), Convert.ToDecimal(tax.Text) });
-			net.Text = "200"; gross.Text = "0"; tax.Text = "54"; percent.Text = "0";
-			Assert.True(InvoiceIO.CalculateAmounts(net, gross, tax, percent, false));
-			Assert.Equal(new[] { 254m, 27m }, new[] { Convert.ToDecimal(gross.Text), Convert.ToDecimal(percent.Text) });
-			net.Text = "0"; gross.Text = "0"; tax.Text = "0"; percent.Text = "0";
-			Assert.False(InvoiceIO.CalculateAmounts(net, gross, tax, percent, false));
+				var net = new TextBox { Text = "0" };
+				var gross = new TextBox { Text = "127" };
+				var tax = new TextBox { Text = "0" };
+				var percent = new TextBox { Text = "27" };
+				Assert.True(InvoiceIO.CalculateAmounts(net, gross, tax, percent, false));
+				Assert.Equal(new[] { 100m, 27m }, new[] { Convert.ToDecimal(net.Text), Convert.ToDecimal(tax.Text) });
+				net.Text = "200"; gross.Text = "0"; tax.Text = "54"; percent.Text = "0";
+				Assert.True(InvoiceIO.CalculateAmounts(net, gross, tax, percent, false));
+				Assert.Equal(new[] { 254m, 27m }, new[] { Convert.ToDecimal(gross.Text), Convert.ToDecimal(percent.Text) });
+				net.Text = "0"; gross.Text = "0"; tax.Text = "0"; percent.Text = "0";
+				Assert.False(InvoiceIO.CalculateAmounts(net, gross, tax, percent, false));
+			});
 		}
 
 		// Job 19: Számla Menedzser -> MainForm.StartBillManager: filter, invoice list, one invoice in the view.
 		[Fact]
 		public void InvoiceManagerListsTheFiltersInvoicesAndOpensOneInTheView()
 		{
-			string partner = BillSession.NewPartner("Manager " + BillSession.Tag());
-			int folder = BillSession.NewFolder(partner);
-			int id = BillSession.NewInvoice(folder, "OUTGOING", partner, 200m, 27m);
-			BillSession.TitleFilter("Test " + partner);
+			BillSession.Run(() =>
+			{
+				string partner = BillSession.NewPartner("Manager " + BillSession.Tag());
+				int folder = BillSession.NewFolder(partner);
+				int id = BillSession.NewInvoice(folder, "OUTGOING", partner, 200m, 27m);
+				BillSession.TitleFilter("Test " + partner);
 
-			BillManager form = (BillManager)MainForm.Instance.StartBillManager();
-			BillSession.ShowList(form);
-			DataTable invoices = form.io.dataset.Tables["invoices"];
-			Assert.Equal(1, invoices.Rows.Count);
-			Assert.Equal(id, Convert.ToInt32(invoices.Rows[0]["BILL_ID"]));
-			Assert.Equal(254m, invoices.Rows[0]["GROSS_SUM"]);
+				BillManager form = (BillManager)MainForm.Instance.StartBillManager();
+				BillSession.ShowList(form);
+				DataTable invoices = form.io.dataset.Tables["invoices"];
+				Assert.Equal(1, invoices.Rows.Count);
+				Assert.Equal(id, Convert.ToInt32(invoices.Rows[0]["BILL_ID"]));
+				Assert.Equal(254m, invoices.Rows[0]["GROSS_SUM"]);
 
-			BillSession.Call(form, "financialList_RowSelector_DoubleClick", form, new RowSelector_DoubleClickEventArgs(invoices.Rows[0], null));
-			Assert.Equal("view", BillSession.Field<TabControl>(form, "tabControl").SelectedTab.Name);
-			Assert.Equal(id, Convert.ToInt32(form.financialView.CurrentRow["BILL_ID"]));
+				BillSession.Call(form, "financialList_RowSelector_DoubleClick", form, new RowSelector_DoubleClickEventArgs(invoices.Rows[0], null));
+				Assert.Equal("view", BillSession.Field<TabControl>(form, "tabControl").SelectedTab.Name);
+				Assert.Equal(id, Convert.ToInt32(form.financialView.CurrentRow["BILL_ID"]));
+			});
 		}
 
 		// Job 21: Számla Lista -> MainForm.StartBillList (BillList2): the plain list of the current filter.
 		[Fact]
 		public void InvoiceListShowsTheCurrentFiltersInvoices()
 		{
-			string partner = BillSession.NewPartner("List " + BillSession.Tag());
-			int folder = BillSession.NewFolder(partner);
-			BillSession.NewInvoice(folder, "INCOMING", partner, 10m, 0m);
-			BillSession.NewInvoice(folder, "OUTGOING", partner, 20m, 0m);
-			BillSession.TitleFilter("Test " + partner);
+			BillSession.Run(() =>
+			{
+				string partner = BillSession.NewPartner("List " + BillSession.Tag());
+				int folder = BillSession.NewFolder(partner);
+				BillSession.NewInvoice(folder, "INCOMING", partner, 10m, 0m);
+				BillSession.NewInvoice(folder, "OUTGOING", partner, 20m, 0m);
+				BillSession.TitleFilter("Test " + partner);
 
-			BillList2 form = (BillList2)MainForm.Instance.StartBillList();
-			BillSession.ShowList(form);
+				BillList2 form = (BillList2)MainForm.Instance.StartBillList();
+				BillSession.ShowList(form);
 
-			DataTable invoices = form.io.dataset.Tables["invoices"];
-			Assert.Equal(2, invoices.Rows.Count);
-			Assert.Null(form.GetTabPage("view"));
-			Assert.Equal(new[] { "INCOMING", "OUTGOING" }, invoices.Rows.Cast<DataRow>().Select(r => r["BILL_DIRECTION"].ToString()).OrderBy(d => d));
+				DataTable invoices = form.io.dataset.Tables["invoices"];
+				Assert.Equal(2, invoices.Rows.Count);
+				Assert.Null(form.GetTabPage("view"));
+				Assert.Equal(new[] { "INCOMING", "OUTGOING" }, invoices.Rows.Cast<DataRow>().Select(r => r["BILL_DIRECTION"].ToString()).OrderBy(d => d));
+			});
 		}
 
 		// Job 20: Számla Explorer -> MainForm.StartBillExplorer: the invoices of the folder chosen in the tree.
 		[Fact]
 		public void InvoiceExplorerShowsTheInvoicesOfTheChosenFolder()
 		{
-			string partner = BillSession.NewPartner("Explorer " + BillSession.Tag());
-			int folder = BillSession.NewFolder(partner);
-			int id = BillSession.NewInvoice(folder, "OUTGOING", partner, 30m, 5m);
+			BillSession.Run(() =>
+			{
+				string partner = BillSession.NewPartner("Explorer " + BillSession.Tag());
+				int folder = BillSession.NewFolder(partner);
+				int id = BillSession.NewInvoice(folder, "OUTGOING", partner, 30m, 5m);
 
-			MainForm.Instance.StartBillExplorer();
-			BillExplorer2 form = BillSession.Mdi<BillExplorer2>();
-			BillSession.Field<CSProjectSelector>(form, "csProjectSelectorExplorer").SelectedProjectId = folder;
-			BillSession.Pump();
+				MainForm.Instance.StartBillExplorer();
+				BillExplorer2 form = BillSession.Mdi<BillExplorer2>();
+				BillSession.Field<CSProjectSelector>(form, "csProjectSelectorExplorer").SelectedProjectId = folder;
+				BillSession.Pump();
 
-			DataTable invoices = form.io.dataset.Tables["invoices"];
-			Assert.Equal(new[] { id }, invoices.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["BILL_ID"])));
+				DataTable invoices = form.io.dataset.Tables["invoices"];
+				Assert.Equal(new[] { id }, invoices.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["BILL_ID"])));
 
-			// A double click opens the invoice in BillView2 on the explorer's data; "Analytics" evaluates the folder.
-			var opened = new List<object>();
-			BillSession.WhenShown[typeof(BillView2)] = f => opened.Add(((BillView2)f).financialView.CurrentRow["BILL_ID"]);
-			BillSession.Call(form, "financialList_RowSelector_DoubleClick", form, new RowSelector_DoubleClickEventArgs(invoices.Rows[0], null));
-			BillSession.Check();
-			Assert.Equal(new[] { id }, opened.Select(Convert.ToInt32));
-			form.SelectTab("list");
-			form.AnalyticsEvent(form, EventArgs.Empty);
-			Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
+				// A double click opens the invoice in BillView2 on the explorer's data; "Analytics" evaluates the folder.
+				var opened = new List<object>();
+				BillSession.WhenShown[typeof(BillView2)] = f => opened.Add(((BillView2)f).financialView.CurrentRow["BILL_ID"]);
+				BillSession.Call(form, "financialList_RowSelector_DoubleClick", form, new RowSelector_DoubleClickEventArgs(invoices.Rows[0], null));
+				BillSession.Check();
+				Assert.Equal(new[] { id }, opened.Select(Convert.ToInt32));
+				form.SelectTab("list");
+				form.AnalyticsEvent(form, EventArgs.Empty);
+				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
+			});
 		}
 	
 		// Every window of the module opens from its MainForm start without an error (ManifestForm only logs
@@ -1831,50 +1983,53 @@ namespace Calmelix.Tests
 		[Fact]
 		public void EveryBillWindowOpensFromItsStart()
 		{
-			MainForm m = MainForm.Instance;
-			var starts = new List<Tuple<string, Type, Action>>
+			BillSession.Run(() =>
 			{
-				Tuple.Create("StartBillInsert", typeof(BillInsert2), (Action)(() => m.StartBillInsert(new object[] { "INCOMING" }))),
-				Tuple.Create("StartBillNewWizard", typeof(BillWizard), (Action)(() => m.StartBillNewWizard())),
-				Tuple.Create("StartBillManager", typeof(BillManager), (Action)(() => m.StartBillManager())),
-				Tuple.Create("StartBillExplorer", typeof(BillExplorer2), (Action)(() => m.StartBillExplorer())),
-				Tuple.Create("StartBillList", typeof(BillList2), (Action)(() => m.StartBillList())),
-				Tuple.Create("StartBillFilterWizard", typeof(BillFilterWizard), (Action)(() => m.StartBillFilterWizard())),
-				Tuple.Create("StartBillMove", typeof(BillMove), (Action)(() => m.StartBillMove())),
-				Tuple.Create("StartPeriodicalBills", typeof(BillPeriodical), (Action)(() => m.StartPeriodicalBills())),
-				Tuple.Create("StartDashboard", typeof(BillDashboard), (Action)(() => m.StartDashboard())),
-				Tuple.Create("StartSupplierForm", typeof(SupplierForm), (Action)(() => m.StartSupplierForm())),
-				Tuple.Create("StartNewPayment", typeof(BulkPaymentInsert), (Action)(() => m.StartNewPayment())),
-				Tuple.Create("StartPaymentList", typeof(BulkPaymentList), (Action)(() => m.StartPaymentList())),
-				Tuple.Create("StartTransationManager", typeof(JournalManager), (Action)(() => m.StartTransationManager())),
-				Tuple.Create("StartJournalExplorer", typeof(JournalExplorer), (Action)(() => m.StartJournalExplorer())),
-				Tuple.Create("StartPeriodicalTransactions", typeof(JournalPeriodical), (Action)(() => m.StartPeriodicalTransactions())),
-				Tuple.Create("StartInternalBillManager", typeof(InternalBillManager), (Action)(() => m.StartInternalBillManager())),
-				Tuple.Create("StartInternalBillInsert", typeof(InternalBillManager), (Action)(() => m.StartInternalBillInsert())),
-				Tuple.Create("StartInternalTransferManager", typeof(InternalBillManager), (Action)(() => m.StartInternalTransferManager())),
-				Tuple.Create("StartInternalTransferInsert", typeof(InternalBillManager), (Action)(() => m.StartInternalTransferInsert())),
-				Tuple.Create("StartItemManager", typeof(ItemExplorer), (Action)(() => m.StartItemManager())),
-				Tuple.Create("StartInternalItemTranslocationManager", typeof(TranslocationManager), (Action)(() => m.StartInternalItemTranslocationManager())),
-				Tuple.Create("StartInternalItemTranslocationInsert", typeof(InternalBillManager), (Action)(() => m.StartInternalItemTranslocationInsert())),
-			};
-			var failed = new List<string>();
-			foreach (var start in starts)
-			{
-				BillSession.Dialogs.Clear();
-				long lastError = Convert.ToInt64(BillSession.Scalar("SELECT COALESCE(MAX(TRACELOG_ID), 0) FROM CLIENT_TRACELOG WHERE TRACE_TYPE <> 'I'"));
-				bool shown = false;
-				BillSession.WhenShown[start.Item2] = f => shown = true;
-				start.Item3();
-				BillSession.Pump();
-				shown |= MainForm.Instance.MdiChildren.Any(f => f.GetType() == start.Item2);
-				BillSession.WhenShown.Remove(start.Item2);
-				object error = BillSession.Scalar("SELECT MAX(ERROR_MESSAGE) FROM CLIENT_TRACELOG WHERE TRACE_TYPE <> 'I' AND TRACELOG_ID > :1", lastError);
-				if (!shown || BillSession.Dialogs.Count > 0 || error != DBNull.Value)
-					failed.Add(start.Item1 + (shown ? "" : " (no window)") + " " + string.Join(" | ", BillSession.Dialogs) + " " + error);
-				BillSession.CloseForms();
-			}
-			BillSession.Check();
-			Assert.True(failed.Count == 0, string.Join("\n", failed));
+				MainForm m = MainForm.Instance;
+				var starts = new List<Tuple<string, Type, Action>>
+				{
+					Tuple.Create("StartBillInsert", typeof(BillInsert2), (Action)(() => m.StartBillInsert(new object[] { "INCOMING" }))),
+					Tuple.Create("StartBillNewWizard", typeof(BillWizard), (Action)(() => m.StartBillNewWizard())),
+					Tuple.Create("StartBillManager", typeof(BillManager), (Action)(() => m.StartBillManager())),
+					Tuple.Create("StartBillExplorer", typeof(BillExplorer2), (Action)(() => m.StartBillExplorer())),
+					Tuple.Create("StartBillList", typeof(BillList2), (Action)(() => m.StartBillList())),
+					Tuple.Create("StartBillFilterWizard", typeof(BillFilterWizard), (Action)(() => m.StartBillFilterWizard())),
+					Tuple.Create("StartBillMove", typeof(BillMove), (Action)(() => m.StartBillMove())),
+					Tuple.Create("StartPeriodicalBills", typeof(BillPeriodical), (Action)(() => m.StartPeriodicalBills())),
+					Tuple.Create("StartDashboard", typeof(BillDashboard), (Action)(() => m.StartDashboard())),
+					Tuple.Create("StartSupplierForm", typeof(SupplierForm), (Action)(() => m.StartSupplierForm())),
+					Tuple.Create("StartNewPayment", typeof(BulkPaymentInsert), (Action)(() => m.StartNewPayment())),
+					Tuple.Create("StartPaymentList", typeof(BulkPaymentList), (Action)(() => m.StartPaymentList())),
+					Tuple.Create("StartTransationManager", typeof(JournalManager), (Action)(() => m.StartTransationManager())),
+					Tuple.Create("StartJournalExplorer", typeof(JournalExplorer), (Action)(() => m.StartJournalExplorer())),
+					Tuple.Create("StartPeriodicalTransactions", typeof(JournalPeriodical), (Action)(() => m.StartPeriodicalTransactions())),
+					Tuple.Create("StartInternalBillManager", typeof(InternalBillManager), (Action)(() => m.StartInternalBillManager())),
+					Tuple.Create("StartInternalBillInsert", typeof(InternalBillManager), (Action)(() => m.StartInternalBillInsert())),
+					Tuple.Create("StartInternalTransferManager", typeof(InternalBillManager), (Action)(() => m.StartInternalTransferManager())),
+					Tuple.Create("StartInternalTransferInsert", typeof(InternalBillManager), (Action)(() => m.StartInternalTransferInsert())),
+					Tuple.Create("StartItemManager", typeof(ItemExplorer), (Action)(() => m.StartItemManager())),
+					Tuple.Create("StartInternalItemTranslocationManager", typeof(TranslocationManager), (Action)(() => m.StartInternalItemTranslocationManager())),
+					Tuple.Create("StartInternalItemTranslocationInsert", typeof(InternalBillManager), (Action)(() => m.StartInternalItemTranslocationInsert())),
+				};
+				var failed = new List<string>();
+				foreach (var start in starts)
+				{
+					BillSession.Dialogs.Clear();
+					long lastError = Convert.ToInt64(BillSession.Scalar("SELECT COALESCE(MAX(TRACELOG_ID), 0) FROM CLIENT_TRACELOG WHERE TRACE_TYPE <> 'I'"));
+					bool shown = false;
+					BillSession.WhenShown[start.Item2] = f => shown = true;
+					start.Item3();
+					BillSession.Pump();
+					shown |= MainForm.Instance.MdiChildren.Any(f => f.GetType() == start.Item2);
+					BillSession.WhenShown.Remove(start.Item2);
+					object error = BillSession.Scalar("SELECT MAX(ERROR_MESSAGE) FROM CLIENT_TRACELOG WHERE TRACE_TYPE <> 'I' AND TRACELOG_ID > :1", lastError);
+					if (!shown || BillSession.Dialogs.Count > 0 || error != DBNull.Value)
+						failed.Add(start.Item1 + (shown ? "" : " (no window)") + " " + string.Join(" | ", BillSession.Dialogs) + " " + error);
+					BillSession.CloseForms();
+				}
+				BillSession.Check();
+				Assert.True(failed.Count == 0, string.Join("\n", failed));
+			});
 		}
 	}
 }
