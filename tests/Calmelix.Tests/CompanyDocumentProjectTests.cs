@@ -10,40 +10,53 @@ using Xunit;
 namespace Calmelix.Tests
 {
 	/// <summary>
-	/// The program as users start it (new MainForm(): login, main window) on its own UI thread, with
-	/// the SmartUI licence held by the test. The login form is filled with the seed administrator;
+	/// The program as users start it (new MainForm(): login, main window), with the SmartUI licence
+	/// held by the test. The login form is filled with the seed administrator;
 	/// messages the program shows are answered by Answer and kept in Messages.
 	/// </summary>
 	public class CalmelixProgram : IDisposable
 	{
-		private readonly Thread ui;
 		private readonly ManualResetEvent ready = new ManualResetEvent(false);
+		private readonly ManualResetEvent closed = new ManualResetEvent(false);
 		public readonly List<string> Messages = new List<string>();
 		public Func<string, DialogResult> Answer = delegate { return DialogResult.OK; };
 		/// <summary>Fills a dialog the program opens (other than a message) as the user would.</summary>
 		public Action<Form> Fill = delegate { };
 
+		private SynchronizationContext previousContext;
+
+		/// <summary>
+		/// The program runs on ProgramRobot's thread (started by an empty run if need be): Mono's
+		/// X11 driver is not safe with two threads showing windows at once.
+		/// </summary>
 		public CalmelixProgram()
 		{
 			Xceed.SmartUI.Licenser.LicenseHeld = true;
-			ui = new Thread(delegate ()
+			ProgramRobot.Run(delegate { }, null);
+			Control robot = (Control)typeof(ProgramRobot).GetField("invoker", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+			robot.BeginInvoke((MethodInvoker)delegate
 			{
-				// As on a program's own UI thread: background work (the login's) reports to this
-				// thread. Mono's WinForms context posts to the first thread that used WinForms,
-				// which is another test's when tests ran before; it is kept out while the program runs.
+				// Background work (the login's) reports to this thread: Mono's WinForms context posts
+				// to the first thread that used WinForms, which may be another test's.
+				previousContext = SynchronizationContext.Current;
 				WindowsFormsSynchronizationContext.AutoInstall = false;
-				Control marshal = new Control();
-				marshal.CreateControl();
-				SynchronizationContext.SetSynchronizationContext(new ThreadContext(marshal));
+				SynchronizationContext.SetSynchronizationContext(new ThreadContext(robot));
 				System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
 				timer.Interval = 100;
 				timer.Tick += delegate { Watch(); };
 				timer.Start();
-				new MainForm();
+				try
+				{
+					new MainForm();
+				}
+				finally
+				{
+					timer.Stop();
+					SynchronizationContext.SetSynchronizationContext(previousContext);
+					WindowsFormsSynchronizationContext.AutoInstall = true;
+					closed.Set();
+				}
 			});
-			ui.SetApartmentState(ApartmentState.STA);
-			ui.IsBackground = true;
-			ui.Start();
 			Assert.True(ready.WaitOne(TimeSpan.FromSeconds(120)), "the main window did not open");
 		}
 
@@ -101,8 +114,7 @@ namespace Calmelix.Tests
 		{
 			Answer = delegate { return DialogResult.Yes; };
 			MainForm.Instance.BeginInvoke(new MethodInvoker(MainForm.Instance.Close));
-			ui.Join(TimeSpan.FromSeconds(30));
-			WindowsFormsSynchronizationContext.AutoInstall = true;
+			closed.WaitOne(TimeSpan.FromSeconds(30));
 			Xceed.SmartUI.Licenser.LicenseHeld = false;
 		}
 	}
