@@ -384,10 +384,11 @@ namespace Calmelix.Core
                                     if ((aWatchData.OnOpenEditorProcessIsNull == false && (aWatchData.EditorProcess == null || aWatchData.EditorProcess.HasExited == true)) ||
                                       (aWatchData.OnOpenEditorProcessIsNull == true && OnPollingExclusiveLock == false && aWatchData.OnOpenExclusiveLock == true))
                                     {
-                                        // Times differ only if the user saved since the last
-                                        // reset, so upload with check-in; otherwise just check in
-                                        // unchanged.
-                                        if (fileInfo.CreationTime != fileInfo.LastWriteTime)
+                                        // A write after the file was opened means the user saved,
+                                        // so upload with check-in; otherwise just check in
+                                        // unchanged. (The creation time can not be set on every
+                                        // platform, so it does not tell a save.)
+                                        if (fileInfo.LastWriteTime > aWatchData.FirstOpenTime)
                                         {
                                             // Removed before uploading so a failed upload is
                                             // reported once and not retried, unlike the header
@@ -420,8 +421,7 @@ namespace Calmelix.Core
                                         // Intermediate save: upload without check-in only if the
                                         // file changed after opening and after the last .tmp copy
                                         // was made.
-                                        if (fileInfo.CreationTime != fileInfo.LastWriteTime
-                                            && fileInfo.LastWriteTime > aWatchData.FirstOpenTime
+                                        if (fileInfo.LastWriteTime > aWatchData.FirstOpenTime
                                             && temp_FileInfo.LastWriteTime < fileInfo.LastWriteTime)
                                         {
                                             UploadDocument(aWatchData, (char)'N');
