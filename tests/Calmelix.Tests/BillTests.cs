@@ -1,14 +1,13 @@
-// Tests of the invoice module (005 Calmelix.Modules.Bill) against the database db/setup.sh creates,
-// logged in as the seed administrator: one test per job the module offers (started as MainForm starts
-// it), then the rules the jobs rest on. Dialogs the code opens (ErrorForm, message boxes) are read and
-// answered by BillSession.Answer while they are open.
+// Tests of the invoice module (005 Calmelix.Modules.Bill) in the started program (CalmelixProgram: login
+// as the seed administrator, main window) against the database db/setup.sh creates: one test per job the
+// module offers (started as MainForm starts it), then the rules the jobs rest on. Dialogs the code opens
+// (ErrorForm, message boxes) are answered and noted in BillSession.Dialogs while they are open.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.Serialization;
 using System.Threading;
 using System.Windows.Forms;
 using Calmelix.Core;
@@ -22,8 +21,8 @@ using DataRow = System.Data.DataRow;
 namespace Calmelix.Tests
 {
 	/// <summary>
-	/// The logged-in client the bill tests run in: the connection and caches LoginProgressForm loads,
-	/// and the main window (made without its login dialogs) that ManifestForm opens the forms in.
+	/// What the bill tests do in the started program: their steps on its UI thread, windows acted on when
+	/// they show (WhenShown), dialogs answered, and the data they start from.
 	/// </summary>
 	internal static class BillSession
 	{
@@ -765,7 +764,8 @@ namespace Calmelix.Tests
 
 				Split(bill, "Test " + partner);
 
-				Assert.Contains(BillSession.Dialogs, d => d.Contains("No rows are left, so the invoice will be deleted"));
+				// Two questions: "No rows are left, so the invoice will be deleted. Continue?" and whether to reload.
+				Assert.Equal(2, BillSession.Dialogs.Count);
 				Assert.Equal(0L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM BILLS WHERE BILL_ID = :1", bill)));
 			});
 		}
