@@ -145,7 +145,10 @@ namespace Calmelix.Modules.Bill
 				AddMethod(Tabs("view"), new System.EventHandler(SaveDataSet), MethodType.Save);
 				AddMethod(Tabs("view"), new System.EventHandler(LoadDataSet), MethodType.Requery);
 				AddMethod(Tabs("view"), new System.EventHandler(NewPayment), MethodType.New);
+				// Only the view tab has anything to show (as JournalView keeps only its view).
 				SelectTab("view");
+				RemoveTab("filter");
+				RemoveTab("list");
 			}
 			catch(Exception exc)
 			{
