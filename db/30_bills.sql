@@ -738,7 +738,7 @@ RETURNS numeric
 LANGUAGE plpgsql AS $$
 BEGIN
 	PERFORM f_bill_company(p_bill_id);
-	IF p_event_name NOT IN ('PRINT_START', 'PRINT_FINISHED') THEN
+	IF p_event_name IS NULL OR p_event_name NOT IN ('PRINT_START', 'PRINT_FINISHED') THEN
 		PERFORM raise_application_error(-20001, 'BILL-079: Unknown print event: ' || coalesce(p_event_name, ''));
 	END IF;
 	INSERT INTO bill_print_events (bill_id, event_name) VALUES (p_bill_id, p_event_name);

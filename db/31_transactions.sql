@@ -358,7 +358,7 @@ BEGIN
 	IF p_name IS NULL OR p_period IS NULL OR f_period_start(p_start, p_period, 1) IS NULL OR p_start IS NULL OR p_end IS NULL OR p_end < p_start THEN
 		PERFORM raise_application_error(-20001, 'BILL-080: The name, the period and the interval of the series are needed.');
 	END IF;
-	IF p_calc_logic NOT IN ('FIX', 'PREVIOUS_PERIOD', 'PREVIOUS_YEAR_SAME_PERIOD') THEN
+	IF p_calc_logic IS NULL OR p_calc_logic NOT IN ('FIX', 'PREVIOUS_PERIOD', 'PREVIOUS_YEAR_SAME_PERIOD') THEN
 		PERFORM raise_application_error(-20001, 'BILL-080: Unknown amount logic: ' || coalesce(p_calc_logic, ''));
 	END IF;
 	-- The series is a variable type of the company, so the wizards offer its name again.

@@ -16,7 +16,7 @@ LANGUAGE plpgsql STABLE AS $$
 DECLARE
 	company bigint;
 BEGIN
-	IF p_internal_mode NOT IN ('#INTERNAL_INVOICE', '#INTERNAL_TRANSFER', '#INTERNAL_ITEM_TRANSLOCATION') THEN
+	IF p_internal_mode IS NULL OR p_internal_mode NOT IN ('#INTERNAL_INVOICE', '#INTERNAL_TRANSFER', '#INTERNAL_ITEM_TRANSLOCATION') THEN
 		PERFORM raise_application_error(-20001, 'BILL-081: Unknown kind of internal bill: ' || coalesce(p_internal_mode, ''));
 	END IF;
 	company := f_bill_folder_company(p_l_project_id);

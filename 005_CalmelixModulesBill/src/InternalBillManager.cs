@@ -54,15 +54,18 @@ namespace Calmelix.Modules.Bill
 		#region Constructors
 
 		/// <summary>
-		/// This overload never sets internalView.InternalMode.
+		/// Internal invoices (as the parameterless overload): MainForm.StartInternalBillInsert opens the
+		/// manager with -1, no bill yet.
 		/// </summary>
 		public InternalBillManager(object internalBillID)
 		{
 			this.internalBillIDs = internalBillID.ToString();
+			this.internalMode = "#INTERNAL_INVOICE";
 
 			InitializeComponent();
 			Constructor();
 			ComboBoxFilter_Visible = false;
+			internalView.InternalMode = internalMode;
 		}
 
 

@@ -1568,6 +1568,21 @@ namespace Calmelix.Tests
 			});
 		}
 
+		// Job 37, insert: MainForm.StartInternalBillInsert opens the manager on a new internal invoice.
+		[Fact]
+		public void AnInternalInvoiceIsEnteredFromTheInsertStart()
+		{
+			BillSession.Run(() =>
+			{
+				string tag = BillSession.Tag();
+				int a = BillSession.NewFolder("Lab " + tag), b = BillSession.NewFolder("Office " + tag);
+				NewInternalBill(() => MainForm.Instance.StartInternalBillInsert(), "Service " + tag, a, b, DBNull.Value, DBNull.Value, 10m, 0m);
+
+				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
+				Assert.Equal(new[] { "#INTERNAL_INVOICE", "#INTERNAL_INVOICE" }, BillSession.Rows("SELECT INTERNAL_MODE FROM BILLS WHERE BILL_TITLE = :1", "Service " + tag).Rows.Cast<DataRow>().Select(r => r[0].ToString()));
+			});
+		}
+
 		// Job 38: internal transfers (InternalBillManager "#INTERNAL_TRANSFER", MainForm.StartInternalTransferManager):
 		// money moved from one bank account to another is booked out of the one and into the other.
 		[Fact]
