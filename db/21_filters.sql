@@ -108,7 +108,9 @@ BEGIN
 END
 $$;
 
--- The SELECT a filter stands for: the rows of its type's view that meet every condition.
+-- The SELECT a filter stands for: the rows of its type's view that meet every condition. A list value
+-- with '%' matches by LIKE; with PROJECT_HIERARCHY_METHOD 1 (with sub-folders) a list of folders
+-- (PROJECT_ID) takes their sub-folders too.
 CREATE FUNCTION f_filter_sql(p_filter_type text, p_filter_xml text, p_depth int DEFAULT 0)
 RETURNS text
 LANGUAGE plpgsql STABLE AS $$
@@ -126,6 +128,7 @@ DECLARE
 	part text;
 	parts text[] := '{}';
 	vals text[];
+	likes text[];
 	is_date boolean;
 	sub filters;
 	sub_type t_filter_types;
@@ -162,11 +165,17 @@ BEGIN
 					ELSE format('%s <= %L', target, hv) END);
 			END IF;
 		ELSIF ctype = 'LIST' THEN
-			SELECT array_agg(format('%L', v::text)) INTO vals
+			SELECT array_agg(format('%L', v::text)) FILTER (WHERE strpos(v::text, '%') = 0),
+				array_agg(format('%s LIKE %L', target, v::text)) FILTER (WHERE strpos(v::text, '%') > 0)
+			INTO vals, likes
 			FROM unnest(xpath('/*/LIST_CONDITION/TEXT_TY/TEXT/text()', cond)) v;
-			IF vals IS NOT NULL THEN
+			IF vals IS NOT NULL AND col = 'PROJECT_ID' AND f_xml_text(doc, '/*/PROJECT_HIERARCHY_METHOD') = '1' THEN
+				part := format('%s IN (SELECT t.project_id FROM unnest(ARRAY[%s]::numeric[]) l, f_project_tree(l, ''Y'') t)',
+					target, array_to_string(vals, ', '));
+			ELSIF vals IS NOT NULL THEN
 				part := format('%s IN (%s)', target, array_to_string(vals, ', '));
 			END IF;
+			part := nullif(concat_ws(' OR ', part, array_to_string(likes, ' OR ')), '');
 		ELSIF ctype = 'FILTER' THEN
 			SELECT * INTO sub FROM filters WHERE filter_id = f_xml_text(cond, 'FILTER_ID')::numeric;
 			IF NOT FOUND THEN
