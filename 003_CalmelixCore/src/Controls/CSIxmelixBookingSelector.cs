@@ -794,8 +794,8 @@ namespace Calmelix.Core.Controls
                 if (populateNode == true)
                 {
                     newNode = null;
-                    // A PROJECT_TYPE other than these three leaves newNode null, and the Tag
-                    // assignment below then throws.
+                    // A PROJECT_TYPE other than these three (e.g. a bank account) gets the
+                    // normal folder's image.
                     if (currentProjectRow["PROJECT_TYPE"].Equals("NORMAL"))
                     {
                         newNode = new TreeNode(currentProjectRow["PROJECT_LAST_NAME"].ToString(), 2, 1);
@@ -808,6 +808,8 @@ namespace Calmelix.Core.Controls
                     {
                         newNode = new TreeNode(currentProjectRow["PROJECT_LAST_NAME"].ToString(), 4, 1);
                     }
+                    else
+                        newNode = new TreeNode(currentProjectRow["PROJECT_LAST_NAME"].ToString(), 2, 1);
                     newNode.Tag = currentProjectRow;
                     newNodeItemRow = currentProjectRow;
 
