@@ -18,7 +18,7 @@ namespace Calmelix.Tests
 		/// What LoginForm and LoginProgressForm do before the main window opens: the connection,
 		/// the ClientInfos and Settings, then the ClientViews.
 		/// </summary>
-		private static DataLayer Login()
+		internal static DataLayer Login()
 		{
 			if (Settings.Instance == null)
 				new Settings();

@@ -16,33 +16,10 @@ namespace Calmelix.Tests
 	[Collection("Database")]
 	public class PlanningQueryServicesTests
 	{
-		/// <summary>
-		/// The login as LoginForm and LoginProgressForm do it (as DataLayerTests), waiting for the
-		/// ClientViews.
-		/// </summary>
+		/// <summary>The login as LoginForm and LoginProgressForm do it (DataLayerTests').</summary>
 		private static DataLayer Login()
 		{
-			if (Settings.Instance == null)
-				new Settings();
-			if (Log.Instance == null)
-				new Log();
-			if (DataPool.Instance == null)
-				new DataPool();
-			DataLayer dataLayer = new DataLayer();
-			dataLayer.UserId = "admin";
-			dataLayer.Password = "admin123";
-			dataLayer.Datasource = "calmelix";
-			dataLayer.Host = "127.0.0.1";
-			dataLayer.Port = "5432";
-			dataLayer.Initialize();
-			Assert.True(dataLayer.LoadSettingsFromDatabase());
-			if (ClientViews.Instance == null || ClientViews.Instance.ClientViewCollection["VARIABLES", "CORE"] == null)
-			{
-				dataLayer.LoadAsyncClientViews();
-				for (int i = 0; i < 100 && (ClientViews.Instance == null || ClientViews.Instance.ClientViewCollection["VARIABLES", "CORE"] == null); i++)
-					Thread.Sleep(100);
-			}
-			return dataLayer;
+			return DataLayerTests.Login();
 		}
 
 		private static object Scalar(DataLayer dataLayer, string sql)
