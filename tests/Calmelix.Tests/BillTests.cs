@@ -1544,23 +1544,7 @@ namespace Calmelix.Tests
 				Assert.All(pair.Rows.Cast<DataRow>(), r => Assert.Equal("#INTERNAL_INVOICE", r["INTERNAL_MODE"]));
 
 				int item = BillSession.NewItem("Screw " + tag, 2m, 27m);
-				BillSession.WhenShown[typeof(BillItems2)] = f =>
-				{
-					BillItems2 items = (BillItems2)f;
-					DataTable lines = items.io.dataset.Tables["invoice items"];
-					DataRow line = lines.NewRow();
-					line["BILL_ID"] = items.BillRow["BILL_ID"];
-					line["PROJECT_ID"] = items.BillRow["PROJECT_ID"];
-					line["ITEM_ID"] = item;
-					line["ITEM_RENAME"] = "Screw " + tag;
-					line["UNITS"] = 100m;
-					line["NET_UNIT_PRICE"] = 2m;
-					line["TAX_PERCENT"] = 27m;
-					lines.Rows.Add(line);
-					items.SaveDataSet(items, EventArgs.Empty);
-				};
-				BillSession.Call(BillSession.Field<CSInternalView>(form, "internalView"), "buttonBilltems_Click", form, EventArgs.Empty);
-				BillSession.Check();
+				AddInternalItem(form, item, "Screw " + tag, 100m, 2m, 27m);
 
 				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
 				Assert.Equal(1L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM BILL_ITEMS I JOIN BILLS B ON B.BILL_ID = I.BILL_ID WHERE B.BILL_TITLE = :1", "Parts " + tag)));
@@ -1617,6 +1601,28 @@ namespace Calmelix.Tests
 			});
 		}
 
+		/// <summary>Adds an item line through the internal view's items button (BillItems2) and saves it.</summary>
+		private static void AddInternalItem(InternalBillManager form, int item, string name, decimal units, decimal price, decimal taxPercent)
+		{
+			BillSession.WhenShown[typeof(BillItems2)] = f =>
+			{
+				BillItems2 items = (BillItems2)f;
+				DataTable lines = items.io.dataset.Tables["invoice items"];
+				DataRow line = lines.NewRow();
+				line["BILL_ID"] = items.BillRow["BILL_ID"];
+				line["PROJECT_ID"] = items.BillRow["PROJECT_ID"];
+				line["ITEM_ID"] = item;
+				line["ITEM_RENAME"] = name;
+				line["UNITS"] = units;
+				line["NET_UNIT_PRICE"] = price;
+				line["TAX_PERCENT"] = taxPercent;
+				lines.Rows.Add(line);
+				items.SaveDataSet(items, EventArgs.Empty);
+			};
+			BillSession.Call(BillSession.Field<CSInternalView>(form, "internalView"), "buttonBilltems_Click", form, EventArgs.Empty);
+			BillSession.Check();
+		}
+
 		/// <summary>Units of the item left in the folder, as the stock list (ITEM_FILTER's view) reads them.</summary>
 		private static decimal Stock(int folder, int item)
 		{
@@ -1645,23 +1651,7 @@ namespace Calmelix.Tests
 
 				InternalBillManager move = NewInternalBill(() => MainForm.Instance.StartInternalItemTranslocationInsert(), "Move " + tag, shop, store, DBNull.Value, DBNull.Value, 0m, 0m);
 				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
-				BillSession.WhenShown[typeof(BillItems2)] = f =>
-				{
-					BillItems2 items = (BillItems2)f;
-					DataTable lines = items.io.dataset.Tables["invoice items"];
-					DataRow row = lines.NewRow();
-					row["BILL_ID"] = items.BillRow["BILL_ID"];
-					row["PROJECT_ID"] = items.BillRow["PROJECT_ID"];
-					row["ITEM_ID"] = chair;
-					row["ITEM_RENAME"] = "Chair " + tag;
-					row["UNITS"] = 4m;
-					row["NET_UNIT_PRICE"] = 5m;
-					row["TAX_PERCENT"] = 27m;
-					lines.Rows.Add(row);
-					items.SaveDataSet(items, EventArgs.Empty);
-				};
-				BillSession.Call(BillSession.Field<CSInternalView>(move, "internalView"), "buttonBilltems_Click", move, EventArgs.Empty);
-				BillSession.Check();
+				AddInternalItem(move, chair, "Chair " + tag, 4m, 5m, 27m);
 				Assert.Equal(new[] { 6m, 4m }, new[] { Stock(store, chair), Stock(shop, chair) });
 
 				// Move Inventory: the movement is listed; sending it to the outlet instead moves the stock there.
