@@ -94,13 +94,14 @@ namespace Calmelix.Core
 						row.AcceptChanges();
 						updated++;
 					}
-					dataset.AcceptChanges();
 					return true;
 
 				case "VP_CUR_SEC_EMPLOYEE_QUALIFICAT":
+					UpdateQualifications();
 					return true;
 
 				case "VP_CUR_SEC_EMPLOYEE_SKILLS":
+					UpdateSkills();
 					return true;
 
                 default:
@@ -117,6 +118,7 @@ namespace Calmelix.Core
 
 			DataTable modifiedTable = dataset.Tables[clientInfoQualifications_.DataSource].GetChanges();
 			if (modifiedTable == null) return;
+			Command.Parameters.Clear();
 
 			foreach(DataRow row in modifiedTable.Rows) {
 				if (row.RowState == DataRowState.Added) {
@@ -141,6 +143,7 @@ namespace Calmelix.Core
 
 			DataTable modifiedTable = dataset.Tables[clientInfoSkills_.DataSource].GetChanges();
 			if (modifiedTable == null) return;
+			Command.Parameters.Clear();
 
 			foreach(DataRow row in modifiedTable.Rows) {
 				if (row.RowState == DataRowState.Added) {

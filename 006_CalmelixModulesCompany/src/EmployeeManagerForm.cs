@@ -587,6 +587,9 @@ namespace Calmelix.Modules.Company
 						DataLayer.Instance.SetViewParam("VP_XXX_SEC_EMPLOYEE_QU_SK_AF","EMPLOYEE_ID", ((System.Data.DataRowView)BindingContext[io.dataset, "employees"].Current)["EMPLOYEE_ID"].ToString());
 						DataLayer.Instance.GetSQLResult(EmployeeIO.clientInfoQualifications_, io.dataset.Tables[EmployeeIO.clientInfoQualifications_.DataSource], false);
 						DataLayer.Instance.GetSQLResult(EmployeeIO.clientInfoSkills_, io.dataset.Tables[EmployeeIO.clientInfoSkills_.DataSource], false);
+						// A row typed into either grid belongs to this employee.
+						io.dataset.Tables[EmployeeIO.clientInfoQualifications_.DataSource].Columns["EMPLOYEE_ID"].DefaultValue = CurrentRow["EMPLOYEE_ID"];
+						io.dataset.Tables[EmployeeIO.clientInfoSkills_.DataSource].Columns["EMPLOYEE_ID"].DefaultValue = CurrentRow["EMPLOYEE_ID"];
 					}
 
 					try

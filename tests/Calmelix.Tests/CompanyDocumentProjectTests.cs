@@ -187,6 +187,15 @@ namespace Calmelix.Tests
 			box.Parent.SelectNextControl(box, true, true, true, true);
 		}
 
+		/// <summary>Types into a cell of the grid's insertion row as a user would.</summary>
+		private static void TypeInNewRow(Control parent, string grid, string field, string text)
+		{
+			Calmelix.Core.Controls.CSDataGrid control = (Calmelix.Core.Controls.CSDataGrid)parent.Controls.Find(grid, true)[0];
+			Xceed.Grid.Cell cell = control.InsertionRow.Cells[field];
+			cell.EnterEdit();
+			cell.CellEditor.Text = text;
+		}
+
 		private static void Click(Control parent, string name)
 		{
 			((Button)parent.Controls.Find(name, true)[0]).PerformClick();
@@ -266,7 +275,8 @@ namespace Calmelix.Tests
 			Assert.Equal("Győr", Scalar("SELECT CITY FROM V_SEC_PARTNERS WHERE PARTNER_NAME = :1", name));
 		}
 
-		// Job 12: employee manager; an employee is hired with a login of his own, then discharged.
+		// Job 12: employee manager; an employee is hired with a login of his own, his data, a qualification
+		// and a skill are saved at once, then he is discharged.
 		[Fact]
 		public void EmployeeManagerHiresAndDischargesAnEmployee()
 		{
@@ -289,11 +299,15 @@ namespace Calmelix.Tests
 				TabBase manager = (TabBase)MainForm.Instance.GetManifestedForm("Calmelix.Modules.Company.EmployeeManagerForm");
 				manager.NewEvent(manager, EventArgs.Empty);
 				Type(manager, "textboxActivity", "Accountant");
+				TypeInNewRow(manager, "gridControlQualifications", "QUALIFICATION", "Certified accountant");
+				TypeInNewRow(manager, "gridControlSkills", "SKILL_NAME", "Bookkeeping");
 				manager.SaveEvent(manager, EventArgs.Empty);
 			});
 			object employeeId = Scalar("SELECT EMPLOYEE_ID FROM V_SEC_EMPLOYEES WHERE DB_USER = :1", user.ToUpper());
 			Assert.NotNull(employeeId);
 			Assert.Equal("Accountant", Scalar("SELECT ACTIVITY FROM V_SEC_EMPLOYEES WHERE EMPLOYEE_ID = :1", employeeId));
+			Assert.Equal(1m, Scalar("SELECT COUNT(*) FROM EMPLOYEE_QUALIFICATIONS WHERE EMPLOYEE_ID = :1 AND QUALIFICATION = 'Certified accountant'", employeeId));
+			Assert.Equal(1m, Scalar("SELECT COUNT(*) FROM EMPLOYEE_SKILLS WHERE EMPLOYEE_ID = :1 AND SKILL_NAME = 'Bookkeeping'", employeeId));
 			Assert.Equal(1m, Scalar("SELECT COUNT(*) FROM PG_ROLES WHERE ROLNAME = :1", user));
 			program.Run(delegate
 			{
