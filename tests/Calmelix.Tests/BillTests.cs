@@ -944,9 +944,9 @@ namespace Calmelix.Tests
 		/// <summary>
 		/// Runs the periodical invoices wizard (MainForm.StartPeriodicalBills) to create a series in the
 		/// folder: direction, status, amount and tax, payment term, folder, period and amount logic, dates.
-		/// Returns the steps it went through.
+		/// Returns the steps it went through; with view the wizard ends on "View" (the series' invoice list).
 		/// </summary>
-		private static List<int> CreatePeriodicalInvoices(string name, int folder, string period, string logic, decimal amount, DateTime start, DateTime end)
+		private static List<int> CreatePeriodicalInvoices(string name, int folder, string period, string logic, decimal amount, DateTime start, DateTime end, bool view = false)
 		{
 			var steps = new List<int>();
 			BillSession.WhenShown[typeof(BillPeriodical)] = f =>
@@ -980,7 +980,7 @@ namespace Calmelix.Tests
 				BillSession.Field<CSDateTimePicker>(f, "dateTimePickerStart").Value = start;
 				BillSession.Field<CSDateTimePicker>(f, "dateTimePickerEnd").Value = end;
 				next();
-				BillSession.Field<RadioButton>(f, "radioButtonExit").Checked = true;
+				BillSession.Field<RadioButton>(f, view ? "radioButtonViewList" : "radioButtonExit").Checked = true;
 				next();
 			};
 			MainForm.Instance.StartPeriodicalBills();
@@ -989,7 +989,8 @@ namespace Calmelix.Tests
 		}
 
 		// Job 28: Számla -> Ismétlődő Számlák -> MainForm.StartPeriodicalBills (BillPeriodical): an invoice per
-		// period starting in the interval, titled by the period, net from the fixed amount, due 15 days later.
+		// period starting in the interval, titled by the period, net from the fixed amount, due 15 days later;
+		// "View" lists them.
 		[Fact]
 		public void PeriodicalInvoicesAreMadeOnePerPeriod()
 		{
@@ -998,7 +999,7 @@ namespace Calmelix.Tests
 				string name = "Rent " + BillSession.Tag();
 				int folder = BillSession.NewFolder(name);
 
-				List<int> steps = CreatePeriodicalInvoices(name, folder, "MONTH", "FIX", 100m, new DateTime(2026, 1, 1), new DateTime(2026, 3, 15));
+				List<int> steps = CreatePeriodicalInvoices(name, folder, "MONTH", "FIX", 100m, new DateTime(2026, 1, 1), new DateTime(2026, 3, 15), true);
 
 				Assert.True(steps.SequenceEqual(new[] { 1, 2, 3, 4, 5, 6, 6, 7, 8, 9, 9 }), string.Join(",", steps) + " " + string.Join(" | ", BillSession.Dialogs));
 				DataTable bills = BillSession.Rows("SELECT BILL_TITLE, ISSUE_DATE, ORIGINAL_PAY_DEADLINE_DATE, NET_SUM, GROSS_SUM, BILL_STATUS, BILL_DIRECTION FROM V_SEC_BILLS WHERE PROJECT_ID = :1 ORDER BY ISSUE_DATE", folder);
@@ -1007,6 +1008,10 @@ namespace Calmelix.Tests
 				Assert.Equal(new DateTime(2026, 2, 16), bills.Rows[1]["ORIGINAL_PAY_DEADLINE_DATE"]);
 				Assert.All(bills.Rows.Cast<DataRow>(), r => Assert.Equal(127m, r["GROSS_SUM"]));
 				Assert.All(bills.Rows.Cast<DataRow>(), r => Assert.Equal("TERV", r["BILL_STATUS"]));
+				// "View" lists the series' invoices ("name%" of the folder).
+				BillList2 list = BillSession.Mdi<BillList2>();
+				BillSession.ShowList(list);
+				Assert.Equal(bills.Rows.Cast<DataRow>().Select(r => r["BILL_TITLE"].ToString()), list.io.dataset.Tables["invoices"].Rows.Cast<DataRow>().Select(r => r["BILL_TITLE"].ToString()).OrderBy(t => t));
 				// The series is offered by name the next time.
 				Assert.Equal(1L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM NATURAL_BILL_TYPES WHERE NATURAL_BILL_TYPE_NAME = :1", "Periodical Invoice: " + name)));
 
