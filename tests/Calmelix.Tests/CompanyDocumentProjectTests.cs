@@ -522,19 +522,26 @@ namespace Calmelix.Tests
 			return form.io.dataset.Tables["documents"].Select("DOCUMENT_ID = " + documentId).Length == 1;
 		}
 
-		// Job 52: document explorer; choosing a folder lists its documents.
+		// Job 52: document explorer; choosing a folder lists its documents, with "sub-folders" also theirs.
 		[Fact]
 		public void DocumentExplorerListsTheDocumentsOfTheChosenFolder()
 		{
 			object folderId = NewFolder("Archive " + Guid.NewGuid().ToString("N").Substring(0, 8));
 			object otherFolderId = NewFolder("Other " + Guid.NewGuid().ToString("N").Substring(0, 8));
+			object subFolderId = NewFolder("Sub " + Guid.NewGuid().ToString("N").Substring(0, 8), folderId);
 			object documentId = NewDocument("report.txt", folderId, DBNull.Value);
 			object otherDocumentId = NewDocument("other.txt", otherFolderId, DBNull.Value);
+			object subDocumentId = NewDocument("sub.txt", subFolderId, DBNull.Value);
 			program.Run(delegate
 			{
 				TabBase explorer = (TabBase)MainForm.Instance.StartDocumentExplorer();
 				SelectFolder(FolderTree(explorer), folderId);
 				Assert.True(Lists(explorer, documentId));
+				Assert.False(Lists(explorer, otherDocumentId));
+				Assert.False(Lists(explorer, subDocumentId));
+				((Calmelix.Core.Controls.CSProjectSelector)explorer.Controls.Find("csProjectSelectorExplorer", true)[0]).ComboBoxMethod_SelectedValue = 1;
+				Assert.True(Lists(explorer, documentId));
+				Assert.True(Lists(explorer, subDocumentId));
 				Assert.False(Lists(explorer, otherDocumentId));
 				Close(explorer);
 			});
