@@ -331,19 +331,25 @@ namespace Calmelix.Tests
 			dataLayer.Command.ExecuteNonQuery();
 			string controller;
 			string data = ImportFiles("Currency;Date;Ratio\nGBP;2024.02.01;450\nO'Brien;2024.02.01;1\nCHF;2024.02.02;410\n", out controller);
-			CEI_Worker worker = new CEI_Worker();
-			System.Text.StringBuilder output = new System.Text.StringBuilder();
-			worker.CEIOutput += delegate(string line) { output.AppendLine(line); };
-			worker.Xml = controller;
-			worker.Xls = data;
-			worker.Delimiter = ';';
-			worker.HasColumnHeadings = true;
-			worker.Import();
+			string output = null;
+			// File > Import from Excel or .CSV (MainForm.StartCEI): the importer form, its Import button.
+			ProgramRobot.Run(delegate(MainForm main)
+			{
+				main.StartCEI();
+				CEI_UI ui = (CEI_UI)ProgramRobot.Get(main, "ui");
+				ui.comboboxXmlPath.Text = controller;
+				ui.textboxXlsPath.Text = data;
+				ui.textBoxDelimiter.Text = ";";
+				ui.checkBoxHasColumnHeadings.Checked = true;
+				ProgramRobot.Call(ui, "buttonImport_Click", ui, EventArgs.Empty);
+				output = ui.textboxOutput.Text;
+				ui.Close();
+			}, null);
 
-			Assert.True(output.ToString().Contains("Connected to database"), output.ToString());
+			Assert.True(output.Contains("Connected to database"), output);
 			Assert.Equal(2m, Convert.ToDecimal(Scalar(dataLayer, "SELECT COUNT(*) FROM CURRENCY_RATIOS WHERE CURRENCY IN ('GBP', 'CHF')")));
-			Assert.Contains("Ok  : WorkSheet: ratios\t\tRow: 2", output.ToString());
-			Assert.DoesNotContain("Error", output.ToString());
+			Assert.Contains("Ok  : WorkSheet: ratios\t\tRow: 2", output);
+			Assert.DoesNotContain("Error", output);
 		}
 
 		[Fact]
