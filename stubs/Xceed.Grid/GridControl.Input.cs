@@ -592,7 +592,7 @@ namespace Xceed.Grid
 				Controls.Add(editor);
 			editedCell = cell;
 			editControl = editor;
-			Font font = cell.Font ?? row.Font ?? cell.column.Font ?? Font;
+			Font font = cell.OwnFont ?? row.OwnFont ?? cell.column.OwnFont ?? Font;
 			editor.Font = font;
 			editor.Bounds = bounds;
 			try

@@ -106,7 +106,7 @@ namespace Xceed.Grid
 		{
 			if (row.Height > 0)
 				return row.Height;
-			Font font = row.Font ?? Font;
+			Font font = row.OwnFont ?? Font;
 			int height = font.Height + 5;
 			if (row is GroupManagerRow || row is GroupByRow)
 				height += 4;
@@ -565,7 +565,7 @@ namespace Xceed.Grid
 			{
 				using (StringFormat format = CenteredFormat())
 				using (SolidBrush brush = new SolidBrush(selector.GetForeColorToPaint()))
-					g.DrawString(glyph, selector.Font ?? rowSelectorPane.Font ?? Font, brush, rect, format);
+					g.DrawString(glyph, selector.OwnFont ?? rowSelectorPane.OwnFont ?? Font, brush, rect, format);
 			}
 
 			GraphicsState state = g.Save();
@@ -597,7 +597,7 @@ namespace Xceed.Grid
 			if (row.group != null && row.group.Collapsed)
 				g.DrawLine(SystemPens.ControlText, box.X + 4, box.Y + 2, box.X + 4, box.Bottom - 2);
 			Rectangle text = Rectangle.FromLTRB(box.Right + 4, rect.Top, rect.Right, rect.Bottom);
-			Font font = row.Font ?? Font;
+			Font font = row.OwnFont ?? Font;
 			using (StringFormat format = TextFormat(HorizontalAlignment.Left, VerticalAlignment.Center))
 			using (SolidBrush brush = new SolidBrush(row.ForeColor.IsEmpty ? SystemColors.ControlText : row.ForeColor))
 				g.DrawString(row.TitleText, font, brush, text, format);
@@ -612,7 +612,7 @@ namespace Xceed.Grid
 			Rectangle text = Rectangle.FromLTRB(rect.Left + 3, rect.Top, rect.Right - 3, rect.Bottom);
 			using (StringFormat format = TextFormat(row.HorizontalAlignment, row.VerticalAlignment))
 			using (SolidBrush brush = new SolidBrush(row.ForeColor.IsEmpty ? SystemColors.ControlText : row.ForeColor))
-				g.DrawString(row.Text, row.Font ?? Font, brush, text, format);
+				g.DrawString(row.Text, row.OwnFont ?? Font, brush, text, format);
 		}
 
 		private void PaintGroupByRow(Graphics g, GroupByRow row, Rectangle rect)
@@ -620,7 +620,7 @@ namespace Xceed.Grid
 			Color back = row.BackColor.IsEmpty ? SystemColors.ControlDark : row.BackColor;
 			using (SolidBrush brush = new SolidBrush(back))
 				g.FillRectangle(brush, rect);
-			Font font = row.Font ?? Font;
+			Font font = row.OwnFont ?? Font;
 			Group template = ActiveGroupTemplate;
 			using (StringFormat format = TextFormat(HorizontalAlignment.Left, VerticalAlignment.Center))
 			{
@@ -648,7 +648,7 @@ namespace Xceed.Grid
 
 		private void PaintColumnHeaders(Graphics g, ColumnManagerRow row)
 		{
-			Font font = row.Font ?? Font;
+			Font font = row.OwnFont ?? Font;
 			foreach (Column column in shownColumns)
 			{
 				Rectangle rect = CellRect(row, column);
@@ -702,7 +702,7 @@ namespace Xceed.Grid
 				if (cell != editedCell)
 				{
 					Color fore = selected ? SystemColors.HighlightText : CellForeColor(cell, style);
-					Font font = cell.Font ?? row.Font ?? (style != null ? style.Font : null) ?? column.Font ?? Font;
+					Font font = cell.OwnFont ?? row.OwnFont ?? (style != null ? style.Font : null) ?? column.OwnFont ?? Font;
 					PaintCellContent(g, cell, Rectangle.FromLTRB(rect.Left + 2, rect.Top, rect.Right - 2, rect.Bottom), fore, font);
 				}
 				g.DrawLine(SystemPens.ControlLight, rect.Right - 1, rect.Top, rect.Right - 1, rect.Bottom - 1);

@@ -105,7 +105,7 @@ namespace Xceed.Grid
 				while (next == 0 && rows.Count > 0 && rows[0] is TextRow && y + lineHeight <= page.Bottom)
 				{
 					TextRow title = (TextRow)rows[0];
-					g.DrawString(title.Text, title.Font ?? font, Brushes.Black, new RectangleF(page.Left, y, total * scale, lineHeight), format);
+					g.DrawString(title.Text, title.OwnFont ?? font, Brushes.Black, new RectangleF(page.Left, y, total * scale, lineHeight), format);
 					y += lineHeight;
 					rows.RemoveAt(0);
 				}
@@ -123,7 +123,7 @@ namespace Xceed.Grid
 				while (next < rows.Count && y + lineHeight <= page.Bottom)
 				{
 					Row row = rows[next++];
-					Font rowFont = row.Font ?? font;
+					Font rowFont = row.OwnFont ?? font;
 					if (row is TextRow || row is GroupManagerRow)
 					{
 						string text = row is TextRow ? ((TextRow)row).Text : ((GroupManagerRow)row).TitleText;

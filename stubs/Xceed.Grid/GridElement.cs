@@ -37,10 +37,17 @@ namespace Xceed.Grid
 			set { if (foreColor != value) { foreColor = value; Invalidate(); } }
 		}
 
+		/// <summary>The element's own font, else the one it inherits (its grid's).</summary>
 		public Font Font
 		{
-			get { return font; }
+			get { return font ?? (grid != null ? grid.Font : System.Windows.Forms.Control.DefaultFont); }
 			set { if (!Equals(font, value)) { font = value; InvalidateLayout(); } }
+		}
+
+		/// <summary>The font set on the element itself (null: the painting takes the next one out).</summary>
+		internal Font OwnFont
+		{
+			get { return font; }
 		}
 
 		public bool Visible
