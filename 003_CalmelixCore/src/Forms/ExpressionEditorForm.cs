@@ -975,7 +975,7 @@ namespace Calmelix.Core.Forms
 					richTextBox_Expression.SelectionStart = expressionTextManager.expressionItems[previousCurrentItem].itemStartPosition;
 					richTextBox_Expression.SelectionLength = expressionTextManager.expressionItems[previousCurrentItem].itemLength;
 
-					richTextBox_Expression.SelectionFont = new System.Drawing.Font(richTextBox_Expression.SelectionFont.FontFamily, richTextBox_Expression.SelectionFont.Size, FontStyle.Regular);
+					richTextBox_Expression.SelectionFont = new System.Drawing.Font(richTextBox_Expression.Font.FontFamily, richTextBox_Expression.Font.Size, FontStyle.Regular);
 				}
 
 				previousCurrentItem = expressionTextManager.currentItem;
@@ -984,7 +984,7 @@ namespace Calmelix.Core.Forms
 					richTextBox_Expression.SelectionStart = expressionTextManager.expressionItems[previousCurrentItem].itemStartPosition;
 					richTextBox_Expression.SelectionLength = expressionTextManager.expressionItems[previousCurrentItem].itemLength;
 
-					richTextBox_Expression.SelectionFont = new System.Drawing.Font(richTextBox_Expression.SelectionFont.FontFamily, richTextBox_Expression.SelectionFont.Size, FontStyle.Bold);
+					richTextBox_Expression.SelectionFont = new System.Drawing.Font(richTextBox_Expression.Font.FontFamily, richTextBox_Expression.Font.Size, FontStyle.Bold);
 
 					// Items that start inside the current item's span are nested in it; they are
 					// set back to regular so only the outer item shows bold.
@@ -992,7 +992,7 @@ namespace Calmelix.Core.Forms
 						if (expressionTextManager.expressionItems[i].itemStartPosition < expressionTextManager.expressionItems[previousCurrentItem].itemStartPosition + expressionTextManager.expressionItems[previousCurrentItem].itemLength) {
 							richTextBox_Expression.SelectionStart = expressionTextManager.expressionItems[i].itemStartPosition;
 							richTextBox_Expression.SelectionLength = expressionTextManager.expressionItems[i].itemLength;
-							richTextBox_Expression.SelectionFont = new System.Drawing.Font(richTextBox_Expression.SelectionFont.FontFamily, richTextBox_Expression.SelectionFont.Size, FontStyle.Regular);
+							richTextBox_Expression.SelectionFont = new System.Drawing.Font(richTextBox_Expression.Font.FontFamily, richTextBox_Expression.Font.Size, FontStyle.Regular);
 						}
 					}
 				}
