@@ -489,6 +489,7 @@ DECLARE
 	d timestamp;
 	the_date timestamp;
 	val numeric;
+	made_bill_id bigint;
 BEGIN
 	PERFORM f_check_natural_bill_project(p_project_id);
 	FOR f IN SELECT t.project_id FROM f_project_tree(p_project_id, p_recursive) t ORDER BY t.depth, t.project_id LOOP
@@ -507,13 +508,16 @@ BEGIN
 				EXIT WHEN x.end_date IS NOT NULL AND d > x.end_date;
 				EXECUTE 'SELECT (' || rhs || ')::numeric' INTO val USING d, f.project_id::bigint;
 				the_date := f_territory_date(lhs[3], d);
-				DELETE FROM natural_bills nb WHERE nb.natural_expression_id = x.natural_expression_id
+				-- the new value keeps the financial bill made of the old one, which the next synchronization replaces
+				WITH gone AS (DELETE FROM natural_bills nb WHERE nb.natural_expression_id = x.natural_expression_id
 					AND nb.natural_bill_type_id = lhs[1]::bigint AND nb.project_id = target_project
-					AND (unit IS NULL OR date_trunc(unit, nb.fulfillment_date) = date_trunc(unit, the_date));
+					AND (unit IS NULL OR date_trunc(unit, nb.fulfillment_date) = date_trunc(unit, the_date))
+					RETURNING nb.generated_bill_id)
+				SELECT max(generated_bill_id) INTO made_bill_id FROM gone;
 				INSERT INTO natural_bills (project_id, natural_bill_type_id, bill_direction, bill_status, net_sum, fulfillment_date,
-					natural_expression_id, creator_employee_id)
+					natural_expression_id, creator_employee_id, generated_bill_id)
 				VALUES (target_project, lhs[1]::bigint, CASE WHEN val < 0 THEN 'INCOMING' ELSE 'OUTGOING' END, nullif(lhs[4], ''),
-					val, the_date, x.natural_expression_id, f_current_employee_id());
+					val, the_date, x.natural_expression_id, f_current_employee_id(), made_bill_id);
 				EXIT WHEN unit IS NULL OR x.end_date IS NULL;
 				d := d + ('1 ' || unit)::interval;
 			END LOOP;
@@ -537,6 +541,7 @@ DECLARE
 	pay_date timestamp;
 	gross numeric;
 	id bigint;
+	currency text;
 BEGIN
 	PERFORM f_check_natural_bill_project(p_project_id);
 	FOR v IN SELECT nb.bill_id, nb.project_id, nb.net_sum, nb.fulfillment_date, nb.generated_bill_id, pe.*,
@@ -554,18 +559,21 @@ BEGIN
 		issue_date := f_territory_date(v.gf_issue_trans_date_expression, v.fulfillment_date);
 		due_date := f_territory_date(v.gf_due_date_expression, v.fulfillment_date);
 		pay_date := f_territory_date(v.gf_pay_date_expression, v.fulfillment_date);
+		-- the bank account's currency, else the company's default one
+		currency := coalesce(f_bank_account_currency(v.gf_counter_project_id),
+			f_get_company_setting(f_bill_folder_company(v.project_id), 'COMPANY''S DEFAULT CURRENCY'));
 		IF upper(v.gf_generate_financial) = 'TRANSACTION' THEN
 			-- the inputs of F_INSERT_TRANSACTION in DataLayer.InsertTransaction's order
-			EXECUTE format('SELECT * FROM f_insert_transaction(%L, %L, %L, %L, NULL, NULL, %L, %L, NULL, NULL, %L, %L, NULL, NULL, '
+			EXECUTE format('SELECT * FROM f_insert_transaction(%L, %L, %L, %L, NULL, NULL, %L, %L, %L, %L, %L, %L, NULL, NULL, '
 				|| 'NULL, NULL, NULL, NULL, NULL)', v.project_id, v.gf_counter_project_id, v.gf_bill_direction, v.gf_bill_status,
-				v.natural_expression_name, issue_date, abs(v.net_sum), abs(v.net_sum)) INTO id;
+				v.natural_expression_name, issue_date, currency, currency, abs(v.net_sum), abs(v.net_sum)) INTO id;
 		ELSE
 			gross := round(abs(v.net_sum) * (1 + coalesce(v.gf_invoice_tax_percent, 0) / 100), 2);
 			-- the inputs of F_INSERT_BILL in DataLayer.InsertBill's order
-			EXECUTE format('SELECT * FROM f_insert_bill(%L, %L, %L, NULL, NULL, %L, %L, %L, %L, %L, %L, %L, %L, %L, %L, NULL, NULL, '
+			EXECUTE format('SELECT * FROM f_insert_bill(%L, %L, %L, NULL, NULL, %L, %L, %L, %L, %L, %L, %L, %L, %L, %L, NULL, %L, '
 				|| 'NULL, NULL, NULL, NULL, NULL, NULL)', v.project_id, v.gf_bill_direction, v.gf_bill_status,
 				v.natural_expression_name, v.fulfillment_date, issue_date, due_date, due_date, pay_date, abs(v.net_sum), gross,
-				v.gf_invoice_tax_percent, gross - abs(v.net_sum)) INTO id;
+				v.gf_invoice_tax_percent, gross - abs(v.net_sum), currency) INTO id;
 		END IF;
 		UPDATE natural_bills SET generated_bill_id = id WHERE bill_id = v.bill_id;
 	END LOOP;
