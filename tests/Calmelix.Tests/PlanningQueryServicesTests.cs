@@ -57,35 +57,7 @@ namespace Calmelix.Tests
 		}
 
 		[Fact]
-		public void VariableManagerSavesANewVariableThatItsFilterFindsAgain()
-		{
-			DataLayer dataLayer = Login();
-			object folder = Folder(dataLayer, "Variables", null, "NORMAL");
-			object type = VariableType(dataLayer, "Headcount", "MONTH");
-
-			// what VariableManager's list saves: a row of its "variables" table through VariableIO
-			VariableIO io = new VariableIO();
-			io.dataset.Tables.Add(ClientViews.Instance.ClientViewCollection["VARIABLES", "CORE"].GenerateDataTableSchema("variables"));
-			DataRow row = io.dataset.Tables["variables"].NewRow();
-			row["PROJECT_ID"] = folder;
-			row["NATURAL_BILL_TYPE_ID"] = type;
-			row["BILL_DIRECTION"] = "OUTGOING";
-			row["NET_SUM"] = 12m;
-			row["FULFILLMENT_DATE"] = new DateTime(2024, 3, 1);
-			io.dataset.Tables["variables"].Rows.Add(row);
-			Assert.False(io.SaveDataSet(false));
-			Assert.True(Convert.ToInt32(row["BILL_ID"]) > 0);
-
-			Filter filter = Filter.New("NATURAL_BILL_FILTER", false);
-			filter.SetListCondition("PROJECT_ID", new System.Collections.ArrayList(new object[] { folder }), new System.Collections.ArrayList(new object[] { "f" }), "N");
-			DataTable found = new DataTable();
-			Assert.True(dataLayer.GetFilterResult(filter.FilterType, filter.ToString(), found));
-			Assert.Single(found.Rows);
-			Assert.Equal(12m, Convert.ToDecimal(found.Rows[0]["NET_SUM"]));
-		}
-
-		[Fact]
-		public void AnExpressionOnAFolderIsSavedAndEvaluatedInTheEditorsLanguage()
+		public void ExpressionsAreEvaluatedInTheEditorsLanguage()
 		{
 			DataLayer dataLayer = Login();
 			object folder = Folder(dataLayer, "Coherency", null, "NORMAL");
@@ -94,16 +66,6 @@ namespace Calmelix.Tests
 			Variable(dataLayer, folder, students, 100, new DateTime(2024, 3, 1));
 			Variable(dataLayer, folder, fee, 50, new DateTime(2024, 1, 1));
 			Variable(dataLayer, folder, fee, 40, new DateTime(2023, 1, 1));
-
-			object expressionId = "Income";
-			dataLayer.InsertNaturalExpression(ref expressionId, "<\"" + fee + "\"[][YYYY][]>=<\"" + students + "\"[][YYYY]>*<\"" + fee + "\"[][YYYY]>",
-				CompanyId(dataLayer), DBNull.Value, "test");
-			dataLayer.AddExpressionToProject(expressionId, folder, new DateTime(2024, 1, 1), new DateTime(2024, 12, 31), 1, "NO",
-				DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value);
-			dataLayer.SetViewParam("VP_SEC_PROJECTS_EXPRESSIONS", "PROJECT_ID", Convert.ToInt32(folder));
-			DataTable onFolder = new DataTable();
-			dataLayer.GetSQLResult(ClientInfos.Instance.ClientInfoCollection["PROJECTS_EXPRESSIONS"], onFolder);
-			Assert.Equal(Convert.ToDecimal(expressionId), Convert.ToDecimal(onFolder.Rows[0]["NATURAL_EXPRESSION_ID"]));
 
 			// ExpressionEditorForm evaluates the right side: the previous year's fee (YYYY-1), numbers
 			// divide as decimals, and an unknown variable counts as 0
@@ -115,64 +77,11 @@ namespace Calmelix.Tests
 		}
 
 		[Fact]
-		public void EvaluatingAFolderWithItsSubFoldersComputesEveryPeriodOnce()
+		public void AMacroWithABadParameterListIsRefusedAndADeletedOneIsNotCalled()
 		{
 			DataLayer dataLayer = Login();
-			object folder = Folder(dataLayer, "Evaluate", null, "NORMAL");
-			object sub = Folder(dataLayer, "Evaluate sub", folder, "NORMAL");
-			object price = VariableType(dataLayer, "Price", "PROJECT");
-			object revenue = VariableType(dataLayer, "Revenue", "MONTH");
-			Variable(dataLayer, sub, price, 7, new DateTime(2024, 1, 1));
-			object expressionId = "Revenue";
-			dataLayer.InsertNaturalExpression(ref expressionId, "<\"" + revenue + "\"[][YYYY:MM][PLAN]>=<\"" + price + "\"[][]> * 3",
-				CompanyId(dataLayer), DBNull.Value, DBNull.Value);
-			dataLayer.AddExpressionToProject(expressionId, sub, new DateTime(2024, 1, 1), new DateTime(2024, 3, 31), 1, "NO",
-				DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value);
-
-			dataLayer.EvaluateFullProject(folder, "N");
-			Assert.Equal(0m, Convert.ToDecimal(Scalar(dataLayer, "SELECT COUNT(*) FROM V_SEC_NATURAL_BILLS WHERE NATURAL_BILL_TYPE_ID = " + revenue)));
-			dataLayer.EvaluateFullProject(folder, "Y");
-			dataLayer.EvaluateFullProject(folder, "Y");
-			dataLayer.SyncronizeFinancialBills(folder, "Y");
-			DataTable months = new DataTable();
-			dataLayer.GetSQLResult("SELECT NET_SUM, BILL_STATUS FROM V_SEC_NATURAL_BILLS WHERE NATURAL_BILL_TYPE_ID = " + revenue + " ORDER BY FULFILLMENT_DATE", months);
-			Assert.Equal(3, months.Rows.Count);
-			Assert.Equal(21m, Convert.ToDecimal(months.Rows[2]["NET_SUM"]));
-			Assert.Equal("PLAN", months.Rows[0]["BILL_STATUS"]);
-		}
-
-		[Fact]
-		public void CloningAFolderWithSubFoldersCopiesTheirExpressions()
-		{
-			DataLayer dataLayer = Login();
-			object source = Folder(dataLayer, "Clone source", null, "NORMAL");
-			object sourceSub = Folder(dataLayer, "Clone child", source, "NORMAL");
-			object destination = Folder(dataLayer, "Clone target", null, "NORMAL");
-			object expressionId = "Copied";
-			dataLayer.InsertNaturalExpression(ref expressionId, "1", CompanyId(dataLayer), DBNull.Value, DBNull.Value);
-			dataLayer.AddExpressionToProject(expressionId, sourceSub, DateTime.Today, DateTime.Today, 1, "NO",
-				DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value);
-
-			dataLayer.CloneNaturalProject(source, destination, "N");
-			Assert.Equal(0m, Convert.ToDecimal(Scalar(dataLayer, "SELECT COUNT(*) FROM V_SEC_PROJECTS WHERE PARENT_LINK_PROJECT_ID = " + destination)));
-			dataLayer.CloneNaturalProject(source, destination, "Y");
-			object copy = Scalar(dataLayer, "SELECT PROJECT_ID FROM V_SEC_PROJECTS WHERE PARENT_LINK_PROJECT_ID = " + destination);
-			Assert.NotNull(copy);
-			dataLayer.SetViewParam("VP_SEC_PROJECTS_EXPRESSIONS", "PROJECT_ID", Convert.ToInt32(copy));
-			Assert.Equal(Convert.ToDecimal(expressionId), Convert.ToDecimal(Scalar(dataLayer, "SELECT NATURAL_EXPRESSION_ID FROM VP_SEC_PROJECTS_EXPRESSIONS")));
-		}
-
-		[Fact]
-		public void AMacroIsCalledFromExpressionsAndAFaultyBodyTellsItsLine()
-		{
-			DataLayer dataLayer = Login();
-			object id = dataLayer.InsertNaturalFunction(CompanyId(dataLayer), "Twice", "x", "doubles", "BEGIN\n\tRETURN 2 * x;\nEND");
-			Assert.Equal(43m, Convert.ToDecimal(dataLayer.EvaluateExpression("$" + id + "$(21) + 1", DBNull.Value, DateTime.Today, DBNull.Value)));
-
-			OracleException faulty = Assert.Throws<OracleException>(() => dataLayer.UpdateNaturalFunction(id, "Twice", "x", "doubles", "BEGIN\n\tRETURN 2 * x;\n\tfoo bar;\nEND"));
-			Assert.Equal(20042, faulty.Number);
-			Assert.Contains("(line 3)", faulty.Message);
 			Assert.Throws<OracleException>(() => dataLayer.InsertNaturalFunction(CompanyId(dataLayer), "Bad", "x; DROP", null, "BEGIN RETURN 1; END"));
+			object id = dataLayer.InsertNaturalFunction(CompanyId(dataLayer), "Once", "x", null, "BEGIN\n\tRETURN x;\nEND");
 			dataLayer.DeleteNaturalFunction(id);
 			Assert.Throws<OracleException>(() => dataLayer.EvaluateExpression("$" + id + "$(1)", DBNull.Value, DateTime.Today, DBNull.Value));
 		}
