@@ -90,10 +90,11 @@ namespace Calmelix.Modules.Query {
 				seriesView.DataTable = io.dataset.Tables["series"];
 				seriesView.ParentTabBase = this;
 				bindingManagers[Tabs("filter")] = seriesView.BindingManager;
+				// The chart view binds its series lookup to the series table when its own table is set.
+				chartView.DataTableSeries = io.dataset.Tables["series"];
 				chartView.DataTable = io.dataset.Tables["charts"];
 				chartView.ParentTabBase = this;
 				bindingManagers[Tabs("list")] = chartView.BindingManager;
-				chartView.DataTableSeries = io.dataset.Tables["series"];
 
 				foreach (string tab in new string[] { "filter", "list" }) {
 					CSViewBase v = (tab == "filter") ? (CSViewBase)seriesView : chartView;
