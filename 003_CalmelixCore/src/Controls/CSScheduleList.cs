@@ -417,7 +417,7 @@ namespace Calmelix.Core.Controls
 
 					foreach(Xceed.Grid.DataRow row in gridControlOutgoing.DataRows)
 					{
-						int e_id = Convert.ToInt32(row.Cells["EMPLOYEE_SCHEDULE_ID"].Value);
+						int e_id = row.Cells["EMPLOYEE_SCHEDULE_ID"].Value == System.DBNull.Value ? 0 : Convert.ToInt32(row.Cells["EMPLOYEE_SCHEDULE_ID"].Value);
 
 						if(e_id.Equals(employee_schedule_id))
 						{
