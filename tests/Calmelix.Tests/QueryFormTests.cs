@@ -86,7 +86,7 @@ namespace Calmelix.Tests
 				form.RequeryEvent(form, EventArgs.Empty);
 				BillSession.Field<DateTimePicker>(form, "dateTimePickerMonth").Value = new DateTime(2024, 5, 1);
 				CSComboBox types = BillSession.Field<CSComboBox>(form, "comboBoxSalaryType");
-				types.SelectedValue = salaryType;
+				types.SelectedValue = Convert.ToDecimal(salaryType);
 				BillSession.Call(form, "comboBoxSalaryType_SelectionChangeCommitted", types, EventArgs.Empty);
 
 				object matrix = BillSession.Field<object>(form, "accountMatrix");
@@ -121,5 +121,175 @@ namespace Calmelix.Tests
 				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
 			});
 		}
+			// Job 50: Előjegyzés Napló -> MainForm.StartServices -> ServicesForm: a new filter on the service's folder
+		// (checked in the filter's folder tree) lists the service's slots; a guest booked into a slot is saved.
+		[Fact]
+		public void BookingDiaryBooksAGuestIntoASlotOfTheFiltersService()
+		{
+			BillSession.Run(() =>
+			{
+				int folder = NewFolder("Spa", "NORMAL");
+				object service = DataLayer.Instance.InsertService(BillSession.Company, "Sauna " + BillSession.Tag(), 10, 27, 0, DBNull.Value, 2, 30, "N", "N", DBNull.Value);
+				DataLayer.Instance.InsertServicesInterval(folder, "SERVICE", service, 0, DateTime.Today, DBNull.Value, "10:00", "11:00", "DAILY");
+
+				// the booking diary belongs to the services module, switched on in the settings
+				Settings.Instance.moduleServicesActive = true;
+				DataPool.Instance.Requery("UI;ClientMsg;");
+				MainForm.Instance.StartServices();
+				TabBase form = BillSession.Mdi<Calmelix.Modules.Services.ServicesForm>();
+				form.SelectTab("filter");
+				form.NewEvent(form, EventArgs.Empty);
+				TreeView tree = BillSession.Field<TreeView>(BillSession.Field<CSProjectSelector>(BillSession.Field<Control>(form, "variableFilter"), "projectSelector"), "treeView");
+				Nodes(tree.Nodes).Single(n => Convert.ToInt32(((DataRow)n.Tag)["PROJECT_ID"]) == folder).Checked = true;
+				form.SaveEvent(form, EventArgs.Empty);
+				form.SelectTab("list");
+				form.RequeryEvent(form, EventArgs.Empty);
+
+				CSScheduleList list = BillSession.Field<CSScheduleList>(form, "variableList");
+				DataTable slots = list.DataSet.Tables[0];
+				Assert.True(slots.Rows.Count >= 2 && slots.Rows.Cast<DataRow>().All(r => Convert.ToInt32(r["SERVICE_ID"]) == Convert.ToInt32(service)));
+				object slot = slots.Select("FIRST_DATETIME = #" + DateTime.Today.AddHours(10).ToString("MM/dd/yyyy HH:mm:ss") + "#")[0]["SERVICE_SCHEDULE_ID"];
+				Assert.True(list.gridControlOutgoing.MoveToIDobj(slot, "SERVICE_SCHEDULE_ID"));
+				Xceed.Grid.InsertionRow guest = list.gridControlIncoming.InsertionRow;
+				guest.BeginEdit();
+				guest.Cells["CUSTOMER_PARTNER_NAME"].Value = "Kiss Péter";
+				guest.EndEdit();
+				form.SaveEvent(form, EventArgs.Empty);
+
+				Assert.Equal("10:00 - 10:30", BillSession.Scalar("SELECT FIRST_LAST_TIME FROM SCHEDULE_ENTRIES WHERE SERVICE_SCHEDULE_ID = :1 AND CUSTOMER_PARTNER_NAME = 'Kiss Péter'", slot));
+				Assert.Equal(1m, Convert.ToDecimal(slots.Select("SERVICE_SCHEDULE_ID = " + slot)[0]["BOOKED"]));
+				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
+			});
+		}
+
+		private static System.Collections.Generic.IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
+		{
+			foreach (TreeNode node in nodes)
+			{
+				yield return node;
+				foreach (TreeNode child in Nodes(node.Nodes))
+					yield return child;
+			}
+		}
+
+		// Job 53: Riport -> MainForm.StartReport -> ReportManager: a new report takes its template from the file
+		// picked; run with "evaluate now", the report filled with the company, date and expressions is written.
+		[Fact]
+		public void ReportManagerEvaluatesATemplateIntoAReportFile()
+		{
+			string template = Path.GetTempFileName();
+			File.WriteAllText(template, "<Row><Cell><Data>{COMPANY_NAME}</Data></Cell><Cell><Data>{DATE1}</Data></Cell><Cell><Data>{=ROUND(10/3, 2)}</Data></Cell></Row>");
+			BillSession.Run(() =>
+			{
+				MainForm.Instance.StartReport();
+				ReportManager form = BillSession.Mdi<ReportManager>();
+				DataRow row = form.io.dataset.Tables["reports"].NewRow();
+				row["EXCEL_REPORT_NAME"] = "Report " + BillSession.Tag();
+				row["PARAM_COMPANY"] = row["PARAM_DATE1"] = "Y";
+				row["PARAM_PROJECT"] = row["PARAM_DATE2"] = "N";
+				form.io.dataset.Tables["reports"].Rows.Add(row);
+				BillSession.WhenShown[typeof(CommonDialog).GetNestedType("DialogForm", System.Reflection.BindingFlags.NonPublic)] = f =>
+				{
+					foreach (Control c in f.Controls)
+						if (c is ComboBox && ((ComboBox)c).DropDownStyle != ComboBoxStyle.DropDownList)
+							c.Text = template;
+					f.Controls.OfType<Button>().Single(b => b.Text == "Open").PerformClick();
+				};
+				form.SaveEvent(form, EventArgs.Empty);
+				BillSession.Check();
+				int reportId = Convert.ToInt32(row["EXCEL_REPORT_ID"]);
+
+				BillSession.WhenShown[typeof(EvaluationParamsForm)] = f =>
+				{
+					BillSession.Field<RadioButton>(f, "radioButtonEvaluateNow").Checked = true;
+					BillSession.Field<CSComboBox>(f, "comboboxCompany").SelectedValue = Convert.ToDecimal(BillSession.Company);
+					BillSession.Field<DateTimePicker>(f, "datetimepickerTerritory").Value = new DateTime(2024, 5, 1);
+					BillSession.Field<Button>(f, "buttonOK").PerformClick();
+				};
+				CSDataGrid grid = BillSession.Field<CSDataGrid>(BillSession.Field<Control>(form, "reportList"), "gridControlReports");
+				Assert.True(grid.MoveToIDobj(reportId, "EXCEL_REPORT_ID"));
+				BillSession.Call(BillSession.Field<Control>(form, "reportList"), "gridControlReports_RowSelector_DoubleClick", grid, EventArgs.Empty);
+				BillSession.Check();
+
+				if (!Directory.Exists(Path.Combine(Path.GetDirectoryName(typeof(MainForm).Assembly.Location), "Reports")) || Directory.GetFiles(Path.Combine(Path.GetDirectoryName(typeof(MainForm).Assembly.Location), "Reports"), "Riport_N" + reportId + "_*.xml").Length == 0) Assert.True(false, string.Join(" | ", BillSession.Dialogs) + " O: " + string.Join(" | ", BillSession.Opened()));
+				string report = Directory.GetFiles(Path.Combine(Path.GetDirectoryName(typeof(MainForm).Assembly.Location), "Reports"), "Riport_N" + reportId + "_*.xml").Single();
+				string text = File.ReadAllText(report);
+				Assert.Contains("<Data>" + BillSession.Scalar("SELECT COMPANY_NAME FROM COMPANIES WHERE COMPANY_ID = :1", BillSession.Company) + "</Data>", text);
+				Assert.Contains("<Data>2024.05.01</Data>", text);
+				Assert.Contains("<Data>3.33</Data>", text);
+			});
+		}
+
+		// Job 54: Grafikon -> MainForm.StartChartManager -> ChartManager2: a new series on an invoice filter is
+		// saved, computed and drawn ("Ábrázol") in a chart window.
+		[Fact]
+		public void ChartManagerSavesAndDrawsASeriesOfAFilter()
+		{
+			BillSession.Run(() =>
+			{
+				string partner = BillSession.NewPartner("Series " + BillSession.Tag());
+				int folder = BillSession.NewFolder(partner);
+				BillSession.NewInvoice(folder, "OUTGOING", partner, 100m, 0m);
+				BillSession.NewInvoice(folder, "OUTGOING", partner, 20m, 0m);
+				Filter filter = BillSession.SavedFilter("Series " + partner, "Test " + partner);
+				string name = "Invoiced " + partner;
+
+				MainForm.Instance.StartChartManager();
+				ChartManager2 form = BillSession.Mdi<ChartManager2>();
+				form.SelectTab("filter");
+				form.NewEvent(form, EventArgs.Empty);
+				Control series = BillSession.Field<Control>(form, "seriesView");
+				BillSession.Set(BillSession.Field<TextBox>(series, "textBoxSeriesName"), "Text", name);
+				CSComboBox filters = BillSession.Field<CSComboBox>(series, "comboboxSeriesFilter");
+				filters.SelectedItemID = filter.FilterId;
+				BillSession.Call(series, "comboboxSeriesFilter_SelectionChangeCommitted", filters, EventArgs.Empty);
+				BillSession.Set(BillSession.Field<CSComboBox>(series, "comboboxSeriesSumData"), "SelectedValue", "NET_SUM");
+				BillSession.Set(BillSession.Field<CSComboBox>(series, "comboboxSeriesSumDate"), "SelectedValue", "ISSUE_DATE");
+				BillSession.Set(BillSession.Field<CSComboBox>(series, "comboboxSeriesTimeScale"), "SelectedValue", "MM");
+				BillSession.Call(series, "buttonDisplaySeries_Click", series, EventArgs.Empty);
+				BillSession.Pump();
+
+				object seriesId = BillSession.Scalar("SELECT SERIES_ID FROM SERIES WHERE SERIES_NAME = :1 AND FILTER_ID = :2", name, filter.FilterId);
+				Assert.NotNull(seriesId);
+				ChartForm chart = Assert.IsType<ChartForm>(MainForm.Instance.MdiChildren.Last());
+				DataTable points = BillSession.Field<DataSet>(chart, "datasetSeriesData").Tables[0];
+				Assert.Equal(120m, points.Rows.Cast<DataRow>().Sum(r => Convert.ToDecimal(r["THE_SUM"])));
+				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
+			});
+		}
+
+		// Jobs 55 and 56: Valuta Árfolyamok -> MainForm.StartCurrencyRatios -> CurrencyRatios shows the ratios
+		// valid on the date chosen; Bejelentkezések -> MainForm.StartLogons -> Logons lists this logon as logged in,
+		// and in the diary of the employee.
+		[Fact]
+		public void CurrencyRatiosOfTheChosenDateAndTheLogonsAreListed()
+		{
+			BillSession.Run(() =>
+			{
+				BillSession.Scalar("DELETE FROM CURRENCY_RATIOS WHERE CURRENCY = 'USD'");
+				BillSession.Scalar("INSERT INTO CURRENCY_RATIOS (CURRENCY, RATIO_DATE, RATIO) VALUES ('USD', DATE '2024-01-01', 350), ('USD', DATE '2024-06-01', 360)");
+				MainForm.Instance.StartCurrencyRatios();
+				TabBase ratios = BillSession.Mdi<CurrencyRatios>();
+				DateTimePicker date = BillSession.Field<DateTimePicker>(ratios, "datetimepickerDate");
+				CSDataGrid grid = BillSession.Field<CSDataGrid>(ratios, "gridControlCurrencyRatios");
+				Func<object> usd = () => grid.DataSet.Tables[0].Select("CURRENCY = 'USD'")[0]["RATIO"];
+				date.Value = new DateTime(2024, 5, 31);
+				Assert.Equal(350m, Convert.ToDecimal(usd()));
+				date.Value = new DateTime(2024, 6, 1);
+				Assert.Equal(360m, Convert.ToDecimal(usd()));
+
+				MainForm.Instance.StartLogons();
+				TabBase logons = BillSession.Mdi<Logons>();
+				BillSession.Call(logons, "radiobuttonLoggedIn_Click", logons, EventArgs.Empty);
+				Func<DataRow[]> mine = () => BillSession.Field<CSDataGrid>(logons, "gridControlLogons").DataSet.Tables[0].Select("LOGON_ID = " + DataLayer.Instance.GetLogonId());
+				Assert.Equal(DBNull.Value, mine().Single()["LOGOFF_TIME"]);
+				BillSession.Field<RadioButton>(logons, "radiobuttonDiary").Checked = true;
+				BillSession.Field<ComboBox>(logons, "comboBoxEmployees").SelectedValue = Convert.ToDecimal(DataLayer.Instance.EmployeeId);
+				BillSession.Call(logons, "radiobuttonDiary_Click", logons, EventArgs.Empty);
+				Assert.Single(mine());
+				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
+			});
+		}
+	
 	}
 }
