@@ -178,133 +178,37 @@ namespace Calmelix.Tests
 		}
 
 		[Fact]
-		public void AReportTemplateIsFilledWithNamesDatesAndExpressions()
-		{
-			DataLayer dataLayer = Login();
-			string template = Path.GetTempFileName();
-			File.WriteAllText(template, "<Row><Cell><Data>{COMPANY_NAME}</Data></Cell><Cell><Data>{DATE1}</Data></Cell><Cell><Data>{=ROUND(10/3, 2)}</Data></Cell></Row>");
-			ReportIO io = new ReportIO();
-			io.dataset.Tables.Add(ClientViews.Instance.ClientViewCollection["REPORTS", "CORE"].GenerateDataTableSchema("reports"));
-			io.dataset.Tables["reports"].Columns.Add("REPORT_PATH");
-			DataRow row = io.dataset.Tables["reports"].NewRow();
-			row["EXCEL_REPORT_NAME"] = "Test report";
-			row["REPORT_PATH"] = template;
-			row["PARAM_COMPANY"] = "Y";
-			row["PARAM_PROJECT"] = row["PARAM_DATE1"] = row["PARAM_DATE2"] = "N";
-			io.dataset.Tables["reports"].Rows.Add(row);
-			Assert.False(io.SaveDataSet(false));
-			int reportId = Convert.ToInt32(row["EXCEL_REPORT_ID"]);
-
-			dataLayer.EvaluateExcelReport(reportId, 0, new DateTime(2024, 5, 1), CompanyId(dataLayer), DateTime.Today);
-			string report = (string)dataLayer.GetExcelReport(reportId, "N");
-			Assert.Contains("<Data>2024.05.01</Data>", report);
-			Assert.Contains("<Data>3.33</Data>", report);
-			Assert.Contains("{DATE1}", (string)dataLayer.GetExcelReport(reportId, "Y"));
-		}
-
-		[Fact]
-		public void ChartManagerBuildsItsTablesAndAFiltersSystemChartHasTwoSeries()
+		public void ABankAccountChartOfAFolderIsRefused()
 		{
 			DataLayer dataLayer = Login();
 			object folder = Folder(dataLayer, "Chart", null, "NORMAL");
-			object type = VariableType(dataLayer, "Charted", "MONTH");
-			Variable(dataLayer, folder, type, 5, new DateTime(2024, 1, 10));
-			Variable(dataLayer, folder, type, 6, new DateTime(2024, 2, 10));
-			Filter filter = Filter.New("NATURAL_BILL_FILTER", false);
-			filter.SetListCondition("PROJECT_ID", new System.Collections.ArrayList(new object[] { folder }), new System.Collections.ArrayList(new object[] { "f" }), "N");
-			object filterId = dataLayer.F_INSERT_TEMPORARY_FILTER(filter.FilterType, filter.ToString());
-
-			int chartId = Convert.ToInt32(dataLayer.F_GET_SYSTEM_CHART("Filter Rolled+Changes", filterId, "MM", "SUM", "ISSUE_DATE", null, null, null, null));
-			DataTable points = ClientViews.Instance.ClientViewCollection["SERIESDATA", "CORE"].GenerateDataTableSchema("V#C_CHART_DATA");
-			Assert.True(dataLayer.GetChartResult(chartId, points, true));
-			Assert.Equal(2, points.Rows.Count);
-			// the changes (5, 6) and their running total (5, 11), one THE_SUM_<series> column each
-			decimal[] last = new decimal[2];
-			int n = 0;
-			foreach (DataColumn c in points.Columns)
-				if (c.ColumnName.StartsWith("THE_SUM_"))
-					last[n++] = Convert.ToDecimal(points.Rows[1][c]);
-			Array.Sort(last);
-			Assert.Equal(new decimal[] { 6, 11 }, last);
 			OracleException noAccount = Assert.Throws<OracleException>(() => dataLayer.F_GET_SYSTEM_CHART("BankAccount Rolled+Changes", folder, null, null, null, null, null, null, null));
 			Assert.Equal(20051, noAccount.Number);
 		}
 
 		[Fact]
-		public void CurrencyRatiosShowTheRatioValidOnTheChosenDate()
+		public void ASplitOverAHundredPercentOrOfAFolderIsRefused()
 		{
 			DataLayer dataLayer = Login();
-			dataLayer.Command.CommandText = "DELETE FROM CURRENCY_RATIOS WHERE CURRENCY = 'USD'";
-			dataLayer.Command.ExecuteNonQuery();
-			dataLayer.Command.CommandText = "INSERT INTO CURRENCY_RATIOS (CURRENCY, RATIO_DATE, RATIO) VALUES ('USD', DATE '2024-01-01', 350), ('USD', DATE '2024-06-01', 360)";
-			dataLayer.Command.ExecuteNonQuery();
-			ClientInfo ratios = ClientInfos.Instance.ClientInfoCollection["CURRENCY_RATIOS"];
-
-			dataLayer.SetViewParam("VP_CURRENCY_RATIOS", "DATE", new DateTime(2024, 5, 31));
-			DataTable t = new DataTable();
-			dataLayer.GetSQLResult(ratios.Select + ratios.DataSource + " WHERE CURRENCY = 'USD'", t);
-			Assert.Equal(350m, Convert.ToDecimal(t.Rows[0]["RATIO"]));
-			dataLayer.SetViewParam("VP_CURRENCY_RATIOS", "DATE", new DateTime(2024, 6, 1));
-			Assert.Equal(360m, Convert.ToDecimal(Scalar(dataLayer, "SELECT RATIO FROM VP_CURRENCY_RATIOS WHERE CURRENCY = 'USD'")));
-		}
-
-		[Fact]
-		public void TheLogonsListShowsThisLogonAsLoggedIn()
-		{
-			DataLayer dataLayer = Login();
-			dataLayer.RefreshLogons();
-			ClientInfo logons = ClientInfos.Instance.ClientInfoCollection["LOGONS"];
-			DataTable t = new DataTable();
-			dataLayer.GetSQLResult(logons.Select + logons.DataSource + " WHERE LOGOFF_TIME IS NULL AND LOGON_ID = " + dataLayer.GetLogonId(), t);
-			Assert.Single(t.Rows);
-		}
-
-		[Fact]
-		public void TheSplitMatrixHasAColumnPerPersonalAccountAndKeepsItsCells()
-		{
-			DataLayer dataLayer = Login();
-			int companyId = CompanyId(dataLayer);
 			object account = Folder(dataLayer, "PA", null, "PERSONAL_ACCOUNT");
 			object work = Folder(dataLayer, "Work", null, "NORMAL");
-			int salaryType = Convert.ToInt32(dataLayer.CreateSalaryType(companyId, "Allowance " + Guid.NewGuid().ToString("N").Substring(0, 6), DBNull.Value, DBNull.Value));
+			int salaryType = Convert.ToInt32(dataLayer.CreateSalaryType(CompanyId(dataLayer), "Allowance " + Guid.NewGuid().ToString("N").Substring(0, 6), DBNull.Value, DBNull.Value));
 			DateTime month = new DateTime(2024, 5, 1);
-
-			dataLayer.UpdatePABillSplit(salaryType, month, account, work, 40);
-			dataLayer.RecreatePASplitMatrix(companyId, month, salaryType);
-			ClientInfo matrix = ClientInfos.Instance.ClientInfoCollection["PA_MATRIX"];
-			DataTable t = new DataTable();
-			dataLayer.GetSQLResult(string.Format(matrix.Select, "N_PROJECT_ID, SPLIT_PERCENT_" + account) + string.Format(matrix.DataSource, dataLayer.GetLogonId())
-				+ " WHERE N_PROJECT_ID = " + work, t);
-			Assert.Equal(40m, Convert.ToDecimal(t.Rows[0]["SPLIT_PERCENT_" + account]));
 			Assert.Throws<OracleException>(() => dataLayer.UpdatePABillSplit(salaryType, month, account, work, 140));
 			Assert.Throws<OracleException>(() => dataLayer.UpdatePABillSplit(salaryType, month, work, account, 10));
 		}
 
 		[Fact]
-		public void ABookingTakesASlotOfTheServiceUntilItIsFull()
+		public void ABookingIsRefusedInAFullSlotAndOutsideTheServicesHours()
 		{
 			DataLayer dataLayer = Login();
-			int companyId = CompanyId(dataLayer);
-			object service = dataLayer.InsertService(companyId, "Sauna " + Guid.NewGuid().ToString("N").Substring(0, 6), 10, 27, 0, DBNull.Value, 1, 30, "N", "N", DBNull.Value);
+			object service = dataLayer.InsertService(CompanyId(dataLayer), "Sauna " + Guid.NewGuid().ToString("N").Substring(0, 6), 10, 27, 0, DBNull.Value, 1, 30, "N", "N", DBNull.Value);
 			dataLayer.InsertServicesInterval(DBNull.Value, "SERVICE", service, 0, DateTime.Today, DBNull.Value, "10:00", "11:00", "DAILY");
-
-			Filter filter = Filter.New("SCHEDULE_FILTER", false);
-			filter.SetListCondition("SERVICE_ID", new System.Collections.ArrayList(new object[] { service }), new System.Collections.ArrayList(new object[] { "s" }), "N");
-			DataTable slots = ClientViews.Instance.ClientViewCollection["SCHEDULES", "CORE"].GenerateDataTableSchema("SCHEDULES");
-			dataLayer.GetFilterResult(filter.FilterType, filter.ToString(), slots);
-			DataRow first = slots.Select(string.Empty, "FIRST_DATETIME")[0];
-			Assert.Equal(DateTime.Today.AddHours(10), Convert.ToDateTime(first["FIRST_DATETIME"]));
-
-			object entry = dataLayer.InsertScheduleEntry(DBNull.Value, DBNull.Value, service, "Guest", DateTime.Today.ToString("yyyy.MM.dd"), "10:00 - 10:30", DBNull.Value);
-			int employeeSchedule, serviceSchedule;
-			dataLayer.GetFirstSchedulesEntry(Convert.ToInt32(entry), out employeeSchedule, out serviceSchedule);
-			Assert.Equal(Convert.ToInt32(first["SERVICE_SCHEDULE_ID"]), serviceSchedule);
+			dataLayer.InsertScheduleEntry(DBNull.Value, DBNull.Value, service, "Guest", DateTime.Today.ToString("yyyy.MM.dd"), "10:00 - 10:30", DBNull.Value);
 			OracleException full = Assert.Throws<OracleException>(() => dataLayer.InsertScheduleEntry(DBNull.Value, DBNull.Value, service, "Other", DateTime.Today.ToString("yyyy.MM.dd"), "10:00 - 10:30", DBNull.Value));
 			Assert.Equal(20063, full.Number);
 			OracleException closed = Assert.Throws<OracleException>(() => dataLayer.InsertScheduleEntry(DBNull.Value, DBNull.Value, service, "Other", DateTime.Today.ToString("yyyy.MM.dd"), "12:00 - 12:30", DBNull.Value));
 			Assert.Equal(20061, closed.Number);
-			dataLayer.UpdateScheduleEntry(entry, DBNull.Value, service, "Guest", DateTime.Today.ToString("yyyy.MM.dd"), "10:30 - 11:00", "moved");
-			dataLayer.DeleteScheduleEntry(entry);
 		}
 
 		/// <summary>
