@@ -248,8 +248,10 @@ INSERT INTO client_infos (name, datasource, select_sql, orderby_sql) VALUES
 		'SELECT SCHEDULE_ENTRY_ID, PROJECT_ID, EMPLOYEE_ID, SERVICE_ID, CUSTOMER_PARTNER_NAME, FIRST_DATEDAY, FIRST_LAST_TIME, '
 		|| 'REMARK FROM ', ' ORDER BY FIRST_LAST_TIME, SCHEDULE_ENTRY_ID');
 
+-- A new diary filter takes the first SCHEDULES view by name as its slot layout (CSServicesFilter.New), so
+-- the slot layout sorts before SCHEDULES_ENTRY, the layout of the guests.
 INSERT INTO client_views (name, type, readonly) VALUES
-	('SCHEDULES', 'CORE', false), ('Schedules', 'SCHEDULES', false), ('SCHEDULES_ENTRY', 'SCHEDULES', false);
+	('SCHEDULES', 'CORE', false), ('Appointments', 'SCHEDULES', false), ('SCHEDULES_ENTRY', 'SCHEDULES', false);
 
 INSERT INTO client_view_columns (view_name, view_type, sort_order, fieldname, title, datatype, visibleindex, width, controltype,
 	formatspecifier, visible, readonly)
@@ -271,7 +273,7 @@ CROSS JOIN (VALUES
 	(12, 'BOOKED', 'Booked', 'System.Decimal', 6, 60, NULL, NULL, true, true),
 	(13, 'MAX_HEADCOUNT', 'Places', 'System.Decimal', 7, 60, NULL, NULL, true, true)
 ) AS c (sort_order, fieldname, title, datatype, visibleindex, width, controltype, formatspecifier, visible, readonly)
-WHERE (v.name, v.type) IN (('SCHEDULES', 'CORE'), ('Schedules', 'SCHEDULES'));
+WHERE (v.name, v.type) IN (('SCHEDULES', 'CORE'), ('Appointments', 'SCHEDULES'));
 
 INSERT INTO client_view_columns (view_name, view_type, sort_order, fieldname, title, datatype, visibleindex, width, visible, readonly) VALUES
 	('SCHEDULES_ENTRY', 'SCHEDULES', 1, 'SCHEDULE_ENTRY_ID', 'Id', 'System.Decimal', 0, 60, false, true),
