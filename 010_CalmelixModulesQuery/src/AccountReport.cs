@@ -90,6 +90,8 @@ namespace Calmelix.Modules.Query
 				DataLayer.Instance.GetFilterResult(accountFilter.FilterType, accountFilter.ToString(), transactions.Tables[0]);
 				transactions.AcceptChanges();
 				gridControlTransactions.DataSet = transactions;
+				gridControlTransactions.BindComboDatasource("PROJECT_ID", DataPool.Instance.GetProjects("ALL_PROJECTS"), "PROJECT_NAME", "PROJECT_ID", string.Empty, false);
+				gridControlTransactions.BindComboDatasource("COUNTER_PROJECT_ID", DataPool.Instance.GetProjects("ALL_PROJECTS"), "PROJECT_NAME", "PROJECT_ID", string.Empty, false);
 				gridControlTransactions.TitleRow.Text = accountFilter.FilterName + ": " + dateTimePickerFrom.Value.ToShortDateString()
 					+ " - " + dateTimePickerTo.Value.ToShortDateString();
 				gridControlTransactions.EndInit();
