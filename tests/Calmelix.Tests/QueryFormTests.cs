@@ -146,6 +146,7 @@ namespace Calmelix.Tests
 				form.RequeryEvent(form, EventArgs.Empty);
 
 				CSScheduleList list = BillSession.Field<CSScheduleList>(form, "variableList");
+				Assert.True(list.gridControlOutgoing.Columns["FIRST_DATETIME"].Visible);
 				DataTable slots = list.DataSet.Tables[0];
 				Assert.True(slots.Rows.Count >= 2 && slots.Rows.Cast<DataRow>().All(r => Convert.ToInt32(r["SERVICE_ID"]) == Convert.ToInt32(service)));
 				object slot = slots.Select("FIRST_DATETIME = #" + DateTime.Today.AddHours(10).ToString("MM/dd/yyyy HH:mm:ss") + "#")[0]["SERVICE_SCHEDULE_ID"];
