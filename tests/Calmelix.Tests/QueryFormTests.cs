@@ -2,7 +2,6 @@
 // started program (CalmelixProgram), each job started as MainForm starts it and worked through its form;
 // the steps run on the program's UI thread and its dialogs are answered by BillSession.
 using System;
-using System.Collections;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -109,8 +108,8 @@ namespace Calmelix.Tests
 			{
 				int account = NewFolder("PA report", "PERSONAL_ACCOUNT");
 				int work = NewFolder("Paid from", "NORMAL");
-				int inRange = BillSession.NewTransaction(account, work, "OUTGOING", "Salary May", 75m, DateTime.Today);
-				BillSession.NewTransaction(account, work, "OUTGOING", "Salary long ago", 10m, DateTime.Today.AddYears(-2));
+				int inRange = BillSession.NewTransaction(account, work, "OUTGOING", "Salary", 75m, DateTime.Today);
+				BillSession.NewTransaction(account, work, "OUTGOING", "Old salary", 10m, DateTime.Today.AddYears(-2));
 
 				MainForm.Instance.StartAccountReport();
 				TabBase form = BillSession.Mdi<AccountReport>();
@@ -121,7 +120,8 @@ namespace Calmelix.Tests
 				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
 			});
 		}
-			// Job 50: Előjegyzés Napló -> MainForm.StartServices -> ServicesForm: a new filter on the service's folder
+
+		// Job 50: Előjegyzés Napló -> MainForm.StartServices -> ServicesForm: a new filter on the service's folder
 		// (checked in the filter's folder tree) lists the service's slots; a guest booked into a slot is saved.
 		[Fact]
 		public void BookingDiaryBooksAGuestIntoASlotOfTheFiltersService()
@@ -178,6 +178,7 @@ namespace Calmelix.Tests
 		[Fact]
 		public void ReportManagerEvaluatesATemplateIntoAReportFile()
 		{
+			DateTime started = DateTime.Now.AddSeconds(-1);
 			string template = Path.GetTempFileName();
 			File.WriteAllText(template, "<Row><Cell><Data>{COMPANY_NAME}</Data></Cell><Cell><Data>{DATE1}</Data></Cell><Cell><Data>{=ROUND(10/3, 2)}</Data></Cell></Row>");
 			BillSession.Run(() =>
@@ -213,7 +214,8 @@ namespace Calmelix.Tests
 				BillSession.Check();
 
 				if (!Directory.Exists(Path.Combine(Path.GetDirectoryName(typeof(MainForm).Assembly.Location), "Reports")) || Directory.GetFiles(Path.Combine(Path.GetDirectoryName(typeof(MainForm).Assembly.Location), "Reports"), "Riport_N" + reportId + "_*.xml").Length == 0) Assert.True(false, string.Join(" | ", BillSession.Dialogs) + " O: " + string.Join(" | ", BillSession.Opened()));
-				string report = Directory.GetFiles(Path.Combine(Path.GetDirectoryName(typeof(MainForm).Assembly.Location), "Reports"), "Riport_N" + reportId + "_*.xml").Single();
+				string report = Directory.GetFiles(Path.Combine(Path.GetDirectoryName(typeof(MainForm).Assembly.Location), "Reports"), "Riport_N" + reportId + "_*.xml")
+					.Single(f => File.GetLastWriteTime(f) > started);
 				string text = File.ReadAllText(report);
 				Assert.Contains("<Data>" + BillSession.Scalar("SELECT COMPANY_NAME FROM COMPANIES WHERE COMPANY_ID = :1", BillSession.Company) + "</Data>", text);
 				Assert.Contains("<Data>2024.05.01</Data>", text);
