@@ -208,6 +208,19 @@ namespace Calmelix.Core
 				Bounds = ParentArea();
 		}
 
+		/// <summary>
+		/// On Windows the main window gets MdiChildActivate with no active child when its last
+		/// window closes, and shows the main menu again; Mono raises none then, so the main window is
+		/// asked once this window has gone.
+		/// </summary>
+		protected override void OnClosed(EventArgs e)
+		{
+			base.OnClosed(e);
+			MainForm main = MdiParent as MainForm;
+			if (main != null && main.Visible && main.IsHandleCreated)
+				main.BeginInvoke(new MethodInvoker(main.ShowMainMenuIfAllMinimalized));
+		}
+
 		#endregion
 
 		#region Header

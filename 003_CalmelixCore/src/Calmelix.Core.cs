@@ -2850,7 +2850,7 @@ namespace Calmelix.Core
 		private void menuItemCloseAll_Click(object sender, Xceed.SmartUI.SmartItemClickEventArgs e)
 		{
 			foreach (Form child in MdiChildren)
-				if (child.GetType()!=typeof(Calmelix.Core.Forms.MainMenuForm)) 
+				if (child.GetType()!=typeof(Calmelix.Core.Forms.MainMenuForm) && child.GetType()!=typeof(MainMenuSliderForm)) 
 					child.Close();
 		}
 

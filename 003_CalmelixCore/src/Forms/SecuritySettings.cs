@@ -41,7 +41,7 @@ namespace Calmelix.Core.Forms
 			folderRights.CheckBoxes = true;
 			statusRights.CheckBoxes = true;
 			comboBoxEmployee.BindComboDatasource(DataPool.Instance.Employees, "EMPLOYEE_NAME", "EMPLOYEE_ID");
-			comboBoxEmployee.SelectedValue = ownEmployeeId;
+			comboBoxEmployee.SelectedValue = (decimal)ownEmployeeId;
 			FillRights();
 		}
 
