@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -56,13 +57,10 @@ namespace Calmelix.Tests
 			((Button)Find(parent, name)).PerformClick();
 		}
 
+		// The windows open in the main window, apart from the main menu and its slider.
 		private static List<Form> Windows()
 		{
-			List<Form> list = new List<Form>();
-			foreach (Form f in MainForm.Instance.MdiChildren)
-				if (f.Visible && !(f is MainMenuForm) && !(f is MainMenuSliderForm))
-					list.Add(f);
-			return list;
+			return MainForm.Instance.MdiChildren.Where(f => f.Visible && !(f is MainMenuForm) && !(f is MainMenuSliderForm)).ToList();
 		}
 
 		// Job 2: the old password and the new one twice; the new password then logs in.
@@ -179,23 +177,30 @@ namespace Calmelix.Tests
 		public void ExitAsksAndSavesTheSessionOnClose()
 		{
 			int asked = program.Messages.Count;
-			program.Answer = delegate { return DialogResult.No; };
-			program.Run(delegate { ProgramRobot.Call(MainForm.Instance, "menuItemExit_Click", null, null); });
-			Assert.Equal(asked + 1, program.Messages.Count);
-			Assert.True(program.Run(() => MainForm.Instance.Visible));
-			program.Answer = delegate { return DialogResult.Yes; };
 			object logon = program.Run(() => Scalar("SELECT F_GET_LOGON_ID() FROM DUAL"));
-			program.Run(delegate
+			System.ComponentModel.CancelEventArgs closing = new System.ComponentModel.CancelEventArgs();
+			try
 			{
-				System.ComponentModel.CancelEventArgs e = new System.ComponentModel.CancelEventArgs();
-				ProgramRobot.Call(MainForm.Instance, "MainForm_Closing", MainForm.Instance, e);
-				Assert.False(e.Cancel);
+				program.Answer = delegate { return DialogResult.No; };
+				program.Run(delegate { ProgramRobot.Call(MainForm.Instance, "menuItemExit_Click", null, null); });
+				Assert.Equal(asked + 1, program.Messages.Count);
+				Assert.True(program.Run(() => MainForm.Instance.Visible));
+				program.Answer = delegate { return DialogResult.Yes; };
+				program.Run(delegate { ProgramRobot.Call(MainForm.Instance, "MainForm_Closing", MainForm.Instance, closing); });
+				Assert.False(closing.Cancel);
 				Assert.Equal(ConnectionState.Closed, DataLayer.Instance.Connection.State);
-				DataLayer.Instance.Initialize();
-				typeof(MainForm).GetField("Exiting", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
-				MainForm.Instance.Visible = true;
-			});
-			program.Answer = delegate { return DialogResult.OK; };
+			}
+			finally
+			{
+				program.Answer = delegate { return DialogResult.OK; };
+				program.Run(delegate
+				{
+					if (DataLayer.Instance.Connection.State != ConnectionState.Open)
+						DataLayer.Instance.Initialize();
+					typeof(MainForm).GetField("Exiting", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
+					MainForm.Instance.Visible = true;
+				});
+			}
 			Assert.Equal(1m, program.Run(() => Scalar("SELECT COUNT(*) FROM CLIENT_TRACELOG WHERE LOGON_ID = :1 AND ERROR_MESSAGE = 'Mainform Closing'", logon)));
 			Assert.Equal(program.Run(() => Settings.Instance.ToString()), program.Run(() => Scalar("SELECT CLIENT_SETTINGS FROM EMPLOYEES WHERE EMPLOYEE_ID = F_CURRENT_EMPLOYEE_ID()")));
 		}
