@@ -350,7 +350,7 @@ namespace Calmelix.Tests
 			throw new InvalidOperationException("no folder " + projectId + " in the tree");
 		}
 
-		private static IEnumerable<TreeNode> All(TreeNodeCollection nodes)
+		internal static IEnumerable<TreeNode> All(TreeNodeCollection nodes)
 		{
 			foreach (TreeNode node in nodes)
 			{

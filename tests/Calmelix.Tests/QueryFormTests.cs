@@ -140,7 +140,7 @@ namespace Calmelix.Tests
 				form.SelectTab("filter");
 				form.NewEvent(form, EventArgs.Empty);
 				TreeView tree = BillSession.Field<TreeView>(BillSession.Field<CSProjectSelector>(BillSession.Field<Control>(form, "variableFilter"), "projectSelector"), "treeView");
-				Nodes(tree.Nodes).Single(n => Convert.ToInt32(((DataRow)n.Tag)["PROJECT_ID"]) == folder).Checked = true;
+				CompanyDocumentProjectTests.All(tree.Nodes).Single(n => Convert.ToInt32(((DataRow)n.Tag)["PROJECT_ID"]) == folder).Checked = true;
 				form.SaveEvent(form, EventArgs.Empty);
 				form.SelectTab("list");
 				form.RequeryEvent(form, EventArgs.Empty);
@@ -161,16 +161,6 @@ namespace Calmelix.Tests
 				Assert.Equal(1m, Convert.ToDecimal(slots.Select("SERVICE_SCHEDULE_ID = " + slot)[0]["BOOKED"]));
 				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
 			});
-		}
-
-		private static System.Collections.Generic.IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
-		{
-			foreach (TreeNode node in nodes)
-			{
-				yield return node;
-				foreach (TreeNode child in Nodes(node.Nodes))
-					yield return child;
-			}
 		}
 
 		// Job 53: Riport -> MainForm.StartReport -> ReportManager: a new report takes its template from the file
