@@ -286,12 +286,13 @@ namespace Calmelix.Tests
 			get { return Settings.Instance.CurrentCompanyId; }
 		}
 
-		/// <summary>A new folder for bills under the company's root folder.</summary>
-		public static int NewFolder(string name)
+		/// <summary>A new folder of the type (for bills by default) under the company's root folder, or under parent.</summary>
+		public static int NewFolder(string name, string type = "NORMAL", object parent = null)
 		{
 			object id, company;
-			object root = Scalar("SELECT PROJECT_ID FROM PROJECTS WHERE COMPANY_ID = :1 AND PARENT_LINK_PROJECT_ID IS NULL", Company);
-			DataLayer.Instance.InsertProject(out id, root, name, out company, "NORMAL", DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value);
+			if (parent == null)
+				parent = Scalar("SELECT PROJECT_ID FROM PROJECTS WHERE COMPANY_ID = :1 AND PARENT_LINK_PROJECT_ID IS NULL", Company);
+			DataLayer.Instance.InsertProject(out id, parent, name, out company, type, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value);
 			DataPool.Instance.RequeryProjects();
 			return Convert.ToInt32(id);
 		}

@@ -34,19 +34,6 @@ namespace Calmelix.Tests
 			while (DateTime.Now < end) { Application.DoEvents(); Thread.Sleep(20); }
 		}
 
-		private static object Scalar(string sql, params object[] values)
-		{
-			OracleCommand command = DataLayer.Instance.Command;
-			command.CommandType = CommandType.Text;
-			command.CommandText = sql;
-			command.Parameters.Clear();
-			for (int i = 0; i < values.Length; i++)
-				command.Parameters.Add(new OracleParameter((i + 1).ToString(), values[i]));
-			object value = command.ExecuteScalar();
-			command.Parameters.Clear();
-			return value;
-		}
-
 		private static Control Find(Control parent, string name)
 		{
 			return parent.Controls.Find(name, true)[0];
@@ -177,7 +164,7 @@ namespace Calmelix.Tests
 		public void ExitAsksAndSavesTheSessionOnClose()
 		{
 			int asked = program.Messages.Count;
-			object logon = program.Run(() => Scalar("SELECT F_GET_LOGON_ID() FROM DUAL"));
+			object logon = program.Run(() => BillSession.Scalar("SELECT F_GET_LOGON_ID() FROM DUAL"));
 			System.ComponentModel.CancelEventArgs closing = new System.ComponentModel.CancelEventArgs();
 			try
 			{
@@ -201,8 +188,8 @@ namespace Calmelix.Tests
 					MainForm.Instance.Visible = true;
 				});
 			}
-			Assert.Equal(1m, program.Run(() => Scalar("SELECT COUNT(*) FROM CLIENT_TRACELOG WHERE LOGON_ID = :1 AND ERROR_MESSAGE = 'Mainform Closing'", logon)));
-			Assert.Equal(program.Run(() => Settings.Instance.ToString()), program.Run(() => Scalar("SELECT CLIENT_SETTINGS FROM EMPLOYEES WHERE EMPLOYEE_ID = F_CURRENT_EMPLOYEE_ID()")));
+			Assert.Equal(1m, program.Run(() => BillSession.Scalar("SELECT COUNT(*) FROM CLIENT_TRACELOG WHERE LOGON_ID = :1 AND ERROR_MESSAGE = 'Mainform Closing'", logon)));
+			Assert.Equal(program.Run(() => Settings.Instance.ToString()), program.Run(() => BillSession.Scalar("SELECT CLIENT_SETTINGS FROM EMPLOYEES WHERE EMPLOYEE_ID = F_CURRENT_EMPLOYEE_ID()")));
 		}
 
 		// Job 11: the right chosen is granted to the employee on the folder checked in the tree.
@@ -212,7 +199,7 @@ namespace Calmelix.Tests
 			program.Run(delegate
 			{
 				object folder, company;
-				object root = Scalar("SELECT MIN(PROJECT_ID) FROM V_SEC_PROJECTS WHERE PARENT_LINK_PROJECT_ID IS NULL AND COMPANY_ID = :1", Settings.Instance.CurrentCompanyId);
+				object root = BillSession.Scalar("SELECT MIN(PROJECT_ID) FROM V_SEC_PROJECTS WHERE PARENT_LINK_PROJECT_ID IS NULL AND COMPANY_ID = :1", Settings.Instance.CurrentCompanyId);
 				DataLayer.Instance.InsertProject(out folder, root, "Rights " + tag, out company, "NORMAL", DBNull.Value, DBNull.Value, 1, DBNull.Value);
 				DataPool.Instance.RequeryProjects();
 				MainForm.Instance.ShowSecuritySettings();
@@ -229,7 +216,7 @@ namespace Calmelix.Tests
 				{
 					Click(form, "buttonClose");
 				}
-				Assert.Equal("PLS_READ_WRITE", Scalar("SELECT F_PLS_RIGHT(:1, :2) FROM DUAL", DataLayer.Instance.EmployeeId, folder));
+				Assert.Equal("PLS_READ_WRITE", BillSession.Scalar("SELECT F_PLS_RIGHT(:1, :2) FROM DUAL", DataLayer.Instance.EmployeeId, folder));
 			});
 		}
 
@@ -246,7 +233,7 @@ namespace Calmelix.Tests
 					((CheckBox)Find(form, "checkBoxShowAgain")).Checked = false;
 				Click(form, "buttonOK");
 			};
-			Func<object> setting = () => Scalar("SELECT F_GET_EMPLOYEE_SETTING(:1) FROM DUAL", "SHOW_INFOBOXES");
+			Func<object> setting = () => BillSession.Scalar("SELECT F_GET_EMPLOYEE_SETTING(:1) FROM DUAL", "SHOW_INFOBOXES");
 			try
 			{
 				program.Run(delegate
@@ -256,7 +243,7 @@ namespace Calmelix.Tests
 					Assert.IsType<AboutForm>(Assert.Single(shown));
 					main.ShowSplashScreen(true);
 					Assert.IsType<SplashScreen>(shown[1]);
-					Assert.Equal("N", Scalar("SELECT F_GET_EMPLOYEE_SETTING(:1) FROM DUAL", "#SHOWTIP_OVERVIEW_INVOICING"));
+					Assert.Equal("N", BillSession.Scalar("SELECT F_GET_EMPLOYEE_SETTING(:1) FROM DUAL", "#SHOWTIP_OVERVIEW_INVOICING"));
 					main.ShowSplashScreen(false);
 					Assert.Equal(2, shown.Count);
 
@@ -306,7 +293,7 @@ namespace Calmelix.Tests
 			{
 				program.Answer = delegate { return DialogResult.OK; };
 			}
-			Assert.Equal(comment, program.Run(() => Scalar("SELECT USER_MESSAGE FROM CLIENT_TRACELOG WHERE ERROR_MESSAGE LIKE :1", error + "%")));
+			Assert.Equal(comment, program.Run(() => BillSession.Scalar("SELECT USER_MESSAGE FROM CLIENT_TRACELOG WHERE ERROR_MESSAGE LIKE :1", error + "%")));
 		}
 
 		// Job 69: a recorded run keeps the mouse moves over the main window (Mono has no Windows hooks: the
@@ -332,7 +319,7 @@ namespace Calmelix.Tests
 					int recorded = d.macro.events.Count;
 					Assert.True(recorded > 0);
 					d.SaveMacro();
-					object id = Scalar("SELECT MAX(RECORDING_ID) FROM MACRO_RECORDINGS WHERE LOGON_ID = F_GET_LOGON_ID()");
+					object id = BillSession.Scalar("SELECT MAX(RECORDING_ID) FROM MACRO_RECORDINGS WHERE LOGON_ID = F_GET_LOGON_ID()");
 
 					d.SetEmployeeSetting("CLIENT_RECORDING_ID", id.ToString());
 					d.macro = null;

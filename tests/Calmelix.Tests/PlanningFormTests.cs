@@ -28,14 +28,6 @@ namespace Calmelix.Tests
 			BillSession.Stop();
 		}
 
-		private static int SubFolder(string name, int parent)
-		{
-			object id, company;
-			DataLayer.Instance.InsertProject(out id, parent, name, out company, "NORMAL", DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value);
-			DataPool.Instance.RequeryProjects();
-			return Convert.ToInt32(id);
-		}
-
 		private static int VariableType(string name, string territory)
 		{
 			object id = DataLayer.Instance.InsertNaturalBillType(name, BillSession.Company, "pcs", territory);
@@ -126,7 +118,7 @@ namespace Calmelix.Tests
 			BillSession.Run(() =>
 			{
 				string tag = BillSession.Tag();
-				int folder = BillSession.NewFolder("Plan " + tag), sub = SubFolder("Shop " + tag, folder), target = BillSession.NewFolder("Copy " + tag);
+				int folder = BillSession.NewFolder("Plan " + tag), sub = BillSession.NewFolder("Shop " + tag, "NORMAL", folder), target = BillSession.NewFolder("Copy " + tag);
 				int account = BillSession.NewBankAccount("Bank " + tag, "EUR");
 				int price = VariableType("Price " + tag, "PROJECT"), revenue = VariableType("Revenue " + tag, "MONTH");
 				object priceId;

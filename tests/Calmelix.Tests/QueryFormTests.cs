@@ -28,15 +28,6 @@ namespace Calmelix.Tests
 			BillSession.Stop();
 		}
 
-		private static int NewFolder(string name, string type)
-		{
-			object id, company;
-			object root = BillSession.Scalar("SELECT PROJECT_ID FROM PROJECTS WHERE COMPANY_ID = :1 AND PARENT_LINK_PROJECT_ID IS NULL", BillSession.Company);
-			DataLayer.Instance.InsertProject(out id, root, name + " " + BillSession.Tag(), out company, type, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value);
-			DataPool.Instance.RequeryProjects();
-			return Convert.ToInt32(id);
-		}
-
 		// Job 39: Napi Likvid -> MainForm.StartDailyLiquid -> DailyLiquid: the bank account's computed balance and
 		// its difference to the actual one are shown; a new actual balance is saved; "Display Chart" draws it.
 		[Fact]
@@ -76,8 +67,8 @@ namespace Calmelix.Tests
 		{
 			BillSession.Run(() =>
 			{
-				int account = NewFolder("PA", "PERSONAL_ACCOUNT");
-				int work = NewFolder("Work", "NORMAL");
+				int account = BillSession.NewFolder("PA " + BillSession.Tag(), "PERSONAL_ACCOUNT");
+				int work = BillSession.NewFolder("Work " + BillSession.Tag());
 				object salaryType = DataLayer.Instance.CreateSalaryType(BillSession.Company, "Allowance " + BillSession.Tag(), DBNull.Value, DBNull.Value);
 
 				MainForm.Instance.StartAccountManager();
@@ -106,8 +97,8 @@ namespace Calmelix.Tests
 		{
 			BillSession.Run(() =>
 			{
-				int account = NewFolder("PA report", "PERSONAL_ACCOUNT");
-				int work = NewFolder("Paid from", "NORMAL");
+				int account = BillSession.NewFolder("PA report " + BillSession.Tag(), "PERSONAL_ACCOUNT");
+				int work = BillSession.NewFolder("Paid from " + BillSession.Tag());
 				int inRange = BillSession.NewTransaction(account, work, "OUTGOING", "Salary", 75m, DateTime.Today);
 				BillSession.NewTransaction(account, work, "OUTGOING", "Old salary", 10m, DateTime.Today.AddYears(-2));
 
@@ -128,7 +119,7 @@ namespace Calmelix.Tests
 		{
 			BillSession.Run(() =>
 			{
-				int folder = NewFolder("Spa", "NORMAL");
+				int folder = BillSession.NewFolder("Spa " + BillSession.Tag());
 				object service = DataLayer.Instance.InsertService(BillSession.Company, "Sauna " + BillSession.Tag(), 10, 27, 0, DBNull.Value, 2, 30, "N", "N", DBNull.Value);
 				DataLayer.Instance.InsertServicesInterval(folder, "SERVICE", service, 0, DateTime.Today, DBNull.Value, "10:00", "11:00", "DAILY");
 
