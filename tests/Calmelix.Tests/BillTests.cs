@@ -38,20 +38,6 @@ namespace Calmelix.Tests
 		/// <summary>Failures of the WhenShown actions, thrown again by Check.</summary>
 		public static readonly List<Exception> Failures = new List<Exception>();
 
-		/// <summary>
-		/// Mono's Line.RecalculateLine adds the font of a line's first text run to a static table of
-		/// kerning fonts after it has dropped an empty first run, so the font can already be there
-		/// (ArgumentException while a RichTextBox with several fonts, as CSFilter's description,
-		/// lays out). This table takes a second add of the same font.
-		/// </summary>
-		private class KerningFonts : Hashtable
-		{
-			public override void Add(object key, object value)
-			{
-				this[key] = value;
-			}
-		}
-
 		/// <summary>The documents folder of the session (MainForm.CalmelixDocFolder).</summary>
 		public static string DocFolder;
 
@@ -109,14 +95,6 @@ namespace Calmelix.Tests
 
 		private static void Install()
 		{
-			FieldInfo kerning = typeof(Control).Assembly.GetType("System.Windows.Forms.Line").GetField("kerning_fonts", BindingFlags.Static | BindingFlags.NonPublic);
-			if (kerning != null && !(kerning.GetValue(null) is KerningFonts))
-			{
-				KerningFonts fonts = new KerningFonts();
-				foreach (DictionaryEntry e in (Hashtable)kerning.GetValue(null))
-					fonts[e.Key] = e.Value;
-				kerning.SetValue(null, fonts);
-			}
 			// Documents (printed invoices) go to a temporary folder, and what the program opens with
 			// the desktop's viewer (xdg-open) is noted in Opened.
 			string docs = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "calmelix-bill-" + Tag()) + "/";

@@ -89,6 +89,23 @@ namespace Calmelix.Core.Controls
 			return this.SelectionFont != null && this.SelectionFont.Underline;
 		}
 
+		/// <summary>
+		/// Under Mono the text is laid out anew in the control's font when the handle is made, and a
+		/// line whose empty first run is dropped then stops the layout with ArgumentException (its
+		/// table of kerning fonts gets the next run's font twice); laid out again, the line goes through.
+		/// </summary>
+		protected override void OnHandleCreated(EventArgs e)
+		{
+			try
+			{
+				base.OnHandleCreated(e);
+			}
+			catch (ArgumentException)
+			{
+				OnFontChanged(e);
+			}
+		}
+
 		protected override void OnTextChanged(EventArgs e)
 		{
 			base.OnTextChanged(e);
