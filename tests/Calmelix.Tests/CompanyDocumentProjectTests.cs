@@ -224,6 +224,17 @@ namespace Calmelix.Tests
 				Type(manager.theView, "textboxCity", "Szeged");
 				Click(manager.theView, "buttonContactPersonNew");
 				Type(manager.theView, "textboxContactPersonName", "Kovács Anna");
+				manager.SaveEvent(manager, EventArgs.Empty);
+				DataRow saved = manager.theView.CurrentRow;
+				manager.NewEvent(manager, EventArgs.Empty);
+				Type(manager.theView, "textboxCompanyName", name + " 2");
+				Type(manager.theView, "textboxNameOnBills", name + " 2");
+				Click(manager.theView, "buttonContactPersonNew");
+				Type(manager.theView, "textboxContactPersonName", "Nagy Péter");
+				manager.SaveEvent(manager, EventArgs.Empty);
+				// Back on the first partner, its contact shows and takes what is typed.
+				manager.theView.MoveToRow(saved);
+				Assert.Equal("Kovács Anna", manager.theView.Controls.Find("textboxContactPersonName", true)[0].Text);
 				Type(manager.theView, "textboxContactPersonPhone", "+36 62 123 456");
 				manager.SaveEvent(manager, EventArgs.Empty);
 				manager.SelectTab("list");

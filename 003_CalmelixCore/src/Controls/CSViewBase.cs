@@ -309,6 +309,8 @@ namespace Calmelix.Core.Controls
                     // resuming already run the refresh.
                     OnPosition_Changed_Run = true;
                     this.BindingContext[dataview].ResumeBinding();
+                    // Mono's ResumeBinding leaves the bound controls as they were; Refresh shows the current row.
+                    ((CurrencyManager)this.BindingContext[dataview]).Refresh();
 
                     //當「正在檢視的資料」的追踪ID, 在 BeginInit() ~ EndInit() 期間被自動異動後,自動找出追踪ID相對應的資料到指定的行  2005.07.19 以前的問題是: 當重新進入時,系統自動轉換成新單號,找不到原來的資料 2005.08.30 修改說明：目前的修改有一個不可避免的邏輯是：一定要當資料被存檔時，才有訂單編號，如果訂單本來就沒有訂單編號的話，就無法依據訂單編號來找到原來的資料。
                     try
