@@ -1253,7 +1253,6 @@ namespace Calmelix.Tests
 			row["BILL_STATUS"] = "OK";
 			row["GROSS_SUM"] = amount;
 			row["CURRENCY"] = "EUR";
-			row["COUNTER_GROSS_SUM"] = amount;
 			row["COUNTER_CURRENCY"] = "EUR";
 			BillSession.Field<CSComboProjectSelector>(view, "csComboProjectSelectorFromTo").ProjectID = account;
 			BillSession.Field<CSTextBox>(view, "textBoxInvoiceGrossSum").Text = amount.ToString();

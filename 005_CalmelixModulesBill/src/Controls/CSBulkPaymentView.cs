@@ -359,6 +359,11 @@ namespace Calmelix.Modules.Bill.Controls
 			// The grid's edits are committed before the base class does, and then copied into
 			// INVOICE_AMOUNT_LIST so the save includes them.
 			csBillsListUnpaid.FinishEditing();
+			// Under Mono a bound box writes its row only when it is left, so the amount that one
+			// box copies into the other is written here.
+			foreach (Control box in new Control[] { textBoxInvoiceGrossSum, textBoxPaymentGrossSum })
+				if (CurrentRow != null && box.Text != string.Empty)
+					box.DataBindings["Text"].WriteValue();
 			base.FinishEditing();
             
 			if (!Initializing)
