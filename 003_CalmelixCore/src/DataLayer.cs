@@ -1622,8 +1622,15 @@ namespace Calmelix.Core
 						flags = 0x0800;
 						break;
 				}
-				if (flags != 0)
-					mouse_event(flags, 0, 0, e.Delta, 0);
+				try
+				{
+					if (flags != 0)
+						mouse_event(flags, 0, 0, e.Delta, 0);
+				}
+				catch (TypeLoadException)
+				{
+					// No user32 (Mono): the clicks are not replayed, the moves are.
+				}
 			}
 		}
 

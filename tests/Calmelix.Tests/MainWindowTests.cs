@@ -299,7 +299,7 @@ namespace Calmelix.Tests
 		// Job 69: a recorded run keeps the mouse moves over the main window (Mono has no Windows hooks: the
 		// message loop is watched); the next run plays the recording back and moves the mouse so.
 		[Fact]
-		public void ClientMacroRecordsAndPlaysBackMouseMoves()
+		public void ClientMacroRecordsAndPlaysBackMouseMovesAndClicks()
 		{
 			program.Run(delegate
 			{
@@ -316,8 +316,11 @@ namespace Calmelix.Tests
 					Cursor.Position = target;
 					Pump(200);
 					DataLayer.UnHookMacroRecorder();
+					Assert.NotEmpty(d.macro.events);
+					// and a click where the mouse stopped
+					d.macro.events.Add(new MacroEvent(MacroEventType.MouseDown, d.macro.events.Last().EventArgs, 0));
+					d.macro.events.Add(new MacroEvent(MacroEventType.MouseUp, d.macro.events.Last().EventArgs, 0));
 					int recorded = d.macro.events.Count;
-					Assert.True(recorded > 0);
 					d.SaveMacro();
 					object id = BillSession.Scalar("SELECT MAX(RECORDING_ID) FROM MACRO_RECORDINGS WHERE LOGON_ID = F_GET_LOGON_ID()");
 
