@@ -1956,6 +1956,17 @@ namespace Calmelix.Tests
 				Assert.Equal(2, invoices.Rows.Count);
 				Assert.Null(form.GetTabPage("view"));
 				Assert.Equal(new[] { "INCOMING", "OUTGOING" }, invoices.Rows.Cast<DataRow>().Select(r => r["BILL_DIRECTION"].ToString()).OrderBy(d => d));
+				// The list is on screen: each grid visible, with a size inside the tab, and seen in its middle.
+				TabPage tab = form.GetTabPage("list");
+				foreach (string name in new[] { "gridControlIncoming", "gridControlOutgoing" })
+				{
+					Control grid = BillSession.Field<Control>(BillSession.Field<CSBillsList>(form, "financialList"), name), seen = tab;
+					System.Drawing.Rectangle r = tab.RectangleToClient(grid.RectangleToScreen(grid.ClientRectangle));
+					System.Drawing.Point middle = grid.PointToScreen(new System.Drawing.Point(grid.Width / 2, grid.Height / 2));
+					for (Control c = tab; c != null; c = c.GetChildAtPoint(c.PointToClient(middle), GetChildAtPointSkip.Invisible))
+						seen = c;
+					Assert.True(grid.Visible && !r.IsEmpty && tab.ClientRectangle.Contains(r) && (seen == grid || grid.Contains(seen)), name + " " + r + " " + seen.Name);
+				}
 			});
 		}
 
