@@ -334,6 +334,8 @@ LANGUAGE sql STABLE AS $$
 	SELECT 0::numeric, 0::numeric
 $$;
 
+-- The bank accounts with their balances in the display currency (F_IN_CURRENT_CURRENCY): the actual one
+-- of its time, the computed ones of now.
 CREATE VIEW v_sec_bank_accounts AS
 	SELECT b.bank_account_id, b.company_id, b.bank_account_name, b.bank_account_name_w_currency, b.bank_account_currency,
 		b.bank_account_number, b.actual_balance, b.last_actual_time, b.computed_incomings, b.computed_outgoings,
@@ -342,9 +344,10 @@ CREATE VIEW v_sec_bank_accounts AS
 	FROM (
 		SELECT p.project_id AS bank_account_id, p.company_id, p.project_last_name AS bank_account_name,
 			p.project_last_name || ' (' || p.bank_account_currency || ')' AS bank_account_name_w_currency,
-			p.bank_account_currency, p.bank_account_number, p.actual_balance, p.last_actual_time,
-			(f_bank_account_movements(p.project_id)).incomings AS computed_incomings,
-			(f_bank_account_movements(p.project_id)).outgoings AS computed_outgoings
+			coalesce(nullif(f_current_currency(), 'XXX'), p.bank_account_currency) AS bank_account_currency, p.bank_account_number,
+			f_in_current_currency(p.actual_balance, p.bank_account_currency, p.last_actual_time) AS actual_balance, p.last_actual_time,
+			f_in_current_currency((f_bank_account_movements(p.project_id)).incomings, p.bank_account_currency, localtimestamp(0)) AS computed_incomings,
+			f_in_current_currency((f_bank_account_movements(p.project_id)).outgoings, p.bank_account_currency, localtimestamp(0)) AS computed_outgoings
 		FROM v_sec_projects p
 		WHERE p.project_type = 'BANK_ACCOUNT'
 	) b;

@@ -262,16 +262,20 @@ CREATE VIEW v_bill_paid AS
 
 -- The invoices (SINGLE, MAIN and SPLIT rows) of the companies the employee sees; the base of
 -- FINANCIAL_BILL_FILTER and of ClientView BILLS. A SPLIT part shows its share of the unpaid amount.
+-- The amounts are in the display currency (F_IN_CURRENT_CURRENCY) of their issue date.
 CREATE VIEW v_sec_bills AS
 	SELECT b.bill_id, b.main_bill_id, b.project_id, b.company_id, b.bill_direction, b.bill_status,
 		b.customer_partner_name, b.bill_original_serial_number, b.bill_generated_serial_number, b.bill_title,
 		b.fulfillment_date, b.issue_date, b.original_pay_deadline_date, b.actual_pay_deadline_date,
-		b.project_fulfillment_date, b.net_sum, b.gross_sum, b.tax_percent, b.tax_sum, b.bank_account_id, b.currency,
+		b.project_fulfillment_date, f_in_current_currency(b.net_sum, b.currency, b.issue_date) AS net_sum,
+		f_in_current_currency(b.gross_sum, b.currency, b.issue_date) AS gross_sum, b.tax_percent,
+		f_in_current_currency(b.tax_sum, b.currency, b.issue_date) AS tax_sum, b.bank_account_id,
+		coalesce(nullif(f_current_currency(), 'XXX'), b.currency) AS currency,
 		b.remark, b.bill_attr_1, b.bill_attr_2, b.bill_attr_3, b.bill_attr_4, b.bill_attr_5,
 		f_right4bill(b.project_id, b.bill_status, b.employee_stamp) AS right4bill, b.split_flag, pd.payment_parts,
-		CASE WHEN b.split_flag = 'SPLIT' AND coalesce(m.gross_sum, 0) <> 0
+		f_in_current_currency(CASE WHEN b.split_flag = 'SPLIT' AND coalesce(m.gross_sum, 0) <> 0
 			THEN round(b.gross_sum * (m.gross_sum - pd.paid_gross_sum) / m.gross_sum, 2)
-			ELSE coalesce(b.gross_sum, 0) - pd.paid_gross_sum END AS unpaid_gross_sum,
+			ELSE coalesce(b.gross_sum, 0) - pd.paid_gross_sum END, b.currency, b.issue_date) AS unpaid_gross_sum,
 		NULL::numeric AS paid_invoice_gross_sum, NULL::numeric AS prev_invoice_gross_sum,
 		b.bill_id AS transaction_id, b.employee_stamp
 	FROM bills b

@@ -105,12 +105,15 @@ END
 $$;
 
 -- The transactions of the companies the employee sees: the base of ACCOUNT_FILTER and ClientView
--- TRANSACTIONS.
+-- TRANSACTIONS; the amounts in the display currency (F_IN_CURRENT_CURRENCY) of their issue date.
 CREATE VIEW v_sec_transactions AS
 	SELECT b.bill_id, b.bill_id AS transaction_id, b.main_bill_id, b.project_id, b.counter_project_id, b.company_id,
 		b.bill_direction, b.bill_status, b.customer_partner_name, b.bill_original_serial_number,
-		b.bill_generated_serial_number, b.bill_title, b.issue_date, b.currency, b.counter_currency, b.gross_sum,
-		b.counter_gross_sum, b.remark, b.bill_attr_1, b.bill_attr_2, b.bill_attr_3, b.bill_attr_4, b.bill_attr_5,
+		b.bill_generated_serial_number, b.bill_title, b.issue_date, coalesce(nullif(f_current_currency(), 'XXX'), b.currency) AS currency,
+		coalesce(nullif(f_current_currency(), 'XXX'), b.counter_currency) AS counter_currency,
+		f_in_current_currency(b.gross_sum, b.currency, b.issue_date) AS gross_sum,
+		f_in_current_currency(b.counter_gross_sum, b.counter_currency, b.issue_date) AS counter_gross_sum,
+		b.remark, b.bill_attr_1, b.bill_attr_2, b.bill_attr_3, b.bill_attr_4, b.bill_attr_5,
 		f_right4bill(b.project_id, b.bill_status, b.employee_stamp) AS right4bill, b.split_flag, b.ledger_number,
 		b.employee_stamp
 	FROM bills b

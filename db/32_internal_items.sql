@@ -338,28 +338,29 @@ WHERE (v.name, v.type) IN (('ITEMS', 'CORE'), ('Explorer', 'ITEM'), ('Default', 
 
 -- Bank accounts and company data ---------------------------------------------------------------------
 
--- Money booked on a bank account: payments of invoices (to it for issued invoices, from it for received
--- ones; an invoice with the bank account and a pay date but no payment rows is paid at once, internal
--- transfers at their issue date), bulk payments and transactions whose counter side it is (OUTGOING
--- moves money from the folder to the counter side).
+-- Money booked on a bank account, one row per movement on its date: payments of invoices (to it for issued
+-- invoices, from it for received ones; an invoice with the bank account and a pay date but no payment rows
+-- is paid at once, internal transfers at their issue date), bulk payments and transactions whose counter
+-- side it is (OUTGOING moves money from the folder to the counter side).
+CREATE VIEW v_bank_account_movements AS
+	SELECT p.bank_account_id, p.counter_gross_sum AS amount, p.bill_direction = 'OUTGOING' AS incoming, p.issue_date
+	FROM bills p WHERE p.bill_kind = 'PAYMENT'
+	UNION ALL
+	SELECT b.bank_account_id, b.gross_sum, b.bill_direction = 'OUTGOING',
+		coalesce(b.actual_pay_deadline_date, CASE WHEN b.internal_mode = '#INTERNAL_TRANSFER' THEN b.issue_date END)
+	FROM bills b JOIN v_bill_paid pd ON pd.main_bill_id = b.bill_id
+	WHERE b.split_flag IN ('SINGLE', 'MAIN')
+		AND coalesce(b.actual_pay_deadline_date, CASE WHEN b.internal_mode = '#INTERNAL_TRANSFER' THEN b.issue_date END) IS NOT NULL
+		AND NOT EXISTS (SELECT 1 FROM bills p WHERE p.main_bill_id = b.bill_id AND p.bill_kind = 'PAYMENT')
+		AND NOT EXISTS (SELECT 1 FROM bulk_payment_allocations a WHERE a.invoice_bill_id = b.bill_id)
+	UNION ALL
+	SELECT t.counter_project_id, t.counter_gross_sum, t.bill_direction = 'OUTGOING', t.issue_date
+	FROM bills t WHERE t.bill_kind IN ('TRANSACTION', 'BULK_PAYMENT') AND t.split_flag IN ('SINGLE', 'MAIN');
+
 CREATE OR REPLACE FUNCTION f_bank_account_movements(p_bank_account_id numeric, OUT incomings numeric, OUT outgoings numeric)
 LANGUAGE sql STABLE AS $$
 	SELECT coalesce(sum(CASE WHEN m.incoming THEN m.amount END), 0), coalesce(sum(CASE WHEN NOT m.incoming THEN m.amount END), 0)
-	FROM (
-		SELECT p.counter_gross_sum AS amount, p.bill_direction = 'OUTGOING' AS incoming
-		FROM bills p WHERE p.bill_kind = 'PAYMENT' AND p.bank_account_id = p_bank_account_id
-		UNION ALL
-		SELECT b.gross_sum, b.bill_direction = 'OUTGOING'
-		FROM bills b JOIN v_bill_paid pd ON pd.main_bill_id = b.bill_id
-		WHERE b.bank_account_id = p_bank_account_id AND b.split_flag IN ('SINGLE', 'MAIN')
-			AND coalesce(b.actual_pay_deadline_date, CASE WHEN b.internal_mode = '#INTERNAL_TRANSFER' THEN b.issue_date END) IS NOT NULL
-			AND NOT EXISTS (SELECT 1 FROM bills p WHERE p.main_bill_id = b.bill_id AND p.bill_kind = 'PAYMENT')
-			AND NOT EXISTS (SELECT 1 FROM bulk_payment_allocations a WHERE a.invoice_bill_id = b.bill_id)
-		UNION ALL
-		SELECT t.counter_gross_sum, t.bill_direction = 'OUTGOING'
-		FROM bills t WHERE t.bill_kind IN ('TRANSACTION', 'BULK_PAYMENT') AND t.counter_project_id = p_bank_account_id
-			AND t.split_flag IN ('SINGLE', 'MAIN')
-	) m
+	FROM v_bank_account_movements m WHERE m.bank_account_id = p_bank_account_id
 $$;
 
 -- Reset Company (27_base_company_data.sql): every bill of the company goes.

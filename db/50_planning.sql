@@ -549,7 +549,7 @@ BEGIN
 			FROM f_project_tree(p_project_id, p_recursive) t
 			JOIN projects_expressions pe ON pe.project_id = t.project_id
 			JOIN natural_expressions x ON x.natural_expression_id = pe.natural_expression_id
-			JOIN natural_bills nb ON nb.natural_expression_id = pe.natural_expression_id
+			JOIN natural_bills nb ON nb.natural_expression_id = pe.natural_expression_id AND nb.project_id = pe.project_id
 			WHERE upper(coalesce(pe.gf_generate_financial, 'NO')) IN ('TRANSACTION', 'INVOICE')
 			ORDER BY nb.fulfillment_date, nb.bill_id LOOP
 		IF v.generated_bill_id IS NOT NULL THEN

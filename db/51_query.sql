@@ -146,10 +146,22 @@ CREATE VIEW vp_currency_ratios AS
 	WHERE r.ratio_date <= coalesce(f_view_param('VP_CURRENCY_RATIOS', 'DATE')::timestamp, localtimestamp)::date
 	ORDER BY r.currency, r.ratio_date DESC;
 
--- The bank account system chart of the daily liquidity: the changes per week of the account's
--- transactions in status OK of the current year and their running total, as 'Filter Rolled+Changes'
--- of a temporary transaction filter on the account (p1 the bank account id). Other types go to the
--- system charts of 24_charts.sql.
+-- The movements of the bank accounts the employee sees (V_BANK_ACCOUNT_MOVEMENTS, 32_internal_items.sql):
+-- what comes in positive, what goes out negative, in the display currency; the base of BANK_ACCOUNT_FILTER.
+CREATE VIEW v_sec_bank_account_movements AS
+	SELECT m.bank_account_id, m.issue_date,
+		f_in_current_currency(CASE WHEN m.incoming THEN m.amount ELSE -m.amount END, p.bank_account_currency, m.issue_date) AS gross_sum
+	FROM v_bank_account_movements m
+	JOIN v_sec_projects p ON p.project_id = m.bank_account_id;
+
+INSERT INTO t_filter_types (filter_type, root_element, base_view, key_column, column_definitions)
+VALUES ('BANK_ACCOUNT_FILTER', 'BANK_ACCOUNT_FILTER_TY', 'V_SEC_BANK_ACCOUNT_MOVEMENTS', 'BANK_ACCOUNT_ID',
+	'<COLUMN_DEFINITION_LIST><FILTER_COLUMN_DEFINITION_TY><COLUMN_NAME>BANK_ACCOUNT_ID</COLUMN_NAME></FILTER_COLUMN_DEFINITION_TY></COLUMN_DEFINITION_LIST>');
+
+-- The bank account system chart of the daily liquidity and the dashboard: the changes per week of the
+-- account's movements, those its computed balance sums, and their running total, its balance, as
+-- 'Filter Rolled+Changes' of a temporary BANK_ACCOUNT_FILTER on the account (p1 the bank account id).
+-- Other types go to the system charts of 24_charts.sql.
 ALTER FUNCTION f_get_system_chart(text, text, text, text, text, text, text, text, text) RENAME TO f_get_system_chart_of_filter;
 
 CREATE FUNCTION f_get_system_chart(p_system_chart_type text, p1 text, p2 text, p3 text, p4 text, p5 text, p6 text,
@@ -163,17 +175,12 @@ BEGIN
 		IF NOT EXISTS (SELECT 1 FROM v_sec_projects WHERE project_id = p1::numeric AND project_type = 'BANK_ACCOUNT') THEN
 			PERFORM raise_application_error(-20051, 'No such bank account: ' || coalesce(p1, ''));
 		END IF;
-		flt := f_insert_temporary_filter('ACCOUNT_FILTER', '<ACCOUNT_FILTER_TY><FILTER_NAME>'
+		flt := f_insert_temporary_filter('BANK_ACCOUNT_FILTER', '<BANK_ACCOUNT_FILTER_TY><FILTER_NAME>'
 			|| f_xml_escape((SELECT project_name FROM v_sec_projects WHERE project_id = p1::numeric)) || '</FILTER_NAME>'
 			|| '<COLUMN_CONDITION_LIST>'
-			|| '<FILTER_CONDITION_TY><EXCLUDE>N</EXCLUDE><COLUMN_NAME>PROJECT_ID</COLUMN_NAME><CONDITION_TYPE>LIST</CONDITION_TYPE>'
+			|| '<FILTER_CONDITION_TY><EXCLUDE>N</EXCLUDE><COLUMN_NAME>BANK_ACCOUNT_ID</COLUMN_NAME><CONDITION_TYPE>LIST</CONDITION_TYPE>'
 			|| '<LIST_CONDITION><TEXT_TY><TEXT>' || (p1::numeric)::text || '</TEXT></TEXT_TY></LIST_CONDITION></FILTER_CONDITION_TY>'
-			|| '<FILTER_CONDITION_TY><EXCLUDE>N</EXCLUDE><COLUMN_NAME>BILL_STATUS</COLUMN_NAME><CONDITION_TYPE>LIST</CONDITION_TYPE>'
-			|| '<LIST_CONDITION><TEXT_TY><TEXT>OK</TEXT></TEXT_TY></LIST_CONDITION></FILTER_CONDITION_TY>'
-			|| '<FILTER_CONDITION_TY><EXCLUDE>N</EXCLUDE><COLUMN_NAME>ISSUE_DATE</COLUMN_NAME><CONDITION_TYPE>RANGE</CONDITION_TYPE>'
-			|| '<L_VALUE>' || to_char(date_trunc('year', localtimestamp), 'YYYY.MM.DD') || '</L_VALUE>'
-			|| '<H_VALUE>' || to_char(date_trunc('year', localtimestamp) + interval '1 year - 1 day', 'YYYY.MM.DD') || '</H_VALUE>'
-			|| '</FILTER_CONDITION_TY></COLUMN_CONDITION_LIST></ACCOUNT_FILTER_TY>');
+			|| '</COLUMN_CONDITION_LIST></BANK_ACCOUNT_FILTER_TY>');
 		RETURN f_get_system_chart_of_filter('Filter Rolled+Changes', flt::text, coalesce(p2, 'WW'), coalesce(p3, 'GROSS_SUM'),
 			coalesce(p4, 'ISSUE_DATE'), NULL, NULL, NULL, NULL);
 	END IF;

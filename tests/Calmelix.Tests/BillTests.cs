@@ -1825,6 +1825,34 @@ namespace Calmelix.Tests
 			});
 		}
 
+		// Job 61, currency combo: USD lists the invoice in USD by the ratios valid on its issue date, "Saját"
+		// in its own currency again.
+		[Fact]
+		public void TheCurrencyComboShowsTheInvoicesInTheChosenCurrency()
+		{
+			BillSession.Run(() =>
+			{
+				BillSession.Scalar("DELETE FROM CURRENCY_RATIOS WHERE CURRENCY IN ('EUR', 'USD')");
+				BillSession.Scalar("INSERT INTO CURRENCY_RATIOS (CURRENCY, RATIO_DATE, RATIO) VALUES ('EUR', DATE '2020-01-01', 400), "
+					+ "('USD', DATE '2020-01-01', 320), ('USD', DATE '2999-01-01', 1)");
+				string partner = BillSession.NewPartner("Currency " + BillSession.Tag());
+				BillSession.NewInvoice(BillSession.NewFolder(partner), "OUTGOING", partner, 100m, 0m);
+				BillSession.TitleFilter("Test " + partner);
+				BillManager form = (BillManager)MainForm.Instance.StartBillManager();
+				BillSession.ShowList(form);
+				var currencies = BillSession.Field<Xceed.SmartUI.Controls.ToolBar.ComboBoxTool>(form, "comboboxCurrencies");
+				Func<string, object[]> choose = text =>
+				{
+					currencies.SelectedItem = currencies.Items.Cast<Xceed.SmartUI.SmartItem>().First(i => i.Text == text);
+					DataRow row = form.io.dataset.Tables["invoices"].Rows[0];
+					return new[] { row["GROSS_SUM"], row["CURRENCY"] };
+				};
+				Assert.Equal(new object[] { 125m, "USD" }, choose("USD"));
+				Assert.Equal(new object[] { 100m, "EUR" }, choose(Log.Instance.GetClientMessage("Saját")));
+				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
+			});
+		}
+
 		// Job 62: saved filters on the invoice manager's filter tab: new, save, copy, delete.
 		[Fact]
 		public void InvoiceFiltersAreMadeSavedCopiedAndDeleted()

@@ -188,6 +188,33 @@ namespace Calmelix.Tests
 			});
 		}
 
+		// Jobs 45 and 44: an expression copied from the sub-folder onto its folder ("Összefüggések másolása") sits
+		// on both; "Teljes Folder Kiértékelése Alfolderekkel" on the folder, twice, makes one transaction per folder.
+		[Fact]
+		public void EvaluatingAFolderAndItsSubFolderWithOneExpressionMakesATransactionEach()
+		{
+			BillSession.Run(() =>
+			{
+				string tag = BillSession.Tag();
+				int folder = BillSession.NewFolder("Rents " + tag), sub = BillSession.NewFolder("Flat " + tag, "NORMAL", folder);
+				object expression = "Rent " + tag;
+				DataLayer.Instance.InsertNaturalExpression(ref expression, "<\"" + VariableType("Rent " + tag, "MONTH") + "\"[][][]>= 5", BillSession.Company, DBNull.Value, DBNull.Value);
+				DataLayer.Instance.AddExpressionToProject(expression, sub, new DateTime(2024, 1, 1), DBNull.Value, 1, "TRANSACTION",
+					BillSession.NewBankAccount("Bank " + tag, "EUR"), "OK", "INCOMING", DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value);
+
+				MainForm.Instance.StartCoherencyManager();
+				CSProjectSelector tree = BillSession.Field<CSProjectSelector>(BillSession.Mdi<CoherencyManager>(), "projectSelector");
+				tree.SelectedProjectId = sub;
+				tree.ContextMenu.MenuItems[6].PerformClick();
+				tree.SelectedProjectId = folder;
+				tree.ContextMenu.MenuItems[6].PerformClick();
+				tree.ContextMenu.MenuItems[1].PerformClick();
+				tree.ContextMenu.MenuItems[1].PerformClick();
+				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
+				Assert.Equal(2L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM V_SEC_TRANSACTIONS WHERE BILL_TITLE = :1", "Rent " + tag)));
+			});
+		}
+
 		// Job 46: Tervezés -> Makró Menedzser -> MainForm.StartMacroManager (MacroManager): a new macro, its body
 		// written in CSMacroEditor, is saved and compiled so expressions call it; a faulty body is refused with
 		// its line selected in the editor.

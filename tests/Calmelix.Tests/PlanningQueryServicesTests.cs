@@ -144,13 +144,16 @@ namespace Calmelix.Tests
 			dataLayer.Command.ExecuteNonQuery();
 			string controller;
 			string data = ImportFiles("Currency;Date;Ratio\nGBP;2024.02.01;450\nO'Brien;2024.02.01;1\nCHF;2024.02.02;410\n", out controller);
+			object stored = dataLayer.InsertDocument("ratios" + Guid.NewGuid().ToString("N").Substring(0, 6) + ".xml", "xml", DBNull.Value, "1.0.0.0", 1,
+				DBNull.Value, File.ReadAllBytes(controller), DBNull.Value, DBNull.Value, "Import Controller", DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value);
 			string output = null;
-			// File > Import from Excel or .CSV (MainForm.StartCEI): the importer form, its Import button.
+			// File > Import from Excel or .CSV (MainForm.StartCEI): the importer form offers the stored import
+			// controllers; the one chosen is saved locally and run by its Import button.
 			ProgramRobot.Run(delegate(MainForm main)
 			{
 				main.StartCEI();
 				CEI_UI ui = (CEI_UI)ProgramRobot.Get(main, "ui");
-				ui.comboboxXmlPath.Text = controller;
+				ui.comboboxXmlPath.SelectedValue = Convert.ToDecimal(stored);
 				ui.textboxXlsPath.Text = data;
 				ui.textBoxDelimiter.Text = ";";
 				ui.checkBoxHasColumnHeadings.Checked = true;

@@ -29,7 +29,8 @@ namespace Calmelix.Tests
 		}
 
 		// Job 39: Napi Likvid -> MainForm.StartDailyLiquid -> DailyLiquid: the bank account's computed balance and
-		// its difference to the actual one are shown; a new actual balance is saved; "Display Chart" draws it.
+		// its difference to the actual one are shown; a new actual balance is saved; "Display Chart" draws its
+		// movements, their running total ending at the computed balance.
 		[Fact]
 		public void DailyLiquidShowsTheBalancesAndSavesTheActualOne()
 		{
@@ -55,7 +56,9 @@ namespace Calmelix.Tests
 				Assert.True(grid.MoveToIDobj(account, "BANK_ACCOUNT_ID"));
 				BillSession.Call(form, "buttonDraw_Click", form, EventArgs.Empty);
 				BillSession.Pump();
-				Assert.IsType<ChartForm>(MainForm.Instance.MdiChildren.Last());
+				ChartForm chart = Assert.IsType<ChartForm>(MainForm.Instance.MdiChildren.Last());
+				DataTable points = BillSession.Field<DataSet>(chart, "datasetChartsData").Tables[0];
+				Assert.Equal(row["COMPUTED_BALANCE"], points.Rows[points.Rows.Count - 1][2]);
 				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
 			});
 		}
@@ -238,6 +241,34 @@ namespace Calmelix.Tests
 				ChartForm chart = Assert.IsType<ChartForm>(MainForm.Instance.MdiChildren.Last());
 				DataTable points = BillSession.Field<DataSet>(chart, "datasetSeriesData").Tables[0];
 				Assert.Equal(120m, points.Rows.Cast<DataRow>().Sum(r => Convert.ToDecimal(r["THE_SUM"])));
+				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
+			});
+		}
+
+		// Job 54: the "Grafikon" tab of ChartManager2: a series added in a new chart's series grid is drawn
+		// ("Ábrázol") shown.
+		[Fact]
+		public void ANewChartShowsTheSeriesAddedToIt()
+		{
+			BillSession.Run(() =>
+			{
+				string tag = BillSession.Tag();
+				object series = DataLayer.Instance.InsertSeries("Series " + tag, BillSession.SavedFilter("Chart " + tag, "Test " + tag).FilterId, DBNull.Value,
+					"NET_SUM", "ISSUE_DATE", "MM", DBNull.Value, 1, "Görbe", "Blue", "Márvány", "Folytonos vonal", "1", "N", "N");
+				MainForm.Instance.StartChartManager();
+				ChartManager2 form = BillSession.Mdi<ChartManager2>();
+				form.SelectTab("list");
+				form.NewEvent(form, EventArgs.Empty);
+				Control chartView = BillSession.Field<Control>(form, "chartView");
+				CSDataGrid grid = BillSession.Field<CSDataGrid>(chartView, "gridControlSeries4Chart");
+				grid.InsertionRow.BeginEdit();
+				grid.InsertionRow.Cells["SERIES_ID"].Value = Convert.ToDecimal(series);
+				grid.InsertionRow.EndEdit();
+				BillSession.Call(chartView, "buttonDisplayChart_Click", chartView, EventArgs.Empty);
+				BillSession.Pump();
+
+				ChartForm chart = Assert.IsType<ChartForm>(MainForm.Instance.MdiChildren.Last());
+				Assert.True(BillSession.Field<SysaVo.ChartFX.Chart>(chart, "chart").Series[0].Visible);
 				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
 			});
 		}
