@@ -627,6 +627,9 @@ namespace Calmelix.Core
 			{
 				mainMenuForm.shortCutSliderForm.Close();
 				mainMenuForm.Close();
+				// Mono ignores a Close while a modal dialog (Settings) runs: the menu goes all the same.
+				mainMenuForm.shortCutSliderForm.Dispose();
+				mainMenuForm.Dispose();
 				mainMenuForm=null;
 			}
 		}

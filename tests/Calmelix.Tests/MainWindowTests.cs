@@ -114,6 +114,27 @@ namespace Calmelix.Tests
 			});
 		}
 
+		// Job 10 from the main window: after Settings (modal) closes, one main menu is there, built anew.
+		[Fact]
+		public void SettingsCloseToOneMainMenu()
+		{
+			BillSession.Start(program);
+			try
+			{
+				BillSession.WhenShown[typeof(SettingsForm)] = delegate { };
+				program.Run(delegate
+				{
+					MainForm.Instance.ShowSettings();
+					Pump(300);
+					Assert.Single(MainForm.Instance.MdiChildren.OfType<MainMenuForm>());
+				});
+			}
+			finally
+			{
+				BillSession.Stop();
+			}
+		}
+
 		// Jobs 4 and 5: cascade and tile arrange the windows, the Back list and the Window Manager list
 		// them, the manager closes the chosen one and "close all" the rest.
 		[Fact]
