@@ -3158,6 +3158,7 @@ namespace Calmelix.Core
 		private void MainForm_Shown(object sender, System.EventArgs e)
 		{
 			mainMenuForm.shortCutSliderForm.ShowBubbleHelpBubble();
+			ShowSplashScreen(false);
 		}
 
 		public void ShowMainMenuTip(Point target,String text)

@@ -38,7 +38,7 @@ namespace Calmelix.Tests
 		public void SeedAdministratorReachesTheMainWindowWithTheMainMenuAndTheUserInTheStatusBar()
 		{
 			Licenser.LicenseHeld = true;
-			bool loggedIn = false, closing = false, mainMenuShown = false;
+			bool loggedIn = false, closing = false, mainMenuShown = false, overviewShown = false;
 			string progress = null, currentUser = null;
 			DataRow company = null;
 
@@ -60,8 +60,14 @@ namespace Calmelix.Tests
 					progress = Find(form, "textBox1").Text;
 					Press(form, "buttonRight");
 				}
+				// The invoicing overview shows at start (until the user unticks it).
+				if (form is SplashScreen && !overviewShown)
+				{
+					overviewShown = true;
+					Press(form, "buttonOK");
+				}
 				MainForm main = form as MainForm;
-				if (main != null && main.Visible && !closing)
+				if (main != null && main.Visible && overviewShown && !closing)
 				{
 					closing = true;
 					foreach (Form child in main.MdiChildren)
