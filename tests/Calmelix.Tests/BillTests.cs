@@ -493,6 +493,10 @@ namespace Calmelix.Tests
 				row["TAX_PERCENT"] = 27m;
 				row["TAX_SUM"] = 0m;
 				row["GROSS_SUM"] = 0m;
+				// A catalogue item chosen in the item list's new row brings its name, price and tax.
+				Xceed.Grid.InsertionRow newItem = BillSession.Field<CSDataGrid>(BillSession.Field<CSBillItemList>(view, "itemList"), "gridControlItems").InsertionRow;
+				newItem.Cells["ITEM_ID"].Value = BillSession.NewItem("Hours " + tag, 1000m, 27m);
+				newItem.EndEdit();
 				form.SaveEvent(form, EventArgs.Empty);
 
 				Assert.Empty(BillSession.Dialogs.Where(d => d.Contains("cannot")));
@@ -501,6 +505,7 @@ namespace Calmelix.Tests
 				Assert.Equal(270m, saved["TAX_SUM"]);
 				Assert.StartsWith("OUT/", saved["BILL_GENERATED_SERIAL_NUMBER"].ToString());
 				Assert.Equal(1270m, saved["UNPAID_GROSS_SUM"]);
+				Assert.Equal(new object[] { "Hours " + tag, 1000m, 27m }, BillSession.Rows("SELECT ITEM_RENAME, NET_UNIT_PRICE, TAX_PERCENT FROM BILL_ITEMS WHERE BILL_ID = :1", saved["BILL_ID"]).Rows[0].ItemArray);
 			});
 		}
 	
@@ -539,10 +544,10 @@ namespace Calmelix.Tests
 					BillSession.Set(BillSession.Field<CSTextBox>(v, "textBoxNetSum"), "Text", "0");
 					next();
 					Assert.Equal(5, steps.Last());
-					BillSession.Set(BillSession.Field<CSTextBox>(v, "textBoxNetSum"), "Text", "500");
+					// A gross of 100 at 27 % gives a net with decimals (78.74...).
 					BillSession.Set(BillSession.Field<CSTextBox>(v, "textBoxTaxPercent"), "Text", "27");
 					BillSession.Set(BillSession.Field<CSTextBox>(v, "textBoxTaxSum"), "Text", "0");
-					BillSession.Set(BillSession.Field<CSTextBox>(v, "textBoxGrossSum"), "Text", "0");
+					BillSession.Set(BillSession.Field<CSTextBox>(v, "textBoxGrossSum"), "Text", "100");
 					BillSession.Call(v, "buttonCalculate_Click", v, EventArgs.Empty);
 					next();
 					BillSession.Set(BillSession.Field<CSComboBox>(v, "comboBoxStatus"), "SelectedValue", "OK");
@@ -571,9 +576,8 @@ namespace Calmelix.Tests
 				Assert.Equal("OUTGOING", r["BILL_DIRECTION"]);
 				Assert.Equal(partner, r["CUSTOMER_PARTNER_NAME"]);
 				Assert.Equal(folder, Convert.ToInt32(r["PROJECT_ID"]));
-				Assert.Equal(500m, r["NET_SUM"]);
-				Assert.Equal(135m, r["TAX_SUM"]);
-				Assert.Equal(635m, r["GROSS_SUM"]);
+				Assert.Equal(78.74m, Math.Round((decimal)r["NET_SUM"], 2));
+				Assert.Equal(100m, r["GROSS_SUM"]);
 				Assert.Equal("W-" + tag, r["BILL_ORIGINAL_SERIAL_NUMBER"]);
 				Assert.True("made by the wizard" == r["REMARK"].ToString(), string.Join(" | ", BillSession.Dialogs));
 				Assert.Equal(DateTime.Today.AddDays(5), r["ACTUAL_PAY_DEADLINE_DATE"]);
@@ -1205,6 +1209,11 @@ namespace Calmelix.Tests
 				Assert.Equal(new[] { unpaid }, listed());
 				BillSession.Call(form, "buttonSHOW_Click", BillSession.Field<Button>(form, "buttonAllInvoices"), EventArgs.Empty);
 				Assert.Equal(new[] { unpaid, paid }, listed());
+				// Paid too, the unpaid list empties; the lists show no errors and New still makes a new invoice.
+				DataLayer.Instance.F_INSERT_BILL_PAYMENT(unpaid, account, DBNull.Value, out ignored, DateTime.Today, 100m, "EUR", 100m, DBNull.Value);
+				BillSession.Call(form, "buttonSHOW_Click", BillSession.Field<Button>(form, "buttonUnpaidInvoices"), EventArgs.Empty);
+				Assert.Empty(listed());
+				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
 
 				BillSession.Call(form, "csBillsListSelected_ButtonNewInvoiceClicked", form, EventArgs.Empty);
 				CSFinancialViewSupplier view = BillSession.Field<CSFinancialViewSupplier>(form, "csFinancialView");

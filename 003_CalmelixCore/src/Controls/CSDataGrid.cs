@@ -984,11 +984,11 @@ namespace Calmelix.Core.Controls
 			this.sumsDirty = true;
 		}
 
-		/// <summary>A changed value of a data cell: the sender of AnyCellValueChanged is the cell.</summary>
+		/// <summary>A changed value of a data cell or a new row's cell: the sender of AnyCellValueChanged is the cell.</summary>
 		protected override void OnCellValueChanged(Cell cell)
 		{
 			base.OnCellValueChanged(cell);
-			if (this.updatingSums || !(cell is DataCell))
+			if (this.updatingSums || !(cell is DataCell || cell.ParentRow is Xceed.Grid.InsertionRow))
 				return;
 			this.sumsDirty = true;
 			if (this.AnyCellValueChanged != null)

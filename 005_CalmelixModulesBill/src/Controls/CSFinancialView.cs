@@ -670,6 +670,7 @@ public class CSFinancialView : CSViewBase
                 else
                 {
                     this.HasCurrentRow(false);
+                    this.itemList.BillRow = null;
                     this.buttonSplit.Enabled = false;
                     this.EnableAll(false);
 

@@ -194,7 +194,7 @@ namespace Calmelix.Modules.Bill.Controls
 						this.groupBoxItemList.Visible=true;
 						break;
 					case 6://Számla státusz megadása
-						if (rtfid=="8" && Convert.ToInt32(this.textBoxNetSum.Text)==0 )
+						if (rtfid=="8" && Convert.ToDouble(this.textBoxNetSum.Text)==0 )
 						{
 							Log.Instance.NotifyUser("Please enter the Net (Pre-Tax), Tax, Gross amounts!\r\nTip: Enter any two values and click the calculator!");
 							wizardStep--;
