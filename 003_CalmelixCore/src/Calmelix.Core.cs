@@ -2917,12 +2917,33 @@ namespace Calmelix.Core
 		}
 		
 		
+		/// <summary>
+		/// Opens a document with the desktop's viewer. Mono doesn't hand a document that is not a
+		/// program to the viewer (Process.Start fails with 'Access denied'), so there xdg-open is
+		/// started with it (its path with '/' separators, which only the program's own file access maps).
+		/// </summary>
+		public static void OpenDocument(string file)
+		{
+			try
+			{
+				System.Diagnostics.Process.Start(file);
+			}
+			catch (System.ComponentModel.Win32Exception)
+			{
+				if (Environment.OSVersion.Platform != PlatformID.Unix)
+					throw;
+				System.Diagnostics.ProcessStartInfo open = new System.Diagnostics.ProcessStartInfo("xdg-open", "\"" + file.Replace('\\', '/') + "\"");
+				open.UseShellExecute = false;
+				System.Diagnostics.Process.Start(open);
+			}
+		}
+
 		public void StartUsersGuidepdf()
 		{
 			String users_guide = System.Windows.Forms.Application.StartupPath+@"\help\Calmelix User's Guide.pdf";
 			try
 			{
-				System.Diagnostics.Process.Start( users_guide);
+				OpenDocument( users_guide);
 			}
 			catch (Exception exp)
 			{

@@ -290,6 +290,27 @@ namespace Calmelix.Tests
 			}
 		}
 
+		// Job 65: the user's guide, shipped in the program's help folder, opens with the desktop's viewer.
+		[Fact]
+		public void UsersGuideOpens()
+		{
+			Assert.True(System.IO.File.Exists(System.IO.Path.GetDirectoryName(typeof(MainForm).Assembly.Location) + "/help/Calmelix User's Guide.pdf"));
+			BillSession.Start(program);
+			try
+			{
+				program.Run(delegate { MainForm.Instance.StartUsersGuidepdf(); });
+				Assert.Empty(BillSession.Dialogs);
+				Func<bool> opened = () => BillSession.Opened().Any(f => f == Application.StartupPath + "/help/Calmelix User's Guide.pdf");
+				for (int i = 0; i < 40 && !opened(); i++)
+					Thread.Sleep(50);
+				Assert.True(opened());
+			}
+			finally
+			{
+				BillSession.Stop();
+			}
+		}
+
 		// Job 68: the comment typed under an error message reaches support with the error.
 		[Fact]
 		public void ErrorMessageCommentIsLoggedForSupport()

@@ -1267,7 +1267,7 @@ public class CSFinancialView : CSViewBase
 							}
 							catch
 							{
-								OpenDocument(file);
+								MainForm.OpenDocument(file);
 							}
 
 
@@ -1293,27 +1293,6 @@ public class CSFinancialView : CSViewBase
 				{
 					Log.Instance.EndJob();
 				}
-			}
-		}
-
-		/// <summary>
-		/// Opens a document with the desktop's viewer. Mono doesn't hand a document that is not a
-		/// program to the viewer (Process.Start fails with 'Access denied'), so there xdg-open is
-		/// started with it.
-		/// </summary>
-		private static void OpenDocument(string file)
-		{
-			try
-			{
-				Process.Start(file);
-			}
-			catch (System.ComponentModel.Win32Exception)
-			{
-				if (Environment.OSVersion.Platform != PlatformID.Unix)
-					throw;
-				ProcessStartInfo open = new ProcessStartInfo("xdg-open", "\"" + file + "\"");
-				open.UseShellExecute = false;
-				Process.Start(open);
 			}
 		}
 
