@@ -148,9 +148,13 @@ namespace Calmelix.Core
 			get { return employeeId; }
 		}
 
+		/// <summary>
+		/// Whether the connection is usable: made by Initialize and not closed since (CEI_Worker
+		/// closes the connection it opened itself after an import).
+		/// </summary>
 		public bool Initialized
 		{
-			get { return initialized; }
+			get { return initialized && connection.State == ConnectionState.Open; }
 		}
 
 		public OracleConnection Connection

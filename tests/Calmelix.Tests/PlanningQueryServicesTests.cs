@@ -168,6 +168,47 @@ namespace Calmelix.Tests
 			Assert.DoesNotContain("Error", output);
 		}
 
+		// Job 58: the importer's form runs one import after another, each on its own connection, as
+		// CEI.exe does with a DataLayer of its own (here in an application domain of its own).
+		[Fact]
+		public void TheImportersSecondImportStoresItsRowsToo()
+		{
+			DataLayer dataLayer = Login();
+			string before2000 = "FROM CURRENCY_RATIOS WHERE CURRENCY = 'CHF' AND RATIO_DATE < TO_DATE('2000.01.01', 'YYYY.MM.DD')";
+			dataLayer.Command.CommandText = "DELETE " + before2000;
+			dataLayer.Command.ExecuteNonQuery();
+			AppDomain importer = AppDomain.CreateDomain("CEI", null, AppDomain.CurrentDomain.SetupInformation);
+			try
+			{
+				foreach (string csv in new string[] { "CHF|1999.04.01|150\n", "CHF|1999.04.02|151\n" })
+				{
+					string controller;
+					importer.SetData("data", ImportFiles(csv, out controller));
+					importer.SetData("controller", controller);
+					importer.DoCallBack(Import);
+				}
+			}
+			finally
+			{
+				AppDomain.Unload(importer);
+			}
+			Assert.Equal(2m, Convert.ToDecimal(Scalar(dataLayer, "SELECT COUNT(*) " + before2000)));
+		}
+
+		private static void Import()
+		{
+			CEI_Worker cei = new CEI_Worker();
+			cei.User = "admin";
+			cei.Password = "admin123";
+			cei.Sid = "calmelix";
+			cei.Server = "127.0.0.1";
+			cei.Port = "5432";
+			cei.Xml = (string)AppDomain.CurrentDomain.GetData("controller");
+			cei.Xls = (string)AppDomain.CurrentDomain.GetData("data");
+			cei.Delimiter = '|';
+			cei.Import();
+		}
+
 		[Fact]
 		public void TheStandAloneImporterTakesItsConnectionAndFilesFromTheSwitches()
 		{
