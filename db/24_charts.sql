@@ -248,7 +248,9 @@ BEGIN
 	IF NOT FOUND THEN
 		PERFORM raise_application_error(-20017, 'No such series.');
 	END IF;
-	SELECT * INTO f FROM filters WHERE filter_id = s.filter_id;
+	-- A system chart's series take the rows of the chart's filter; their own filter is what a point drills down to.
+	SELECT * INTO f FROM filters WHERE filter_id = coalesce((SELECT c.filter_id FROM charts c JOIN chart_series cs
+		ON cs.chart_id = c.chart_id WHERE cs.series_id = p_series_id AND c.chart_id < 0), s.filter_id);
 	IF NOT FOUND THEN
 		PERFORM raise_application_error(-20014, 'The series has no filter: ' || coalesce(s.series_name, ''));
 	END IF;

@@ -160,7 +160,8 @@ VALUES ('BANK_ACCOUNT_FILTER', 'BANK_ACCOUNT_FILTER_TY', 'V_SEC_BANK_ACCOUNT_MOV
 
 -- The bank account system chart of the daily liquidity and the dashboard: the changes per week of the
 -- account's movements, those its computed balance sums, and their running total, its balance, as
--- 'Filter Rolled+Changes' of a temporary BANK_ACCOUNT_FILTER on the account (p1 the bank account id).
+-- 'Filter Rolled+Changes' of a temporary BANK_ACCOUNT_FILTER on the account (p1 the bank account id); its
+-- series carry an ACCOUNT_FILTER of the account's transactions, which a point drills down to (BillDashboard).
 -- Other types go to the system charts of 24_charts.sql.
 ALTER FUNCTION f_get_system_chart(text, text, text, text, text, text, text, text, text) RENAME TO f_get_system_chart_of_filter;
 
@@ -170,6 +171,7 @@ RETURNS numeric
 LANGUAGE plpgsql AS $$
 DECLARE
 	flt numeric;
+	chart numeric;
 BEGIN
 	IF p_system_chart_type = 'BankAccount Rolled+Changes' THEN
 		IF NOT EXISTS (SELECT 1 FROM v_sec_projects WHERE project_id = p1::numeric AND project_type = 'BANK_ACCOUNT') THEN
@@ -181,8 +183,16 @@ BEGIN
 			|| '<FILTER_CONDITION_TY><EXCLUDE>N</EXCLUDE><COLUMN_NAME>BANK_ACCOUNT_ID</COLUMN_NAME><CONDITION_TYPE>LIST</CONDITION_TYPE>'
 			|| '<LIST_CONDITION><TEXT_TY><TEXT>' || (p1::numeric)::text || '</TEXT></TEXT_TY></LIST_CONDITION></FILTER_CONDITION_TY>'
 			|| '</COLUMN_CONDITION_LIST></BANK_ACCOUNT_FILTER_TY>');
-		RETURN f_get_system_chart_of_filter('Filter Rolled+Changes', flt::text, coalesce(p2, 'WW'), coalesce(p3, 'GROSS_SUM'),
+		chart := f_get_system_chart_of_filter('Filter Rolled+Changes', flt::text, coalesce(p2, 'WW'), coalesce(p3, 'GROSS_SUM'),
 			coalesce(p4, 'ISSUE_DATE'), NULL, NULL, NULL, NULL);
+		flt := f_insert_temporary_filter('ACCOUNT_FILTER', '<ACCOUNT_FILTER_TY><FILTER_ID>0</FILTER_ID><FILTER_NAME>'
+			|| f_xml_escape((SELECT project_name FROM v_sec_projects WHERE project_id = p1::numeric)) || '</FILTER_NAME>'
+			|| '<FILTER_TYPE>ACCOUNT_FILTER</FILTER_TYPE><COLUMN_CONDITION_LIST>'
+			|| '<FILTER_CONDITION_TY><EXCLUDE>N</EXCLUDE><COLUMN_NAME>COUNTER_PROJECT_ID</COLUMN_NAME><CONDITION_TYPE>LIST</CONDITION_TYPE>'
+			|| '<LIST_CONDITION><TEXT_TY><TEXT>' || (p1::numeric)::text || '</TEXT></TEXT_TY></LIST_CONDITION></FILTER_CONDITION_TY>'
+			|| '</COLUMN_CONDITION_LIST></ACCOUNT_FILTER_TY>');
+		UPDATE series SET filter_id = flt WHERE series_id IN (SELECT series_id FROM chart_series WHERE chart_id = chart);
+		RETURN chart;
 	END IF;
 	RETURN f_get_system_chart_of_filter(p_system_chart_type, p1, p2, p3, p4, p5, p6, p7, p8);
 END

@@ -1120,7 +1120,8 @@ namespace Calmelix.Tests
 		}
 
 		// Job 29, bank accounts: the "Bank Accounts" tab's selector (BankAccountDashboardSelector) puts an
-		// account's balance chart on the dashboard; the chart's X takes a filter chart off again.
+		// account's balance chart on the dashboard; a point of it drills down to the account's transactions of
+		// that period in the Transaction Manager; the chart's X takes a filter chart off again.
 		[Fact]
 		public void DashboardShowsTheChosenBankAccountAndTakesAFilterChartOff()
 		{
@@ -1128,6 +1129,9 @@ namespace Calmelix.Tests
 			{
 				string tag = BillSession.Tag();
 				int account = BillSession.NewBankAccount("Dash bank " + tag, "EUR");
+				int folder = BillSession.NewFolder("Dash folder " + tag);
+				int deposit = BillSession.NewTransaction(folder, account, "OUTGOING", "Deposit " + tag, 300m, DateTime.Today);
+				BillSession.NewTransaction(folder, account, "OUTGOING", "Old deposit " + tag, 50m, DateTime.Today.AddDays(-40));
 				FinancialFilter saved = BillSession.SavedFilter("Dashboard X " + tag, "nothing " + tag);
 				DataLayer.Instance.SaveFilterOnDashboard(saved.FilterId, true);
 				DataLayer.Instance.SaveFilterOnDashboardPriority(saved.FilterId, "1", "ISSUE_DATE", "NET_SUM");
@@ -1149,6 +1153,14 @@ namespace Calmelix.Tests
 				Assert.Equal(3m, BillSession.Scalar("SELECT DPRIORITY FROM V_BANK_ACCOUNTS_EXTENDEDPROPS WHERE BANK_ACCOUNT_ID = :1", account));
 				CSBankAccountSystemChart accountChart = BillSession.Field<ArrayList>(dashboard, "chartListBAs").Cast<CSBankAccountSystemChart>().Single(c => c.BankAccountID == account.ToString());
 				Assert.Same(BillSession.Field<Panel>(dashboard, "panelLeft"), accountChart.Parent);
+				BillSession.Call(dashboard, "chartN_DrillDown", accountChart, new CSChart.DrillDownEventArgs
+				{
+					Series = 1, ChartFXHitType = "Point", DateType = "ISSUE_DATE", DateTypeName = "Issue",
+					XDate1 = DateTime.Today.AddDays(-7), XDate2 = DateTime.Today
+				});
+				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
+				JournalManager journal = BillSession.Mdi<JournalManager>();
+				Assert.Equal(new[] { deposit }, journal.io.dataset.Tables["transactions"].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["BILL_ID"])));
 
 				BillSession.Field<TabControl>(dashboard, "tabControl").SelectedIndex = 1;
 				BillSession.Pump();
