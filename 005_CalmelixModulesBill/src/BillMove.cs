@@ -237,7 +237,6 @@ namespace Calmelix.Modules.Bill
 			// panel1
 			// 
 			this.panel1.Name = "panel1";
-			this.panel1.Size = new System.Drawing.Size(792, 569);
 			// 
 			// panel2
 			// 
@@ -247,7 +246,6 @@ namespace Calmelix.Modules.Bill
 			// tabControl
 			// 
 			this.tabControl.Name = "tabControl";
-			this.tabControl.Size = new System.Drawing.Size(792, 569);
 			// 
 			// panelAccountReport
 			//

@@ -379,6 +379,20 @@ namespace Calmelix.Tests
 			Pump();
 		}
 
+		/// <summary>The list's controls are on screen: each visible, with a size inside the tab (or window), and seen in its middle.</summary>
+		public static void OnScreen(Control tab, Control list, params string[] names)
+		{
+			foreach (string name in names)
+			{
+				Control grid = Field<Control>(list, name), seen = tab;
+				System.Drawing.Rectangle r = tab.RectangleToClient(grid.RectangleToScreen(grid.ClientRectangle));
+				System.Drawing.Point middle = grid.PointToScreen(new System.Drawing.Point(grid.Width / 2, grid.Height / 2));
+				for (Control c = tab; c != null; c = c.GetChildAtPoint(c.PointToClient(middle), GetChildAtPointSkip.Invisible))
+					seen = c;
+				Assert.True(grid.Visible && !r.IsEmpty && tab.ClientRectangle.Contains(r) && (seen == grid || grid.Contains(seen)), name + " " + r + " " + seen.Name);
+			}
+		}
+
 		public static T Mdi<T>() where T : Form
 		{
 			return MainForm.Instance.MdiChildren.OfType<T>().Last();
@@ -905,6 +919,7 @@ namespace Calmelix.Tests
 				BillSession.ShowList(form);
 				CSBillsList list = BillSession.Field<CSBillsList>(form, "financialList");
 				Assert.Equal(3, form.io.dataset.Tables[0].Rows.Count);
+				BillSession.OnScreen(form, list, "gridControlIncoming", "gridControlOutgoing", "panelControls");
 
 				// Nothing chosen yet: the user is told to choose a folder.
 				SelectBills(list, issued, received);
@@ -1440,6 +1455,7 @@ namespace Calmelix.Tests
 
 				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
 				Assert.Equal(new[] { mine }, form.io.dataset.Tables["transactions"].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["BILL_ID"])));
+				BillSession.OnScreen(form.GetTabPage("list"), BillSession.Field<CSJournalList>(form, "transactionList"), "gridControlIncoming", "gridControlOutgoing");
 			});
 		}
 
@@ -1961,17 +1977,7 @@ namespace Calmelix.Tests
 				Assert.Equal(2, invoices.Rows.Count);
 				Assert.Null(form.GetTabPage("view"));
 				Assert.Equal(new[] { "INCOMING", "OUTGOING" }, invoices.Rows.Cast<DataRow>().Select(r => r["BILL_DIRECTION"].ToString()).OrderBy(d => d));
-				// The list is on screen: each grid visible, with a size inside the tab, and seen in its middle.
-				TabPage tab = form.GetTabPage("list");
-				foreach (string name in new[] { "gridControlIncoming", "gridControlOutgoing" })
-				{
-					Control grid = BillSession.Field<Control>(BillSession.Field<CSBillsList>(form, "financialList"), name), seen = tab;
-					System.Drawing.Rectangle r = tab.RectangleToClient(grid.RectangleToScreen(grid.ClientRectangle));
-					System.Drawing.Point middle = grid.PointToScreen(new System.Drawing.Point(grid.Width / 2, grid.Height / 2));
-					for (Control c = tab; c != null; c = c.GetChildAtPoint(c.PointToClient(middle), GetChildAtPointSkip.Invisible))
-						seen = c;
-					Assert.True(grid.Visible && !r.IsEmpty && tab.ClientRectangle.Contains(r) && (seen == grid || grid.Contains(seen)), name + " " + r + " " + seen.Name);
-				}
+				BillSession.OnScreen(form.GetTabPage("list"), BillSession.Field<CSBillsList>(form, "financialList"), "gridControlIncoming", "gridControlOutgoing");
 			});
 		}
 
@@ -1992,6 +1998,7 @@ namespace Calmelix.Tests
 
 				DataTable invoices = form.io.dataset.Tables["invoices"];
 				Assert.Equal(new[] { id }, invoices.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["BILL_ID"])));
+				BillSession.OnScreen(form.GetTabPage("list"), BillSession.Field<CSBillsList>(form, "financialList"), "gridControlIncoming", "gridControlOutgoing");
 
 				// A double click opens the invoice in BillView2 on the explorer's data; "Analytics" evaluates the folder.
 				var opened = new List<object>();

@@ -326,7 +326,7 @@ namespace Calmelix.Core.Controls
 			}
 		}
 
-		/// <summary>The grid shows itself when it is bound, unless it was hidden after it was made.</summary>
+		/// <summary>The grid shows itself when it is bound, unless it was hidden after it got its data.</summary>
 		private void ShowWhenBound()
 		{
 			if (this.showWhenBound && !this.alwaysInvisible)
@@ -336,8 +336,8 @@ namespace Calmelix.Core.Controls
 
 		protected override void SetVisibleCore(bool value)
 		{
-			// The designer hides the grid until it has its data; a later hide is the caller's.
-			this.showWhenBound = !value && IsInitializing;
+			// The designers hide the grid until it has its data; a later hide is the caller's.
+			this.showWhenBound = !value && this.DataSource == null;
 			base.SetVisibleCore(value);
 		}
 
