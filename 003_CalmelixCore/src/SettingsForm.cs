@@ -133,10 +133,11 @@ namespace Calmelix.Core
           this.RemoveTab("view");
 
           // HasRole returns a double, and 0 counts as not having the role. Without the APO role
-          // the invoice status grid is hidden, but it is still saved if it holds a DataSet.
+          // the invoice status grid is hidden, also when its data comes, but it is still saved if it holds a DataSet.
           if (DataLayer.Instance.HasRole("APO").Equals(0d))
           {
             gridControlBillStatii.Visible = false;
+            gridControlBillStatii.AlwaysInvisible = true;
           }
 
           this.SelectTab("filter");
