@@ -247,7 +247,7 @@ namespace Calmelix.Core
                     // rewritten and relaunched.
                     SuspendWatchDogThread();
                     string fileName = SaveDocument(documentRow.Cells["DOCUMENT_ID"].Value, Convert.ToString(documentRow.Cells["DOCUMENT_NAME"].Value));
-                    Process.Start(fileName);
+                    MainForm.OpenDocument(fileName);
                     lock (documentsToWatch)
                     {
                         // Viewing a file that is being watched for edit ends that edit session:

@@ -1964,10 +1964,17 @@ namespace Calmelix.Tests
 				string partner = BillSession.NewPartner("Manager " + BillSession.Tag());
 				int folder = BillSession.NewFolder(partner);
 				int id = BillSession.NewInvoice(folder, "OUTGOING", partner, 200m, 27m);
-				BillSession.TitleFilter("Test " + partner);
+				// The current filter is of the shape the periodical invoices wizard's "View" makes: folder and title pattern.
+				FinancialFilter filter = (FinancialFilter)Filter.New("FINANCIAL_BILL_FILTER", true);
+				filter.SetListCondition("PROJECT_ID", new ArrayList { folder }, new ArrayList { folder }, "N");
+				filter.SetListCondition("BILL_TITLE", new ArrayList { "Test Manager%" }, new ArrayList { "Test Manager%" }, "N");
+				filter.FilterName = "Test Manager%";
+				filter.MatchLabels();
+				Settings.Instance.SetCurrentFilterID(filter.FilterType, filter.FilterId);
 
 				BillManager form = (BillManager)MainForm.Instance.StartBillManager();
 				BillSession.ShowList(form);
+				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
 				DataTable invoices = form.io.dataset.Tables["invoices"];
 				Assert.Equal(1, invoices.Rows.Count);
 				Assert.Equal(id, Convert.ToInt32(invoices.Rows[0]["BILL_ID"]));

@@ -519,6 +519,34 @@ namespace Calmelix.Tests
 			Assert.Equal(0m, Scalar("SELECT COUNT(*) FROM DOCUMENTS WHERE DOCUMENT_ID = :1", documentId));
 		}
 
+		// Job 51: View Document hands the fetched copy to the desktop's viewer (noted by BillSession).
+		[Fact]
+		public void DocumentManagerViewsADocument()
+		{
+			string name = "view " + Guid.NewGuid().ToString("N").Substring(0, 8) + ".txt";
+			object documentId = NewDocument(name, NewFolder("Viewed " + name), DBNull.Value);
+			BillSession.Start(program);
+			try
+			{
+				program.Run(delegate
+				{
+					TabBase manager = (TabBase)MainForm.Instance.StartDocumentManager();
+					manager.SelectTab("filter");
+					manager.NewEvent(manager, EventArgs.Empty);
+					manager.SelectTab("list");
+					Control grid = manager.GetTabPage("list").Controls.Find("gridControl", true)[0];
+					Assert.True(((Calmelix.Core.Controls.CSDataGrid)grid).MoveToIDobj(documentId, "DOCUMENT_ID"));
+					MenuClick(grid, "viewDocumentToolStripMenuItem");
+				});
+				Assert.Contains(BillSession.Opened(), file => file.EndsWith("/" + name));
+				Assert.Empty(BillSession.Dialogs);
+			}
+			finally
+			{
+				BillSession.Stop();
+			}
+		}
+
 		private object NewDocument(string name, object folderId, object billId)
 		{
 			return program.Run(delegate

@@ -90,9 +90,11 @@ namespace Calmelix.Core.Controls
 		}
 
 		/// <summary>
-		/// Under Mono the text is laid out anew in the control's font when the handle is made, and a
-		/// line whose empty first run is dropped then stops the layout with ArgumentException (its
-		/// table of kerning fonts gets the next run's font twice); laid out again, the line goes through.
+		/// Under Mono the font and colours set before the handle is made are given to the text when it
+		/// is made, which leaves an empty first run in the old font on a line; where such a line was
+		/// wrapped, merging it drops that run and the layout stops with ArgumentException (its table
+		/// of kerning fonts gets the next run's font twice). The merged line goes through the next
+		/// layout, so it is laid out again until it goes through, at most once a line.
 		/// </summary>
 		protected override void OnHandleCreated(EventArgs e)
 		{
@@ -102,7 +104,21 @@ namespace Calmelix.Core.Controls
 			}
 			catch (ArgumentException)
 			{
-				OnFontChanged(e);
+				for (int line = this.Lines.Length; ; line--)
+				{
+					try
+					{
+						OnFontChanged(e);
+						break;
+					}
+					catch (ArgumentException)
+					{
+						if (line <= 0)
+						{
+							throw;
+						}
+					}
+				}
 			}
 		}
 
