@@ -19,7 +19,7 @@ LANGUAGE sql STABLE AS $$
 $$;
 
 -- An amount of a currency on a date in the display currency, by the ratios (CURRENCY_RATIOS,
--- 51_query.sql) valid on that date, a currency without one counting 1; 'XXX' leaves it as it is.
+-- 51_query.sql) valid on that date, none (NULL) when either currency has none; 'XXX' leaves it as it is.
 -- The views of the windows with the currency combo call it for their amounts.
 CREATE FUNCTION f_in_current_currency(p_amount numeric, p_currency text, p_date timestamp)
 RETURNS numeric
@@ -28,8 +28,8 @@ BEGIN
 	IF f_current_currency() IN ('XXX', p_currency) THEN
 		RETURN p_amount;
 	END IF;
-	RETURN (SELECT round(p_amount * coalesce(max(r.ratio) FILTER (WHERE r.currency = p_currency), 1)
-		/ coalesce(max(r.ratio) FILTER (WHERE r.currency <> p_currency), 1), 2)
+	RETURN (SELECT round(p_amount * max(r.ratio) FILTER (WHERE r.currency = p_currency)
+		/ max(r.ratio) FILTER (WHERE r.currency <> p_currency), 2)
 	FROM (SELECT DISTINCT ON (currency) currency, ratio FROM currency_ratios
 		WHERE currency IN (p_currency, f_current_currency()) AND ratio_date <= p_date ORDER BY currency, ratio_date DESC) r);
 END

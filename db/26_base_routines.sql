@@ -235,13 +235,18 @@ BEGIN
 END
 $$;
 
--- DataLayer.UpdateBankAccount: a NULL value leaves that column as it is.
+-- DataLayer.UpdateBankAccount: a NULL value leaves that column as it is; so do the balance and the currency
+-- in a display currency (V_SEC_BANK_ACCOUNTS converts).
 CREATE FUNCTION p_update_bank_account(p_bank_account_id numeric, p_bank_account_name text, p_bank_account_currency text,
 	p_actual_balance numeric)
 RETURNS void
 LANGUAGE plpgsql AS $$
 BEGIN
 	PERFORM f_check_bank_account(p_bank_account_id);
+	IF f_current_currency() <> 'XXX' THEN
+		p_bank_account_currency := NULL;
+		p_actual_balance := NULL;
+	END IF;
 	UPDATE projects SET project_last_name = coalesce(p_bank_account_name, project_last_name),
 		bank_account_currency = coalesce(p_bank_account_currency, bank_account_currency),
 		last_actual_time = CASE WHEN p_actual_balance IS NOT NULL AND p_actual_balance IS DISTINCT FROM actual_balance

@@ -360,6 +360,10 @@ BEGIN
 	IF b.split_flag = 'SPLIT' THEN
 		PERFORM raise_application_error(-20001, 'BILL-062: A part of a split invoice is changed through its whole invoice.');
 	END IF;
+	-- In a display currency (V_SEC_BILLS converts) the amounts and the currency stay as stored.
+	IF f_current_currency() <> 'XXX' THEN
+		p_net_sum := b.net_sum; p_gross_sum := b.gross_sum; p_tax_sum := b.tax_sum; p_currency := b.currency;
+	END IF;
 	PERFORM f_check_invoice(p_bill_direction, p_bill_status, p_bill_original_serial_number, p_issue_date,
 		p_fulfillment_date, p_original_pay_deadline_date, p_net_sum, p_tax_percent, p_tax_sum, p_gross_sum, p_currency,
 		p_bank_account_id, p_actual_pay_deadline_date);

@@ -78,6 +78,11 @@ CREATE FUNCTION p_update_transaction(p_bill_id numeric, p_project_id numeric, p_
 RETURNS void
 LANGUAGE plpgsql AS $$
 BEGIN
+	-- In a display currency (V_SEC_TRANSACTIONS converts) the amounts and the currencies stay as stored.
+	IF f_current_currency() <> 'XXX' THEN
+		SELECT currency, counter_currency, gross_sum, counter_gross_sum INTO p_currency, p_counter_currency, p_gross_sum,
+			p_counter_gross_sum FROM bills WHERE bill_id = p_bill_id;
+	END IF;
 	IF f_bill_company(p_bill_id) <> f_check_transaction(p_project_id, p_counter_project_id, p_bill_direction, p_issue_date,
 		p_currency, p_counter_currency, p_gross_sum, p_counter_gross_sum) THEN
 		PERFORM raise_application_error(-20001, 'BILL-049: The folder belongs to another company.');

@@ -5,8 +5,8 @@
 -- An internal bill is a pair of invoices of one company (BILLS.INTERNAL_MODE = the mode, also kept as
 -- CUSTOMER_PARTNER_NAME): the left one (-) is received by the left folder, the right one (+) issued by
 -- the right folder; INTERNAL_PAIR_BILL_ID links them. In an item translocation every item on the left
--- bill (moved out of the left folder) has its twin on the right bill (moved in), L_BILL_ITEM_ID = the
--- left item.
+-- bill (moved out of the left folder: OUTGOING) has its twin on the right bill (moved in: INCOMING),
+-- L_BILL_ITEM_ID = the left item.
 
 CREATE FUNCTION f_check_internal_bill(p_l_project_id numeric, p_r_project_id numeric, p_l_bank_account_id numeric,
 	p_r_bank_account_id numeric, p_net_sum numeric, p_gross_sum numeric, p_tax_sum numeric, p_tax_percent numeric,
@@ -67,12 +67,13 @@ BEGIN
 		bill_generated_serial_number, bill_title, fulfillment_date, issue_date, original_pay_deadline_date,
 		actual_pay_deadline_date, project_fulfillment_date, net_sum, gross_sum, tax_percent, tax_sum, bank_account_id,
 		currency, remark, internal_mode, split_flag)
-	SELECT 'INVOICE', company, side.project_id, side.direction, p_bill_status, p_internal_mode,
+	SELECT 'INVOICE', company, side.project_id,
+		CASE WHEN p_internal_mode = '#INTERNAL_ITEM_TRANSLOCATION' THEN side.move ELSE side.direction END, p_bill_status, p_internal_mode,
 		p_bill_generated_serial_number, p_bill_title, p_fulfillment_date, p_issue_date, p_original_pay_deadline_date,
 		p_actual_pay_deadline_date, p_project_fulfillment_date, p_net_sum, p_gross_sum, p_tax_percent, p_tax_sum,
 		side.bank_account_id, p_currency, p_remark, p_internal_mode, 'SINGLE'
-	FROM (VALUES (1, p_l_project_id, 'INCOMING', p_l_bank_account_id), (2, p_r_project_id, 'OUTGOING', p_r_bank_account_id))
-		AS side (n, project_id, direction, bank_account_id)
+	FROM (VALUES (1, p_l_project_id, 'INCOMING', 'OUTGOING', p_l_bank_account_id), (2, p_r_project_id, 'OUTGOING', 'INCOMING', p_r_bank_account_id))
+		AS side (n, project_id, direction, move, bank_account_id)
 	ORDER BY side.n;
 	SELECT min(bill_id), max(bill_id) INTO p_l_bill_id, r_id FROM bills
 	WHERE bill_generated_serial_number = p_bill_generated_serial_number AND company_id = company AND internal_mode = p_internal_mode;
@@ -133,7 +134,8 @@ CREATE VIEW v_sec_bills_internal AS
 	FROM bills l
 	JOIN bills r ON r.bill_id = l.internal_pair_bill_id
 	JOIN v_sec_companies c ON c.company_id = l.company_id
-	WHERE l.internal_mode IS NOT NULL AND l.bill_direction = 'INCOMING';
+	WHERE l.internal_mode IS NOT NULL
+		AND l.bill_direction = CASE WHEN l.internal_mode = '#INTERNAL_ITEM_TRANSLOCATION' THEN 'OUTGOING' ELSE 'INCOMING' END;
 
 -- An item put on the left bill of a translocation gets its twin on the right bill, in the right folder.
 CREATE FUNCTION f_bill_items_translocation() RETURNS trigger
@@ -142,7 +144,7 @@ DECLARE
 	l bills%ROWTYPE;
 BEGIN
 	SELECT * INTO l FROM bills WHERE bill_id = NEW.bill_id;
-	IF l.internal_mode = '#INTERNAL_ITEM_TRANSLOCATION' AND l.bill_direction = 'INCOMING' AND NEW.l_bill_item_id IS NULL THEN
+	IF l.internal_mode = '#INTERNAL_ITEM_TRANSLOCATION' AND l.bill_direction = 'OUTGOING' AND NEW.l_bill_item_id IS NULL THEN
 		INSERT INTO bill_items (bill_id, project_id, item_id, item_rename, units, net_unit_price, tax_percent,
 			bill_item_status, l_bill_item_id)
 		SELECT r.bill_id, r.project_id, NEW.item_id, NEW.item_rename, NEW.units, NEW.net_unit_price, NEW.tax_percent,

@@ -1669,18 +1669,19 @@ namespace Calmelix.Tests
 				DataLayer.Instance.CommitBillItemChanges(bought);
 				Assert.Equal(10m, Stock(store, chair));
 
-				InternalBillManager move = NewInternalBill(() => MainForm.Instance.StartInternalItemTranslocationInsert(), "Move " + tag, shop, store, DBNull.Value, DBNull.Value, 0m, 0m);
+				InternalBillManager move = NewInternalBill(() => MainForm.Instance.StartInternalItemTranslocationInsert(), "Move " + tag, store, shop, DBNull.Value, DBNull.Value, 0m, 0m);
 				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
 				AddInternalItem(move, chair, "Chair " + tag, 4m, 5m, 27m);
 				Assert.Equal(new[] { 6m, 4m }, new[] { Stock(store, chair), Stock(shop, chair) });
 
-				// Move Inventory: the movement is listed; sending it to the outlet instead moves the stock there.
+				// Move Inventory: the movement is listed (from the store to the shop); sending it to the outlet instead
+				// moves the stock there.
 				MainForm.Instance.StartInternalItemTranslocationManager();
 				TranslocationManager manager = BillSession.Mdi<TranslocationManager>();
 				manager.InvokeMethod(manager.Tabs("list"), TabBase.MethodType.Requery);
 				DataRow movement = manager.io.dataset.Tables[0].Rows.Cast<DataRow>().Single(r => Convert.ToInt32(r["ITEM_ID"]) == chair);
-				Assert.Equal(new[] { shop, store }, new[] { Convert.ToInt32(movement["L_PROJECT_ID"]), Convert.ToInt32(movement["R_PROJECT_ID"]) });
-				movement["L_PROJECT_ID"] = outlet;
+				Assert.Equal(new[] { store, shop }, new[] { Convert.ToInt32(movement["L_PROJECT_ID"]), Convert.ToInt32(movement["R_PROJECT_ID"]) });
+				movement["R_PROJECT_ID"] = outlet;
 				manager.SaveDataSet(manager, EventArgs.Empty);
 				Assert.True(manager.io.saveSuccess, string.Join(" | ", BillSession.Dialogs));
 				Assert.Equal(new[] { 6m, 0m, 4m }, new[] { Stock(store, chair), Stock(shop, chair), Stock(outlet, chair) });
@@ -1839,18 +1840,21 @@ namespace Calmelix.Tests
 			});
 		}
 
-		// Job 61, currency combo: USD lists the invoice in USD by the ratios valid on its issue date, "Saját"
-		// in its own currency again.
+		// Job 61, currency combo: USD lists the invoice in USD by the ratios valid on its issue date (GBP, without
+		// a ratio then, no amount), "Saját" in its own currency again. Saving in USD keeps the stored amounts and
+		// currencies (invoice, bank account, transaction) and stores the rest.
 		[Fact]
 		public void TheCurrencyComboShowsTheInvoicesInTheChosenCurrency()
 		{
 			BillSession.Run(() =>
 			{
-				BillSession.Scalar("DELETE FROM CURRENCY_RATIOS WHERE CURRENCY IN ('EUR', 'USD')");
+				BillSession.Scalar("DELETE FROM CURRENCY_RATIOS WHERE CURRENCY IN ('EUR', 'USD', 'GBP')");
 				BillSession.Scalar("INSERT INTO CURRENCY_RATIOS (CURRENCY, RATIO_DATE, RATIO) VALUES ('EUR', DATE '2020-01-01', 400), "
-					+ "('USD', DATE '2020-01-01', 320), ('USD', DATE '2999-01-01', 1)");
+					+ "('USD', DATE '2020-01-01', 320), ('USD', DATE '2999-01-01', 1), ('GBP', DATE '2999-01-01', 500)");
 				string partner = BillSession.NewPartner("Currency " + BillSession.Tag());
-				BillSession.NewInvoice(BillSession.NewFolder(partner), "OUTGOING", partner, 100m, 0m);
+				int folder = BillSession.NewFolder(partner), other = BillSession.NewFolder("Other " + partner), account = BillSession.NewBankAccount(partner, "EUR");
+				int bill = BillSession.NewInvoice(folder, "OUTGOING", partner, 100m, 0m);
+				int transaction = BillSession.NewTransaction(folder, other, "OUTGOING", "Test " + partner, 50m, DateTime.Today);
 				BillSession.TitleFilter("Test " + partner);
 				BillManager form = (BillManager)MainForm.Instance.StartBillManager();
 				BillSession.ShowList(form);
@@ -1861,7 +1865,18 @@ namespace Calmelix.Tests
 					DataRow row = form.io.dataset.Tables["invoices"].Rows[0];
 					return new[] { row["GROSS_SUM"], row["CURRENCY"] };
 				};
+				Assert.Equal(new object[] { DBNull.Value, "GBP" }, choose("GBP"));
 				Assert.Equal(new object[] { 125m, "USD" }, choose("USD"));
+				form.io.dataset.Tables["invoices"].Rows[0]["REMARK"] = "typed";
+				form.SaveEvent(form, EventArgs.Empty);
+				Assert.True(form.io.saveSuccess, string.Join(" | ", BillSession.Dialogs));
+				DataLayer.Instance.UpdateBankAccount(account, DBNull.Value, "USD", 300m);
+				DataLayer.Instance.UpdateTransaction(transaction, folder, other, "OUTGOING", "OK", DBNull.Value, DBNull.Value, "Test " + partner, DateTime.Today, "USD", "USD", 62.5m, 62.5m, DBNull.Value, "typed",
+					DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value);
+				Assert.Equal("100.00 EUR typed|0.00 EUR|50.00 EUR 50.00 EUR typed", BillSession.Scalar("SELECT (SELECT ROUND(GROSS_SUM, 2) || ' ' || CURRENCY || ' ' || REMARK "
+					+ "FROM BILLS WHERE BILL_ID = :1) || '|' || (SELECT ROUND(ACTUAL_BALANCE, 2) || ' ' || BANK_ACCOUNT_CURRENCY FROM PROJECTS WHERE PROJECT_ID = :2) || '|' || "
+					+ "(SELECT ROUND(GROSS_SUM, 2) || ' ' || CURRENCY || ' ' || ROUND(COUNTER_GROSS_SUM, 2) || ' ' || COUNTER_CURRENCY || ' ' || REMARK FROM BILLS WHERE BILL_ID = :3)",
+					bill, account, transaction));
 				Assert.Equal(new object[] { 100m, "EUR" }, choose(Log.Instance.GetClientMessage("Saját")));
 				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
 			});
