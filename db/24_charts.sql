@@ -235,7 +235,8 @@ BEGIN
 END
 $$;
 
--- Recomputes the points of a series from the rows of its filter.
+-- Recomputes the points of a series from the rows of its filter, each dated at the last day of its period
+-- (the client takes a point's date as its period's end, the day after the previous point's as its start).
 CREATE FUNCTION p_compute_series_data(p_series_id numeric)
 RETURNS void
 LANGUAGE plpgsql AS $$
@@ -259,10 +260,11 @@ BEGIN
 	DELETE FROM series_data WHERE series_id = p_series_id;
 	EXECUTE format('INSERT INTO series_data (series_id, the_date, the_sum) '
 		|| 'SELECT $1, p.the_date, CASE WHEN $2 = ''Y'' THEN coalesce($3, 0) + sum(p.the_sum) OVER (ORDER BY p.the_date) ELSE p.the_sum END '
-		|| 'FROM (SELECT date_trunc(%L, b.%I)::timestamp(0) AS the_date, sum(b.%I) * coalesce($4, 1) AS the_sum '
+		|| 'FROM (SELECT (date_trunc(%L, b.%I) + $5 - interval ''1 day'')::timestamp(0) AS the_date, sum(b.%I) * coalesce($4, 1) AS the_sum '
 		|| 'FROM (%s) b WHERE b.%I IS NOT NULL GROUP BY 1) p',
 		scale, lower(s.sum_date), lower(s.sum_data), f_filter_sql(f.filter_type, f.filter), lower(s.sum_date))
-	USING p_series_id, s.series_rollup, s.start_value, s.series_factor;
+	USING p_series_id, s.series_rollup, s.start_value, s.series_factor,
+		CASE scale WHEN 'quarter' THEN interval '3 months' ELSE ('1 ' || scale)::interval END;
 END
 $$;
 

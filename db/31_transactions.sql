@@ -106,6 +106,10 @@ $$;
 
 -- The transactions of the companies the employee sees: the base of ACCOUNT_FILTER and ClientView
 -- TRANSACTIONS; the amounts in the display currency (F_IN_CURRENT_CURRENCY) of their issue date.
+-- With them, read only, the other movements of bank accounts that V_BANK_ACCOUNT_MOVEMENTS sums
+-- (32_internal_items.sql): payments, bulk payments, and invoices paid at once and transfers with their
+-- bank account as the counter side on the day the money moves; a bank account chart's point drills down
+-- to its account's movements here (F_GET_SYSTEM_CHART, 51_query.sql).
 CREATE VIEW v_sec_transactions AS
 	SELECT b.bill_id, b.bill_id AS transaction_id, b.main_bill_id, b.project_id, b.counter_project_id, b.company_id,
 		b.bill_direction, b.bill_status, b.customer_partner_name, b.bill_original_serial_number,
@@ -114,11 +118,19 @@ CREATE VIEW v_sec_transactions AS
 		f_in_current_currency(b.gross_sum, b.currency, b.issue_date) AS gross_sum,
 		f_in_current_currency(b.counter_gross_sum, b.counter_currency, b.issue_date) AS counter_gross_sum,
 		b.remark, b.bill_attr_1, b.bill_attr_2, b.bill_attr_3, b.bill_attr_4, b.bill_attr_5,
-		f_right4bill(b.project_id, b.bill_status, b.employee_stamp) AS right4bill, b.split_flag, b.ledger_number,
+		CASE WHEN b.bill_kind = 'TRANSACTION' THEN f_right4bill(b.project_id, b.bill_status, b.employee_stamp) ELSE 'BILL_READ_ONLY' END AS right4bill, b.split_flag, b.ledger_number,
 		b.employee_stamp
-	FROM bills b
+	FROM (SELECT t.* FROM bills t WHERE t.bill_kind IN ('TRANSACTION', 'PAYMENT', 'BULK_PAYMENT')
+		UNION ALL
+		SELECT (jsonb_populate_record(i, jsonb_build_object('counter_project_id', i.bank_account_id, 'counter_gross_sum', i.gross_sum,
+			'counter_currency', i.currency, 'issue_date', coalesce(i.actual_pay_deadline_date, i.issue_date)))).*
+		FROM bills i
+		WHERE i.bill_kind = 'INVOICE' AND i.bank_account_id IS NOT NULL AND i.split_flag IN ('SINGLE', 'MAIN')
+			AND coalesce(i.actual_pay_deadline_date, CASE WHEN i.internal_mode = '#INTERNAL_TRANSFER' THEN i.issue_date END) IS NOT NULL
+			AND NOT EXISTS (SELECT 1 FROM bills p WHERE p.main_bill_id = i.bill_id AND p.bill_kind = 'PAYMENT')
+			AND NOT EXISTS (SELECT 1 FROM bulk_payment_allocations a WHERE a.invoice_bill_id = i.bill_id)) b
 	JOIN v_sec_companies c ON c.company_id = b.company_id
-	WHERE b.bill_kind = 'TRANSACTION' AND f_right4bill(b.project_id, b.bill_status, b.employee_stamp) IS NOT NULL;
+	WHERE f_right4bill(b.project_id, b.bill_status, b.employee_stamp) IS NOT NULL;
 
 -- Bulk payments --------------------------------------------------------------------------------------
 

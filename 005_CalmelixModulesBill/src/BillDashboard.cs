@@ -228,8 +228,11 @@ namespace Calmelix.Modules.Bill
                         // parameters would break its next use.
                         Command.Parameters.Clear();
                     }
-                    filter = Filter.Get(filterID, true);
-                    filter.FilterName += " drilldown:" + e.DateTypeName;
+                    // As for filter charts, the drilldown works on a copy with an id of its own, so
+                    // the next click's filter does not hide behind this one in DataPool.
+                    Filter f = Filter.Get(filterID, false);
+                    filter = Filter.Copy(f, true);
+                    filter.FilterName = f.FilterName + " drilldown:" + e.DateTypeName;
                 }
                 if (sender.SystemChartType.ToString() == "Filter Rolled+Changes" && e.ChartFXHitType == "Point")
                 {

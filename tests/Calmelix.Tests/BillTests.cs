@@ -1138,19 +1138,35 @@ namespace Calmelix.Tests
 			});
 		}
 
+		/// <summary>Double-clicks a point of a chart as the mouse does, at the point's pixel on the chart control.</summary>
+		private static void DoubleClickPoint(CSChart chart, int series, int point)
+		{
+			SysaVo.ChartFX.Chart control = BillSession.Field<SysaVo.ChartFX.Chart>(chart, "chart");
+			BillSession.Pump();
+			System.Drawing.Point at = Enumerable.Range(0, control.Width * control.Height).Select(i => new System.Drawing.Point(i % control.Width, i / control.Width))
+				.First(q => { int s, p; object o; return control.HitTest(q.X, q.Y, out s, out p, out o) == SysaVo.ChartFX.HitType.Point && s == series && p == point; });
+			BillSession.Call(control, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, at.X, at.Y, 0));
+		}
+
 		// Job 29, bank accounts: the "Bank Accounts" tab's selector (BankAccountDashboardSelector) puts an
-		// account's balance chart on the dashboard; a point of it drills down to the account's transactions of
-		// that period in the Transaction Manager; the chart's X takes a filter chart off again.
+		// account's balance chart on the dashboard; a point of it, double-clicked, lists the account's movements
+		// of its period (a week, ending on Sunday) in the Transaction Manager: transactions, bulk payments and
+		// transfers, summing to the week's change; the chart's X takes a filter chart off again.
 		[Fact]
 		public void DashboardShowsTheChosenBankAccountAndTakesAFilterChartOff()
 		{
 			BillSession.Run(() =>
 			{
 				string tag = BillSession.Tag();
-				int account = BillSession.NewBankAccount("Dash bank " + tag, "EUR");
+				int account = BillSession.NewBankAccount("Dash bank " + tag, "EUR"), other = BillSession.NewBankAccount("Dash other " + tag, "EUR");
 				int folder = BillSession.NewFolder("Dash folder " + tag);
 				int deposit = BillSession.NewTransaction(folder, account, "OUTGOING", "Deposit " + tag, 300m, DateTime.Today);
-				BillSession.NewTransaction(folder, account, "OUTGOING", "Old deposit " + tag, 50m, DateTime.Today.AddDays(-40));
+				int old = BillSession.NewTransaction(folder, account, "OUTGOING", "Old deposit " + tag, 50m, DateTime.Today.AddDays(-40));
+				object bulk = DBNull.Value, serial;
+				DataLayer.Instance.P_UPSERT_BULK_PAYMENT(ref bulk, BillSession.NewPartner("Dash payer " + tag), folder, account, "OUTGOING", 400m, "EUR", 400m, "EUR",
+					DateTime.Today, "OK", DBNull.Value, DBNull.Value, out serial, "Bulk " + tag, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value);
+				object transfer = DataLayer.Instance.InsertInternalBill(folder, folder, 300m, 300m, 0m, 0m, "EUR", DateTime.Today, DateTime.Today, DateTime.Today,
+					DBNull.Value, DateTime.Today, account, other, "OK", out serial, "Transfer " + tag, DBNull.Value, "#INTERNAL_TRANSFER");
 				FinancialFilter saved = BillSession.SavedFilter("Dashboard X " + tag, "nothing " + tag);
 				DataLayer.Instance.SaveFilterOnDashboard(saved.FilterId, true);
 				DataLayer.Instance.SaveFilterOnDashboardPriority(saved.FilterId, "1", "ISSUE_DATE", "NET_SUM");
@@ -1172,14 +1188,17 @@ namespace Calmelix.Tests
 				Assert.Equal(3m, BillSession.Scalar("SELECT DPRIORITY FROM V_BANK_ACCOUNTS_EXTENDEDPROPS WHERE BANK_ACCOUNT_ID = :1", account));
 				CSBankAccountSystemChart accountChart = BillSession.Field<ArrayList>(dashboard, "chartListBAs").Cast<CSBankAccountSystemChart>().Single(c => c.BankAccountID == account.ToString());
 				Assert.Same(BillSession.Field<Panel>(dashboard, "panelLeft"), accountChart.Parent);
-				BillSession.Call(dashboard, "chartN_DrillDown", accountChart, new CSChart.DrillDownEventArgs
-				{
-					Series = 1, ChartFXHitType = "Point", DateType = "ISSUE_DATE", DateTypeName = "Issue",
-					XDate1 = DateTime.Today.AddDays(-7), XDate2 = DateTime.Today
-				});
+				// The running total's points: the old deposit's week, then this week's.
+				DoubleClickPoint(accountChart, 1, 0);
 				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
+				Assert.Equal(new[] { old }, BillSession.Mdi<JournalManager>().io.dataset.Tables["transactions"].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["BILL_ID"])));
+				DoubleClickPoint(accountChart, 1, 1);
 				JournalManager journal = BillSession.Mdi<JournalManager>();
-				Assert.Equal(new[] { deposit }, journal.io.dataset.Tables["transactions"].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["BILL_ID"])));
+				DataRow[] listed = journal.io.dataset.Tables["transactions"].Rows.Cast<DataRow>().ToArray();
+				Assert.Equal(new[] { deposit, Convert.ToInt32(bulk), Convert.ToInt32(transfer) }.OrderBy(id => id), listed.Select(r => Convert.ToInt32(r["BILL_ID"])).OrderBy(id => id));
+				Assert.EndsWith(" - " + DateTime.Today.AddDays((7 - (int)DateTime.Today.DayOfWeek) % 7).ToShortDateString(), journal.GetCurrentFilter().FilterName);
+				Assert.Equal(BillSession.Field<DataSet>(accountChart, "datasetChartsData").Tables[0].Rows[1][1],
+					listed.Sum(r => (r["BILL_DIRECTION"].Equals("OUTGOING") ? 1 : -1) * Convert.ToDecimal(r["COUNTER_GROSS_SUM"])));
 
 				BillSession.Field<TabControl>(dashboard, "tabControl").SelectedIndex = 1;
 				BillSession.Pump();

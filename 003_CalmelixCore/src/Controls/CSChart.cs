@@ -927,6 +927,10 @@ namespace Calmelix.Core.Controls
                 comboBoxAxisXDate.ValueMember = "SERVER_NAME";
                 // Same one-row requirement as for the Y options.
                 comboBoxAxisXDate.SelectedIndex = 0;
+                // Mono raises no SelectedValueChanged when ValueMember is set (.NET does), so the
+                // first option ("ISSUE_DATE", the bank account chart's) would reach the parameter
+                // only once another one is selected.
+                comboBoxAxisXDate_SelectedValueChanged(this, EventArgs.Empty);
             }
         }
 
