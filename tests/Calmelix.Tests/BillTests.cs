@@ -1188,6 +1188,19 @@ namespace Calmelix.Tests
 				Assert.Equal(3m, BillSession.Scalar("SELECT DPRIORITY FROM V_BANK_ACCOUNTS_EXTENDEDPROPS WHERE BANK_ACCOUNT_ID = :1", account));
 				CSBankAccountSystemChart accountChart = BillSession.Field<ArrayList>(dashboard, "chartListBAs").Cast<CSBankAccountSystemChart>().Single(c => c.BankAccountID == account.ToString());
 				Assert.Same(BillSession.Field<Panel>(dashboard, "panelLeft"), accountChart.Parent);
+				// The balance box lying on the chart is seen: its blue text is on the screen.
+				Control box = BillSession.Field<Control>(accountChart, "richTextBoxExInfo1");
+				for (int i = 0; i < 10; i++)
+				{
+					Application.DoEvents();
+					Thread.Sleep(30);
+				}
+				using (System.Drawing.Bitmap shot = new System.Drawing.Bitmap(box.Width, box.Height))
+				{
+					using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(shot))
+						g.CopyFromScreen(box.PointToScreen(System.Drawing.Point.Empty), System.Drawing.Point.Empty, box.Size);
+					Assert.Contains(Enumerable.Range(0, shot.Width * shot.Height).Select(p => shot.GetPixel(p % shot.Width, p / shot.Width)), c => c.B > 150 && c.R < 100);
+				}
 				// The running total's points: the old deposit's week, then this week's.
 				DoubleClickPoint(accountChart, 1, 0);
 				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
