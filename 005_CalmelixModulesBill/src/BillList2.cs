@@ -104,6 +104,8 @@ namespace Calmelix.Modules.Bill
                     dlg.RemoveMethod("view", TabBase.MethodType.Requery);
                     dlg.Text = this.Text;
                     dlg.financialView.panelButtonBottom.Visible = true;
+                    // Tree folded as the explorer does: beside it the partner box has no width when the invoice comes.
+                    dlg.financialView.splitter1.SplitPosition = 0;
                     dlg.DisplayOuterDataset(io.dataset, "invoices", GetCurrentFilter(), e.DataRow, (TabBase)this);
                 }
                 finally

@@ -393,6 +393,23 @@ namespace Calmelix.Tests
 			}
 		}
 
+		/// <summary>The dark (text) pixels seen on the screen in the left half of the control, inside its border.</summary>
+		public static int Ink(Control c)
+		{
+			System.Drawing.Rectangle r = c.RectangleToScreen(c.ClientRectangle);
+			int ink = 0;
+			using (System.Drawing.Bitmap shot = new System.Drawing.Bitmap(r.Width, r.Height))
+			{
+				using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(shot))
+					g.CopyFromScreen(r.Location, System.Drawing.Point.Empty, r.Size);
+				for (int x = 4; x < r.Width / 2; x++)
+					for (int y = 4; y < r.Height - 4; y++)
+						if (shot.GetPixel(x, y).GetBrightness() < 0.5)
+							ink++;
+			}
+			return ink;
+		}
+
 		public static T Mdi<T>() where T : Form
 		{
 			return MainForm.Instance.MdiChildren.OfType<T>().Last();
@@ -543,6 +560,7 @@ namespace Calmelix.Tests
 					BillSession.Call(v, "buttonCalculate_Click", v, EventArgs.Empty);
 					next();
 					BillSession.Set(BillSession.Field<CSComboBox>(v, "comboBoxStatus"), "SelectedValue", "OK");
+					BillSession.OnScreen(f, v, "labelStatus", "comboBoxStatus");
 					next();
 					BillSession.Set(BillSession.Field<CSDateTimePicker>(v, "dateTimePickerIssue"), "Value", DateTime.Today);
 					BillSession.Set(BillSession.Field<CSDateTimePicker>(v, "dateTimePickerFulfillment"), "Value", DateTime.Today);
@@ -1454,6 +1472,13 @@ namespace Calmelix.Tests
 				Assert.False(form.io.saveSuccess);
 				Assert.Contains(BillSession.Dialogs, d => d.Contains("Folder has not been selected"));
 				Assert.Equal(0L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM V_SEC_TRANSACTIONS WHERE BILL_TITLE = :1", "Half " + tag)));
+
+				// Undo drops the unsaved row: the next Save has nothing to refuse.
+				form.UndoEvent(form, EventArgs.Empty);
+				BillSession.Dialogs.Clear();
+				form.SaveEvent(form, EventArgs.Empty);
+				Assert.True(form.io.saveSuccess, string.Join(" | ", BillSession.Dialogs));
+				Assert.DoesNotContain(row, form.io.dataset.Tables["transactions"].Rows.Cast<DataRow>());
 			});
 		}
 
@@ -1999,6 +2024,21 @@ namespace Calmelix.Tests
 				Assert.Null(form.GetTabPage("view"));
 				Assert.Equal(new[] { "INCOMING", "OUTGOING" }, invoices.Rows.Cast<DataRow>().Select(r => r["BILL_DIRECTION"].ToString()).OrderBy(d => d));
 				BillSession.OnScreen(form.GetTabPage("list"), BillSession.Field<CSBillsList>(form, "financialList"), "gridControlIncoming", "gridControlOutgoing");
+
+				// A double click opens the invoice in BillView2, its partner seen in the partner box.
+				string shown = null;
+				int ink = 0;
+				BillSession.WhenShown[typeof(BillView2)] = f =>
+				{
+					BillSession.Pump();
+					CSComboBox box = BillSession.Field<CSComboBox>(((BillView2)f).financialView, "comboBoxPartner");
+					shown = box.Text;
+					ink = BillSession.Ink(box);
+				};
+				BillSession.Call(form, "financialList_RowSelector_DoubleClick", form, new RowSelector_DoubleClickEventArgs(invoices.Rows[0], null));
+				BillSession.Check();
+				Assert.Equal(partner, shown);
+				Assert.True(ink > 0, "no text seen in the partner box");
 			});
 		}
 

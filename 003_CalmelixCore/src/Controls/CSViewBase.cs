@@ -559,12 +559,14 @@ namespace Calmelix.Core.Controls
                 this.FinishEditing();
                 //取消表格本身已有的修改
                 DataRow editrow = this.CurrentRow;
-                if (editrow != null)
+                // A row added since the last AcceptChanges was never saved: it is dropped.
+                if (editrow != null && editrow.RowState == DataRowState.Added)
+                    editrow.RejectChanges();
+                else if (editrow != null)
                 {
                     foreach (DataColumn dc in editrow.Table.Columns)
                     {
-                        // Each column is set back to its Original version. A row added since the
-                        // last AcceptChanges has no Original version, so reading it throws.
+                        // Each column is set back to its Original version.
                         editrow[dc.ColumnName] = editrow[dc.ColumnName, DataRowVersion.Original];
                     }
                 }

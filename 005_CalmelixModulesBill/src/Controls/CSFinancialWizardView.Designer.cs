@@ -629,6 +629,8 @@ namespace Calmelix.Modules.Bill.Controls
 			this.groupBoxRemark.Text = "Remark";
 			this.groupBoxRemark.Size = new System.Drawing.Size(586, 120);
 			this.panelRemark.Dock = System.Windows.Forms.DockStyle.Fill;
+			// The view's Add Payment button (Dock Fill) would cover the status the wizard asks for.
+			this.panelStatus2.Controls.Remove(this.buttonAddPayment);
 			this.panelStatus2.Controls.Add(this.labelStatus);
 			this.panelStatus2.Controls.Add(this.comboBoxStatus);
 			this.panelStatus2.Controls.Add(this.labelUnpaid);
