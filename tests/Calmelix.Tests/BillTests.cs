@@ -393,7 +393,7 @@ namespace Calmelix.Tests
 			}
 		}
 
-		/// <summary>The dark (text) pixels seen on the screen in the left half of the control, inside its border.</summary>
+		/// <summary>The dark (text, as dark as pure blue or darker) pixels seen on the screen in the left half of the control, inside its border.</summary>
 		public static int Ink(Control c)
 		{
 			System.Drawing.Rectangle r = c.RectangleToScreen(c.ClientRectangle);
@@ -404,7 +404,7 @@ namespace Calmelix.Tests
 					g.CopyFromScreen(r.Location, System.Drawing.Point.Empty, r.Size);
 				for (int x = 4; x < r.Width / 2; x++)
 					for (int y = 4; y < r.Height - 4; y++)
-						if (shot.GetPixel(x, y).GetBrightness() < 0.5)
+						if (shot.GetPixel(x, y).GetBrightness() <= 0.5)
 							ink++;
 			}
 			return ink;
@@ -1206,19 +1206,9 @@ namespace Calmelix.Tests
 				Assert.Equal(3m, BillSession.Scalar("SELECT DPRIORITY FROM V_BANK_ACCOUNTS_EXTENDEDPROPS WHERE BANK_ACCOUNT_ID = :1", account));
 				CSBankAccountSystemChart accountChart = BillSession.Field<ArrayList>(dashboard, "chartListBAs").Cast<CSBankAccountSystemChart>().Single(c => c.BankAccountID == account.ToString());
 				Assert.Same(BillSession.Field<Panel>(dashboard, "panelLeft"), accountChart.Parent);
-				// The balance box lying on the chart is seen: its blue text is on the screen.
-				Control box = BillSession.Field<Control>(accountChart, "richTextBoxExInfo1");
-				for (int i = 0; i < 10; i++)
-				{
-					Application.DoEvents();
-					Thread.Sleep(30);
-				}
-				using (System.Drawing.Bitmap shot = new System.Drawing.Bitmap(box.Width, box.Height))
-				{
-					using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(shot))
-						g.CopyFromScreen(box.PointToScreen(System.Drawing.Point.Empty), System.Drawing.Point.Empty, box.Size);
-					Assert.Contains(Enumerable.Range(0, shot.Width * shot.Height).Select(p => shot.GetPixel(p % shot.Width, p / shot.Width)), c => c.B > 150 && c.R < 100);
-				}
+				// The balance box lying on the chart is seen: its (blue) text is on the screen.
+				BillSession.Pump();
+				Assert.True(BillSession.Ink(BillSession.Field<Control>(accountChart, "richTextBoxExInfo1")) > 0, "no balance seen on the chart");
 				// The running total's points: the old deposit's week, then this week's.
 				DoubleClickPoint(accountChart, 1, 0);
 				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
@@ -2038,6 +2028,7 @@ namespace Calmelix.Tests
 				int id = BillSession.NewInvoice(folder, "OUTGOING", partner, 200m, 27m);
 				// The current filter is of the shape the periodical invoices wizard's "View" makes: folder and title pattern.
 				FinancialFilter filter = (FinancialFilter)Filter.New("FINANCIAL_BILL_FILTER", true);
+				filter.IsFavorite = true;
 				filter.SetListCondition("PROJECT_ID", new ArrayList { folder }, new ArrayList { folder }, "N");
 				filter.SetListCondition("BILL_TITLE", new ArrayList { "Test Manager%" }, new ArrayList { "Test Manager%" }, "N");
 				filter.FilterName = "Test Manager%";

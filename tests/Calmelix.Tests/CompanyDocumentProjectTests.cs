@@ -538,7 +538,7 @@ namespace Calmelix.Tests
 					Assert.True(((Calmelix.Core.Controls.CSDataGrid)grid).MoveToIDobj(documentId, "DOCUMENT_ID"));
 					MenuClick(grid, "viewDocumentToolStripMenuItem");
 				});
-				Assert.Contains(BillSession.Opened(), file => file.EndsWith("/" + name));
+				Assert.True(SpinWait.SpinUntil(() => Array.Exists(BillSession.Opened(), file => file.EndsWith("/" + name)), 3000), string.Join(" | ", BillSession.Opened()));
 				Assert.Empty(BillSession.Dialogs);
 			}
 			finally
