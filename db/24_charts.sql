@@ -318,7 +318,7 @@ BEGIN
 			(rolled, 'Rolled', flt.filter_id, f_current_employee_id(), coalesce(p3, 'GROSS_SUM'), coalesce(p4, 'ISSUE_DATE'),
 				coalesce(p2, 'MM'), 1, 'Line', 'Y', 'Y');
 		INSERT INTO chart_series (chart_id, series_id, visible, stacked, merge, priority)
-		VALUES (chart, changes, 'Y', 'N', 'N', 1), (chart, rolled, 'Y', 'N', 'N', 2);
+		VALUES (chart, rolled, 'Y', 'N', 'N', 1), (chart, changes, 'Y', 'N', 'N', 2);
 		RETURN chart;
 	END IF;
 	PERFORM raise_application_error(-20018, 'Unknown system chart: ' || coalesce(p_system_chart_type, ''));

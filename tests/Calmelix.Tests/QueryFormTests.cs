@@ -58,7 +58,7 @@ namespace Calmelix.Tests
 				BillSession.Pump();
 				ChartForm chart = Assert.IsType<ChartForm>(MainForm.Instance.MdiChildren.Last());
 				DataTable points = BillSession.Field<DataSet>(chart, "datasetChartsData").Tables[0];
-				Assert.Equal(row["COMPUTED_BALANCE"], points.Rows[points.Rows.Count - 1][2]);
+				Assert.Equal(row["COMPUTED_BALANCE"], points.Rows[points.Rows.Count - 1][1]);
 				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
 			});
 		}
