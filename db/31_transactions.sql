@@ -109,6 +109,17 @@ BEGIN
 END
 $$;
 
+-- The invoices and transfers whose money moves on their bank account by themselves, with no payment or bulk
+-- payment of their own, and the day it moves (the actual pay date; a transfer's issue date): V_SEC_TRANSACTIONS
+-- lists them, V_BANK_ACCOUNT_MOVEMENTS (32_internal_items.sql) sums them.
+CREATE VIEW v_bills_paid_at_once AS
+	SELECT b.bill_id, coalesce(b.actual_pay_deadline_date, CASE WHEN b.internal_mode = '#INTERNAL_TRANSFER' THEN b.issue_date END) AS paid_date
+	FROM bills b
+	WHERE b.split_flag IN ('SINGLE', 'MAIN')
+		AND coalesce(b.actual_pay_deadline_date, CASE WHEN b.internal_mode = '#INTERNAL_TRANSFER' THEN b.issue_date END) IS NOT NULL
+		AND NOT EXISTS (SELECT 1 FROM bills p WHERE p.main_bill_id = b.bill_id AND p.bill_kind = 'PAYMENT')
+		AND NOT EXISTS (SELECT 1 FROM bulk_payment_allocations a WHERE a.invoice_bill_id = b.bill_id);
+
 -- The transactions of the companies the employee sees: the base of ACCOUNT_FILTER and ClientView
 -- TRANSACTIONS; the amounts in the display currency (F_IN_CURRENT_CURRENCY) of their issue date.
 -- With them, read only, the other movements of bank accounts that V_BANK_ACCOUNT_MOVEMENTS sums
@@ -128,12 +139,9 @@ CREATE VIEW v_sec_transactions AS
 	FROM (SELECT t.* FROM bills t WHERE t.bill_kind IN ('TRANSACTION', 'PAYMENT', 'BULK_PAYMENT')
 		UNION ALL
 		SELECT (jsonb_populate_record(i, jsonb_build_object('counter_project_id', i.bank_account_id, 'counter_gross_sum', i.gross_sum,
-			'counter_currency', i.currency, 'issue_date', coalesce(i.actual_pay_deadline_date, i.issue_date)))).*
-		FROM bills i
-		WHERE i.bill_kind = 'INVOICE' AND i.bank_account_id IS NOT NULL AND i.split_flag IN ('SINGLE', 'MAIN')
-			AND coalesce(i.actual_pay_deadline_date, CASE WHEN i.internal_mode = '#INTERNAL_TRANSFER' THEN i.issue_date END) IS NOT NULL
-			AND NOT EXISTS (SELECT 1 FROM bills p WHERE p.main_bill_id = i.bill_id AND p.bill_kind = 'PAYMENT')
-			AND NOT EXISTS (SELECT 1 FROM bulk_payment_allocations a WHERE a.invoice_bill_id = i.bill_id)) b
+			'counter_currency', i.currency, 'issue_date', pa.paid_date))).*
+		FROM bills i JOIN v_bills_paid_at_once pa ON pa.bill_id = i.bill_id
+		WHERE i.bill_kind = 'INVOICE' AND i.bank_account_id IS NOT NULL) b
 	JOIN v_sec_companies c ON c.company_id = b.company_id
 	WHERE f_right4bill(b.project_id, b.bill_status, b.employee_stamp) IS NOT NULL;
 

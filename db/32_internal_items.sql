@@ -348,13 +348,8 @@ CREATE VIEW v_bank_account_movements AS
 	SELECT p.bank_account_id, p.counter_gross_sum AS amount, p.bill_direction = 'OUTGOING' AS incoming, p.issue_date
 	FROM bills p WHERE p.bill_kind = 'PAYMENT'
 	UNION ALL
-	SELECT b.bank_account_id, b.gross_sum, b.bill_direction = 'OUTGOING',
-		coalesce(b.actual_pay_deadline_date, CASE WHEN b.internal_mode = '#INTERNAL_TRANSFER' THEN b.issue_date END)
-	FROM bills b JOIN v_bill_paid pd ON pd.main_bill_id = b.bill_id
-	WHERE b.split_flag IN ('SINGLE', 'MAIN')
-		AND coalesce(b.actual_pay_deadline_date, CASE WHEN b.internal_mode = '#INTERNAL_TRANSFER' THEN b.issue_date END) IS NOT NULL
-		AND NOT EXISTS (SELECT 1 FROM bills p WHERE p.main_bill_id = b.bill_id AND p.bill_kind = 'PAYMENT')
-		AND NOT EXISTS (SELECT 1 FROM bulk_payment_allocations a WHERE a.invoice_bill_id = b.bill_id)
+	SELECT b.bank_account_id, b.gross_sum, b.bill_direction = 'OUTGOING', pa.paid_date
+	FROM bills b JOIN v_bill_paid pd ON pd.main_bill_id = b.bill_id JOIN v_bills_paid_at_once pa ON pa.bill_id = b.bill_id
 	UNION ALL
 	SELECT t.counter_project_id, t.counter_gross_sum, t.bill_direction = 'OUTGOING', t.issue_date
 	FROM bills t WHERE t.bill_kind IN ('TRANSACTION', 'BULK_PAYMENT') AND t.split_flag IN ('SINGLE', 'MAIN');

@@ -1209,21 +1209,21 @@ namespace Calmelix.Tests
 				// The balance box lying on the chart is seen: its (blue) text is on the screen.
 				BillSession.Pump();
 				Assert.True(BillSession.Ink(BillSession.Field<Control>(accountChart, "richTextBoxExInfo1")) > 0, "no balance seen on the chart");
+				// The rows the Transaction Manager lists, and their signed sum (what moved onto the account).
+				Func<DataRow[]> listed = () => BillSession.Mdi<JournalManager>().io.dataset.Tables["transactions"].Rows.Cast<DataRow>().ToArray();
+				Func<decimal> moved = () => listed().Sum(r => (r["BILL_DIRECTION"].Equals("OUTGOING") ? 1 : -1) * Convert.ToDecimal(r["COUNTER_GROSS_SUM"]));
 				// The changes' points: the old deposit's week, then this week's.
 				DoubleClickPoint(accountChart, 1, 0);
 				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
-				Assert.Equal(new[] { old }, BillSession.Mdi<JournalManager>().io.dataset.Tables["transactions"].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["BILL_ID"])));
+				Assert.Equal(new[] { old }, listed().Select(r => Convert.ToInt32(r["BILL_ID"])));
 				DoubleClickPoint(accountChart, 1, 1);
-				JournalManager journal = BillSession.Mdi<JournalManager>();
-				DataRow[] listed = journal.io.dataset.Tables["transactions"].Rows.Cast<DataRow>().ToArray();
-				Assert.Equal(new[] { deposit, Convert.ToInt32(bulk), Convert.ToInt32(transfer) }.OrderBy(id => id), listed.Select(r => Convert.ToInt32(r["BILL_ID"])).OrderBy(id => id));
-				Assert.EndsWith(" - " + DateTime.Today.AddDays((7 - (int)DateTime.Today.DayOfWeek) % 7).ToShortDateString(), journal.GetCurrentFilter().FilterName);
+				Assert.Equal(new[] { deposit, Convert.ToInt32(bulk), Convert.ToInt32(transfer) }.OrderBy(id => id), listed().Select(r => Convert.ToInt32(r["BILL_ID"])).OrderBy(id => id));
+				Assert.EndsWith(" - " + DateTime.Today.AddDays((7 - (int)DateTime.Today.DayOfWeek) % 7).ToShortDateString(), BillSession.Mdi<JournalManager>().GetCurrentFilter().FilterName);
 				DataTable points = BillSession.Field<DataSet>(accountChart, "datasetChartsData").Tables[0];
-				Assert.Equal(points.Rows[1][2], listed.Sum(r => (r["BILL_DIRECTION"].Equals("OUTGOING") ? 1 : -1) * Convert.ToDecimal(r["COUNTER_GROSS_SUM"])));
+				Assert.Equal(points.Rows[1][2], moved());
 				// The running total's point (series 0) lists all up to its date.
 				DoubleClickPoint(accountChart, 0, 1);
-				listed = BillSession.Mdi<JournalManager>().io.dataset.Tables["transactions"].Rows.Cast<DataRow>().ToArray();
-				Assert.Equal(points.Rows[1][1], listed.Sum(r => (r["BILL_DIRECTION"].Equals("OUTGOING") ? 1 : -1) * Convert.ToDecimal(r["COUNTER_GROSS_SUM"])));
+				Assert.Equal(points.Rows[1][1], moved());
 
 				BillSession.Field<TabControl>(dashboard, "tabControl").SelectedIndex = 1;
 				BillSession.Pump();
