@@ -236,7 +236,7 @@ END
 $$;
 
 -- DataLayer.UpdateBankAccount: a NULL value leaves that column as it is; so do the balance and the currency
--- in a display currency (V_SEC_BANK_ACCOUNTS converts).
+-- in a display currency (V_SEC_BANK_ACCOUNTS converts), where they are only shown: a changed one is refused.
 CREATE FUNCTION p_update_bank_account(p_bank_account_id numeric, p_bank_account_name text, p_bank_account_currency text,
 	p_actual_balance numeric)
 RETURNS void
@@ -244,6 +244,11 @@ LANGUAGE plpgsql AS $$
 BEGIN
 	PERFORM f_check_bank_account(p_bank_account_id);
 	IF f_current_currency() <> 'XXX' THEN
+		IF EXISTS (SELECT 1 FROM projects WHERE project_id = p_bank_account_id
+			AND (p_bank_account_currency <> f_current_currency() OR (p_actual_balance IS NOT NULL
+				AND p_actual_balance IS DISTINCT FROM f_in_current_currency(actual_balance, bank_account_currency, last_actual_time)))) THEN
+			PERFORM raise_application_error(-20034, 'In a display currency the balance is only shown; change it in "Saját".');
+		END IF;
 		p_bank_account_currency := NULL;
 		p_actual_balance := NULL;
 	END IF;

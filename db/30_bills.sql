@@ -360,8 +360,14 @@ BEGIN
 	IF b.split_flag = 'SPLIT' THEN
 		PERFORM raise_application_error(-20001, 'BILL-062: A part of a split invoice is changed through its whole invoice.');
 	END IF;
-	-- In a display currency (V_SEC_BILLS converts) the amounts and the currency stay as stored.
+	-- In a display currency (V_SEC_BILLS converts) the amounts and the currency are only shown: they stay as
+	-- stored, and a changed one is refused.
 	IF f_current_currency() <> 'XXX' THEN
+		IF (p_currency, p_net_sum, p_gross_sum, p_tax_sum) IS DISTINCT FROM (f_current_currency(),
+			f_in_current_currency(b.net_sum, b.currency, b.issue_date), f_in_current_currency(b.gross_sum, b.currency, b.issue_date),
+			f_in_current_currency(b.tax_sum, b.currency, b.issue_date)) THEN
+			PERFORM raise_application_error(-20001, 'BILL-028: In a display currency the amounts are only shown; change them in "Saját".');
+		END IF;
 		p_net_sum := b.net_sum; p_gross_sum := b.gross_sum; p_tax_sum := b.tax_sum; p_currency := b.currency;
 	END IF;
 	PERFORM f_check_invoice(p_bill_direction, p_bill_status, p_bill_original_serial_number, p_issue_date,

@@ -66,7 +66,24 @@ BEGIN
 		p_bill_attr_2, p_bill_attr_3, p_bill_attr_4, p_bill_attr_5)
 	RETURNING bill_id INTO p_bill_id;
 	UPDATE bills SET main_bill_id = p_bill_id WHERE bill_id = p_bill_id;
-	p_transaction_id := p_bill_id;
+END
+$$;
+
+-- The company of a transaction of its own; the other movements that V_SEC_TRANSACTIONS lists read only are
+-- changed where they were made (BILL-082).
+CREATE FUNCTION f_transaction_company(p_bill_id numeric)
+RETURNS bigint
+LANGUAGE plpgsql STABLE AS $$
+DECLARE
+	company bigint := f_bill_company(p_bill_id);
+BEGIN
+	IF (SELECT bill_kind FROM bills WHERE bill_id = p_bill_id) <> 'TRANSACTION' THEN
+		PERFORM raise_application_error(-20001, 'BILL-082: ' || CASE (SELECT bill_kind FROM bills WHERE bill_id = p_bill_id)
+			WHEN 'PAYMENT' THEN 'A payment is changed or deleted in its invoice.'
+			WHEN 'BULK_PAYMENT' THEN 'A bulk payment is changed or deleted in the Payment List.'
+			ELSE 'An invoice paid at once or a transfer is changed or deleted as an invoice.' END);
+	END IF;
+	RETURN company;
 END
 $$;
 
@@ -77,13 +94,21 @@ CREATE FUNCTION p_update_transaction(p_bill_id numeric, p_project_id numeric, p_
 	p_bill_attr_3 text, p_bill_attr_4 text, p_bill_attr_5 text)
 RETURNS void
 LANGUAGE plpgsql AS $$
+DECLARE
+	company bigint := f_transaction_company(p_bill_id);
 BEGIN
-	-- In a display currency (V_SEC_TRANSACTIONS converts) the amounts and the currencies stay as stored.
+	-- In a display currency (V_SEC_TRANSACTIONS converts) the amounts and the currencies are only shown: they stay
+	-- as stored, and a changed one is refused.
 	IF f_current_currency() <> 'XXX' THEN
+		IF EXISTS (SELECT 1 FROM bills WHERE bill_id = p_bill_id AND (p_currency, p_counter_currency, p_gross_sum, p_counter_gross_sum)
+			IS DISTINCT FROM (f_current_currency(), f_current_currency(), f_in_current_currency(gross_sum, currency, issue_date),
+				f_in_current_currency(counter_gross_sum, counter_currency, issue_date))) THEN
+			PERFORM raise_application_error(-20001, 'BILL-073: In a display currency the amounts are only shown; change them in "Saját".');
+		END IF;
 		SELECT currency, counter_currency, gross_sum, counter_gross_sum INTO p_currency, p_counter_currency, p_gross_sum,
 			p_counter_gross_sum FROM bills WHERE bill_id = p_bill_id;
 	END IF;
-	IF f_bill_company(p_bill_id) <> f_check_transaction(p_project_id, p_counter_project_id, p_bill_direction, p_issue_date,
+	IF company <> f_check_transaction(p_project_id, p_counter_project_id, p_bill_direction, p_issue_date,
 		p_currency, p_counter_currency, p_gross_sum, p_counter_gross_sum) THEN
 		PERFORM raise_application_error(-20001, 'BILL-049: The folder belongs to another company.');
 	END IF;
@@ -103,7 +128,7 @@ CREATE FUNCTION p_delete_transaction(p_bill_id numeric)
 RETURNS void
 LANGUAGE plpgsql AS $$
 BEGIN
-	PERFORM f_bill_company(p_bill_id);
+	PERFORM f_transaction_company(p_bill_id);
 	DELETE FROM bills WHERE main_bill_id = p_bill_id AND bill_kind = 'TRANSACTION' AND bill_id <> p_bill_id;
 	DELETE FROM bills WHERE bill_id = p_bill_id AND bill_kind = 'TRANSACTION';
 END
@@ -125,9 +150,11 @@ CREATE VIEW v_bills_paid_at_once AS
 -- With them, read only, the other movements of bank accounts that V_BANK_ACCOUNT_MOVEMENTS sums
 -- (32_internal_items.sql): payments, bulk payments, and invoices paid at once and transfers with their
 -- bank account as the counter side on the day the money moves; a bank account chart's point drills down
--- to its account's movements here (F_GET_SYSTEM_CHART, 51_query.sql).
+-- to its account's movements here (F_GET_SYSTEM_CHART, 51_query.sql). TRANSACTION_ID is the invoice a row
+-- belongs to (a payment's, an invoice paid at once itself), which CSJournalList's "View Invoice" opens.
 CREATE VIEW v_sec_transactions AS
-	SELECT b.bill_id, b.bill_id AS transaction_id, b.main_bill_id, b.project_id, b.counter_project_id, b.company_id,
+	SELECT b.bill_id, CASE WHEN b.bill_kind = 'PAYMENT' THEN b.main_bill_id WHEN b.bill_kind = 'INVOICE' AND b.internal_mode IS NULL
+			THEN b.bill_id END AS transaction_id, b.main_bill_id, b.project_id, b.counter_project_id, b.company_id,
 		b.bill_direction, b.bill_status, b.customer_partner_name, b.bill_original_serial_number,
 		b.bill_generated_serial_number, b.bill_title, b.issue_date, coalesce(nullif(f_current_currency(), 'XXX'), b.currency) AS currency,
 		coalesce(nullif(f_current_currency(), 'XXX'), b.counter_currency) AS counter_currency,

@@ -229,9 +229,8 @@ namespace Calmelix.Core
             // 'N' fetches without checking out; 'Y' in StartDocumentEdit checks the document out.
             byte[] buffer = (byte[])DataLayer.Instance.GetDocument(documentID, 'N');
             string fileName = GetDocumentPath(documentName).ToLower();
-            // OpenOrCreate does not truncate, so a shorter document leaves the old file's trailing
-            // bytes in place.
-            BinaryWriter writer = new BinaryWriter(new FileStream(fileName, FileMode.OpenOrCreate));
+            // Create truncates, so the file holds exactly the stored document.
+            BinaryWriter writer = new BinaryWriter(new FileStream(fileName, FileMode.Create));
             writer.Write(buffer);
             writer.Close();
             return fileName;
@@ -282,7 +281,7 @@ namespace Calmelix.Core
                     string documentPath = GetDocumentPath(documentName);
                     byte[] buffer = (byte[])DataLayer.Instance.GetDocument(documentRow.Cells["DOCUMENT_ID"].Value, 'Y');
                     string fileName = documentPath.ToLower();
-                    BinaryWriter writer = new BinaryWriter(new FileStream(fileName, FileMode.OpenOrCreate));
+                    BinaryWriter writer = new BinaryWriter(new FileStream(fileName, FileMode.Create));
                     writer.Write(buffer);
                     writer.Close();
                     //Make sure the temporary file is clean and equal times

@@ -1146,7 +1146,7 @@ namespace Calmelix.Modules.Bill
                             }
                             if (this.radioButtonViewList.Checked)
                             {
-                                FinancialFilter ff = (FinancialFilter)Filter.New("FINANCIAL_BILL_FILTER",true);
+                                Filter ff = Filter.New("ACCOUNT_FILTER",true);
                                 ff.IsFavorite = true;
 
                                 // Step 6 does not let the wizard go on without a folder, so
@@ -1162,9 +1162,9 @@ namespace Calmelix.Modules.Bill
                                 ff.FilterName = this.comboBoxUserVariableName.Text + "%";
                                 ff.MatchLabels();
 
-                                Settings.Instance.SetCurrentFilterID("FINANCIAL_BILL_FILTER", ff.FilterId);
+                                Settings.Instance.SetCurrentFilterID("ACCOUNT_FILTER", ff.FilterId);
 
-                                MainForm.Instance.StartBillList();
+                                MainForm.Instance.StartTransationManager();
                                 this.Close();
                             }
                         }

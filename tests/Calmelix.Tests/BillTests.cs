@@ -1508,6 +1508,47 @@ namespace Calmelix.Tests
 			});
 		}
 
+		// Job 34, the other movements the list shows (an invoice's payment): "View Invoice" opens the payment's
+		// invoice and, for a transaction of its own, says it has none; a payment changed or deleted here is refused.
+		[Fact]
+		public void AListedPaymentOpensItsInvoiceAndIsChangedOnlyThere()
+		{
+			BillSession.Run(() =>
+			{
+				string partner = BillSession.NewPartner("Listed " + BillSession.Tag());
+				int folder = BillSession.NewFolder(partner);
+				int account = BillSession.NewBankAccount("Bank " + partner, "EUR");
+				int bill = BillSession.NewInvoice(folder, "OUTGOING", partner, 100m, 0m);
+				Assert.Equal(new[] { "saved=True" }, Pay(bill, "Test " + partner, account, 40m));
+				BillSession.Dialogs.Clear();
+				int own = BillSession.NewTransaction(folder, account, "INCOMING", "Test " + partner, 5m, DateTime.Today);
+				BillSession.TitleFilter("ACCOUNT_FILTER", "Test " + partner);
+				JournalManager form = (JournalManager)MainForm.Instance.StartTransationManager();
+				BillSession.ShowList(form);
+				DataRow payment = form.io.dataset.Tables["transactions"].Select("BILL_ID <> " + own).Single();
+				var opened = new List<object>();
+				BillSession.WhenShown[typeof(BillView2)] = f => opened.AddRange(((BillView2)f).io.dataset.Tables["invoices"].Rows.Cast<DataRow>().Select(r => r["BILL_ID"]));
+				foreach (object id in new object[] { payment["BILL_ID"], own })
+				{
+					form.transactionList.MoveToIDobj(id);
+					BillSession.Call(form.transactionList, "buttonViewInvoice_Click", form, EventArgs.Empty);
+					BillSession.Check();
+				}
+				Assert.Equal(new[] { bill }, opened.Select(Convert.ToInt32));
+				Assert.True(BillSession.Dialogs.Count == 1 && BillSession.Dialogs[0].Contains("does not belong to an Invoice"), string.Join(" | ", BillSession.Dialogs));
+
+				payment["BILL_TITLE"] = "Renamed " + partner;
+				form.SaveEvent(form, EventArgs.Empty);
+				Assert.False(form.io.saveSuccess);
+				form.UndoEvent(form, EventArgs.Empty);
+				payment.Delete();
+				form.SaveEvent(form, EventArgs.Empty);
+				Assert.False(form.io.saveSuccess);
+				Assert.Equal(2, BillSession.Dialogs.Count(d => d.Contains("BILL-082: A payment is changed or deleted in its invoice.")));
+				Assert.Equal("Test " + partner, BillSession.Scalar("SELECT BILL_TITLE FROM BILLS WHERE MAIN_BILL_ID = :1 AND BILL_KIND = 'PAYMENT'", bill));
+			});
+		}
+
 		// Job 35: MainForm.StartJournalExplorer (JournalExplorer): the transactions of the folder chosen in the tree.
 		[Fact]
 		public void TransactionExplorerShowsTheTransactionsOfTheChosenFolder()
@@ -1560,6 +1601,8 @@ namespace Calmelix.Tests
 						BillSession.Call(f, "buttonNext_Click", f, EventArgs.Empty);
 						steps.Add(BillSession.Field<int>(f, "wizardStep"));
 					}
+					BillSession.Field<RadioButton>(f, "radioButtonViewList").Checked = true;
+					BillSession.Call(f, "buttonNext_Click", f, EventArgs.Empty);
 				};
 				MainForm.Instance.StartPeriodicalTransactions();
 				BillSession.Check();
@@ -1569,6 +1612,10 @@ namespace Calmelix.Tests
 				Assert.Equal(new[] { name + " 2026.01", name + " 2026.02" }, made.Rows.Cast<DataRow>().Select(r => r["BILL_TITLE"].ToString()));
 				Assert.All(made.Rows.Cast<DataRow>(), r => Assert.Equal(1500m, r["GROSS_SUM"]));
 				Assert.All(made.Rows.Cast<DataRow>(), r => Assert.Equal(account, Convert.ToInt32(r["COUNTER_PROJECT_ID"])));
+				// "View list" lists the series' transactions ("name%" of the folder).
+				JournalManager list = BillSession.Mdi<JournalManager>();
+				BillSession.ShowList(list);
+				Assert.Equal(made.Rows.Cast<DataRow>().Select(r => r["BILL_TITLE"].ToString()), list.io.dataset.Tables["transactions"].Rows.Cast<DataRow>().Select(r => r["BILL_TITLE"].ToString()).OrderBy(t => t));
 			});
 		}
 
@@ -1921,7 +1968,7 @@ namespace Calmelix.Tests
 				form.io.dataset.Tables["invoices"].Rows[0]["REMARK"] = "typed";
 				form.SaveEvent(form, EventArgs.Empty);
 				Assert.True(form.io.saveSuccess, string.Join(" | ", BillSession.Dialogs));
-				DataLayer.Instance.UpdateBankAccount(account, DBNull.Value, "USD", 300m);
+				DataLayer.Instance.UpdateBankAccount(account, DBNull.Value, "USD", 0m);
 				DataLayer.Instance.UpdateTransaction(transaction, folder, other, "OUTGOING", "OK", DBNull.Value, DBNull.Value, "Test " + partner, DateTime.Today, "USD", "USD", 62.5m, 62.5m, DBNull.Value, "typed",
 					DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value);
 				Assert.Equal("100.00 EUR typed|0.00 EUR|50.00 EUR 50.00 EUR typed", BillSession.Scalar("SELECT (SELECT ROUND(GROSS_SUM, 2) || ' ' || CURRENCY || ' ' || REMARK "

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Calmelix.Core;
@@ -524,21 +525,25 @@ namespace Calmelix.Tests
 		public void DocumentManagerViewsADocument()
 		{
 			string name = "view " + Guid.NewGuid().ToString("N").Substring(0, 8) + ".txt";
-			object documentId = NewDocument(name, NewFolder("Viewed " + name), DBNull.Value);
+			object older = NewDocument(name, NewFolder("Viewed " + name), DBNull.Value, name + ", an older and longer text");
+			object documentId = NewDocument(name, NewFolder("Viewed again " + name), DBNull.Value);
 			BillSession.Start(program);
 			try
 			{
-				program.Run(delegate
-				{
-					TabBase manager = (TabBase)MainForm.Instance.StartDocumentManager();
-					manager.SelectTab("filter");
-					manager.NewEvent(manager, EventArgs.Empty);
-					manager.SelectTab("list");
-					Control grid = manager.GetTabPage("list").Controls.Find("gridControl", true)[0];
-					Assert.True(((Calmelix.Core.Controls.CSDataGrid)grid).MoveToIDobj(documentId, "DOCUMENT_ID"));
-					MenuClick(grid, "viewDocumentToolStripMenuItem");
-				});
-				Assert.True(SpinWait.SpinUntil(() => Array.Exists(BillSession.Opened(), file => file.EndsWith("/" + name)), 3000), string.Join(" | ", BillSession.Opened()));
+				// The document of the same name viewed after a longer one: the file holds exactly it.
+				foreach (object id in new[] { older, documentId })
+					program.Run(delegate
+					{
+						TabBase manager = (TabBase)MainForm.Instance.StartDocumentManager();
+						manager.SelectTab("filter");
+						manager.NewEvent(manager, EventArgs.Empty);
+						manager.SelectTab("list");
+						Control grid = manager.GetTabPage("list").Controls.Find("gridControl", true)[0];
+						Assert.True(((Calmelix.Core.Controls.CSDataGrid)grid).MoveToIDobj(id, "DOCUMENT_ID"));
+						MenuClick(grid, "viewDocumentToolStripMenuItem");
+					});
+				Assert.True(SpinWait.SpinUntil(() => BillSession.Opened().Count(file => file.EndsWith("/" + name)) == 2, 3000), string.Join(" | ", BillSession.Opened()));
+				Assert.Equal(name, System.IO.File.ReadAllText(BillSession.Opened().Last(file => file.EndsWith("/" + name))));
 				Assert.Empty(BillSession.Dialogs);
 			}
 			finally
@@ -547,11 +552,11 @@ namespace Calmelix.Tests
 			}
 		}
 
-		private object NewDocument(string name, object folderId, object billId)
+		private object NewDocument(string name, object folderId, object billId, string text = null)
 		{
 			return program.Run(delegate
 			{
-				return DataLayer.Instance.InsertDocument(name, "txt", folderId, "1.0.0.0", 1, DBNull.Value, System.Text.Encoding.UTF8.GetBytes(name),
+				return DataLayer.Instance.InsertDocument(name, "txt", folderId, "1.0.0.0", 1, DBNull.Value, System.Text.Encoding.UTF8.GetBytes(text ?? name),
 					billId, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value);
 			});
 		}

@@ -51,6 +51,24 @@ namespace Calmelix.Tests
 				form.SaveEvent(form, EventArgs.Empty);
 				Assert.Equal(250m, BillSession.Scalar("SELECT ACTUAL_BALANCE FROM V_SEC_BANK_ACCOUNTS WHERE BANK_ACCOUNT_ID = :1", account));
 				Assert.Equal(-50m, Convert.ToDecimal(row["DIFFERENCE"]));
+				// In a display currency (here the account's own) the balance is only shown: a typed one is refused.
+				try
+				{
+					form.ChangeCurrency("EUR", true);
+					form.RequeryEvent(form, EventArgs.Empty);
+					form.io.dataset.Tables["bank account balances"].Select("BANK_ACCOUNT_ID = " + account)[0]["ACTUAL_BALANCE"] = 333m;
+					form.SaveEvent(form, EventArgs.Empty);
+					Assert.False(form.io.saveSuccess);
+					Assert.Contains(BillSession.Dialogs, d => d.Contains("the balance is only shown"));
+					Assert.Equal(250m, BillSession.Scalar("SELECT ACTUAL_BALANCE FROM PROJECTS WHERE PROJECT_ID = :1", account));
+					BillSession.Dialogs.Clear();
+				}
+				finally
+				{
+					form.ChangeCurrency(Log.Instance.GetClientMessage("Saját"), true);
+				}
+				form.RequeryEvent(form, EventArgs.Empty);
+				row = form.io.dataset.Tables["bank account balances"].Select("BANK_ACCOUNT_ID = " + account)[0];
 
 				CSDataGrid grid = BillSession.Field<CSDataGrid>(form, "gridControlDailyLiquid");
 				Assert.True(grid.MoveToIDobj(account, "BANK_ACCOUNT_ID"));
