@@ -314,9 +314,9 @@ BEGIN
 		INSERT INTO series (series_id, series_name, filter_id, creator_employee_id, sum_data, sum_date, time_scale,
 			series_factor, series_gallery, series_rollup, series_connect)
 		VALUES (changes, 'Changes', flt.filter_id, f_current_employee_id(), coalesce(p3, 'GROSS_SUM'), coalesce(p4, 'ISSUE_DATE'),
-				coalesce(p2, 'MM'), 1, 'Bar', 'N', 'N'),
+				coalesce(p2, 'MM'), 1, 'Henger', 'N', 'N'),
 			(rolled, 'Rolled', flt.filter_id, f_current_employee_id(), coalesce(p3, 'GROSS_SUM'), coalesce(p4, 'ISSUE_DATE'),
-				coalesce(p2, 'MM'), 1, 'Line', 'Y', 'Y');
+				coalesce(p2, 'MM'), 1, 'Vonal', 'Y', 'Y');
 		INSERT INTO chart_series (chart_id, series_id, visible, stacked, merge, priority)
 		VALUES (chart, rolled, 'Y', 'N', 'N', 1), (chart, changes, 'Y', 'N', 'N', 2);
 		RETURN chart;

@@ -470,7 +470,7 @@ namespace SysaVo.ChartFX
 
 		// X scale: points sit at 0..n-1. The date stepper walks the X dates in calendar steps
 		// (days, weeks, half months, months, quarters, years) chosen so the labels fit the width;
-		// each tick lands on the last point of its period and is labelled with the period's date.
+		// each tick lands on the first point at or after its period's end and is labelled with that point's date.
 		internal void ScaleX(Graphics g, int width)
 		{
 			Axis axis = this.axisX;
@@ -499,7 +499,7 @@ namespace SysaVo.ChartFX
 			{
 				double step = stepper.GetNextStep(position, n - 1, out usesData, out showLabel, ref dataPosition);
 				if (showLabel && position >= 0 && dataPosition <= last)
-					axis.labels.Add(new KeyValuePair<double, string>(position, stepper.FormatLabel(dataPosition, axis.LabelsFormat)));
+					axis.labels.Add(new KeyValuePair<double, string>(position, stepper.FormatLabel(data.alv[0, (int)position], axis.LabelsFormat)));
 				if (step <= 0)
 					break;
 				position += step;

@@ -1221,6 +1221,11 @@ namespace Calmelix.Tests
 				Assert.EndsWith(" - " + DateTime.Today.AddDays((7 - (int)DateTime.Today.DayOfWeek) % 7).ToShortDateString(), BillSession.Mdi<JournalManager>().GetCurrentFilter().FilterName);
 				DataTable points = BillSession.Field<DataSet>(accountChart, "datasetChartsData").Tables[0];
 				Assert.Equal(points.Rows[1][2], moved());
+				// The changes are bars under the running total's line; each date under the X axis is its point's.
+				SysaVo.ChartFX.Chart control = BillSession.Field<SysaVo.ChartFX.Chart>(accountChart, "chart");
+				Assert.Equal(new[] { SysaVo.ChartFX.Gallery.Lines, SysaVo.ChartFX.Gallery.Bar }, new[] { control.Series[0].Gallery, control.Series[1].Gallery });
+				Assert.NotEmpty(control.AxisX.labels);
+				Assert.All(control.AxisX.labels, l => Assert.Equal(Convert.ToDateTime(points.Rows[(int)l.Key][0]).ToString(control.AxisX.LabelsFormat.CustomFormat), l.Value));
 				// The running total's point (series 0) lists all up to its date.
 				DoubleClickPoint(accountChart, 0, 1);
 				Assert.Equal(points.Rows[1][1], moved());
