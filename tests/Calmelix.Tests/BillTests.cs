@@ -559,7 +559,14 @@ namespace Calmelix.Tests
 					BillSession.Set(BillSession.Field<CSTextBox>(v, "textBoxGrossSum"), "Text", "100");
 					BillSession.Call(v, "buttonCalculate_Click", v, EventArgs.Empty);
 					next();
-					BillSession.Set(BillSession.Field<CSComboBox>(v, "comboBoxStatus"), "SelectedValue", "OK");
+					// The user picks the first status (Draft) with the Down key: nothing lies over the combo (grey hint,
+					// label, payments button), so the status picked is seen.
+					CSComboBox status = BillSession.Field<CSComboBox>(v, "comboBoxStatus");
+					status.Focus();
+					BillSession.Call(status, "OnKeyDown", new KeyEventArgs(Keys.Down));
+					Assert.Equal("Draft", status.Text);
+					Assert.DoesNotContain(status.Parent.Controls.Cast<Control>().TakeWhile(c => c != status), c => c.Visible && c.Bounds.IntersectsWith(status.Bounds));
+					BillSession.Set(status, "SelectedValue", "OK");
 					BillSession.OnScreen(f, v, "labelStatus", "comboBoxStatus");
 					next();
 					BillSession.Set(BillSession.Field<CSDateTimePicker>(v, "dateTimePickerIssue"), "Value", DateTime.Today);
@@ -1620,6 +1627,14 @@ namespace Calmelix.Tests
 				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
 				Assert.Equal(1L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM BILL_ITEMS I JOIN BILLS B ON B.BILL_ID = I.BILL_ID WHERE B.BILL_TITLE = :1", "Parts " + tag)));
 				Assert.Equal(new[] { 254m, 254m }, BillSession.Rows("SELECT GROSS_SUM FROM BILLS WHERE BILL_TITLE = :1", "Parts " + tag).Rows.Cast<DataRow>().Select(r => (decimal)r[0]));
+
+				// One within a single folder is refused; Undo drops the unsaved row: the next Save has nothing to refuse.
+				form = NewInternalBill(() => MainForm.Instance.StartInternalBillManager(), "Same " + tag, a, a, DBNull.Value, DBNull.Value, 10m, 0m);
+				Assert.Contains(BillSession.Dialogs, d => d.Contains("BILL-049"));
+				form.UndoEvent(form, EventArgs.Empty);
+				BillSession.Dialogs.Clear();
+				form.SaveEvent(form, EventArgs.Empty);
+				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
 			});
 		}
 

@@ -278,6 +278,10 @@ namespace Calmelix.Tests
 				Calmelix.Modules.Company.PartnerManager insert = (Calmelix.Modules.Company.PartnerManager)MainForm.Instance.ManifestForm(
 					"Calmelix.Modules.Company.PartnerInsert", "Calmelix.Modules.Company", true, true, new object[] { name });
 				Assert.Equal("Pécs", insert.theView.CurrentRow["CITY"]);
+				// The record toolbar's Undo (job 61) shows the stored city again at once.
+				Type(insert.theView, "textboxCity", "Undo Village");
+				insert.UndoEvent(insert, EventArgs.Empty);
+				Assert.Equal("Pécs", insert.theView.Controls.Find("textboxCity", true)[0].Text);
 				Type(insert.theView, "textboxCity", "Győr");
 				insert.SaveEvent(insert, EventArgs.Empty);
 				Close(insert);

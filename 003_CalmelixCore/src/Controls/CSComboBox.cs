@@ -945,6 +945,8 @@ namespace Calmelix.Core.Controls
 		private void CSComboBox_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			this.lastSelectedIndex=this.SelectedIndex;
+			// Under Mono a DropDownList raises no TextChanged when an item is picked: the hint follows the selection here.
+			this.CustomPaint();
 		}
 		#endregion
 		#endregion

@@ -570,6 +570,8 @@ namespace Calmelix.Core.Controls
                         editrow[dc.ColumnName] = editrow[dc.ColumnName, DataRowVersion.Original];
                     }
                 }
+                // Mono's CurrencyManager pushes a changed row to the bound controls only while it is being edited; Refresh shows the restored values.
+                ((CurrencyManager)this.BindingContext[dataview]).Refresh();
                 Position_Changed(this.BindingContext[dataview], new EventArgs());
             }
             finally

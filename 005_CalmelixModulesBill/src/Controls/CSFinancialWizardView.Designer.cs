@@ -636,7 +636,11 @@ namespace Calmelix.Modules.Bill.Controls
 			this.panelStatus2.Controls.Add(this.labelUnpaid);
 			this.panelStatus2.Controls.Add(this.textBoxUnpaidGross);
 			this.labelStatus.Location = new System.Drawing.Point(4, 3);
+			// The view's sizes, scaled again with this designer's, made the label cover the combo's text and the
+			// combo reach under buttonPayments: the label fits its text as labelUnpaid, the combo is sized here.
+			this.labelStatus.AutoSize = true;
 			this.comboBoxStatus.Location = new System.Drawing.Point(91, 0);
+			this.comboBoxStatus.Size = new System.Drawing.Size(100, 21);
 			this.labelUnpaid.Location = new System.Drawing.Point(4, 30);
 			this.textBoxUnpaidGross.Location = new System.Drawing.Point(91, 28);
 			this.buttonPayments.Location = new System.Drawing.Point(200, 0);

@@ -944,12 +944,19 @@ namespace Calmelix.Modules.Bill.Controls
         public void Undo()
         {
             DataRow currentRow = this.CurrentRow;
-            foreach (DataColumn column in this.dataview.Table.Columns)
+            // A row added since the last AcceptChanges was never saved: it is dropped.
+            if (currentRow.RowState == DataRowState.Added)
+                currentRow.RejectChanges();
+            else
             {
-                // Each column is reset to its Original version. A row added in this session has no
-                // Original version and will throw here.
-                currentRow[column.ColumnName] = currentRow[column.ColumnName, DataRowVersion.Original];
+                foreach (DataColumn column in this.dataview.Table.Columns)
+                {
+                    // Each column is reset to its Original version.
+                    currentRow[column.ColumnName] = currentRow[column.ColumnName, DataRowVersion.Original];
+                }
             }
+            // Mono's CurrencyManager pushes a changed row to the bound controls only while it is being edited; Refresh shows the restored values.
+            ((CurrencyManager)this.BindingContext[this.dataview]).Refresh();
             // Refreshes project selectors, status and editability from the restored values.
             this.PositionChanged();
         }
