@@ -76,9 +76,10 @@ RETURNS bigint
 LANGUAGE plpgsql STABLE AS $$
 DECLARE
 	company bigint := f_bill_company(p_bill_id);
+	kind text := (SELECT bill_kind FROM bills WHERE bill_id = p_bill_id);
 BEGIN
-	IF (SELECT bill_kind FROM bills WHERE bill_id = p_bill_id) <> 'TRANSACTION' THEN
-		PERFORM raise_application_error(-20001, 'BILL-082: ' || CASE (SELECT bill_kind FROM bills WHERE bill_id = p_bill_id)
+	IF kind <> 'TRANSACTION' THEN
+		PERFORM raise_application_error(-20001, 'BILL-082: ' || CASE kind
 			WHEN 'PAYMENT' THEN 'A payment is changed or deleted in its invoice.'
 			WHEN 'BULK_PAYMENT' THEN 'A bulk payment is changed or deleted in the Payment List.'
 			ELSE 'An invoice paid at once or a transfer is changed or deleted as an invoice.' END);
@@ -96,17 +97,17 @@ RETURNS void
 LANGUAGE plpgsql AS $$
 DECLARE
 	company bigint := f_transaction_company(p_bill_id);
+	t bills%ROWTYPE;
 BEGIN
 	-- In a display currency (V_SEC_TRANSACTIONS converts) the amounts and the currencies are only shown: they stay
 	-- as stored, and a changed one is refused.
 	IF f_current_currency() <> 'XXX' THEN
-		IF EXISTS (SELECT 1 FROM bills WHERE bill_id = p_bill_id AND (p_currency, p_counter_currency, p_gross_sum, p_counter_gross_sum)
-			IS DISTINCT FROM (f_current_currency(), f_current_currency(), f_in_current_currency(gross_sum, currency, issue_date),
-				f_in_current_currency(counter_gross_sum, counter_currency, issue_date))) THEN
+		SELECT * INTO t FROM bills WHERE bill_id = p_bill_id;
+		IF (p_currency, p_counter_currency, p_gross_sum, p_counter_gross_sum) IS DISTINCT FROM (f_current_currency(), f_current_currency(),
+			f_in_current_currency(t.gross_sum, t.currency, t.issue_date), f_in_current_currency(t.counter_gross_sum, t.counter_currency, t.issue_date)) THEN
 			PERFORM raise_application_error(-20001, 'BILL-073: In a display currency the amounts are only shown; change them in "Saját".');
 		END IF;
-		SELECT currency, counter_currency, gross_sum, counter_gross_sum INTO p_currency, p_counter_currency, p_gross_sum,
-			p_counter_gross_sum FROM bills WHERE bill_id = p_bill_id;
+		p_currency := t.currency; p_counter_currency := t.counter_currency; p_gross_sum := t.gross_sum; p_counter_gross_sum := t.counter_gross_sum;
 	END IF;
 	IF company <> f_check_transaction(p_project_id, p_counter_project_id, p_bill_direction, p_issue_date,
 		p_currency, p_counter_currency, p_gross_sum, p_counter_gross_sum) THEN

@@ -349,7 +349,7 @@ CREATE VIEW v_bank_account_movements AS
 	FROM bills p WHERE p.bill_kind = 'PAYMENT'
 	UNION ALL
 	SELECT b.bank_account_id, b.gross_sum, b.bill_direction = 'OUTGOING', pa.paid_date
-	FROM bills b JOIN v_bill_paid pd ON pd.main_bill_id = b.bill_id JOIN v_bills_paid_at_once pa ON pa.bill_id = b.bill_id
+	FROM bills b JOIN v_bills_paid_at_once pa ON pa.bill_id = b.bill_id WHERE b.bill_kind = 'INVOICE'
 	UNION ALL
 	SELECT t.counter_project_id, t.counter_gross_sum, t.bill_direction = 'OUTGOING', t.issue_date
 	FROM bills t WHERE t.bill_kind IN ('TRANSACTION', 'BULK_PAYMENT') AND t.split_flag IN ('SINGLE', 'MAIN');
