@@ -357,12 +357,12 @@ namespace SysaVo.ChartFX
 			while ((this.dataIndex + skipped < pointCount) && (dataValue < this.currentPosition));
 
 			// If the first point read already lies past the cursor, the cursor is pushed forward
-			// by whole steps until it reaches that point, so empty stretches do not produce one
-			// tick per step.
+			// by whole steps to the last step at or before that point, so empty stretches do not
+			// produce one tick per step.
 			if (dataValue > this.currentPosition && skipped == 1)
 			{
 				step = this.stepSize;
-				this.currentPosition += step * AxisMath.QT(dataValue - this.currentPosition);
+				this.currentPosition += step * AxisMath.QS((dataValue - this.currentPosition) / step);
 			}
 			this.dataIndex += skipped;
 			this.lastPosition = this.currentPosition;

@@ -1344,6 +1344,11 @@ namespace Calmelix.Core
 						Log.Instance.BeginJob("Core-000126687");
 
 						DataLayer.Instance.DeleteFilter((object)filter.FilterId);
+						// The binding leaves the last filter before it goes: Mono's Refresh below
+						// keeps a position past the end of the shortened list.
+						BindingManagerBase filters = bindingManagers[(int)this.Tabs("filter")];
+						if (filters.Position == this.arrayFilters.Count - 1)
+							filters.Position--;
 						this.arrayFilters.Remove(filter);
 					}
 

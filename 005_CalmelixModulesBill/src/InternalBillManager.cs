@@ -573,6 +573,7 @@ namespace Calmelix.Modules.Bill
             // view
             // 
             this.view.Controls.Add(this.internalView);
+            this.view.Controls.SetChildIndex(this.internalView, 0);
             this.view.Size = new System.Drawing.Size(864, 514);
             this.view.Text = "Belső számlák egyesével";
             // 

@@ -50,7 +50,7 @@ namespace Calmelix.Modules.Query
 				AddMethod(this.Tabs("filter"), new EventHandler(LoadDataSet), MethodType.Requery);
 				AddMethod(this.Tabs("filter"), new EventHandler(SaveDataSet), MethodType.Save);
 				AddMethod(this.Tabs("filter"), new EventHandler(OnExcelClicked), MethodType.Excel);
-				AddMethod(this.Tabs("filter"), new EventHandler(SetCurrencyDigits), MethodType.CurrencyChanged);
+				AddMethod(this.Tabs("filter"), new EventHandler(CurrencyChanged), MethodType.CurrencyChanged);
 				AddMethod(this.Tabs("filter"), new EventHandler(SetCurrencyDigits), MethodType.FilterChanged);
 
 				// The tooltip names the two chart inputs, gross amount and pay date grouped by
@@ -114,6 +114,16 @@ namespace Calmelix.Modules.Query
 		private void SetCurrencyDigits(object sender, EventArgs e)
 		{
 			this.gridControlDailyLiquid.SetCurrencyDigits();
+		}
+
+		/// <summary>
+		/// The rows are reloaded in the new currency, so a row shown in one currency is not saved
+		/// as another's.
+		/// </summary>
+		private void CurrencyChanged(object sender, EventArgs e)
+		{
+			this.LoadDataSet(sender, e);
+			this.SetCurrencyDigits(sender, e);
 		}
 
 		protected override void BeginInit()

@@ -239,10 +239,14 @@ namespace Calmelix.Modules.Services {
 		}
 
 		private void DeleteFilter(object sender, EventArgs e) {
-			this.BindingContext[DataPool.Instance.ServicesFilters].EndCurrentEdit();
+			BindingManagerBase filters = this.BindingContext[DataPool.Instance.ServicesFilters];
+			filters.EndCurrentEdit();
+			// The binding leaves the last filter before it goes: Mono's Refresh below keeps a
+			// position past the end of the shortened list.
+			if (filters.Position == filters.Count - 1)
+				filters.Position--;
 			variableFilter.Delete();
-			// The position is left where the binding manager puts it after the delete, and
-			// GetCurrentFilter records that position.
+			// GetCurrentFilter records the position the binding manager is left at.
 			((CurrencyManager)this.BindingContext[DataPool.Instance.ServicesFilters]).Refresh();
 			variableFilter.Filter = GetCurrentFilter();
 			BindFilter();
@@ -312,6 +316,7 @@ namespace Calmelix.Modules.Services {
 			// view
 			// 
 			this.view.Controls.Add(this.variableView);
+			this.view.Controls.SetChildIndex(this.variableView, 0);
 			this.view.Name = "view";
 			// 
 			// filter

@@ -1667,6 +1667,9 @@ namespace Calmelix.Tests
 				string tag = BillSession.Tag();
 				int a = BillSession.NewFolder("Workshop " + tag), b = BillSession.NewFolder("Shop " + tag);
 				InternalBillManager form = NewInternalBill(() => MainForm.Instance.StartInternalBillManager(), "Parts " + tag, a, b, DBNull.Value, DBNull.Value, 100m, 27m);
+				form.SelectTab("view");
+				BillSession.OnScreen(BillSession.Field<Control>(form, "view"), form, "internalView");
+				Assert.Equal(DateTime.Today.ToShortDateString(), BillSession.Field<Control>(BillSession.Field<Control>(form, "internalView"), "dateTimePickerIssue").Text);
 
 				DataTable pair = BillSession.Rows("SELECT PROJECT_ID, BILL_DIRECTION, GROSS_SUM, INTERNAL_MODE FROM BILLS WHERE BILL_TITLE = :1 ORDER BY BILL_ID", "Parts " + tag);
 				Assert.True(pair.Rows.Count == 2, string.Join(" | ", BillSession.Dialogs));
@@ -2028,8 +2031,10 @@ namespace Calmelix.Tests
 				Assert.NotEqual(made.FilterId, copy.FilterId);
 				Assert.Contains("BILL_DIRECTION", BillSession.Scalar("SELECT F.FILTER AS X FROM FILTERS F WHERE F.FILTER_ID = :1", copy.FilterId).ToString());
 
+				BillSession.Dialogs.Clear();
 				form.DeleteEvent(form, EventArgs.Empty);
-				Assert.Contains(BillSession.Dialogs, d => d.Contains("delete the current filter"));
+				Assert.True(BillSession.Dialogs.Count == 1 && BillSession.Dialogs[0].Contains("delete the current filter"), string.Join(" | ", BillSession.Dialogs));
+				Assert.NotEqual("Copy " + tag, BillSession.Field<Control>(form, "comboBoxFilter").Text);
 				Assert.Equal(0L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM FILTERS WHERE FILTER_ID = :1", copy.FilterId)));
 				Assert.Equal(1L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM FILTERS WHERE FILTER_ID = :1", made.FilterId)));
 			});

@@ -13,13 +13,13 @@ namespace Calmelix.Tests
 	{
 		// A chart set up as CSChart does: month-end dates of 2024 and one series rising from 3 to
 		// 87 with a DBNull in April, drawn into the bitmap.
-		private static Chart DrawChart(Bitmap bitmap)
+		private static Chart DrawChart(Bitmap bitmap, params DateTime[] dates)
 		{
 			DataTable table = new DataTable("V#C_CHART_DATA");
 			table.Columns.Add("THE_DATE", typeof(DateTime));
 			table.Columns.Add("THE_SUM_1", typeof(decimal));
 			for (int month = 1; month <= 12; month++)
-				table.Rows.Add(new DateTime(2024, month, DateTime.DaysInMonth(2024, month)), month == 4 ? (object)DBNull.Value : 3 + (month - 1) * 84 / 11m);
+				table.Rows.Add(dates.Length > 0 ? dates[month - 1] : new DateTime(2024, month, DateTime.DaysInMonth(2024, month)), month == 4 ? (object)DBNull.Value : 3 + (month - 1) * 84 / 11m);
 			Chart chart = new Chart();
 			chart.Size = bitmap.Size;
 			chart.AxisX.LabelsFormat.Format = AxisFormat.Date;
@@ -44,6 +44,16 @@ namespace Calmelix.Tests
 			Assert.Equal(Enumerable.Range(0, 12).Select(i => (double)i), chart.AxisX.labels.Select(l => l.Key));
 			Assert.Equal(Enumerable.Range(1, 12).Select(m => new DateTime(2024, m, DateTime.DaysInMonth(2024, m)).ToString("yyyy.MM.dd.")),
 				chart.AxisX.labels.Select(l => l.Value));
+		}
+
+		// Jobs 29, 39, 54: a gap wider than a step does not end the labels; each month's first point after it gets its own.
+		[Fact]
+		public void DateAxisLabelsThePointsAfterAGap()
+		{
+			DateTime[] dates = new[] { 2, 3, 4, 7, 8, 9, 10, 11, 12, 13, 14, 15 }.Select(m => new DateTime(2024, 1, 1).AddMonths(m - 1)).ToArray();
+			Chart chart = DrawChart(new Bitmap(1400, 300), dates);
+
+			Assert.Equal(dates.Skip(1).Select(d => d.ToString("yyyy.MM.dd.")), chart.AxisX.labels.Select(l => l.Value));
 		}
 
 		[Fact]

@@ -51,11 +51,11 @@ namespace Calmelix.Tests
 				form.SaveEvent(form, EventArgs.Empty);
 				Assert.Equal(250m, BillSession.Scalar("SELECT ACTUAL_BALANCE FROM V_SEC_BANK_ACCOUNTS WHERE BANK_ACCOUNT_ID = :1", account));
 				Assert.Equal(-50m, Convert.ToDecimal(row["DIFFERENCE"]));
-				// In a display currency (here the account's own) the balance is only shown: a typed one is refused.
+				// In a display currency the balance is only shown: a typed one is refused. Back in "Saját" the rows
+				// are reloaded in the account's own currency, so the refused row is not saved as a USD balance.
 				try
 				{
-					form.ChangeCurrency("EUR", true);
-					form.RequeryEvent(form, EventArgs.Empty);
+					form.ChangeCurrency("USD", true);
 					form.io.dataset.Tables["bank account balances"].Select("BANK_ACCOUNT_ID = " + account)[0]["ACTUAL_BALANCE"] = 333m;
 					form.SaveEvent(form, EventArgs.Empty);
 					Assert.False(form.io.saveSuccess);
@@ -67,7 +67,8 @@ namespace Calmelix.Tests
 				{
 					form.ChangeCurrency(Log.Instance.GetClientMessage("Saját"), true);
 				}
-				form.RequeryEvent(form, EventArgs.Empty);
+				form.SaveEvent(form, EventArgs.Empty);
+				Assert.Equal("250.00 EUR", BillSession.Scalar("SELECT ROUND(ACTUAL_BALANCE, 2) || ' ' || BANK_ACCOUNT_CURRENCY FROM PROJECTS WHERE PROJECT_ID = :1", account));
 				row = form.io.dataset.Tables["bank account balances"].Select("BANK_ACCOUNT_ID = " + account)[0];
 
 				CSDataGrid grid = BillSession.Field<CSDataGrid>(form, "gridControlDailyLiquid");
@@ -154,6 +155,7 @@ namespace Calmelix.Tests
 				TreeView tree = BillSession.Field<TreeView>(BillSession.Field<CSProjectSelector>(BillSession.Field<Control>(form, "variableFilter"), "projectSelector"), "treeView");
 				CompanyDocumentProjectTests.All(tree.Nodes).Single(n => Convert.ToInt32(((DataRow)n.Tag)["PROJECT_ID"]) == folder).Checked = true;
 				form.SaveEvent(form, EventArgs.Empty);
+				object made = ((Calmelix.Modules.Services.ServicesForm)form).GetCurrentFilter().FilterId;
 				form.SelectTab("list");
 				form.RequeryEvent(form, EventArgs.Empty);
 
@@ -171,6 +173,17 @@ namespace Calmelix.Tests
 
 				Assert.Equal("10:00 - 10:30", BillSession.Scalar("SELECT FIRST_LAST_TIME FROM SCHEDULE_ENTRIES WHERE SERVICE_SCHEDULE_ID = :1 AND CUSTOMER_PARTNER_NAME = 'Kiss Péter'", slot));
 				Assert.Equal(1m, Convert.ToDecimal(slots.Select("SERVICE_SCHEDULE_ID = " + slot)[0]["BOOKED"]));
+				// the View tab shows the slots and their bookings in its timetable
+				form.SelectTab("view");
+				form.RequeryEvent(form, EventArgs.Empty);
+				Control view = BillSession.Field<Control>(form, "variableView");
+				BillSession.OnScreen(BillSession.Field<Control>(form, "view"), form, "variableView");
+				ListView table = BillSession.Field<ListView>(BillSession.Field<Control>(view, "csTableView1"), "listViewTable");
+				Assert.Contains(table.Items.Cast<ListViewItem>().SelectMany(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>()), c => c.Text.StartsWith("10:00-10:30 Sauna") && c.Text.EndsWith(" 1/2"));
+				// deleting the diary's current (last) filter leaves the list on the one before it
+				form.SelectTab("filter");
+				form.DeleteEvent(form, EventArgs.Empty);
+				Assert.Equal(0L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM FILTERS WHERE FILTER_ID = :1", made)));
 				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
 			});
 		}

@@ -19,6 +19,9 @@ namespace Calmelix.Core.Controls
 
 		public CSDateTimePicker()
 		{
+			// A Custom picker given no format of its own shows the short date, as on Windows (Mono
+			// would show nothing).
+			this.CustomFormat = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern;
 		}
 
 		[Bindable(true), Browsable(true)]

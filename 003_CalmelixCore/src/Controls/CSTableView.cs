@@ -15,6 +15,7 @@ namespace Calmelix.Core.Controls
 	/// the TABLE_VIEW_TYPE values of DataPool.ServiceTableViews: "DAY_EMPLOYEE", "DAY_SERVICE",
 	/// "WEEK", and "WEEK 1".."WEEK 3" for the weeks after it. The period starts on the day of the
 	/// earliest schedule the filter returns (today when it returns none); a week starts on Monday.
+	/// Each schedule shows its time, names and bookings out of its places ("1/2").
 	/// </summary>
 	public class CSTableView : System.Windows.Forms.UserControl
 	{
@@ -188,7 +189,7 @@ namespace Calmelix.Core.Controls
 						int column = keys.IndexOf(key);
 						if (column >= 0)
 						{
-							entries[column].Add(TimeText(row) + " " + text);
+							entries[column].Add(TimeText(row) + " " + text + " " + row["BOOKED"] + "/" + row["MAX_HEADCOUNT"]);
 							lines = Math.Max(lines, entries[column].Count);
 						}
 					}
