@@ -662,6 +662,8 @@ namespace Calmelix.Modules.Company
 						view.Enabled = true;
 						break;
 				}
+				// The grids were hidden with the view tab (RemoveTab) and come back with it.
+				gridControlQualifications.Visible = gridControlSkills.Visible = true;
 			}
 		}
         

@@ -318,6 +318,11 @@ namespace Calmelix.Tests
 				TypeInNewRow(manager, "gridControlQualifications", "QUALIFICATION", "Certified accountant");
 				TypeInNewRow(manager, "gridControlSkills", "SKILL_NAME", "Bookkeeping");
 				manager.SaveEvent(manager, EventArgs.Empty);
+				// the qualifications and skills tab shows its grids, the details tab its dates
+				manager.SelectTab("view");
+				Assert.True(manager.Controls.Find("gridControlQualifications", true)[0].Visible && manager.Controls.Find("gridControlSkills", true)[0].Visible);
+				manager.SelectTab("list");
+				Assert.NotEqual("", manager.Controls.Find("datetimepickerHireDate", true)[0].Text);
 			});
 			object employeeId = Scalar("SELECT EMPLOYEE_ID FROM V_SEC_EMPLOYEES WHERE DB_USER = :1", user.ToUpper());
 			Assert.NotNull(employeeId);

@@ -19,9 +19,17 @@ namespace Calmelix.Core.Controls
 
 		public CSDateTimePicker()
 		{
-			// A Custom picker given no format of its own shows the short date, as on Windows (Mono
-			// would show nothing).
-			this.CustomFormat = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern;
+			this.CustomFormat = null;
+		}
+
+		/// <summary>
+		/// A Custom picker given no format of its own, or an empty one, shows the short date, as on
+		/// Windows (Mono would show nothing).
+		/// </summary>
+		public new string CustomFormat
+		{
+			get { return base.CustomFormat; }
+			set { base.CustomFormat = string.IsNullOrEmpty(value) ? System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern : value; }
 		}
 
 		[Bindable(true), Browsable(true)]
