@@ -1637,7 +1637,7 @@ namespace Calmelix.Tests
 			start();
 			InternalBillManager form = BillSession.Mdi<InternalBillManager>();
 			form.InvokeMethod(form.Tabs("view"), TabBase.MethodType.Requery);
-			form.InvokeMethod(form.Tabs("view"), TabBase.MethodType.New);
+			form.NewEvent(form, EventArgs.Empty);
 			CSInternalView view = BillSession.Field<CSInternalView>(form, "internalView");
 			DataRow row = view.CurrentRow;
 			row["L_PROJECT_ID"] = from;
@@ -1760,7 +1760,7 @@ namespace Calmelix.Tests
 				lines.Rows.Add(line);
 				items.SaveDataSet(items, EventArgs.Empty);
 			};
-			BillSession.Call(BillSession.Field<CSInternalView>(form, "internalView"), "buttonBilltems_Click", form, EventArgs.Empty);
+			BillSession.Field<Button>(BillSession.Field<CSInternalView>(form, "internalView"), "buttonBilltems").PerformClick();
 			BillSession.Check();
 		}
 

@@ -14,6 +14,7 @@ namespace Calmelix.Modules.Bill.Controls
     {
         private ArrayList bindings = new ArrayList();
         private Button buttonCalculate;
+        private Button buttonBilltems;
         private ArrayList copiedPositions = new ArrayList();
         private Container components;
         private CSComboBox comboBoxBankAccountL;
@@ -297,6 +298,7 @@ namespace Calmelix.Modules.Bill.Controls
             this.panelAmmounts = new Panel();
             this.label3 = new Label();
             this.buttonCalculate = new Button();
+            this.buttonBilltems = new Button();
             this.textBoxTaxPercent = new TextBox();
             this.comboBoxCurrency = new CSComboBox();
             this.textBoxGrossSum = new TextBox();
@@ -352,6 +354,7 @@ namespace Calmelix.Modules.Bill.Controls
             this.panelRemark.Controls.Add(this.textBoxRemark);
             this.panelRemark.Controls.Add(this.comboBoxStatus);
             this.panelRemark.Controls.Add(this.labelStatus);
+            this.panelRemark.Controls.Add(this.buttonBilltems);
             this.panelRemark.Dock = DockStyle.Fill;
             this.panelRemark.Location = new Point(0x110, 330);
             this.panelRemark.Name = "panelRemark";
@@ -388,6 +391,13 @@ namespace Calmelix.Modules.Bill.Controls
             this.labelStatus.Size = new Size(0x5c, 12);
             this.labelStatus.TabIndex = 9;
             this.labelStatus.Text = "Státusz";
+
+            this.buttonBilltems.Location = new Point(0x108, 0);
+            this.buttonBilltems.Name = "buttonBilltems";
+            this.buttonBilltems.Size = new Size(0x44, 0x17);
+            this.buttonBilltems.TabIndex = 10;
+            this.buttonBilltems.Text = "Tételek";
+            this.buttonBilltems.Click += new EventHandler(this.buttonBilltems_Click);
 
             this.panelDates.BorderStyle = BorderStyle.FixedSingle;
             this.panelDates.Controls.Add(this.label4);
