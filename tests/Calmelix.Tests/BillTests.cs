@@ -1669,6 +1669,8 @@ namespace Calmelix.Tests
 				InternalBillManager form = NewInternalBill(() => MainForm.Instance.StartInternalBillManager(), "Parts " + tag, a, b, DBNull.Value, DBNull.Value, 100m, 27m);
 				form.SelectTab("view");
 				BillSession.OnScreen(BillSession.Field<Control>(form, "view"), form, "internalView");
+				BillSession.Pump();
+				Assert.True(BillSession.Ink(BillSession.Field<Control>(BillSession.Field<Control>(form, "internalView"), "labelStatus")) > 0, "no status label seen");
 				Assert.Equal(DateTime.Today.ToShortDateString(), BillSession.Field<Control>(BillSession.Field<Control>(form, "internalView"), "dateTimePickerIssue").Text);
 
 				DataTable pair = BillSession.Rows("SELECT PROJECT_ID, BILL_DIRECTION, GROSS_SUM, INTERNAL_MODE FROM BILLS WHERE BILL_TITLE = :1 ORDER BY BILL_ID", "Parts " + tag);

@@ -386,6 +386,7 @@ namespace Calmelix.Modules.Bill.Controls
             this.comboBoxStatus.TabIndex = 8;
             this.comboBoxStatus.ValueMemberType = null;
 
+            this.labelStatus.AutoSize = true;
             this.labelStatus.Location = new Point(4, 8);
             this.labelStatus.Name = "labelStatus";
             this.labelStatus.Size = new Size(0x5c, 12);
