@@ -239,14 +239,15 @@ namespace Calmelix.Modules.Services {
 		}
 
 		private void DeleteFilter(object sender, EventArgs e) {
-			BindingManagerBase filters = this.BindingContext[DataPool.Instance.ServicesFilters];
-			filters.EndCurrentEdit();
+			this.BindingContext[DataPool.Instance.ServicesFilters].EndCurrentEdit();
 			// The binding leaves the last filter before it goes: Mono's Refresh below keeps a
 			// position past the end of the shortened list.
+			BindingManagerBase filters = this.BindingContext[DataPool.Instance.ServicesFilters];
 			if (filters.Position == filters.Count - 1)
 				filters.Position--;
 			variableFilter.Delete();
-			// GetCurrentFilter records the position the binding manager is left at.
+			// The position is left where the binding manager puts it after the delete, and
+			// GetCurrentFilter records that position.
 			((CurrencyManager)this.BindingContext[DataPool.Instance.ServicesFilters]).Refresh();
 			variableFilter.Filter = GetCurrentFilter();
 			BindFilter();
