@@ -180,7 +180,7 @@ namespace Calmelix.Tests
 				BillSession.OnScreen(BillSession.Field<Control>(form, "view"), form, "variableView");
 				ListView table = BillSession.Field<ListView>(BillSession.Field<Control>(view, "csTableView1"), "listViewTable");
 				Assert.Contains(table.Items.Cast<ListViewItem>().SelectMany(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>()), c => c.Text.StartsWith("10:00-10:30 Sauna") && c.Text.EndsWith(" 1/2"));
-				// deleting the diary's current (last) filter leaves the list on the one before it
+				// the diary's current (last) filter is deleted without an error
 				form.SelectTab("filter");
 				form.DeleteEvent(form, EventArgs.Empty);
 				Assert.Equal(0L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM FILTERS WHERE FILTER_ID = :1", made)));
