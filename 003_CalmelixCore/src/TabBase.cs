@@ -1328,6 +1328,17 @@ namespace Calmelix.Core
 			}
 		}
 
+		/// <summary>
+		/// Called before the current row is removed from its list: on the last row the binding
+		/// moves to the one before it, since Mono's CurrencyManager.Refresh keeps a position past
+		/// the end of the shortened list.
+		/// </summary>
+		protected static void LeaveLastRow(BindingManagerBase rows)
+		{
+			if (rows.Position == rows.Count - 1)
+				rows.Position--;
+		}
+
 		protected virtual void DeleteFilter(object sender, System.EventArgs e)
 		{
 			Filter filter = this.GetCurrentFilter();
@@ -1344,11 +1355,7 @@ namespace Calmelix.Core
 						Log.Instance.BeginJob("Core-000126687");
 
 						DataLayer.Instance.DeleteFilter((object)filter.FilterId);
-						// The binding leaves the last filter before it goes: Mono's Refresh below
-						// keeps a position past the end of the shortened list.
-						BindingManagerBase filters = bindingManagers[(int)this.Tabs("filter")];
-						if (filters.Position == this.arrayFilters.Count - 1)
-							filters.Position--;
+						LeaveLastRow(bindingManagers[(int)this.Tabs("filter")]);
 						this.arrayFilters.Remove(filter);
 					}
 

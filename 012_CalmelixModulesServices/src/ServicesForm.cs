@@ -240,11 +240,7 @@ namespace Calmelix.Modules.Services {
 
 		private void DeleteFilter(object sender, EventArgs e) {
 			this.BindingContext[DataPool.Instance.ServicesFilters].EndCurrentEdit();
-			// The binding leaves the last filter before it goes: Mono's Refresh below keeps a
-			// position past the end of the shortened list.
-			BindingManagerBase filters = this.BindingContext[DataPool.Instance.ServicesFilters];
-			if (filters.Position == filters.Count - 1)
-				filters.Position--;
+			LeaveLastRow(this.BindingContext[DataPool.Instance.ServicesFilters]);
 			variableFilter.Delete();
 			// The position is left where the binding manager puts it after the delete, and
 			// GetCurrentFilter records that position.
