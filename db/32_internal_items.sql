@@ -19,14 +19,15 @@ BEGIN
 	IF p_internal_mode IS NULL OR p_internal_mode NOT IN ('#INTERNAL_INVOICE', '#INTERNAL_TRANSFER', '#INTERNAL_ITEM_TRANSLOCATION') THEN
 		PERFORM raise_application_error(-20001, 'BILL-081: Unknown kind of internal bill: ' || coalesce(p_internal_mode, ''));
 	END IF;
-	company := f_bill_folder_company(p_l_project_id);
-	IF f_bill_folder_company(p_r_project_id) <> company THEN
-		PERFORM raise_application_error(-20001, 'BILL-049: The two folders belong to different companies.');
-	END IF;
-	IF p_l_project_id = p_r_project_id AND p_internal_mode <> '#INTERNAL_TRANSFER' THEN
-		PERFORM raise_application_error(-20001, 'BILL-049: The source and the destination folder are the same.');
-	END IF;
-	IF p_internal_mode = '#INTERNAL_TRANSFER' THEN
+	IF p_internal_mode <> '#INTERNAL_TRANSFER' THEN
+		company := f_bill_folder_company(p_l_project_id);
+		IF f_bill_folder_company(p_r_project_id) <> company THEN
+			PERFORM raise_application_error(-20001, 'BILL-049: The two folders belong to different companies.');
+		END IF;
+		IF p_l_project_id = p_r_project_id THEN
+			PERFORM raise_application_error(-20001, 'BILL-049: The source and the destination folder are the same.');
+		END IF;
+	ELSE
 		IF f_bank_account_currency(p_l_bank_account_id) IS NULL OR f_bank_account_currency(p_r_bank_account_id) IS NULL THEN
 			PERFORM raise_application_error(-20001, 'BILL-077: A transfer needs a source and a destination bank account.');
 		END IF;
@@ -35,6 +36,13 @@ BEGIN
 		END IF;
 		IF f_bank_account_currency(p_l_bank_account_id) <> p_currency OR f_bank_account_currency(p_r_bank_account_id) <> p_currency THEN
 			PERFORM raise_application_error(-20001, 'Payment from a bank account in other currency then that of the bank account''s is not allowed.');
+		END IF;
+		-- A transfer is kept under its two bank accounts (folders of type BANK_ACCOUNT): its view shows them in
+		-- place of the folder trees.
+		SELECT p.company_id INTO company FROM projects p JOIN v_sec_companies c ON c.company_id = p.company_id
+		WHERE p.project_id = p_l_bank_account_id;
+		IF company IS NULL OR company IS DISTINCT FROM (SELECT company_id FROM projects WHERE project_id = p_r_bank_account_id) THEN
+			PERFORM raise_application_error(-20001, 'BILL-049: The two bank accounts belong to different companies.');
 		END IF;
 	END IF;
 	IF p_issue_date IS NULL THEN
@@ -62,6 +70,11 @@ DECLARE
 		p_net_sum, p_gross_sum, p_tax_sum, p_tax_percent, p_currency, p_issue_date, p_bill_status, p_internal_mode);
 	r_id numeric;
 BEGIN
+	-- A transfer is kept under its bank accounts (f_check_internal_bill).
+	IF p_internal_mode = '#INTERNAL_TRANSFER' THEN
+		p_l_project_id := p_l_bank_account_id;
+		p_r_project_id := p_r_bank_account_id;
+	END IF;
 	p_bill_generated_serial_number := f_next_bill_serial(company, 'INT', p_issue_date);
 	INSERT INTO bills (bill_kind, company_id, project_id, bill_direction, bill_status, customer_partner_name,
 		bill_generated_serial_number, bill_title, fulfillment_date, issue_date, original_pay_deadline_date,
@@ -97,6 +110,10 @@ BEGIN
 	SELECT * INTO l FROM bills WHERE bill_id = p_l_bill_id AND internal_mode IS NOT NULL;
 	IF NOT FOUND THEN
 		PERFORM raise_application_error(-20002, 'BILL-001: No such internal bill: ' || p_l_bill_id);
+	END IF;
+	IF l.internal_mode = '#INTERNAL_TRANSFER' THEN
+		p_l_project_id := p_l_bank_account_id;
+		p_r_project_id := p_r_bank_account_id;
 	END IF;
 	PERFORM f_check_internal_bill(p_l_project_id, p_r_project_id, p_l_bank_account_id, p_r_bank_account_id, p_net_sum,
 		p_gross_sum, p_tax_sum, p_tax_percent, p_currency, p_issue_date, p_bill_status, l.internal_mode);

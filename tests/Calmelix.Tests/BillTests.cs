@@ -173,7 +173,8 @@ namespace Calmelix.Tests
 			{
 				if (f.Modal && f != MainForm.Instance && !(f is TabBase) && f.Visible && f.DialogResult == DialogResult.None && !WhenShown.ContainsKey(f.GetType()) && !Acting.Contains(f.GetType()))
 				{
-					FieldInfo stack = f.GetType().GetField("stackTrace", BindingFlags.Instance | BindingFlags.NonPublic);
+					// ErrorForm's stack trace, Mono's message box's text
+					FieldInfo stack = f.GetType().GetField("stackTrace", BindingFlags.Instance | BindingFlags.NonPublic) ?? f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
 					Dialogs.Add(Texts(f) + (stack == null ? string.Empty : " " + stack.GetValue(f)));
 					f.DialogResult = Answers.Count > 0 ? Answers.Dequeue() : DialogResult.OK;
 				}
@@ -1631,8 +1632,11 @@ namespace Calmelix.Tests
 			});
 		}
 
-		/// <summary>Opens an internal bill manager (its MainForm start) and enters a new internal bill in its view.</summary>
-		private static InternalBillManager NewInternalBill(Action start, string title, int from, int to, object fromAccount, object toAccount, decimal net, decimal taxPercent)
+		/// <summary>
+		/// Opens an internal bill manager (its MainForm start) and enters a new internal bill in its view: the
+		/// folders (none for a transfer, whose view hides them), the accounts, net and tax percent typed, Calculate.
+		/// </summary>
+		private static InternalBillManager NewInternalBill(Action start, string title, object from, object to, object fromAccount, object toAccount, decimal net, decimal taxPercent)
 		{
 			start();
 			InternalBillManager form = BillSession.Mdi<InternalBillManager>();
@@ -1640,14 +1644,16 @@ namespace Calmelix.Tests
 			form.NewEvent(form, EventArgs.Empty);
 			CSInternalView view = BillSession.Field<CSInternalView>(form, "internalView");
 			DataRow row = view.CurrentRow;
-			row["L_PROJECT_ID"] = from;
-			row["R_PROJECT_ID"] = to;
+			if (from != null)
+			{
+				row["L_PROJECT_ID"] = from;
+				row["R_PROJECT_ID"] = to;
+			}
 			row["L_BANK_ACCOUNT_ID"] = fromAccount;
 			row["R_BANK_ACCOUNT_ID"] = toAccount;
-			row["NET_SUM"] = net;
-			row["TAX_PERCENT"] = taxPercent;
-			row["TAX_SUM"] = Math.Round(net * taxPercent / 100, 2);
-			row["GROSS_SUM"] = net + Math.Round(net * taxPercent / 100, 2);
+			BillSession.Field<TextBox>(view, "textBoxNetSum").Text = net.ToString();
+			BillSession.Field<TextBox>(view, "textBoxTaxPercent").Text = taxPercent.ToString();
+			BillSession.Field<Button>(view, "buttonCalculate").PerformClick();
 			row["CURRENCY"] = "EUR";
 			row["ISSUE_DATE"] = DateTime.Today;
 			row["BILL_STATUS"] = "OK";
@@ -1676,14 +1682,18 @@ namespace Calmelix.Tests
 				DataTable pair = BillSession.Rows("SELECT PROJECT_ID, BILL_DIRECTION, GROSS_SUM, INTERNAL_MODE FROM BILLS WHERE BILL_TITLE = :1 ORDER BY BILL_ID", "Parts " + tag);
 				Assert.True(pair.Rows.Count == 2, string.Join(" | ", BillSession.Dialogs));
 				Assert.Equal(new[] { a + " INCOMING", b + " OUTGOING" }, pair.Rows.Cast<DataRow>().Select(r => r["PROJECT_ID"] + " " + r["BILL_DIRECTION"]));
-				Assert.All(pair.Rows.Cast<DataRow>(), r => Assert.Equal("#INTERNAL_INVOICE", r["INTERNAL_MODE"]));
+				Assert.All(pair.Rows.Cast<DataRow>(), r => Assert.Equal("#INTERNAL_INVOICE 127", r["INTERNAL_MODE"] + " " + (decimal)r["GROSS_SUM"] / 1.00m));
 
-				int item = BillSession.NewItem("Screw " + tag, 2m, 27m);
-				AddInternalItem(form, item, "Screw " + tag, 100m, 2m, 27m);
+				BillSession.NewItem("Screw " + tag, 2m, 27m);
+				int nut = BillSession.NewItem("Nut " + tag, 3m, 27m);
+				AddInternalItem(form, "Screw " + tag, 100m);
 
 				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
 				Assert.Equal(1L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM BILL_ITEMS I JOIN BILLS B ON B.BILL_ID = I.BILL_ID WHERE B.BILL_TITLE = :1", "Parts " + tag)));
 				Assert.Equal(new[] { 254m, 254m }, BillSession.Rows("SELECT GROSS_SUM FROM BILLS WHERE BILL_TITLE = :1", "Parts " + tag).Rows.Cast<DataRow>().Select(r => (decimal)r[0]));
+				// The stored line takes another item (it keeps its price).
+				EnterInternalItems(form, grid => PickItem(grid.DataRows[0], "Nut " + tag));
+				Assert.Equal(nut, Convert.ToInt32(BillSession.Scalar("SELECT MIN(I.ITEM_ID) FROM BILL_ITEMS I JOIN BILLS B ON B.BILL_ID = I.BILL_ID WHERE B.BILL_TITLE = :1", "Parts " + tag)));
 
 				// One within a single folder is refused; Undo drops the unsaved row: the next Save has nothing to refuse.
 				form = NewInternalBill(() => MainForm.Instance.StartInternalBillManager(), "Same " + tag, a, a, DBNull.Value, DBNull.Value, 10m, 0m);
@@ -1718,13 +1728,15 @@ namespace Calmelix.Tests
 			BillSession.Run(() =>
 			{
 				string tag = BillSession.Tag();
-				int a = BillSession.NewFolder("Main " + tag);
 				int from = BillSession.NewBankAccount("From " + tag, "EUR"), to = BillSession.NewBankAccount("To " + tag, "EUR");
-				NewInternalBill(() => MainForm.Instance.StartInternalTransferManager(), "Transfer " + tag, a, a, from, to, 300m, 0m);
+				NewInternalBill(() => MainForm.Instance.StartInternalTransferManager(), "Transfer " + tag, null, null, from, to, 300m, 0m);
+				NewInternalBill(() => MainForm.Instance.StartInternalTransferInsert(), "Back " + tag, null, null, to, from, 100m, 0m);
 
 				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
-				Assert.Equal(300m, BillSession.Scalar("SELECT COMPUTED_OUTGOINGS FROM V_SEC_BANK_ACCOUNTS WHERE BANK_ACCOUNT_ID = :1", from));
-				Assert.Equal(300m, BillSession.Scalar("SELECT COMPUTED_INCOMINGS FROM V_SEC_BANK_ACCOUNTS WHERE BANK_ACCOUNT_ID = :1", to));
+				Assert.Equal(new[] { 300m, 100m }, new[] { "COMPUTED_OUTGOINGS", "COMPUTED_INCOMINGS" }.Select(c => (decimal)BillSession.Scalar("SELECT " + c + " FROM V_SEC_BANK_ACCOUNTS WHERE BANK_ACCOUNT_ID = :1", from)));
+				Assert.Equal(new[] { 100m, 300m }, new[] { "COMPUTED_OUTGOINGS", "COMPUTED_INCOMINGS" }.Select(c => (decimal)BillSession.Scalar("SELECT " + c + " FROM V_SEC_BANK_ACCOUNTS WHERE BANK_ACCOUNT_ID = :1", to)));
+				// Kept under the two bank accounts (folders), not under a folder the view doesn't show.
+				Assert.Equal(new[] { from, to }, BillSession.Rows("SELECT PROJECT_ID FROM BILLS WHERE BILL_TITLE = :1 ORDER BY BILL_ID", "Transfer " + tag).Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r[0])));
 			});
 		}
 
@@ -1735,35 +1747,46 @@ namespace Calmelix.Tests
 			BillSession.Run(() =>
 			{
 				string tag = BillSession.Tag();
-				int a = BillSession.NewFolder("Main " + tag);
 				int account = BillSession.NewBankAccount("Only " + tag, "EUR");
-				NewInternalBill(() => MainForm.Instance.StartInternalTransferInsert(), "Loop " + tag, a, a, account, account, 10m, 0m);
+				NewInternalBill(() => MainForm.Instance.StartInternalTransferInsert(), "Loop " + tag, null, null, account, account, 10m, 0m);
 
 				Assert.Contains(BillSession.Dialogs, d => d.Contains("BILL-077") && d.Contains("same"));
 				Assert.Equal(0L, Convert.ToInt64(BillSession.Scalar("SELECT COUNT(*) FROM BILLS WHERE BILL_TITLE = :1", "Loop " + tag)));
 			});
 		}
 
-		/// <summary>Adds an item line through the internal view's items button (BillItems2) and saves it.</summary>
-		private static void AddInternalItem(InternalBillManager form, int item, string name, decimal units, decimal price, decimal taxPercent)
+		/// <summary>Opens the item lines of the internal view's bill (its "Tételek" button: BillItems2), enters them and saves.</summary>
+		private static void EnterInternalItems(InternalBillManager form, Action<CSDataGrid> enter)
 		{
 			BillSession.WhenShown[typeof(BillItems2)] = f =>
 			{
-				BillItems2 items = (BillItems2)f;
-				DataTable lines = items.io.dataset.Tables["invoice items"];
-				DataRow line = lines.NewRow();
-				line["BILL_ID"] = items.BillRow["BILL_ID"];
-				line["PROJECT_ID"] = items.BillRow["PROJECT_ID"];
-				line["ITEM_ID"] = item;
-				line["ITEM_RENAME"] = name;
-				line["UNITS"] = units;
-				line["NET_UNIT_PRICE"] = price;
-				line["TAX_PERCENT"] = taxPercent;
-				lines.Rows.Add(line);
-				items.SaveDataSet(items, EventArgs.Empty);
+				enter(BillSession.Field<CSDataGrid>(BillSession.Field<Control>(f, "itemList"), "gridControlItems"));
+				((BillItems2)f).SaveDataSet(f, EventArgs.Empty);
 			};
 			BillSession.Field<Button>(BillSession.Field<CSInternalView>(form, "internalView"), "buttonBilltems").PerformClick();
 			BillSession.Check();
+		}
+
+		/// <summary>Picks the catalogue item from the list of the Item cell's editor, as the grid hands it to the user.</summary>
+		private static void PickItem(Xceed.Grid.CellRow row, string name)
+		{
+			Xceed.Grid.Cell cell = row.Cells["ITEM_ID"];
+			cell.EnterEdit();
+			ComboBox editor = (ComboBox)cell.CellEditor;
+			editor.SelectedIndex = editor.FindStringExact(name);
+			cell.LeaveEdit(true);
+		}
+
+		/// <summary>A new item line: the item picked (its price and tax come from the catalogue), the units typed.</summary>
+		private static void AddInternalItem(InternalBillManager form, string name, decimal units)
+		{
+			EnterInternalItems(form, grid =>
+			{
+				grid.InsertionRow.BeginEdit();
+				PickItem(grid.InsertionRow, name);
+				grid.InsertionRow.Cells["UNITS"].Value = units;
+				grid.InsertionRow.EndEdit();
+			});
 		}
 
 		/// <summary>Units of the item left in the folder, as the stock list (ITEM_FILTER's view) reads them.</summary>
@@ -1794,7 +1817,7 @@ namespace Calmelix.Tests
 
 				InternalBillManager move = NewInternalBill(() => MainForm.Instance.StartInternalItemTranslocationInsert(), "Move " + tag, store, shop, DBNull.Value, DBNull.Value, 0m, 0m);
 				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
-				AddInternalItem(move, chair, "Chair " + tag, 4m, 5m, 27m);
+				AddInternalItem(move, "Chair " + tag, 4m);
 				Assert.Equal(new[] { 6m, 4m }, new[] { Stock(store, chair), Stock(shop, chair) });
 
 				// Move Inventory: the movement is listed (from the store to the shop); sending it to the outlet instead
@@ -1894,9 +1917,13 @@ namespace Calmelix.Tests
 				form.PrintPreviewEvent(form, EventArgs.Empty);
 				BillSession.Pump();
 				BillSession.WhenShown.Remove(typeof(PrintPreviewDialog));
+				// Where the preview draws before the window is done with, a machine without a printer answers
+				// "No printers are installed." and Mono leaves its hidden "Printing" window open: closed here.
+				foreach (Form printing in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "PrintingDialog").ToArray())
+					printing.Dispose();
 				BillSession.Check();
 
-				Assert.True(BillSession.Dialogs.Count == 0, string.Join(" | ", BillSession.Dialogs));
+				Assert.All(BillSession.Dialogs, d => Assert.Contains("No printers are installed.", d));
 				Assert.Equal(2, pages.Count);
 				Assert.All(pages, n => Assert.True(n >= 1));
 			});

@@ -528,6 +528,9 @@ namespace Calmelix.Core.Controls
 			if (column == null)
 				return null;
 			CSGridComboBox comboBox = new CSGridComboBox();
+			// Its own binding context: Mono fills a data-bound combo's list only when it has one as its
+			// data source is set, and doesn't when the grid takes it as a child later.
+			comboBox.BindingContext = new BindingContext();
 			comboBox.DropDownStyle = ComboBoxStyle.DropDownList;
 			comboBox.Visible = false;
 			column.CellEditor = comboBox;
