@@ -145,7 +145,7 @@ BEGIN
 	END IF;
 	INSERT INTO employees (company_id, employee_name, db_user, app_user, app_password_hash, hire_date)
 	VALUES (p_company_id, p_employee_name, upper(v_role), p_app_user,
-		CASE WHEN p_app_user IS NULL THEN NULL ELSE md5(coalesce(p_app_password, '')) END, localtimestamp(0))
+		CASE WHEN p_app_user IS NULL THEN NULL ELSE md5(coalesce(p_app_password, '')) END, current_date)
 	RETURNING employee_id INTO v_employee_id;
 	INSERT INTO employee_companies (employee_id, company_id) VALUES (v_employee_id, p_company_id);
 	RETURN v_employee_id;

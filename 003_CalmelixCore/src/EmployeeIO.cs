@@ -113,6 +113,14 @@ namespace Calmelix.Core
 			return Convert.ToString(value).Replace("'", "''");
 		}
 
+		/// <summary>
+		/// The row is written for its own employee (the view parameter the writes read): the grids
+		/// keep the rows of every employee shown, unsaved ones too.
+		/// </summary>
+		private static void SetEmployeeOf(DataRow row) {
+			DataLayer.Instance.SetViewParam("VP_XXX_SEC_EMPLOYEE_QU_SK_AF", "EMPLOYEE_ID", row["EMPLOYEE_ID", row.RowState == DataRowState.Deleted ? DataRowVersion.Original : DataRowVersion.Current]);
+		}
+
 		private void UpdateQualifications() {
 			if (dataset.Tables[clientInfoQualifications_.DataSource] == null) return;
 
@@ -121,6 +129,7 @@ namespace Calmelix.Core
 			Command.Parameters.Clear();
 
 			foreach(DataRow row in modifiedTable.Rows) {
+				SetEmployeeOf(row);
 				if (row.RowState == DataRowState.Added) {
 					Command.CommandText = string.Format(clientInfoQualifications_.Insert, SqlText(row["QUALIFICATION"]));
 					Command.ExecuteNonQuery();
@@ -146,6 +155,7 @@ namespace Calmelix.Core
 			Command.Parameters.Clear();
 
 			foreach(DataRow row in modifiedTable.Rows) {
+				SetEmployeeOf(row);
 				if (row.RowState == DataRowState.Added) {
 					Command.CommandText = string.Format(clientInfoSkills_.Insert, SqlText(row["SKILL_NAME"]), SqlText(row["SKILL_GRADE"]));
 					Command.ExecuteNonQuery();

@@ -409,16 +409,8 @@ namespace Calmelix.Core
 		{
 			get
 			{
-				// Outside serialization, a stored index past the end of the loaded filters is
-				// corrected: with 3 filters an index of 5 becomes 0, and with none it becomes -1.
-				// Negative values are left as they are.
-				if (!isSerializing && currentVariableFilterIndex >= DataPool.Instance.VariableFilters.Count)
-				{
-					if (DataPool.Instance.VariableFilters.Count == 0)
-						currentVariableFilterIndex = -1;
-					else
-						currentVariableFilterIndex = 0;
-				}
+				// The filter's ID (TabBase keeps it through SetCurrentFilterID), not its position: a
+				// filter no longer loaded is replaced there by the first one.
 				return currentVariableFilterIndex;
 			}
 			set

@@ -390,6 +390,8 @@ namespace Calmelix.Modules.Company
 						dataRow["EMPLOYEE_NAME"] = frm.EmployeeName;
 						dataRow["COMPANY_ID"] = Settings.Instance.CurrentCompanyId;
 						dataRow["ME_RIGHT"] = "ME_READ_WRITE";
+						// The hire date CreateEmployee stored (today), so that a save keeps it.
+						dataRow["HIRE_DATE"] = DateTime.Today;
 
 						io.dataset.Tables["employees"].Rows.Add(dataRow);
 						// The employee has already been created in the database by CreateEmployee,
@@ -585,8 +587,14 @@ namespace Calmelix.Modules.Company
 					if (this.tabControl.TabPages.Contains(view))
 					{
 						DataLayer.Instance.SetViewParam("VP_XXX_SEC_EMPLOYEE_QU_SK_AF","EMPLOYEE_ID", ((System.Data.DataRowView)BindingContext[io.dataset, "employees"].Current)["EMPLOYEE_ID"].ToString());
-						DataLayer.Instance.GetSQLResult(EmployeeIO.clientInfoQualifications_, io.dataset.Tables[EmployeeIO.clientInfoQualifications_.DataSource], false);
-						DataLayer.Instance.GetSQLResult(EmployeeIO.clientInfoSkills_, io.dataset.Tables[EmployeeIO.clientInfoSkills_.DataSource], false);
+						// The two tables keep the rows of every employee shown so far, unsaved ones too: an
+						// employee's rows are queried once, and the grids show the current employee's.
+						string employee = "EMPLOYEE_ID = " + Convert.ToInt32(CurrentRow["EMPLOYEE_ID"]);
+						if (io.dataset.Tables[EmployeeIO.clientInfoQualifications_.DataSource].Select(employee, null, DataViewRowState.CurrentRows | DataViewRowState.Deleted).Length == 0)
+							DataLayer.Instance.GetSQLResult(EmployeeIO.clientInfoQualifications_, io.dataset.Tables[EmployeeIO.clientInfoQualifications_.DataSource], false);
+						if (io.dataset.Tables[EmployeeIO.clientInfoSkills_.DataSource].Select(employee, null, DataViewRowState.CurrentRows | DataViewRowState.Deleted).Length == 0)
+							DataLayer.Instance.GetSQLResult(EmployeeIO.clientInfoSkills_, io.dataset.Tables[EmployeeIO.clientInfoSkills_.DataSource], false);
+						gridControlQualifications.DataView.RowFilter = gridControlSkills.DataView.RowFilter = employee;
 						// A row typed into either grid belongs to this employee.
 						io.dataset.Tables[EmployeeIO.clientInfoQualifications_.DataSource].Columns["EMPLOYEE_ID"].DefaultValue = CurrentRow["EMPLOYEE_ID"];
 						io.dataset.Tables[EmployeeIO.clientInfoSkills_.DataSource].Columns["EMPLOYEE_ID"].DefaultValue = CurrentRow["EMPLOYEE_ID"];

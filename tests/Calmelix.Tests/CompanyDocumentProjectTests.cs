@@ -195,6 +195,9 @@ namespace Calmelix.Tests
 			Xceed.Grid.Cell cell = control.InsertionRow.Cells[field];
 			cell.EnterEdit();
 			cell.CellEditor.Text = text;
+			// Enter: the row is added to the grid's table.
+			cell.LeaveEdit(true);
+			control.InsertionRow.EndEdit();
 		}
 
 		private static void Click(Control parent, string name)
@@ -292,15 +295,18 @@ namespace Calmelix.Tests
 		}
 
 		// Job 12: employee manager; an employee is hired with a login of his own, his data, a qualification
-		// and a skill are saved at once, then he is discharged.
+		// and a skill; a second one is hired with a qualification of his own; all is saved at once (each
+		// employee's rows for him), then the second is discharged.
 		[Fact]
 		public void EmployeeManagerHiresAndDischargesAnEmployee()
 		{
-			string user = "emp" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			string first = "emp" + Guid.NewGuid().ToString("N").Substring(0, 8), user = first;
 			program.Fill = delegate (Form form)
 			{
 				if (form is HireEmployeeForm)
 				{
+					if (user == null)
+						user = "emp" + Guid.NewGuid().ToString("N").Substring(0, 8);
 					((RadioButton)form.Controls.Find("radiobuttonUnique", true)[0]).Checked = true;
 					Type(form, "textboxEmployeeName", "Employee " + user);
 					Type(form, "textboxUserName", user);
@@ -317,18 +323,27 @@ namespace Calmelix.Tests
 				Type(manager, "textboxActivity", "Accountant");
 				TypeInNewRow(manager, "gridControlQualifications", "QUALIFICATION", "Certified accountant");
 				TypeInNewRow(manager, "gridControlSkills", "SKILL_NAME", "Bookkeeping");
+				user = null;
+				manager.NewEvent(manager, EventArgs.Empty);
+				TypeInNewRow(manager, "gridControlQualifications", "QUALIFICATION", "Payroll");
 				manager.SaveEvent(manager, EventArgs.Empty);
-				// the qualifications and skills tab shows its grids, the details tab its dates
+				// the qualifications and skills tab shows its grids (the current employee's rows), the details
+				// tab its dates
 				manager.SelectTab("view");
 				Assert.True(manager.Controls.Find("gridControlQualifications", true)[0].Visible && manager.Controls.Find("gridControlSkills", true)[0].Visible);
+				Assert.Equal(new[] { "Payroll" }, ((Calmelix.Core.Controls.CSDataGrid)manager.Controls.Find("gridControlQualifications", true)[0]).DataRows.Cast<Xceed.Grid.CellRow>().Select(r => r.Cells["QUALIFICATION"].Value));
+				Assert.Empty(((Calmelix.Core.Controls.CSDataGrid)manager.Controls.Find("gridControlSkills", true)[0]).DataRows);
 				manager.SelectTab("list");
 				Assert.NotEqual("", manager.Controls.Find("datetimepickerHireDate", true)[0].Text);
 			});
-			object employeeId = Scalar("SELECT EMPLOYEE_ID FROM V_SEC_EMPLOYEES WHERE DB_USER = :1", user.ToUpper());
+			object employeeId = Scalar("SELECT EMPLOYEE_ID FROM V_SEC_EMPLOYEES WHERE DB_USER = :1", first.ToUpper());
 			Assert.NotNull(employeeId);
 			Assert.Equal("Accountant", Scalar("SELECT ACTIVITY FROM V_SEC_EMPLOYEES WHERE EMPLOYEE_ID = :1", employeeId));
-			Assert.Equal(1m, Scalar("SELECT COUNT(*) FROM EMPLOYEE_QUALIFICATIONS WHERE EMPLOYEE_ID = :1 AND QUALIFICATION = 'Certified accountant'", employeeId));
+			Assert.Equal(DateTime.Today, Scalar("SELECT HIRE_DATE FROM V_SEC_EMPLOYEES WHERE EMPLOYEE_ID = :1", employeeId));
+			Assert.Equal("Certified accountant", Scalar("SELECT STRING_AGG(QUALIFICATION, ',') FROM EMPLOYEE_QUALIFICATIONS WHERE EMPLOYEE_ID = :1", employeeId));
 			Assert.Equal(1m, Scalar("SELECT COUNT(*) FROM EMPLOYEE_SKILLS WHERE EMPLOYEE_ID = :1 AND SKILL_NAME = 'Bookkeeping'", employeeId));
+			employeeId = Scalar("SELECT EMPLOYEE_ID FROM V_SEC_EMPLOYEES WHERE DB_USER = :1", user.ToUpper());
+			Assert.Equal("Payroll", Scalar("SELECT STRING_AGG(QUALIFICATION, ',') FROM EMPLOYEE_QUALIFICATIONS WHERE EMPLOYEE_ID = :1", employeeId));
 			Assert.Equal(1m, Scalar("SELECT COUNT(*) FROM PG_ROLES WHERE ROLNAME = :1", user));
 			program.Run(delegate
 			{

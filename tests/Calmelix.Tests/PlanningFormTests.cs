@@ -77,6 +77,22 @@ namespace Calmelix.Tests
 				BillSession.ShowList(form);
 				Assert.Equal(new[] { Convert.ToDecimal(saved.Rows[0]["BILL_ID"]) },
 					form.io.dataset.Tables["variables"].Rows.Cast<DataRow>().Select(r => Convert.ToDecimal(r["BILL_ID"])));
+
+				// Two new filters saved one after the other: the filter box shows the one just saved, also after a
+				// Delete answered No.
+				form.SelectTab("filter");
+				CSFilter editor = BillSession.Field<CSFilter>(form, "variableFilter");
+				CSComboBox box = BillSession.Field<CSComboBox>(form, "comboBoxFilter");
+				for (int i = 0; i < 2; i++)
+				{
+					form.NewEvent(form, EventArgs.Empty);
+					form.SaveEvent(form, EventArgs.Empty);
+					Assert.Equal(editor.Filter.FilterId, Convert.ToInt32(box.SelectedItemID));
+				}
+				int last = editor.Filter.FilterId;
+				BillSession.Answers.Enqueue(DialogResult.Cancel);
+				form.DeleteEvent(form, EventArgs.Empty);
+				Assert.Equal(new[] { last, last }, new[] { editor.Filter.FilterId, Convert.ToInt32(box.SelectedItemID) });
 			});
 		}
 
