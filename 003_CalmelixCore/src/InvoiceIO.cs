@@ -124,7 +124,11 @@ namespace Calmelix.Core
                 }
             }
             // With three or four non-zero amounts nothing is recalculated and the result stays
-            // true.
+            // true. The texts go into a bound row here: Mono's EndCurrentEdit doesn't read bound
+            // controls back as .NET's does.
+            foreach (TextBox amount in new TextBox[] { txtBoxNetSum, txtBoxGrossSum, txtBoxTaxSum, txtBoxTaxPercent })
+                foreach (Binding binding in amount.DataBindings)
+                    binding.WriteValue();
             return result;
         }
 

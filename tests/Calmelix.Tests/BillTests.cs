@@ -1682,7 +1682,7 @@ namespace Calmelix.Tests
 				DataTable pair = BillSession.Rows("SELECT PROJECT_ID, BILL_DIRECTION, GROSS_SUM, INTERNAL_MODE FROM BILLS WHERE BILL_TITLE = :1 ORDER BY BILL_ID", "Parts " + tag);
 				Assert.True(pair.Rows.Count == 2, string.Join(" | ", BillSession.Dialogs));
 				Assert.Equal(new[] { a + " INCOMING", b + " OUTGOING" }, pair.Rows.Cast<DataRow>().Select(r => r["PROJECT_ID"] + " " + r["BILL_DIRECTION"]));
-				Assert.All(pair.Rows.Cast<DataRow>(), r => Assert.Equal("#INTERNAL_INVOICE 127", r["INTERNAL_MODE"] + " " + (decimal)r["GROSS_SUM"] / 1.00m));
+				Assert.All(pair.Rows.Cast<DataRow>(), r => Assert.Equal(new object[] { "#INTERNAL_INVOICE", 127m }, new[] { r["INTERNAL_MODE"], r["GROSS_SUM"] }));
 
 				BillSession.NewItem("Screw " + tag, 2m, 27m);
 				int nut = BillSession.NewItem("Nut " + tag, 3m, 27m);

@@ -1313,11 +1313,6 @@ public class CSFinancialView : CSViewBase
 			{
 				bool tmp;
 				tmp = InvoiceIO.CalculateAmounts( (TextBox)textBoxNetSum, (TextBox)textBoxGrossSum, (TextBox)textBoxTaxSum, (TextBox)textBoxTaxPercent, false);
-				// The calculated texts go into the row here: Mono's EndCurrentEdit doesn't read the
-				// bound controls back as .NET's does.
-				foreach (Control amount in new Control[] { textBoxNetSum, textBoxGrossSum, textBoxTaxSum, textBoxTaxPercent })
-					foreach (Binding binding in amount.DataBindings)
-						binding.WriteValue();
 				BindingContext[dataview].EndCurrentEdit();
 				if(!tmp)
 				{

@@ -173,11 +173,6 @@ namespace Calmelix.Modules.Bill.Controls
         private void buttonCalculate_Click(object sender, EventArgs e)
         {
             InvoiceIO.CalculateAmounts(this.textBoxNetSum, this.textBoxGrossSum, this.textBoxTaxSum, this.textBoxTaxPercent, true);
-            // The calculated texts go into the row here: Mono's EndCurrentEdit doesn't read the bound
-            // controls back as .NET's does.
-            foreach (Control amount in new Control[] { this.textBoxNetSum, this.textBoxGrossSum, this.textBoxTaxSum, this.textBoxTaxPercent })
-                foreach (Binding binding in amount.DataBindings)
-                    binding.WriteValue();
         }
 
         public void Copy()
