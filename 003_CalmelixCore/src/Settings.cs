@@ -450,8 +450,8 @@ namespace Calmelix.Core
 		{
 			get
 			{
-				// A position in the services filters (ServicesForm): outside serialization, one past
-				// the end becomes 0, or -1 with none loaded.
+				// A position in the services filters (ServicesForm): outside serialization, one at or
+				// past the end becomes 0, or -1 with none loaded.
 				if (!isSerializing && currentServicesFilterIndex >= DataPool.Instance.ServicesFilters.Count)
 				{
 					if (DataPool.Instance.ServicesFilters.Count == 0)
