@@ -586,6 +586,9 @@ namespace Calmelix.Modules.Company
 					// since they read it.
 					if (this.tabControl.TabPages.Contains(view))
 					{
+						// A row still being typed into either grid is added first, for the employee it was typed for.
+						gridControlQualifications.FinishEditing();
+						gridControlSkills.FinishEditing();
 						DataLayer.Instance.SetViewParam("VP_XXX_SEC_EMPLOYEE_QU_SK_AF","EMPLOYEE_ID", ((System.Data.DataRowView)BindingContext[io.dataset, "employees"].Current)["EMPLOYEE_ID"].ToString());
 						// The two tables keep the rows of every employee shown so far, unsaved ones too: an
 						// employee's rows are queried once, and the grids show the current employee's.

@@ -1888,11 +1888,15 @@ namespace Calmelix.Tests
 				BillManager form = (BillManager)MainForm.Instance.StartBillManager();
 				BillSession.ShowList(form);
 				var pages = new List<int>();
+				var previews = new HashSet<Form>();
 				Action<Form> drawPages = null;
 				drawPages = f =>
 				{
 					// Both grids (received, issued) are previewed, one window each.
 					BillSession.WhenShown[typeof(PrintPreviewDialog)] = drawPages;
+					// A window still up on a later tick ("No printers are installed." holds it open) is counted once.
+					if (!previews.Add(f))
+						return;
 					// No printer here: the document's pages are drawn on a bitmap as the preview draws them.
 					System.Drawing.Printing.PrintDocument document = ((PrintPreviewDialog)f).Document;
 					MethodInfo begin = typeof(System.Drawing.Printing.PrintDocument).GetMethod("OnBeginPrint", BindingFlags.Instance | BindingFlags.NonPublic);

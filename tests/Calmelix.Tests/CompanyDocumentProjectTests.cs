@@ -296,7 +296,8 @@ namespace Calmelix.Tests
 
 		// Job 12: employee manager; an employee is hired with a login of his own, his data, a qualification
 		// and a skill; a second one is hired with a qualification of his own; all is saved at once (each
-		// employee's rows for him), then the second is discharged.
+		// employee's rows for him, the skill too, still being typed when the toolbar moved from the first
+		// to the second), then the second is discharged.
 		[Fact]
 		public void EmployeeManagerHiresAndDischargesAnEmployee()
 		{
@@ -322,10 +323,14 @@ namespace Calmelix.Tests
 				manager.NewEvent(manager, EventArgs.Empty);
 				Type(manager, "textboxActivity", "Accountant");
 				TypeInNewRow(manager, "gridControlQualifications", "QUALIFICATION", "Certified accountant");
-				TypeInNewRow(manager, "gridControlSkills", "SKILL_NAME", "Bookkeeping");
 				user = null;
 				manager.NewEvent(manager, EventArgs.Empty);
 				TypeInNewRow(manager, "gridControlQualifications", "QUALIFICATION", "Payroll");
+				manager.MovePrevEvent(manager, EventArgs.Empty);
+				Xceed.Grid.Cell skill = ((Calmelix.Core.Controls.CSDataGrid)manager.Controls.Find("gridControlSkills", true)[0]).InsertionRow.Cells["SKILL_NAME"];
+				skill.EnterEdit();
+				skill.CellEditor.Text = "Bookkeeping";
+				manager.MoveNextEvent(manager, EventArgs.Empty);
 				manager.SaveEvent(manager, EventArgs.Empty);
 				// the qualifications and skills tab shows its grids (the current employee's rows), the details
 				// tab its dates
