@@ -11,12 +11,12 @@ namespace Calmelix.Core
     {
       try
       {
-        // The flag is saved first; when it is "N" the account is saved again with an empty value,
+        // The flag is saved first; when it is "N" the account's dashboard priority is cleared,
         // otherwise its dashboard priority is derived from the left and right order columns.
         DataLayer.Instance.SaveBankAccountOnDashboard(Row["BANK_ACCOUNT_ID"], Row["IS_ONDASHBOARD"].ToString());
         if (Row["IS_ONDASHBOARD"].ToString() == "N")
         {
-          DataLayer.Instance.SaveBankAccountOnDashboard(Row["BANK_ACCOUNT_ID"], string.Empty);
+          DataLayer.Instance.SaveBankAccountOnDashboardPriority(Row["BANK_ACCOUNT_ID"], string.Empty);
         }
         else
         {
