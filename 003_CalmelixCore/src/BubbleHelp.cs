@@ -134,6 +134,7 @@ namespace Calmelix.Core
                     {
                         foreach (ShowData showDataElem in showData)
                         {
+                            wheres = showDataElem.savedWheres;
                             if (Show2(showDataElem.showCallerEvent, showDataElem.coordinateObject, showDataElem.where, true))
                                 break;
                         }
@@ -549,11 +550,13 @@ namespace Calmelix.Core
             public object showCallerEvent;
             public object coordinateObject;
             public string where;
+            public ArrayList savedWheres;
             public ShowData(object _showCallerEvent, object _coordinateObject, string _where)
             {
                 showCallerEvent = _showCallerEvent;
                 coordinateObject = _coordinateObject;
                 where = _where;
+                savedWheres = (ArrayList)BubbleHelp.wheres.Clone();
             }
         }
         public static void AddObject(Control c)
