@@ -442,15 +442,21 @@ namespace Calmelix.Core
                         {
                             Log.Instance.BeginJob("Saving " + t + "...");
 
-                            SaveCurrentRecordStartTransaction(t, masterRow, PKName);
-                            if (!this.SaveCurrentRecordCustomLogic(t, masterRow, PKName))
+                            try
                             {
-                                DataRow[] rows = DataLayer.SelectDataRows(this.dataset.Tables[t],
-                                    PKName + " = " + masterRow[PKName].ToString(),
-                                    PKName, DataRowState.Added | DataRowState.Deleted | DataRowState.Modified);
-                                SaveDataRows(rows, t, this.saveDataSetAcceptChangesByRow, true);
+                                SaveCurrentRecordStartTransaction(t, masterRow, PKName);
+                                if (!this.SaveCurrentRecordCustomLogic(t, masterRow, PKName))
+                                {
+                                    DataRow[] rows = DataLayer.SelectDataRows(this.dataset.Tables[t],
+                                        PKName + " = " + masterRow[PKName].ToString(),
+                                        PKName, DataRowState.Added | DataRowState.Deleted | DataRowState.Modified);
+                                    SaveDataRows(rows, t, this.saveDataSetAcceptChangesByRow, true);
+                                }
                             }
-                            SaveCurrentRecordCommitTransaction(t, masterRow, PKName);
+                            finally
+                            {
+                                SaveCurrentRecordCommitTransaction(t, masterRow, PKName);
+                            }
                             // Status is shown only when this table actually produced some result.
                             // The counters are reset once per save, not per table, so a later
                             // table's message also includes earlier tables' totals.
