@@ -121,7 +121,7 @@ namespace Calmelix.Core
 						// now we have to save the series of the actual chart
 						foreach (DataRow chartRow in dataset.Tables["series of the chart"].Rows)
 						{
-							if (Convert.ToInt32(chartRow["SERIES_ID"]) == Convert.ToInt32(newRowIDa))
+							if (chartRow.RowState != DataRowState.Deleted && Convert.ToInt32(chartRow["SERIES_ID"]) == Convert.ToInt32(newRowIDa))
 							{
 								chartRow["SERIES_ID"] = Row["SERIES_ID"];	// the new id
 							}
@@ -156,7 +156,7 @@ namespace Calmelix.Core
 						// now we have to save the series of the actual chart
 						foreach (DataRow seriesRow in dataset.Tables["series of the chart"].Rows)
 						{
-							if (Convert.ToInt32(seriesRow["CHART_ID"]) == Convert.ToInt32(newRowIDa))
+							if (seriesRow.RowState != DataRowState.Deleted && Convert.ToInt32(seriesRow["CHART_ID"]) == Convert.ToInt32(newRowIDa))
 							{
 								seriesRow["CHART_ID"] = Row["CHART_ID"];	// the new id
 							}
