@@ -91,10 +91,18 @@ namespace Calmelix.Core {
 
         public static void Deserialize(XmlTextReader _reader) {
             ClientViews.isSerializing = true;
-            ClientViews.reader = _reader;
-            DataPool.Instance.LoadClientMessages();
-            // Runs on the caller's thread, so the load has finished when this returns.
-            serializerThread_DoWork(null, new DoWorkEventArgs(null));
+            ClientViews previous = instance;
+            try {
+                ClientViews.reader = _reader;
+                DataPool.Instance.LoadClientMessages();
+                // Runs on the caller's thread, so the load has finished when this returns.
+                serializerThread_DoWork(null, new DoWorkEventArgs(null));
+            } catch {
+                instance = previous;
+                throw;
+            } finally {
+                ClientViews.isSerializing = false;
+            }
         }
 
         private static void serializerThread_DoWork(object sender, DoWorkEventArgs e) {
