@@ -792,6 +792,7 @@ namespace Calmelix.Core.Controls
                 chart.DataEditorObj.AutoSize = true;
                 chart.DataEditor = false;
 
+                datasetSeries.Clear();
 				DataAdapter.SelectCommand.CommandText = clientInfoSeries.Select + " " + clientInfoSeries.DataSource + " WHERE SERIES_ID = <series_id>";
 				// The placeholder becomes the integer text of series_id.
 				DataAdapter.SelectCommand.CommandText = DataAdapter.SelectCommand.CommandText.Replace("<series_id>", Convert.ToString(series_id));
