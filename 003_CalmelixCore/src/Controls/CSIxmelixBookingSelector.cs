@@ -490,7 +490,7 @@ namespace Calmelix.Core.Controls
             this.treeView.Name = "treeView";
             this.treeView.Size = new System.Drawing.Size(394, 445);
             this.treeView.TabIndex = 2;
-            this.treeView.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.treeView_AfterSelect);
+            this.treeView.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.treeView_AfterCheck);
             this.treeView.DragOver += new System.Windows.Forms.DragEventHandler(this.treeView_DragOver);
             this.treeView.BeforeSelect += new System.Windows.Forms.TreeViewCancelEventHandler(this.treeView_BeforeSelect);
             this.treeView.AfterLabelEdit += new System.Windows.Forms.NodeLabelEditEventHandler(this.treeView_AfterLabelEdit);
@@ -594,7 +594,7 @@ namespace Calmelix.Core.Controls
 
         /// <summary>
         /// Dragging changes the selection to the node under the cursor, which raises AfterSelect.
-        /// DragDrop then treats the selected node as the drop target.
+        /// DragDrop then treats the node under the cursor as the drop target.
         /// </summary>
         private void treeView_DragOver(object sender, DragEventArgs e)
         {
@@ -610,12 +610,28 @@ namespace Calmelix.Core.Controls
         }
 
         /// <summary>
-        /// Dropping a node onto itself or onto its own descendant is not checked before the move.
+        /// Dropping a node onto itself or onto its own descendant is ignored.
         /// </summary>
         private void treeView_DragDrop(object sender, DragEventArgs e)
         {
             TreeNode destinationNode = treeView.SelectedNode;
+            Point targetPoint = treeView.PointToClient(new Point(e.X, e.Y));
+            if (treeView.GetNodeAt(targetPoint.X, targetPoint.Y) != null)
+            {
+                destinationNode = treeView.GetNodeAt(targetPoint.X, targetPoint.Y);
+            }
             TreeNode sourceNode = (TreeNode)e.Data.GetData(typeof(TreeNode));
+            if (sourceNode == null)
+            {
+                return;
+            }
+            for (TreeNode node = destinationNode; node != null; node = node.Parent)
+            {
+                if (node == sourceNode)
+                {
+                    return;
+                }
+            }
 
             Object sourceId = ((DataRow)sourceNode.Tag)["PROJECT_ID"];
             Object destinationId = ((DataRow)destinationNode.Tag)["PROJECT_ID"];
@@ -903,7 +919,10 @@ namespace Calmelix.Core.Controls
             treeView.Nodes.Add(rootNode);
             rootNode.Expand();
 
-            PopulateNode(rootNode, 0);
+            if (projects.Tables[clientInfo.DataSource].Rows.Count > 0)
+            {
+                PopulateNode(rootNode, 0);
+            }
 
             treeView.EndUpdate();
             rootNode.EnsureVisible();
