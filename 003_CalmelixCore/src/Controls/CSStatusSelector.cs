@@ -63,10 +63,11 @@ namespace Calmelix.Core.Controls {
 
 				DataLayer.Instance.SetViewParam("VP_EMPLOYEE_ALL_BSLS_RIGHTS", "EMPLOYEE_ID", Settings.Instance.ImpersonatedEmployeeId);
 
-				datasetStatii.Clear();
+				DataSet fetched = new DataSet();
 
 				DataLayer.Instance.DataAdapter.SelectCommand.CommandText = clientInfo.Select + clientInfo.DataSource + clientInfo.OrderBy;
-				DataLayer.Instance.DataAdapter.Fill(datasetStatii, clientInfo.DataSource);
+				DataLayer.Instance.DataAdapter.Fill(fetched, clientInfo.DataSource);
+				datasetStatii = fetched;
 
 				PopulateBSLSRights();
 			}
