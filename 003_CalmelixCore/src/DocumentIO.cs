@@ -17,7 +17,7 @@ namespace Calmelix.Core
 
         private byte[] LoadDocument(string fullPath, DataRow docRow)
         {
-            using (FileStream f = new FileStream(fullPath, FileMode.Open))
+            using (FileStream f = new FileStream(fullPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             {
                 byte[] fileContent = new byte[f.Length];
 
