@@ -132,7 +132,8 @@ namespace Calmelix.Core.Forms
             System.Threading.Thread.Sleep(ts);
 
             Instance.Close();
-            MainForm.Instance.StatusText = message;
+            if (MainForm.Instance != null)
+                MainForm.Instance.StatusText = message;
         } // Show
 
         /// <summary>
