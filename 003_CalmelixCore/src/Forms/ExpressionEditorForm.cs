@@ -118,6 +118,7 @@ namespace Calmelix.Core.Forms
 			get { return natural_Expression_ID; }
 
 			set {
+				natural_Expression_ID = value;
 				// Zero means no stored expression and leaves the editor untouched.
 				if (value != 0) {
 					ExpressionTextManager expressionTextManager2 = new ExpressionTextManager();
