@@ -182,7 +182,7 @@ namespace Calmelix.Core.Forms
                     expressionItems =  newItem.expressionItems;
                     currentPosition = newItem.currentPosition;
                     currentItem = newItem.currentItem;
-                    // selectionStart is not copied and stays 0.
+                    selectionStart = newItem.selectionStart;
                     selectionLength = newItem.selectionLength;
                     numberOfItems = newItem.numberOfItems;
                     messageText = newItem.messageText;
@@ -275,7 +275,7 @@ namespace Calmelix.Core.Forms
                 int itemStartPosition = -1;
                 int itemLength = -1;
 
-                for (i = 0; i != numberOfItems; i++)
+                for (i = 0; i < numberOfItems; i++)
                 {
                     if (itemStartPosition == expressionItems[i].itemStartPosition && itemLength == expressionItems[i].itemLength)
                     {
@@ -493,6 +493,17 @@ namespace Calmelix.Core.Forms
                         {
                             expressionItems[j].itemLength = 0;
                             expressionItems[j].itemID = 0;
+
+                            // Items nested inside the removed span go with its text.
+                            int nextPos = j + 1;
+                            for (; nextPos != numberOfItems && expressionItems[nextPos].itemStartPosition < selectionStart + ln; nextPos++)
+                            {
+                            }
+                            for (i = nextPos; i < numberOfItems; i++)
+                            {
+                                copyItem(j + 1 + i - nextPos, i);
+                            }
+                            numberOfItems = numberOfItems - (nextPos - j - 1);
 
                             for (i = numberOfItems - 1; i > j; i--)
                             {
@@ -870,8 +881,8 @@ namespace Calmelix.Core.Forms
 
             /// <summary>
             /// Selects the whole current item and makes current the item found before it by the
-            /// loop below. The loop stops at the first earlier item that starts before the caret or
-            /// ends after it, which is nearly any item.
+            /// loop below. The loop stops at the closest earlier item whose span encloses the
+            /// current item's span.
             /// </summary>
             public void SelectCurrentItem()
             {
@@ -884,8 +895,8 @@ namespace Calmelix.Core.Forms
                     
                     for (tmpPos = currentItem - 1; tmpPos != -1; tmpPos--)
                     {
-                        if ((expressionItems[tmpPos].itemStartPosition < currentPosition) ||
-                            (expressionItems[tmpPos].itemStartPosition + expressionItems[tmpPos].itemLength) > currentPosition)
+                        if ((expressionItems[tmpPos].itemStartPosition <= expressionItems[currentItem].itemStartPosition) &&
+                            (expressionItems[tmpPos].itemStartPosition + expressionItems[tmpPos].itemLength) >= expressionItems[currentItem].itemStartPosition + expressionItems[currentItem].itemLength)
                         {
                             break;
                         }
