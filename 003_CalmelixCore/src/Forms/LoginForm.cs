@@ -207,11 +207,9 @@ namespace Calmelix.Core.Forms
 
                 if (exp is TypeInitializationException)
                 {
-                    // The inner cause is reported, then rethrown. Finally still shows it and
+                    // The inner cause is reported. Finally shows it and
                     // re-enables the controls unless DataLayer is initialized.
                     result = exp.InnerException.Message;
-
-                    throw;
                 }
             }
             finally
@@ -222,7 +220,14 @@ namespace Calmelix.Core.Forms
                 if (!DataLayer.Instance.Initialized)
                     initializeDatabase_ControlEnabled = true;
                 initializeDatabase_HourGlass = false;
-                buttonOK.Invoke(new MethodInvoker(Sync_InitializeDatabase));
+                try
+                {
+                    buttonOK.Invoke(new MethodInvoker(Sync_InitializeDatabase));
+                }
+                catch (InvalidOperationException)
+                {
+                    // The form was closed while connecting; there is nothing left to update.
+                }
             }
         }
 
