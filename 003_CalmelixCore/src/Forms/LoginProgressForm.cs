@@ -201,6 +201,7 @@ namespace Calmelix.Core.Forms
 
             loginThread.DoWork += new DoWorkEventHandler(this.LoginThread);
             loginThread.ProgressChanged += new ProgressChangedEventHandler(loginThread_ProgressChanged);
+            loginThread.RunWorkerCompleted += new RunWorkerCompletedEventHandler(loginThread_RunWorkerCompleted);
 
             textBox1.Text = string.Empty;
             AddMessage("Connecting to Calmelix Server");
@@ -221,6 +222,16 @@ namespace Calmelix.Core.Forms
                 AddMessage((string)e.UserState);
             if (e.ProgressPercentage != -1)
                 ShowPercent(e.ProgressPercentage, (string)e.UserState);
+        }
+
+        private void loginThread_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            // An error thrown in the worker marks the last line failed and shows Cancel.
+            if (e.Error != null)
+            {
+                ShowPercent(-100, e.Error.Message);
+                ShowPercent(-3000, string.Empty);
+            }
         }
 
          
