@@ -128,7 +128,7 @@ namespace Calmelix.Core.Forms
 					float ratio = (float)Screen.PrimaryScreen.Bounds.Width/(float)Screen.PrimaryScreen.Bounds.Height;
 					// Widens the layout in 10-pixel steps until the text block's shape matches the
 					// screen's aspect ratio or reaches 800 wide.
-					while((sizeText.Width/sizeText.Height) < ratio && sizeText.Width < 800)// adding 30 random char to make sure the circle won't be too slim
+					while((sizeText.Width/sizeText.Height) < ratio && sizeText.Width < 800 && width <= 800)// adding 30 random char to make sure the circle won't be too slim
 					{
 						sizeText = e.Graphics.MeasureString(ExpText+"0123456789ExpText.Substring(1,30)\r\n\r\n",new Font("Arial",8), width);
 						width = width + 10;
@@ -261,7 +261,7 @@ namespace Calmelix.Core.Forms
 					{
 						// The value is in whole seconds from integer maths. For example, 740
 						// characters × 50 / 370 gives 100.
-						ExpData["NormalReadSec"] = ExpData["MsgTEXT"].ToString().Length*50/370;
+						ExpData["NormalReadSec"] = Math.Max(1, ExpData["MsgTEXT"].ToString().Length*50/370);
 						
 						ExpData["DisplayCount"] = Convert.ToInt32(ExpData["DisplayCount"])+1;
 
