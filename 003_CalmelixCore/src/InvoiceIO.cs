@@ -217,7 +217,7 @@ namespace Calmelix.Core
         /// </summary>
         private void SaveRemainingInvoiceItems(string filter)
         {
-            DataRow[] addedOrDeleted = DataLayer.SelectDataRows(dataset.Tables["invoice items"], string.Empty, "BILL_ID", DataRowState.Added | DataRowState.Deleted | DataRowState.Modified);
+            DataRow[] addedOrDeleted = DataLayer.SelectDataRows(dataset.Tables["invoice items"], filter, "BILL_ID", DataRowState.Added | DataRowState.Deleted | DataRowState.Modified);
             int previousID = 0;
             int actualID = -1;
             foreach (DataRow row in addedOrDeleted)
@@ -311,7 +311,7 @@ namespace Calmelix.Core
                         DataPool.Instance.AddFinancialBillTitle(billRow["BILL_TITLE"].ToString());
                         foreach (DataRow billRow_ in dataset.Tables["invoice items"].Rows)
                         {
-                            if (Convert.ToInt32(billRow_["BILL_ID"]) == Convert.ToInt32(oldBillIdForItems))
+                            if (billRow_.RowState != DataRowState.Deleted && Convert.ToInt32(billRow_["BILL_ID"]) == Convert.ToInt32(oldBillIdForItems))
                             {
                                 billRow_["BILL_ID"] = billRow["BILL_ID"];
                             }
