@@ -103,7 +103,7 @@ namespace Calmelix.Core
 						// now we have to save the contacts
 						foreach (DataRow contactRow in dataset.Tables["contacts"].Rows)
 						{
-							if (Convert.ToInt32(contactRow["PARTNER_ID"]) == Convert.ToInt32(Row["PARTNER_ID"]))
+							if (contactRow.RowState != DataRowState.Deleted && Convert.ToInt32(contactRow["PARTNER_ID"]) == Convert.ToInt32(Row["PARTNER_ID"]))
 							{
 								contactRow["PARTNER_ID"] = Convert.ToInt32(sqlID);	// the new partnerid
 							}

@@ -241,10 +241,19 @@ namespace Calmelix.Tests
 				Assert.Equal("Kovács Anna", manager.theView.Controls.Find("textboxContactPersonName", true)[0].Text);
 				Type(manager.theView, "textboxContactPersonPhone", "+36 62 123 456");
 				manager.SaveEvent(manager, EventArgs.Empty);
+				// A new partner is saved while the second partner's contact is deleted and not yet saved.
+				manager.theView.MoveToRow(manager.theView.DataTable.Select("PARTNER_NAME = '" + name + " 2'")[0]);
+				Click(manager.theView, "buttonContactPersonDelete");
+				manager.NewEvent(manager, EventArgs.Empty);
+				Type(manager.theView, "textboxCompanyName", name + " 3");
+				Type(manager.theView, "textboxNameOnBills", name + " 3");
+				manager.SaveEvent(manager, EventArgs.Empty);
 				manager.SelectTab("list");
 				Assert.Equal(1, manager.theList.DataTable.Select("PARTNER_NAME = '" + name + "'").Length);
 				Close(manager);
 			});
+			Assert.Equal(1m, Scalar("SELECT COUNT(*) FROM V_SEC_PARTNERS WHERE PARTNER_NAME = :1", name + " 3"));
+			Assert.Equal(0m, Scalar("SELECT COUNT(*) FROM V_SEC_CONTACTS WHERE CONTACT_NAME = 'Nagy Péter' AND PARTNER_ID = (SELECT PARTNER_ID FROM V_SEC_PARTNERS WHERE PARTNER_NAME = :1)", name + " 2"));
 			object partnerId = Scalar("SELECT PARTNER_ID FROM V_SEC_PARTNERS WHERE PARTNER_NAME = :1", name);
 			Assert.NotNull(partnerId);
 			Assert.Equal("Szeged", Scalar("SELECT CITY FROM V_SEC_PARTNERS WHERE PARTNER_ID = :1", partnerId));
