@@ -1152,7 +1152,7 @@ namespace Calmelix.Core
 		#region (DE)SERIALIZING
 		public static Settings LoadFromFile(string path)
 		{
-			using (FileStream settingsStream = new FileStream(path, FileMode.Open))
+			using (FileStream settingsStream = new FileStream(path, FileMode.Open, FileAccess.Read))
 			{
 				XmlTextReader settingsReader = new XmlTextReader(settingsStream);
 				// No DTD or external resource is resolved while reading. FileMode.Open throws if
