@@ -52,12 +52,19 @@ namespace Calmelix.Core
 
 			if( headers ) 
 			{
+				ArrayList seen=new ArrayList();
 				foreach(string column in row)
 				{
 					if( column!=null && column.Length>0 )
 					{
 						if( !table.Columns.Contains(column) )
 							table.Columns.Add(column, typeof(string));
+						else if( seen.Contains(table.Columns[column]) )
+						{
+							table.Columns.Add(GetNextColumnHeader(table), typeof(string));
+							continue;
+						}
+						seen.Add(table.Columns[column]);
 					}
 					else
 						table.Columns.Add(GetNextColumnHeader(table), typeof(string));
