@@ -91,6 +91,9 @@ namespace Calmelix.Modules.Bill {
         private void csProjectSelectorExplorer_BeforeSelect(object sender, System.Windows.Forms.TreeViewCancelEventArgs e) {
             // Node tags are expected to be DataRows carrying PROJECT_ID and PROJECT_LAST_NAME; a
             // node without such a tag throws here, and this handler has no catch.
+            object previousProjectID = projectID;
+            object previousProjectName = projectName;
+            object previousInsertNewProjectID = financialList.InsertNewProjectID;
             projectID =  ((System.Data.DataRow)(e.Node).Tag)["PROJECT_ID"];
             // The list keeps its own copy of the project id so that new invoices added from its
             // insertion rows are attached to the selected project.
@@ -102,6 +105,9 @@ namespace Calmelix.Modules.Bill {
             // selected, so the tree never highlights a project whose invoices did not load.
             if (!requerySuccess) { // ha a requery nem sikerült dobbanjon az explorerre új projekt.
                 e.Cancel = true;
+                projectID = previousProjectID;
+                projectName = previousProjectName;
+                financialList.InsertNewProjectID = previousInsertNewProjectID;
             }
             // The list stays hidden from construction until the first project is chosen, so it
             // never shows invoices without a project context.
