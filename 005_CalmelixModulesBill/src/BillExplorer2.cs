@@ -381,15 +381,21 @@ namespace Calmelix.Modules.Bill
 		{
 			// Runs before the tree changes selection, so a failed requery can cancel the change
 			// and the tree keeps showing the node whose invoices are listed.
+			object previousProjectID = this.projectID;
+			object previousProjectName = this.projectName;
+			object previousInsertProjectID = this.financialList.InsertNewProjectID;
 			this.projectID = ((DataRow) e.Node.Tag)["PROJECT_ID"];
 			this.financialList.InsertNewProjectID = this.projectID;
 			this.projectName = ((DataRow) e.Node.Tag)["PROJECT_LAST_NAME"];
 			LoadDataSet(sender, e);
-			// When the load fails, setting Cancel leaves the previous node selected, while
-			// projectID and InsertNewProjectID already hold the rejected node's values.
+			// When the load fails, setting Cancel leaves the previous node selected, and
+			// projectID, projectName and InsertNewProjectID go back to that node's values.
 			if(!this.io.requerySuccess)
 			{
 				e.Cancel = true;
+				this.projectID = previousProjectID;
+				this.projectName = previousProjectName;
+				this.financialList.InsertNewProjectID = previousInsertProjectID;
 			}
 			else if(io.requerySuccess)
 			{
