@@ -663,11 +663,17 @@ namespace Calmelix.Modules.Bill
                 }
                 if (saveRow != null)
                 {
-                    // BeginInit and EndInit are not in a finally here, so an exception while
-                    // saving skips EndInit. The outer catch only logs it.
+                    // EndInit runs in a finally here, so an exception while saving still ends
+                    // init mode. The outer catch only logs it.
                     BeginInit();
-                    io.SaveCurrentRecord(saveRow, "BILL_ID");        // nem lett bezárva a tabbase
-                    EndInit();
+                    try
+                    {
+                        io.SaveCurrentRecord(saveRow, "BILL_ID");        // nem lett bezárva a tabbase
+                    }
+                    finally
+                    {
+                        EndInit();
+                    }
 
                     if (io.autoRequery && io.saveSuccess)
                     {
