@@ -298,6 +298,7 @@ namespace Calmelix.Modules.Bill
 			this.projectSelector.Size = new System.Drawing.Size(235, 543);
 			this.projectSelector.TabIndex = 1;
 			this.projectSelector.Title = "Melyik projektbe kívánja a számlákat áthelyezni?";
+			this.projectSelector.BeforeSelect += new System.Windows.Forms.TreeViewCancelEventHandler(this.projectSelector_BeforeSelect);
 			// 
 			// splitter
 			// 
