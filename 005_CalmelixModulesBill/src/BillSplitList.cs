@@ -130,6 +130,7 @@ namespace Calmelix.Modules.Bill
                             DialogResult.Abort)
                         {
                             TabBaseClosingCancel = true;
+                            Log.Instance.EndJob();
                             return;
                         }
 
