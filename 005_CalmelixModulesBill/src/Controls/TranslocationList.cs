@@ -413,6 +413,8 @@ namespace Calmelix.Modules.Bill.Controls
 			this.gridControlTranslocationItems.TabIndex = 0;
 			this.gridControlTranslocationItems.Visible = false;
 			this.gridControlTranslocationItems.OnInitialize += new System.EventHandler(this.gridControlTranslocationItems_OnInitialize);
+			this.gridControlTranslocationItems.RowSelector_DoubleClick += new System.EventHandler(this.gridControlTranslocationItems_RowSelector_DoubleClick);
+			this.gridControlTranslocationItems.CurrentRowChanged += new System.EventHandler(this.gridControlTranslocationItems_CurrentRowChanged);
 			// 
 			// panelControls
 			// 
