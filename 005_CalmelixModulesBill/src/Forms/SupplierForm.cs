@@ -128,9 +128,12 @@ namespace Calmelix.Modules.Bill.Forms
             // list, so it must be cleared before each new condition is built.
             mp_ArrList.Clear();
             // The partner is matched by displayed name, not by PARTNER_ID; an empty combo text
-            // still adds an empty-name condition while the title says "All Partners".
-            mp_ArrList.Add(this.comboBoxPartnerSelector.Text);
-            filter.SetListCondition("CUSTOMER_PARTNER_NAME", mp_ArrList, mp_ArrList, "N");
+            // adds no partner condition, matching the "All Partners" title.
+            if (this.comboBoxPartnerSelector.Text != String.Empty)
+            {
+                mp_ArrList.Add(this.comboBoxPartnerSelector.Text);
+                filter.SetListCondition("CUSTOMER_PARTNER_NAME", mp_ArrList, mp_ArrList, "N");
+            }
 
 
             filter.SetRangeCondition("BILL_DIRECTION", "INCOMING", "INCOMING", "N");
