@@ -211,8 +211,8 @@ namespace Calmelix.Modules.Bill
 					// L_BILL_ID or R_BILL_ID.
 					DataLayer.Instance.DataAdapter.SelectCommand.CommandText = clientInfos[Tabs("view")].Select +
 						clientInfos[Tabs("view")].DataSource + " WHERE CUSTOMER_PARTNER_NAME = '" + EscapeSqlLiteral(internalMode) +
-                        "' and L_BILL_ID in (" + SanitizeIdList(this.internalBillIDs.ToString()) +
-                        ") OR R_BILL_ID in (" + SanitizeIdList(this.internalBillIDs.ToString()) + ") "+
+                        "' and (L_BILL_ID in (" + SanitizeIdList(this.internalBillIDs.ToString()) +
+                        ") OR R_BILL_ID in (" + SanitizeIdList(this.internalBillIDs.ToString()) + ")) "+
 						clientInfos[Tabs("view")].OrderBy;
 				}
 
