@@ -181,6 +181,9 @@ namespace Calmelix.Modules.Bill
 		{
             // Runs before the tree changes its selection, so the list loads for the new node
             // first.
+            object previousProjectID = this.projectID;
+            object previousInsertProjectID = transactionList.InsertNewProjectID;
+            object previousProjectName = this.projectName;
             this.projectID = ((DataRow)e.Node.Tag)["PROJECT_ID"];
             transactionList.InsertNewProjectID = this.projectID;
             this.projectName = ((DataRow)e.Node.Tag)["PROJECT_LAST_NAME"];
@@ -190,6 +193,9 @@ namespace Calmelix.Modules.Bill
 			// folder the list still shows.
 			if (io.requerySuccess == false)
 			{
+				this.projectID = previousProjectID;
+				transactionList.InsertNewProjectID = previousInsertProjectID;
+				this.projectName = previousProjectName;
 				e.Cancel = true;
 			}
 		}
