@@ -1256,11 +1256,13 @@ namespace Calmelix.Modules.Bill
         
 
         /// <summary>
-        /// Back moves one step without any check. Moving Back into step 6 of create mode reruns its
+        /// Back moves one step, and does nothing on the intro page. Moving Back into step 6 of create mode reruns its
         /// folder and direction check.
         /// </summary>
         private void buttonStep_Click(object sender, System.EventArgs e)
         {
+            if (this.wizardStep <= 0)
+                return;
             this.wizardStep--;
             this.ShowWizardStep();
         }
