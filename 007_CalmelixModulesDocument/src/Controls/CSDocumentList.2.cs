@@ -307,9 +307,12 @@ namespace Calmelix.Modules.Document.Controls
 				string fileType = fullPath.Substring(fullPath.LastIndexOf(".")+1);
 				Xceed.Grid.DataRow row = (Xceed.Grid.DataRow)this.gridControl.CurrentRow;
 				// The whole file is read into one array sized from the stream length.
-				FileStream fs = new FileStream(fullPath,FileMode.Open);
-				byte[] fileBytes = new byte[fs.Length];
-				fs.Read(fileBytes,0,(int)fs.Length);
+				byte[] fileBytes;
+				using (FileStream fs = new FileStream(fullPath,FileMode.Open,FileAccess.Read,FileShare.ReadWrite))
+				{
+					fileBytes = new byte[fs.Length];
+					fs.Read(fileBytes,0,(int)fs.Length);
+				}
 				// The id returned by the insert becomes the row's DOCUMENT_ID before the name and
 				// type are filled in.
 				row.Cells["DOCUMENT_ID"].Value = DataLayer.Instance.InsertDocument(fileName, fileType, row.Cells["PROJECT_ID"].Value, row.Cells["VERSION"].Value, row.Cells["DOCUMENT_STATUS_ID"].Value, row.Cells["REMARK"].Value, fileBytes);
@@ -412,6 +415,8 @@ namespace Calmelix.Modules.Document.Controls
 		#region Region: Event Handlers
 		private void comboboxClientView_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
+			if (this.comboboxClientView.SelectedItem == null)
+				return;
 			Log.Instance.BeginJob("Core-00117321");
 			this.Initialize();
 			this.Refresh();
