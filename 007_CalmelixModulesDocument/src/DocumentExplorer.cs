@@ -138,6 +138,9 @@ namespace Calmelix.Modules.Document
 
         private void csProjectSelector_BeforeSelect (object sender, TreeViewCancelEventArgs e)
         {
+            object previousID   = projectID;
+            object previousName = projectName;
+
             // Set before the load so the filter built for it uses this node's id and name.
             projectID = ((DataRow) e.Node.Tag)["PROJECT_ID"];
             documentList.InsertNewProjectID = projectID;
@@ -148,7 +151,12 @@ namespace Calmelix.Modules.Document
 
             // Cancelling keeps the tree on its previous node when the load fails.
             if (!io.requerySuccess)
+            {
                 e.Cancel = true;
+                projectID = previousID;
+                projectName = previousName;
+                documentList.InsertNewProjectID = previousID;
+            }
 			else
 				documentList.TitleText = "in " + currentFilter.FilterName;
 
