@@ -181,7 +181,7 @@ namespace  Calmelix.Modules.Document
 		private byte[] LoadDocument(string fullPath, DataRow docRow)
 		{
 			//open file in file stream
-			using (FileStream fs = new FileStream(fullPath, FileMode.Open))
+			using (FileStream fs = new FileStream(fullPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 			{
 				//create a byte array of file stream length
 				byte[] docBytes = new byte[fs.Length];
