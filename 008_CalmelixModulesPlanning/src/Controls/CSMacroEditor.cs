@@ -44,8 +44,8 @@ namespace Calmelix.Modules.Planning.Controls
         private Point cursorPosition = new Point(1, 1);
 
         /// <summary>
-        /// Shared token buffer that ParseLine refills on every call. It holds at most 20000 tokens,
-        /// and a text with more tokens than that makes ParseLine run past the end of the array.
+        /// Shared token buffer that ParseLine refills on every call. It starts with room for 20000
+        /// tokens, and ParseLine enlarges it when a text holds more tokens than that.
         /// Entries after the count returned by ParseLine are left over from earlier calls and must
         /// not be read.
         /// </summary>
@@ -453,6 +453,8 @@ namespace Calmelix.Modules.Planning.Controls
             // in, not to the whole control text.
             for (Match m = r.Match(s); m.Success; m = m.NextMatch())
             {
+                if (bufferUsed == theBuffer.Length)
+                    Array.Resize(ref theBuffer, theBuffer.Length * 2);
                 theBuffer[bufferUsed].Word = m.Value;
                 theBuffer[bufferUsed].Position = m.Index;
                 theBuffer[bufferUsed].Length = m.Length;
@@ -590,9 +592,9 @@ namespace Calmelix.Modules.Planning.Controls
         /// </summary>
         private void MakeColorSyntaxForAllText()
         {
-            // Calling Parent.Focus() needs the control to have a parent when Text is set.
-            // Otherwise this line throws a NullReferenceException.
-            this.Parent.Focus();
+            // Parent.Focus() is called only when the control already has a parent.
+            if (this.Parent != null)
+                this.Parent.Focus();
             paint = false;
 
             // While populating is true, TextChanged does not start a per-line recolour in the
@@ -701,7 +703,9 @@ namespace Calmelix.Modules.Planning.Controls
         public void ErrorLine(int errorLine)
         {
             // Get the specified line number as given by the 1 based argument.
-            int indexStart = this.Text.IndexOf(this.Lines[errorLine-1]);
+            int indexStart = 0;
+            for (int i = 0; i < errorLine - 1; i++)
+                indexStart += this.Lines[i].Length + 1;
 
             int indexEnd = indexStart + this.Lines[errorLine-1].Length;
 
