@@ -291,6 +291,7 @@ namespace Calmelix.Modules.Planning.Controls
 			this.radioButtonBoth.Size = new System.Drawing.Size(112, 33);
 			this.radioButtonBoth.TabIndex = 2;
 			this.radioButtonBoth.Text = "Positive and Negative";
+			this.radioButtonBoth.Click += new System.EventHandler(this.radioButtonDirection_Click);
 			// 
 			// radioButtonOutgoing
 			// 
@@ -299,6 +300,7 @@ namespace Calmelix.Modules.Planning.Controls
 			this.radioButtonOutgoing.Size = new System.Drawing.Size(112, 20);
 			this.radioButtonOutgoing.TabIndex = 0;
 			this.radioButtonOutgoing.Text = "Positive";
+			this.radioButtonOutgoing.Click += new System.EventHandler(this.radioButtonDirection_Click);
 			// 
 			// radioButtonIncoming
 			// 
@@ -307,6 +309,7 @@ namespace Calmelix.Modules.Planning.Controls
 			this.radioButtonIncoming.Size = new System.Drawing.Size(112, 20);
 			this.radioButtonIncoming.TabIndex = 1;
 			this.radioButtonIncoming.Text = "Negative";
+			this.radioButtonIncoming.Click += new System.EventHandler(this.radioButtonDirection_Click);
 			// 
 			// CSVariableFilter2
 			// 
