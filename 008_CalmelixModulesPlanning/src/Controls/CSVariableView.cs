@@ -271,11 +271,14 @@ namespace Calmelix.Modules.Planning.Controls
 			try
 			{
 				DataRow dataRow = CurrentRow;
-				foreach ( DataColumn dataColumn in dataview.Table.Columns )
+				if ( dataRow.HasVersion( DataRowVersion.Original ) )
 				{
-					// Every column is copied back from its Original version. On an Added row there
-					// is no Original version, so this throws.
-					dataRow[dataColumn.ColumnName] = dataRow[dataColumn.ColumnName, DataRowVersion.Original];
+					foreach ( DataColumn dataColumn in dataview.Table.Columns )
+					{
+						// Every column is copied back from its Original version. An Added row has
+						// no Original version, so it is left as it is.
+						dataRow[dataColumn.ColumnName] = dataRow[dataColumn.ColumnName, DataRowVersion.Original];
+					}
 				}
 
 				Position_Changed( BindingContext[dataview], new EventArgs() );
@@ -341,6 +344,7 @@ namespace Calmelix.Modules.Planning.Controls
 						textBoxMeasureUnit.Enabled = false;
 
 						// enabled or disabled
+						groupBoxData.Enabled = true;
 						textBoxNetSum.Enabled = true;
 						groupBoxStatus.Enabled = true;
 						groupBoxDirection.Enabled = false;
