@@ -89,6 +89,7 @@ namespace Calmelix.Modules.Project
                 // The detail row gets both name columns, but the tree node's row gets only
                 // PROJECT_LAST_NAME. A failure is logged, not rethrown, so any column already
                 // written stays changed.
+                if (e.Label == null) return;
                 csProjectPropertyView1.CurrentRow["PROJECT_LAST_NAME"] = e.Label;
                 csProjectPropertyView1.CurrentRow["PROJECT_NAME"] = e.Label;
 
