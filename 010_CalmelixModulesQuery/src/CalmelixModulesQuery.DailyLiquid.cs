@@ -178,6 +178,8 @@ namespace Calmelix.Modules.Query
 				FinishEditing();
 				BeginInit();
 				
+				try
+				{
 				TabBaseClosingCancel = io.SaveDataSet(TabBaseClosing);
 				
 				// Sums are recomputed only after a successful save; the bank account pool is
@@ -187,9 +189,12 @@ namespace Calmelix.Modules.Query
 
 				DataPool.Instance.RequeryBankAccounts();
 
-				// Unlike LoadDataSet, EndInit is skipped when the save throws, leaving the grid in
-				// init mode.
-				EndInit();
+				}
+				finally
+				{
+					// As in LoadDataSet, EndInit runs even when the save throws.
+					EndInit();
+				}
 			}
 			catch (Exception x)
 			{
