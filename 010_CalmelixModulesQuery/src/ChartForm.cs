@@ -244,6 +244,7 @@ public class ChartForm : TabBase
 			// Placeholder replacement. series_id is an int, so only digits and a minus sign can
 			// reach the SQL.
 			DataAdapter.SelectCommand.CommandText = DataAdapter.SelectCommand.CommandText.Replace("<series_id>", Convert.ToString(series_id)); 
+			datasetSeries.Reset();
 			DataAdapter.Fill(datasetSeries, clientInfoSeries_.DataSource);
 
 			// Throws if the series row is missing, and the catch below then logs it, leaving the
@@ -710,7 +711,7 @@ public class ChartForm : TabBase
 		}
 		if (slidePos > (datasetCharts4Presentation.Tables[clientInfoCharts4Presentation_.DataSource].Rows.Count - 1))
 		{
-			slidePos = datasetCharts4Presentation.Tables[clientInfoCharts4Presentation_.DataSource].Rows.Count - 1; 
+			slidePos = Math.Max(0, datasetCharts4Presentation.Tables[clientInfoCharts4Presentation_.DataSource].Rows.Count - 1); 
 		}
 		Log.Instance.EndJob();
 	}
@@ -720,7 +721,7 @@ public class ChartForm : TabBase
 	private void PrevSlide()
 	{
 		Log.Instance.BeginJob("Query-00326719");
-		if (slidePos >= 1)			
+		if (slidePos >= 1 && slidePos <= datasetCharts4Presentation.Tables[clientInfoCharts4Presentation_.DataSource].Rows.Count)			
 		{
 			slidePos--;
 			DisplayChart(Convert.ToInt32(datasetCharts4Presentation.Tables[clientInfoCharts4Presentation_.DataSource].Rows[slidePos]["CHART_ID"]));
