@@ -99,6 +99,7 @@ namespace Calmelix.Modules.Query.Controls
 				this.bindings.Add(new Calmelix.Core.BindingMap(this.comboboxSeriesColor, "SelectedColorName", "SERIES_COLOR"));
 				this.bindings.Add(new Calmelix.Core.BindingMap(this.checkBoxSeriesConnect, "DbBoolenValue", "SERIES_CONNECT"));
 				this.bindings.Add(new Calmelix.Core.BindingMap(this.checkBoxSeriesRollup, "DbBoolenValue", "SERIES_ROLLUP"));
+				this.checkBoxSeriesRollup.CheckedChanged += new System.EventHandler(this.checkBoxSeriesRollup_CheckedChanged);
 				this.buttonDisplaySeries.ImageList = Calmelix.Core.MainForm.Instance.imageListChartManager;
 				// This index refers to the chart manager image list assigned above, not to any
 				// list set in InitializeComponent.
@@ -271,6 +272,7 @@ namespace Calmelix.Modules.Query.Controls
 						// SUM_DATA is read before the sum list is rebuilt, so the stored choice
 						// can be selected again in the new list. If the read fails, the value is
 						// null and the first entry is used instead.
+						object oldSelectedValueSumDate = CurrentRow["SUM_DATE"].ToString();
 						object oldSelectedValueSumData;
 						try
 						{
@@ -353,6 +355,12 @@ namespace Calmelix.Modules.Query.Controls
 						{
 							this.comboboxSeriesSumData.SelectedIndex = 0;
 						}
+
+						this.comboboxSeriesSumDate.SelectedValue = oldSelectedValueSumDate;
+						if (this.comboboxSeriesSumDate.SelectedIndex == -1)
+						{
+							this.comboboxSeriesSumDate.SelectedIndex = 0;
+						}
 					}
 				}
 			}
@@ -401,6 +409,11 @@ namespace Calmelix.Modules.Query.Controls
 			// rebuilt for it.
 			this.CurrentRow["FILTER_ID"] = this.comboboxSeriesFilter.SelectedItemID;
 			this.CustomizeSeries();
+		}
+
+		private void checkBoxSeriesRollup_CheckedChanged(object sender, System.EventArgs e)
+		{
+			textboxSeriesStartValue.Enabled = checkBoxSeriesRollup.Checked;
 		}
 
 		protected override void OnManualBinding_DataToControl(object sender, System.EventArgs e)
