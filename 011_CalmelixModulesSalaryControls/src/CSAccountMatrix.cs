@@ -130,7 +130,7 @@ namespace Calmelix.Modules.Salary.Controls
                 Core.Log.Instance.BeginJob("Salary-00023607");
                 // curatirea seturilor de date
                 accounts.Clear();
-                matrix.Clear();
+                matrix.Reset();
                 // curatirea grid-ului
                 gridControlMatrix.Columns.Clear();
                 // se specifica parametri
