@@ -133,7 +133,7 @@ namespace Calmelix.Modules.Services.Controls
 					this.comboBoxCreatorEmployee.DisplayMember = "EMPLOYEE_NAME";
 
 					this.comboBoxClientView.DataSource = clientViews;
-					this.comboBoxClientView.ValueMember = "Name";
+					this.comboBoxClientView.ValueMember = "TranslatedName";
 					this.comboBoxClientView.DisplayMember = "Name";
 
 					this.textBoxName.DataBindings.Add(new System.Windows.Forms.Binding("Text", DataPool.Instance.ServicesFilters, "FilterName"));
