@@ -247,7 +247,7 @@ namespace Xceed.SmartUI
       int position = m_items.Count;
       Insert( position, item );
 
-      return position;
+      return item.Index;
     }
 
     /// <summary>
