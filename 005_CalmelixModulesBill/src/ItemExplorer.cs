@@ -206,15 +206,19 @@ namespace Calmelix.Modules.Bill
 
 		private void csProjectSelectorItemExplorer_BeforeSelect(object sender, TreeViewCancelEventArgs e)
 		{
+			object previousProjectID = projectID;
+			object previousProjectName = projectName;
 			projectID = ((DataRow)e.Node.Tag)["PROJECT_ID"];
 			projectName=((DataRow)e.Node.Tag)["PROJECT_LAST_NAME"];
 
 			InvokeMethod(Tabs("list"),TabBase.MethodType.Requery);
-			// A failed requery cancels the tree selection, although projectID and projectName have
-			// already been overwritten.
+			// A failed requery cancels the tree selection, and projectID and projectName go back to
+			// the folder the list still shows.
 			if(io.requerySuccess == false)
 			{
 				e.Cancel=true;
+				projectID = previousProjectID;
+				projectName = previousProjectName;
 			}
             theList.Visible = true;
         }
