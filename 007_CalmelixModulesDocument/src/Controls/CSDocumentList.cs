@@ -739,8 +739,8 @@ namespace Calmelix.Modules.Document.Controls
 							// including when several are set.
 							if ((ufMode & UploadFoldersModeEnum.CreateProjectsAsFolders) != 0)
 							{
-								object objProjectID, objErrorString;
-								DataLayer.Instance.InsertProject(out objProjectID, parentProjectID, s, out objErrorString, "NORMAL", null, null, 1, DBNull.Value);
+								object objProjectID, objCompanyID;
+								DataLayer.Instance.InsertProject(out objProjectID, parentProjectID, s, out objCompanyID, "NORMAL", null, null, 1, DBNull.Value);
 								bModified = true;
 
 								//Tovább rekurziózik a fájllistában megadott almappákban!!!
