@@ -1,4 +1,4 @@
--- Filters: the filter XML the client builds (003 Filter.cs / Filter.2.cs, root <TYPE>_TY) is
+-- Filters: the filter XML the client builds (003 Filter.cs / FilterTypes.cs, root <TYPE>_TY) is
 -- stored and interpreted here. T_FILTER_TYPES tells per filter type the root element, the view
 -- whose rows a filter selects from, its key, the filterable columns (COLUMN_DEFINITION_LIST,
 -- re-attached to every filter of the type) and the aggregates of the type's statistics.
