@@ -47,7 +47,7 @@ namespace SysaVo.ChartFX
 
 		internal void Draw(Graphics g, Rectangle bounds, bool screen)
 		{
-			ChartData data = this.core.xn;
+			ChartData data = this.core.boundData;
 			g.SmoothingMode = SmoothingMode.AntiAlias;
 			using (SolidBrush back = new SolidBrush(BackColor))
 				g.FillRectangle(back, bounds);
@@ -232,7 +232,7 @@ namespace SysaVo.ChartFX
 			float labelWidth = 0;
 			foreach (KeyValuePair<double, string> label in this.axisY.labels)
 				labelWidth = Math.Max(labelWidth, g.MeasureString(label.Value, font).Width);
-			float lastHalf = data.alv.HasData ? g.MeasureString(this.axisX.LabelsFormat.FormatNumber(data.alv[0, n - 1]), font).Width / 2 : 0;
+			float lastHalf = data.xValues.HasData ? g.MeasureString(this.axisX.LabelsFormat.FormatNumber(data.xValues[0, n - 1]), font).Width / 2 : 0;
 			Rectangle plot = Rectangle.FromLTRB(area.Left + (int)labelWidth + 8, area.Top, area.Right - (int)lastHalf, area.Bottom);
 			if (plot.Width < 10 || plot.Height < 10)
 			{
@@ -256,8 +256,8 @@ namespace SysaVo.ChartFX
 				{
 					Stripe stripe = new Stripe();
 					stripe.Color = Color.FromArgb(40, Color.Gray);
-					stripe.bac = this.axisY;
-					stripe.P7(context, yLabels[i].Key, yLabels[i + 1].Key, false);
+					stripe.stripeAxis = this.axisY;
+					stripe.Draw(context, yLabels[i].Key, yLabels[i + 1].Key, false);
 				}
 			DrawAxis(context, this.axisY, font, fontHeight);
 			DrawAxis(context, this.axisX, font, fontHeight);
@@ -400,7 +400,7 @@ namespace SysaVo.ChartFX
 			Graphics g = context.m_gx.Graphics;
 			Rectangle plot = context.plot;
 			context.m_gx.CurrentObject = axis;
-			using (Pen grid = context.MV(axis.grid, Basics.ElementColor.Axis, -1, -1))
+			using (Pen grid = context.CreatePen(axis.grid, Basics.ElementColor.Axis, -1, -1))
 			using (Pen line = new Pen(Color.DimGray))
 			using (SolidBrush text = new SolidBrush(axis.TextColor))
 			using (StringFormat format = new StringFormat())
@@ -474,15 +474,15 @@ namespace SysaVo.ChartFX
 		internal void ScaleX(Graphics g, int width)
 		{
 			Axis axis = this.axisX;
-			ChartData data = this.core.xn;
+			ChartData data = this.core.boundData;
 			int n = data.values.points;
 			axis.viewMin = -0.5;
 			axis.viewMax = n - 0.5;
 			axis.labels.Clear();
-			if (!data.alv.HasData)
+			if (!data.xValues.HasData)
 				return;
-			double first = data.alv[0, 0];
-			double last = data.alv[0, n - 1];
+			double first = data.xValues[0, 0];
+			double last = data.xValues[0, n - 1];
 			axis.min = first;
 			axis.max = last;
 			IAxisStepper stepper = AxisStepperFactory.CreateStepper(axis);
@@ -499,7 +499,7 @@ namespace SysaVo.ChartFX
 			{
 				double step = stepper.GetNextStep(position, n - 1, out usesData, out showLabel, ref dataPosition);
 				if (showLabel && position >= 0 && dataPosition <= last)
-					axis.labels.Add(new KeyValuePair<double, string>(position, stepper.FormatLabel(data.alv[0, (int)position], axis.LabelsFormat)));
+					axis.labels.Add(new KeyValuePair<double, string>(position, stepper.FormatLabel(data.xValues[0, (int)position], axis.LabelsFormat)));
 				if (step <= 0)
 					break;
 				position += step;
@@ -552,7 +552,7 @@ namespace SysaVo.ChartFX
 		// The data as tab-separated text: a header line, then one line per point.
 		internal string ToText()
 		{
-			ChartData data = this.core.xn;
+			ChartData data = this.core.boundData;
 			StringBuilder text = new StringBuilder();
 			for (int s = 0; s < data.values.values.Length; s++)
 				text.Append('\t').Append(SeriesName(s));

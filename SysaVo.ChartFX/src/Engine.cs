@@ -191,23 +191,23 @@ namespace SysaVo.ChartFX
 
 	internal static class AxisMath
 	{
-		internal static double QT(double value)
+		internal static double Ceiling(double value)
 		{
 			return Math.Ceiling(value);
 		}
 
-		internal static double QS(double value)
+		internal static double Floor(double value)
 		{
 			return Math.Floor(value);
 		}
 
 		// Axis values of date axes are OLE Automation dates, in days.
-		internal static DateTime RG(double value)
+		internal static DateTime FromOADate(double value)
 		{
 			return DateTime.FromOADate(value);
 		}
 
-		internal static double RF(DateTime date)
+		internal static double ToOADate(DateTime date)
 		{
 			return date.ToOADate();
 		}
@@ -224,7 +224,7 @@ namespace SysaVo.ChartFX
 
 	internal interface IConditionOwner
 	{
-		void JX();
+		void OnConditionChanged();
 	}
 
 	/// <summary>
@@ -232,39 +232,39 @@ namespace SysaVo.ChartFX
 	/// </summary>
 	internal class ChartDisplayInfo : Basics.IDisplayInfo
 	{
-		internal ChartCore ati;
+		internal ChartCore chartCore;
 
 		internal ChartDisplayInfo(ChartCore core)
 		{
-			this.ati = core;
+			this.chartCore = core;
 		}
 	}
 
 	/// <summary>
-	/// The chart's data and its link to the control: xn holds the bound data, zl is the chart that
+	/// The chart's data and its link to the control: boundData holds the bound data, ownerChart is the chart that
 	/// recalculates and repaints.
 	/// </summary>
 	internal class ChartCore
 	{
-		internal ChartData xn = new ChartData();
-		internal Chart zl;
+		internal ChartData boundData = new ChartData();
+		internal Chart ownerChart;
 
 		internal ChartCore(Chart chart)
 		{
-			this.zl = chart;
+			this.ownerChart = chart;
 		}
 
 		public bool IsDesignMode
 		{
-			get { return this.zl.Site != null && this.zl.Site.DesignMode; }
+			get { return this.ownerChart.Site != null && this.ownerChart.Site.DesignMode; }
 		}
 
 		internal void Changed(Basics.SetPropFlag flags)
 		{
 			if ((flags & Basics.SetPropFlag.OutdateActionSort) != 0)
-				this.zl.Recalculate();
+				this.ownerChart.Recalculate();
 			else
-				this.zl.Invalidate();
+				this.ownerChart.Invalidate();
 		}
 	}
 
@@ -283,29 +283,29 @@ namespace SysaVo.ChartFX
 	}
 
 	/// <summary>
-	/// Bound data: the Y values per series, and the dates of the label column as X values (alv),
+	/// Bound data: the Y values per series, and the dates of the label column as X values (xValues),
 	/// missing dates filled from their neighbours so they keep rising.
 	/// </summary>
 	internal class ChartData : Basics.IData
 	{
 		internal DataArray values = new DataArray();
-		internal DataArray alv = new DataArray();
+		internal DataArray xValues = new DataArray();
 		internal DataArray ini = new DataArray();
 		internal object[] labels = new object[0];
 		internal string[] names = new string[0];
 
 		public Basics.IDataArrayEx Values { get { return this.values; } }
-		public Basics.IDataArrayEx XValues { get { return this.alv; } }
+		public Basics.IDataArrayEx XValues { get { return this.xValues; } }
 		public Basics.IDataArrayEx IniValues { get { return this.ini; } }
 	}
 
 	internal class ScaleInfo : Basics.ScaleInfoBase
 	{
-		internal ChartCore ati;
+		internal ChartCore chartCore;
 
 		internal ScaleInfo(ChartCore core)
 		{
-			this.ati = core;
+			this.chartCore = core;
 		}
 	}
 
@@ -316,13 +316,13 @@ namespace SysaVo.ChartFX
 	public abstract class AxisBase : Basics.IAxisBase
 	{
 		// minor step; 0 or less: none
-		internal double ady;
+		internal double minorStep;
 		// custom steps
-		internal double[] afc;
+		internal double[] customSteps;
 		// set: linear stepping even with a date format
 		internal object aeu;
 		internal object afb;
-		internal ScaleInfo adg;
+		internal ScaleInfo axisScaleInfo;
 		internal AxisStyle style;
 		internal double min;
 		internal double max;
@@ -338,12 +338,12 @@ namespace SysaVo.ChartFX
 		internal double viewMax;
 		private LabelsFormat labelsFormat = new LabelsFormat();
 
-		internal bool IJ()
+		internal bool IsReversed()
 		{
 			return this.reversed;
 		}
 
-		internal bool IN()
+		internal bool FollowsData()
 		{
 			return this.followsData;
 		}
@@ -373,10 +373,10 @@ namespace SysaVo.ChartFX
 		double Basics.IAxisBase.Max { get { return this.max; } }
 		AxisStyle Basics.IAxisBase.Style { get { return this.style; } }
 		double Basics.IAxisBase.StepBase { get { return this.step; } }
-		double Basics.IAxisBase.MinorStep { get { return this.ady; } }
+		double Basics.IAxisBase.MinorStep { get { return this.minorStep; } }
 		AxisFormat Basics.IAxisBase.Format { get { return this.labelsFormat.Format; } }
 		int Basics.IAxisBase.Decimals { get { return this.decimals; } }
-		double[] Basics.IAxisBase.CustomSteps { get { return this.afc; } }
+		double[] Basics.IAxisBase.CustomSteps { get { return this.customSteps; } }
 
 		Basics.IValueFormat Basics.IAxisBase.GetValueFormat(bool forLabels)
 		{
@@ -395,13 +395,13 @@ namespace SysaVo.ChartFX
 		private Color textColor = Color.Empty;
 		private FontStyle fontStyle = FontStyle.Regular;
 		// grid flag, major and minor grid lines, major and minor tick marks, label colour
-		internal bool adn;
-		internal Line adj;
-		internal Line adk;
-		internal TickMark adl;
-		internal TickMark adm;
-		internal Color adi = Color.Empty;
-		internal AxisBase agi;
+		internal bool showGrid;
+		internal Line majorGridLine;
+		internal Line minorGridLine;
+		internal TickMark majorTickMark;
+		internal TickMark minorTickMark;
+		internal Color labelColor = Color.Empty;
+		internal AxisBase sectionAxis;
 		internal ChartCore core;
 
 		public AxisSection()
@@ -422,7 +422,7 @@ namespace SysaVo.ChartFX
 
 		void Basics.IRequiresDisplayInfo.SetDisplayInfo(Basics.IDisplayInfo displayInfo)
 		{
-			this.core = ((ChartDisplayInfo)displayInfo).ati;
+			this.core = ((ChartDisplayInfo)displayInfo).chartCore;
 		}
 	}
 
@@ -431,31 +431,31 @@ namespace SysaVo.ChartFX
 	/// </summary>
 	public abstract class DisplayBaseCollection
 	{
-		internal Basics.IDisplayInfo agj;
-		internal ArrayList agk = new ArrayList();
+		internal Basics.IDisplayInfo itemDisplayInfo;
+		internal ArrayList itemList = new ArrayList();
 
 		protected IList List
 		{
-			get { return this.agk; }
+			get { return this.itemList; }
 		}
 
 		protected abstract Basics.IRequiresDisplayInfo NewItem();
 
 		public int Count
 		{
-			get { return this.agk.Count; }
+			get { return this.itemList.Count; }
 		}
 
-		internal void JH(int index)
+		internal void CheckIndex(int index)
 		{
-			if (index < 0 || index >= this.agk.Count)
+			if (index < 0 || index >= this.itemList.Count)
 				throw new ArgumentOutOfRangeException("index");
 		}
 
 		// Reading or writing past the end adds new items up to the index.
 		internal void Grow(int index)
 		{
-			while (this.agk.Count <= index)
+			while (this.itemList.Count <= index)
 				AddItems(new object[] { NewItem() });
 		}
 
@@ -463,15 +463,15 @@ namespace SysaVo.ChartFX
 		{
 			foreach (object item in items)
 			{
-				if (this.agj != null)
-					((Basics.IRequiresDisplayInfo)item).SetDisplayInfo(this.agj);
-				this.agk.Add(item);
+				if (this.itemDisplayInfo != null)
+					((Basics.IRequiresDisplayInfo)item).SetDisplayInfo(this.itemDisplayInfo);
+				this.itemList.Add(item);
 			}
 		}
 
 		public int IndexOf(object item)
 		{
-			return this.agk.IndexOf(item);
+			return this.itemList.IndexOf(item);
 		}
 	}
 
@@ -489,25 +489,25 @@ namespace SysaVo.ChartFX
 		public Color Color
 		{
 			get { return this.color; }
-			set { this.color = value; D4(Basics.SetPropFlag.InvalidateEntireChart); }
+			set { this.color = value; NotifyChanged(Basics.SetPropFlag.InvalidateEntireChart); }
 		}
 
 		public MarkerShape MarkerShape
 		{
 			get { return this.markerShape; }
-			set { this.markerShape = value; D4(Basics.SetPropFlag.InvalidateEntireChart); }
+			set { this.markerShape = value; NotifyChanged(Basics.SetPropFlag.InvalidateEntireChart); }
 		}
 
 		public DashStyle LineStyle
 		{
 			get { return this.lineStyle; }
-			set { this.lineStyle = value; D4(Basics.SetPropFlag.InvalidateEntireChart); }
+			set { this.lineStyle = value; NotifyChanged(Basics.SetPropFlag.InvalidateEntireChart); }
 		}
 
 		public short LineWidth
 		{
 			get { return this.lineWidth; }
-			set { this.lineWidth = value; D4(Basics.SetPropFlag.InvalidateEntireChart); }
+			set { this.lineWidth = value; NotifyChanged(Basics.SetPropFlag.InvalidateEntireChart); }
 		}
 
 		internal void SerializeAttributes(bool isSaving, Basics.IPersistBase persist)
@@ -520,12 +520,12 @@ namespace SysaVo.ChartFX
 			this.lineStyle = (DashStyle)persist.Serialize("LineStyle", this.lineStyle, DashStyle.Solid);
 		}
 
-		internal void CW(ChartDisplayInfo displayInfo)
+		internal void SetCore(ChartDisplayInfo displayInfo)
 		{
-			this.core = displayInfo.ati;
+			this.core = displayInfo.chartCore;
 		}
 
-		internal void D4(Basics.SetPropFlag flags)
+		internal void NotifyChanged(Basics.SetPropFlag flags)
 		{
 			if (this.core != null)
 				this.core.Changed(flags);
@@ -555,7 +555,7 @@ namespace SysaVo.ChartFX
 
 		// A pen for the line; an empty line colour takes the element's colour, and a width or
 		// dash style below zero keeps the line's own.
-		internal Pen MV(Line line, Basics.ElementColor element, int width, int style)
+		internal Pen CreatePen(Line line, Basics.ElementColor element, int width, int style)
 		{
 			Color color = line.Color.IsEmpty ? Color.Gray : line.Color;
 			Pen pen = new Pen(color, width < 0 ? line.Width : width);
@@ -570,13 +570,13 @@ namespace SysaVo.ChartFX
 	internal class Stripe
 	{
 		public Color Color;
-		internal AxisBase bac;
+		internal AxisBase stripeAxis;
 
-		internal void P7(RenderContext context, double from, double to, bool outline)
+		internal void Draw(RenderContext context, double from, double to, bool outline)
 		{
-			float a = this.bac.ValueToPixel(from);
-			float b = this.bac.ValueToPixel(to);
-			RectangleF band = this.bac.vertical
+			float a = this.stripeAxis.ValueToPixel(from);
+			float b = this.stripeAxis.ValueToPixel(to);
+			RectangleF band = this.stripeAxis.vertical
 				? new RectangleF(context.plot.Left, Math.Min(a, b), context.plot.Width, Math.Abs(b - a))
 				: new RectangleF(Math.Min(a, b), context.plot.Top, Math.Abs(b - a), context.plot.Height);
 			band.Intersect(context.plot);

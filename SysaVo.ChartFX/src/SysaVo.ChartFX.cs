@@ -49,9 +49,9 @@ namespace SysaVo.ChartFX
 
 		void Basics.IRequiresDisplayInfo.SetDisplayInfo(Basics.IDisplayInfo displayInfo)
 		{
-			agj = displayInfo;
+			itemDisplayInfo = displayInfo;
 
-			foreach (Basics.IRequiresDisplayInfo item in agk)
+			foreach (Basics.IRequiresDisplayInfo item in itemList)
 			{
 				item.SetDisplayInfo(displayInfo);
 			}
@@ -66,7 +66,7 @@ namespace SysaVo.ChartFX
 		{
 			get
 			{
-				JH(n);
+				CheckIndex(n);
 				return (AxisSection)List[n];
 			}
 		}
@@ -96,7 +96,7 @@ namespace SysaVo.ChartFX
 		internal void Initialize(AxisBase axis)
 		{
 			currentIndex = -1;
-			direction = axis.IJ() ? -1 : 1;
+			direction = axis.IsReversed() ? -1 : 1;
 			sectionEnd = sectionStart = double.NegativeInfinity;
 			ownerAxis = axis;
 			sectionFont = null;
@@ -108,7 +108,7 @@ namespace SysaVo.ChartFX
 		{
 			// Sections are walked once per pass, in order, so calls must come with monotonically
 			// advancing values; Initialize resets the cursor between passes.
-			int count = this.agk.Count;
+			int count = this.itemList.Count;
 			bool inSection = true;
 
 			// On the first call of a pass the caller's styles are captured as the base, so leaving
@@ -160,7 +160,7 @@ namespace SysaVo.ChartFX
 					}
 
 					this.currentIndex += this.direction;
-					this.currentSection = (AxisSection)this.agk[this.currentIndex];
+					this.currentSection = (AxisSection)this.itemList[this.currentIndex];
 					this.sectionStart = this.direction > 0 ? this.currentSection.From : - this.currentSection.To;
 					double end = direction > 0 ? currentSection.To : - currentSection.From;
 
@@ -177,15 +177,15 @@ namespace SysaVo.ChartFX
 					{
 						// The band is shaded only on minor calls, or when the axis field checked
 						// here is not positive, so major and minor passes do not both paint it.
-						if (!major || this.ownerAxis.ady <= 0.0)
+						if (!major || this.ownerAxis.minorStep <= 0.0)
 						{
 							Stripe stripe = new Stripe();
 
 							stripe.Color = this.currentSection.BackColor;
-							stripe.bac = ownerAxis;
+							stripe.stripeAxis = ownerAxis;
 							// Sections are shaded as they are entered, so a section that is
 							// skipped over still gets its band drawn.
-							stripe.P7(context, this.direction * this.sectionStart, this.direction * end, false);
+							stripe.Draw(context, this.direction * this.sectionStart, this.direction * end, false);
 						}
 					}
 
@@ -226,14 +226,14 @@ namespace SysaVo.ChartFX
 						text = sectionText = new Basics.DrawText(text, textColor);
 					}
 				}
-				gridFlag = currentSection.adn;
-				Line line = major ? currentSection.adj : currentSection.adk;
+				gridFlag = currentSection.showGrid;
+				Line line = major ? currentSection.majorGridLine : currentSection.minorGridLine;
 
 				if (line != null)
 				{
-					pen = context.MV(line, Basics.ElementColor.Axis, -3, -3);
+					pen = context.CreatePen(line, Basics.ElementColor.Axis, -3, -3);
 				}
-				TickMark ticktMark = major ? currentSection.adl : currentSection.adm;
+				TickMark ticktMark = major ? currentSection.majorTickMark : currentSection.minorTickMark;
 
 				// A tick mark value of zero means the section does not override the tick mark, so
 				// the axis value is kept.
@@ -241,11 +241,11 @@ namespace SysaVo.ChartFX
 				{
 					tickMark = ticktMark;
 				}
-				if (currentSection.adi != Color.Empty)
+				if (currentSection.labelColor != Color.Empty)
 				{
-					color = currentSection.adi;
+					color = currentSection.labelColor;
 				}
-				currentSection.agi = ownerAxis;
+				currentSection.sectionAxis = ownerAxis;
 				return currentSection;
 			}
 			return null;
@@ -284,21 +284,21 @@ namespace SysaVo.ChartFX
 		/// </summary>
 		public static IAxisStepper CreateStepper(AxisBase axis)
 		{
-			if (axis.afc != null)
+			if (axis.customSteps != null)
 			{
 				return new CustomStepAxisStepper(axis);
 			}
 
-			Basics.IDataArrayEx dataReference = axis.IN() ? axis.adg.ati.xn.alv : null;
+			Basics.IDataArrayEx dataReference = axis.FollowsData() ? axis.axisScaleInfo.chartCore.boundData.xValues : null;
 
 			// Format values below 5 are numeric formats; the two axis fields also force linear
 			// stepping even for date formats.
 			if ((int)axis.LabelsFormat.Format < 5 || axis.aeu != null || axis.afb != null)
 			{
-				return new LinearAxisStepper(axis, axis.adg, dataReference);
+				return new LinearAxisStepper(axis, axis.axisScaleInfo, dataReference);
 			}
 
-			return new DateTimeAxisStepper(axis, axis.adg, dataReference);
+			return new DateTimeAxisStepper(axis, axis.axisScaleInfo, dataReference);
 		}
 	}
 
@@ -362,7 +362,7 @@ namespace SysaVo.ChartFX
 			if (dataValue > this.currentPosition && skipped == 1)
 			{
 				step = this.stepSize;
-				this.currentPosition += step * AxisMath.QS((dataValue - this.currentPosition) / step);
+				this.currentPosition += step * AxisMath.Floor((dataValue - this.currentPosition) / step);
 			}
 			this.dataIndex += skipped;
 			this.lastPosition = this.currentPosition;
@@ -432,7 +432,7 @@ namespace SysaVo.ChartFX
 
 			if (range != 0.0)
 			{
-				int exponent = (int)AxisMath.QS(Math.Log10(range));
+				int exponent = (int)AxisMath.Floor(Math.Log10(range));
 				double newMin = min;
 				double newMax = max;
 
@@ -443,11 +443,11 @@ namespace SysaVo.ChartFX
 				do
 				{
 					double unit = Math.Pow(10, (double)exponent);
-					newMax = AxisMath.QT(max / unit) * unit;
+					newMax = AxisMath.Ceiling(max / unit) * unit;
 
 					if (!fromZero)
 					{
-						newMin = AxisMath.QS(min / unit) * unit;
+						newMin = AxisMath.Floor(min / unit) * unit;
 					}
 
 					exponent--;
@@ -464,20 +464,20 @@ namespace SysaVo.ChartFX
 		{
 			AxisFormat format = this.axis.Format;
 			int decimals = this.GetEffectiveDecimals(format, this.axis.Decimals);
-			int exponent = (int)AxisMath.QS(Math.Log10(range));
+			int exponent = (int)AxisMath.Floor(Math.Log10(range));
 			double unit = Math.Pow(10, (double)exponent);
 			double scale = Math.Pow(10, (double)decimals);
 
 			// A step rounded up to a whole unit is kept unless that adds over 10% of the range;
 			// otherwise rounding moves down one decade, but only while that unit stays above the
 			// shown decimal precision.
-			double rounded = AxisMath.QT(step / unit) * unit;
+			double rounded = AxisMath.Ceiling(step / unit) * unit;
 			if ((rounded - step) > (0.1 * range))
 			{
 				unit = Math.Pow(10, (double)(exponent - 1));
 				if (unit > Math.Pow(10, (double)(-decimals)))
 				{
-					step = AxisMath.QT(step / unit) * unit;
+					step = AxisMath.Ceiling(step / unit) * unit;
 				}
 			}
 			else
@@ -487,7 +487,7 @@ namespace SysaVo.ChartFX
 
 			// The final step is rounded up to the number of decimals shown, so labels cannot show
 			// more digits than the format allows.
-			step = AxisMath.QT(step * scale) / scale;
+			step = AxisMath.Ceiling(step * scale) / scale;
 			return step;
 		}
 
@@ -879,7 +879,7 @@ namespace SysaVo.ChartFX
 			// The first tick snaps to the end of the period that contains start: the end of the
 			// month or quarter, the 15th or the end of the month, the coming week boundary, or 31
 			// December.
-			DateTime date = AxisMath.RG(start);
+			DateTime date = AxisMath.FromOADate(start);
 			if (this.monthly)
 			{
 				if (this.quarterly)
@@ -917,7 +917,7 @@ namespace SysaVo.ChartFX
 			{
 				date = new DateTime(date.Year, 12, DateTime.DaysInMonth(date.Year, 12));
 			}
-			double position = AxisMath.RF(date);
+			double position = AxisMath.ToOADate(date);
 			return base.AdvanceToNextStep(true, position - start, ref position);
 		}
 
@@ -938,7 +938,7 @@ namespace SysaVo.ChartFX
 
 			DateTime date;
 			position = base.AdjustEnd(position);
-			date = AxisMath.RG(position);
+			date = AxisMath.FromOADate(position);
 			if (this.monthly)
 			{
 				// AddMonths can land on an earlier day in a shorter month; snapping forward keeps
@@ -975,7 +975,7 @@ namespace SysaVo.ChartFX
 			{
 				return base.AdvanceToNextStep(false, this.stepSize, ref dataPosition);
 			}
-			return base.AdvanceToNextStep(false, AxisMath.RF(date) - position, ref dataPosition);
+			return base.AdvanceToNextStep(false, AxisMath.ToOADate(date) - position, ref dataPosition);
 		}
 
 		public string FormatLabel(double value, Basics.IValueFormat valueFormat)
@@ -985,7 +985,7 @@ namespace SysaVo.ChartFX
 				return valueFormat.FormatNumber(value);
 			}
 		
-			DateTime date = AxisMath.RG(value);
+			DateTime date = AxisMath.FromOADate(value);
 			int year = date.Year;
 			string format;
 
@@ -1183,7 +1183,7 @@ namespace SysaVo.ChartFX
 		{
 			if (this.owner != null)
 			{
-				this.owner.JX();
+				this.owner.OnConditionChanged();
 			}
 		}
 
@@ -1262,16 +1262,16 @@ namespace SysaVo.ChartFX
 		{
 			ChartDisplayInfo cfx = (ChartDisplayInfo)displayInfo;
 
-			base.CW(cfx);
-			this.chart = cfx.ati;
+			base.SetCore(cfx);
+			this.chart = cfx.chartCore;
 		}
 
-		void IConditionOwner.JX()
+		void IConditionOwner.OnConditionChanged()
 		{
 			// A recalculation on condition edits happens only at design time.
 			if ((this.chart != null) && this.chart.IsDesignMode)
 			{
-				this.chart.zl.Recalculate();
+				this.chart.ownerChart.Recalculate();
 			}
 		}
 
@@ -1311,7 +1311,7 @@ namespace SysaVo.ChartFX
 				this.condition = value;
 				if (this.chart != null)
 				{
-					this.chart.zl.Recalculate();
+					this.chart.ownerChart.Recalculate();
 				}
 			}
 		}
@@ -1326,10 +1326,10 @@ namespace SysaVo.ChartFX
 			set
 			{
 				this.legend = value;
-				this.D4(Basics.SetPropFlag.OutdateActionPaint | Basics.SetPropFlag.OutdateActionSort | Basics.SetPropFlag.InvalidateEntireChart);
+				this.NotifyChanged(Basics.SetPropFlag.OutdateActionPaint | Basics.SetPropFlag.OutdateActionSort | Basics.SetPropFlag.InvalidateEntireChart);
 				if (this.chart != null)
 				{
-					this.chart.zl.K2();
+					this.chart.ownerChart.Repaint();
 				}
 			}
 		}
@@ -1346,7 +1346,7 @@ namespace SysaVo.ChartFX
 				this.series = value;
 				if (this.chart != null)
 				{
-					this.chart.zl.Recalculate();
+					this.chart.ownerChart.Recalculate();
 				}
 			}
 		}
