@@ -12,7 +12,7 @@ namespace Calmelix.Core
 	{
 		public delegate void CEIOutputHandler(string line);
 		public event CEIOutputHandler CEIOutput;
-		CEI_CSVHelper excelHelper = new CEI_CSVHelper();
+		CEI_CSVHelper csvHelper = new CEI_CSVHelper();
 
 		string user = string.Empty;
 		string password = string.Empty;
@@ -127,7 +127,7 @@ namespace Calmelix.Core
 				} 
 				if (xls != string.Empty)
 				{
-					excelHelper.LoadWorkbook(xls, csvDelimiter, hasColumnHeadings );
+					csvHelper.LoadWorkbook(xls, csvDelimiter, hasColumnHeadings );
 					WriteLine("Datafile: " + xls);
 				}
 					
@@ -160,7 +160,7 @@ namespace Calmelix.Core
 					int lastrow = Convert.ToInt32(ic.worksheets[x].commands[y].lastrow);
 					if (lastrow == 0)
 					{
-						lastrow = excelHelper.GetLastRow();
+						lastrow = csvHelper.GetLastRow();
 					}
 
 					WriteLine("Start: File: " + xls + "\r\n" + 
@@ -173,7 +173,7 @@ namespace Calmelix.Core
 
 						for (int ww=1;ww<=Convert.ToInt32(ic.worksheets[x].lastcolumn);ww++)
 						{
-							string cellValue = Convert.ToString(excelHelper.ReadCell(rr, ww));
+							string cellValue = Convert.ToString(csvHelper.ReadCell(rr, ww));
 							if (cellValue != null) cellValue = cellValue.Replace("'", "''");
 							commandText = commandText.Replace("{" + ww.ToString() + "}", "'" + cellValue + "'");
 						}

@@ -437,21 +437,21 @@ namespace Calmelix.Core
 
 					try
 					{
-						String cpuVersion = string.Empty;
-						cpuVersion += String.Format("OSVersion: {0}",Environment.OSVersion.ToString());
-						cpuVersion += String.Format(", CLRVersion: {0}",Environment.Version);
+						String machineInfo = string.Empty;
+						machineInfo += String.Format("OSVersion: {0}",Environment.OSVersion.ToString());
+						machineInfo += String.Format(", CLRVersion: {0}",Environment.Version);
 						try
 						{
 							String odpDLLPath = String.Format("{0}\\Oracle.DataAccess.dll",System.Windows.Forms.Application.StartupPath);
-							cpuVersion += String.Format(", ODP.NETVersion: {0}",System.Diagnostics.FileVersionInfo.GetVersionInfo(odpDLLPath).FileVersion);
+							machineInfo += String.Format(", ODP.NETVersion: {0}",System.Diagnostics.FileVersionInfo.GetVersionInfo(odpDLLPath).FileVersion);
 						}
 						catch(Exception) 
 						{
-							cpuVersion += String.Format(", ODP.NETVersion: Error",new object[0]);
+							machineInfo += String.Format(", ODP.NETVersion: Error",new object[0]);
 						}
-						cpuVersion += String.Format(", PAMachine: {0}",arch);
-						cpuVersion += String.Format(", PAClient: {0}",clientArch);
-						DataLayer.Instance.P_INSERT_CLIENT_TRACELOG("I","MachineInfo",cpuVersion,String.Empty);
+						machineInfo += String.Format(", PAMachine: {0}",arch);
+						machineInfo += String.Format(", PAClient: {0}",clientArch);
+						DataLayer.Instance.P_INSERT_CLIENT_TRACELOG("I","MachineInfo",machineInfo,String.Empty);
 					}
 					catch 
 					{

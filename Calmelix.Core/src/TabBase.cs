@@ -515,38 +515,38 @@ namespace Calmelix.Core
 		/// Shows a dialog while keeping the shared toolbar and MainForm.activeFormText consistent.
 		/// activeFormText holds the dialog caption only while the dialog is open.
 		/// </summary>
-		public DialogResult ShowDialog(Form dgf, bool moveToolBar)
+		public DialogResult ShowDialog(Form dialog, bool moveToolBar)
 		{
 			BubbleHelp.HideBubble(false);
 			timerForBubbleHelp.Stop();
 
 			DialogResult DR; 
 
-			if (dgf is TabBase)
+			if (dialog is TabBase)
 			{
 				// This form's toolbar is hidden for the duration and restored by OnTabBaseActivate
 				// afterwards.
 				if (moveToolBar)
 				{
 					this.OnTabBaseLeave();
-					MainForm.activeFormText = dgf.Text;
-					DR = dgf.ShowDialog(this);
+					MainForm.activeFormText = dialog.Text;
+					DR = dialog.ShowDialog(this);
 					MainForm.activeFormText = string.Empty;
 					this.OnTabBaseActivate();
 				}
 				else
 				{
-					((TabBase)dgf).ShowToolBarTop = false;
-					MainForm.activeFormText = dgf.Text;
-					DR = dgf.ShowDialog(this);
+					((TabBase)dialog).ShowToolBarTop = false;
+					MainForm.activeFormText = dialog.Text;
+					DR = dialog.ShowDialog(this);
 					MainForm.activeFormText = string.Empty;
 				}
 			}
 			else
 			{
 				this.OnTabBaseLeave();
-				MainForm.activeFormText = dgf.Text;
-				DR = dgf.ShowDialog(this);
+				MainForm.activeFormText = dialog.Text;
+				DR = dialog.ShowDialog(this);
 				MainForm.activeFormText = string.Empty;
 				this.OnTabBaseActivate();
 			}

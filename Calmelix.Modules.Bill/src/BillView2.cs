@@ -140,20 +140,20 @@ namespace Calmelix.Modules.Bill
 					{
 						// Each condition is a one-item list, e.g. bill 42 becomes BILL_ID in {42},
 						// passed as both value and display lists with type "N".
-						int moid = Convert.ToInt32(BillID);
-						ff.SetListCondition("BILL_ID",new ArrayList(new object[]{moid}),new ArrayList(new object[]{moid}),"N");
+						int billId = Convert.ToInt32(BillID);
+						ff.SetListCondition("BILL_ID",new ArrayList(new object[]{billId}),new ArrayList(new object[]{billId}),"N");
 					}
 					if (InvoiceID!=null && !InvoiceID.Equals(System.DBNull.Value))
 					{
-						int moid = Convert.ToInt32(InvoiceID);
-						ff.SetListCondition("TRANSACTION_ID",new ArrayList(new object[]{moid}),new ArrayList(new object[]{moid}),"N");
+						int transactionId = Convert.ToInt32(InvoiceID);
+						ff.SetListCondition("TRANSACTION_ID",new ArrayList(new object[]{transactionId}),new ArrayList(new object[]{transactionId}),"N");
 					}
 					// The company condition is only added alongside a bill or invoice number,
 					// never on its own.
 					if (CompanyID!=null && !CompanyID.Equals(System.DBNull.Value))
 					{
-						int moid = Convert.ToInt32(CompanyID);
-						ff.SetListCondition("COMPANY_ID",new ArrayList(new object[]{moid}),new ArrayList(new object[]{moid}),"N");
+						int companyId = Convert.ToInt32(CompanyID);
+						ff.SetListCondition("COMPANY_ID",new ArrayList(new object[]{companyId}),new ArrayList(new object[]{companyId}),"N");
 					}
 					return ff;	
 				}

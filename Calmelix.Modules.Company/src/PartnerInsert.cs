@@ -139,23 +139,23 @@ namespace Calmelix.Modules.Company
         #endregion
         public override Filter GetCurrentFilter()
         {
-            Filter csf = base.GetCurrentFilter();
+            Filter filter = base.GetCurrentFilter();
             if (this.fF != null)
             {
                 // Once fF is set, any other current filter throws, so this screen never loads by
                 // an unrelated filter.
-                if (this.fF != csf)
+                if (this.fF != filter)
                     throw new NotSupportedException();
 
-                System.Collections.ArrayList calist = DataLayer.GetHashTableValues(((PartnerIO)io).insertedNewIDs);
+                System.Collections.ArrayList insertedPartnerIds = DataLayer.GetHashTableValues(((PartnerIO)io).insertedNewIDs);
                 // The conditions are rebuilt on every call from the current ID lists, so IDs added
                 // after saving are included.
-                csf.SetListCondition("PARTNER_ID", calist, calist, "N");
-                csf.SetListCondition("COMPANY_ID", ((PartnerIO)io).insertedNewIDs4Company, ((PartnerIO)io).insertedNewIDs4Company, "N");
-                csf.MatchLabels();
+                filter.SetListCondition("PARTNER_ID", insertedPartnerIds, insertedPartnerIds, "N");
+                filter.SetListCondition("COMPANY_ID", ((PartnerIO)io).insertedNewIDs4Company, ((PartnerIO)io).insertedNewIDs4Company, "N");
+                filter.MatchLabels();
             }
 
-            return csf;
+            return filter;
         }
 
 

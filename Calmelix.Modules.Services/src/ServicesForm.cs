@@ -176,7 +176,7 @@ namespace Calmelix.Modules.Services {
 			}
 		}
 
-		private void SaveVariables(object sneder, EventArgs e) {
+		private void SaveVariables(object sender, EventArgs e) {
 			variableList.SaveScheduleEntry();
 		}
 

@@ -1408,8 +1408,8 @@ namespace Calmelix.Core.Controls
                     _FrameRect.Height = e.Y - _StartPoint.Y;
 
                     // Both display paths bind a DataTable, so this cast holds for either mode.
-                    DataTable VCC = (DataTable)(this.chart.DataSource);
-                    if (VCC.Rows.Count > 0)
+                    DataTable chartTable = (DataTable)(this.chart.DataSource);
+                    if (chartTable.Rows.Count > 0)
                     {
                         // PointToClient turns the screen frame back into pixels of this control,
                         // which equal chart pixels only while the chart stays at (0,0).
@@ -1419,8 +1419,8 @@ namespace Calmelix.Core.Controls
                         // upper edge ceiled, and both are clamped to the last row, so a drag from
                         // 2.4 to 5.6 selects rows 2 and 6. Min and Max make a right-to-left drag
                         // give the same rows.
-                        DateTime X_Date_1 = (DateTime)VCC.Rows[Math.Min(VCC.Rows.Count - 1, Math.Max(0, (int)Math.Floor(Math.Min(startValue, endValue))))][0];
-                        DateTime X_Date_2 = (DateTime)VCC.Rows[Math.Min(VCC.Rows.Count - 1, (int)Math.Ceiling(Math.Max(startValue, endValue)))][0];
+                        DateTime X_Date_1 = (DateTime)chartTable.Rows[Math.Min(chartTable.Rows.Count - 1, Math.Max(0, (int)Math.Floor(Math.Min(startValue, endValue))))][0];
+                        DateTime X_Date_2 = (DateTime)chartTable.Rows[Math.Min(chartTable.Rows.Count - 1, (int)Math.Ceiling(Math.Max(startValue, endValue)))][0];
 
                         // A drag of 20 pixels or less is treated as a click and does not change
                         // the interval. Abs is needed because dragging leftward gives a negative

@@ -91,9 +91,9 @@ namespace Calmelix.Core.Forms
 				if (companyId == null || !companyId.Equals(value) ) {
 					companyId = value;
 
-					ora.LoadProjects(lstv_PRO, CompanyId);
-					ora.LoadNaturalBillTypes(lstv_NBT, CompanyId);
-					ora.LoadUDFs(lstv_UDF, CompanyId);
+					listFiller.LoadProjects(lstv_PRO, CompanyId);
+					listFiller.LoadNaturalBillTypes(lstv_NBT, CompanyId);
+					listFiller.LoadUDFs(lstv_UDF, CompanyId);
 					// The combo filters are built with Convert.ToInt32, so a null company filters
 					// on COMPANY_ID = 0.
 					comboBoxCompany.BindComboDatasource(DataPool.Instance.Companies, "COMPANY_NAME", "COMPANY_ID", "COMPANY_ID = " + Convert.ToInt32(CompanyId), false);
@@ -127,7 +127,7 @@ namespace Calmelix.Core.Forms
 					string expressionEditorData		=	"";
 					object companyId;
 
-					ora.LoadExpression(value, out srcExpressionName, out expressionEditorData, out srcExpressionDescription, out companyId);
+					listFiller.LoadExpression(value, out srcExpressionName, out expressionEditorData, out srcExpressionDescription, out companyId);
 
 					// Must run before ReplaceIDs below so the lists hold this company's items.
 					CompanyId = companyId;
@@ -236,7 +236,7 @@ namespace Calmelix.Core.Forms
 		#region Members
 
 		private ExpressionTextManager expressionTextManager = new ExpressionTextManager();
-		private ListViewFillerHelper ora = new ListViewFillerHelper();
+		private ListViewFillerHelper listFiller = new ListViewFillerHelper();
 
 		#endregion
 
@@ -253,7 +253,7 @@ namespace Calmelix.Core.Forms
 				lst_BillStatuses.Items.Add(row["BILL_STATUS"].ToString());
 			}
 
-			ora.LoadBIFs(lstv_BIF);
+			listFiller.LoadBIFs(lstv_BIF);
 			// Overwrites the designer placeholder text with the manager's empty expression.
 			syncTextBoxToExpressionTextManager();
 

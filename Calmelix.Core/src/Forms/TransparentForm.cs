@@ -191,8 +191,8 @@ namespace Calmelix.Core.Forms
 					Pen pw = new Pen(Color.Black,2);
 					Color ci =Color.FromArgb(255,255,255,168);
 					
-					SolidBrush wt = new SolidBrush(ci);
-					SolidBrush wtf = new SolidBrush(ci);
+					SolidBrush bubbleBrush = new SolidBrush(ci);
+					SolidBrush pointerBrush = new SolidBrush(ci);
 
 					// Pointer outlines are drawn before the ellipse and filled after it, so the
 					// fill covers the seam where each pointer meets the bubble.
@@ -201,12 +201,12 @@ namespace Calmelix.Core.Forms
 						e.Graphics.DrawPolygon(pw,new Point[]{new Point(posX-(int)a/2,posY-(int)b/2-40),p,new Point(posX-(int)a/2,posY-(int)b/2+40)});
 					}
 
-					e.Graphics.FillEllipse(wt,posX-(int)a,posY-(int)b,a,b);
+					e.Graphics.FillEllipse(bubbleBrush,posX-(int)a,posY-(int)b,a,b);
 					e.Graphics.DrawEllipse(pe,posX-(int)a,posY-(int)b,a,b);
 
 					foreach(Point p in points)
 					{
-						e.Graphics.FillPolygon(wtf,new Point[]{new Point(posX-(int)a/2,posY-(int)b/2-40),p,new Point(posX-(int)a/2,posY-(int)b/2+40)});
+						e.Graphics.FillPolygon(pointerBrush,new Point[]{new Point(posX-(int)a/2,posY-(int)b/2-40),p,new Point(posX-(int)a/2,posY-(int)b/2+40)});
 					}
 
 					float x0 = posX-(int)a+((w+a)/4-wBoard/2);

@@ -696,14 +696,14 @@ public class CSFinancialView : CSViewBase
             }
         }
 
-        protected void HasCurrentRow(bool hcr)
+        protected void HasCurrentRow(bool hasCurrentRow)
         {
-            this.panel.Visible = hcr;
-            this.splitter1.Visible = hcr;
-            this.panelSelector.Visible = hcr;
+            this.panel.Visible = hasCurrentRow;
+            this.splitter1.Visible = hasCurrentRow;
+            this.panelSelector.Visible = hasCurrentRow;
 
             if (this.visibleIfHasCurrentRow)
-                this.Visible = hcr;
+                this.Visible = hasCurrentRow;
         }
 
         /// <summary>
