@@ -21,8 +21,7 @@ namespace Calmelix.Core
 
 			switch(tableName) {
 				case "employees":
-					object companyIDobj = currentFilter;
-					int companyID = Convert.ToInt32(companyIDobj);
+					int companyID = Convert.ToInt32(currentFilter);
 					if (DataLayer.Instance.MERight4Company(companyID).Equals("ME_READ_WRITE"))
 						select = clientInfo.Select + " " + clientInfo.DataSource + clientInfo.Where;
 					else

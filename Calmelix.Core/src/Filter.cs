@@ -402,21 +402,21 @@ namespace Calmelix.Core
 			switch (filterType)
 			{
 				case "FINANCIAL_BILL_FILTER":
-					return new ComboBoxImageItem((object)System.Convert.ToInt64(filterId), filterName, 6, d);
+					return new ComboBoxImageItem(System.Convert.ToInt64(filterId), filterName, 6, d);
 				case "ACCOUNT_FILTER":
-					return new ComboBoxImageItem((object)System.Convert.ToInt64(filterId), filterName, 5, d);
+					return new ComboBoxImageItem(System.Convert.ToInt64(filterId), filterName, 5, d);
 				case "NATURAL_BILL_FILTER":
-					return new ComboBoxImageItem((object)System.Convert.ToInt64(filterId), filterName, 9, d);
+					return new ComboBoxImageItem(System.Convert.ToInt64(filterId), filterName, 9, d);
 				case "PROJECT_FILTER":
-					return new ComboBoxImageItem((object)System.Convert.ToInt64(filterId), filterName, 1, d);
+					return new ComboBoxImageItem(System.Convert.ToInt64(filterId), filterName, 1, d);
 				case "PARTNER_FILTER":
-					return new ComboBoxImageItem((object)System.Convert.ToInt64(filterId), filterName, 2, d);
+					return new ComboBoxImageItem(System.Convert.ToInt64(filterId), filterName, 2, d);
 				case "ITEM_FILTER":
-					return new ComboBoxImageItem((object)System.Convert.ToInt64(filterId), filterName, 15, d);
+					return new ComboBoxImageItem(System.Convert.ToInt64(filterId), filterName, 15, d);
 				case "SCHEDULE_FILTER":
-					return new ComboBoxImageItem((object)System.Convert.ToInt64(filterId), filterName, -1, d);
+					return new ComboBoxImageItem(System.Convert.ToInt64(filterId), filterName, -1, d);
 				case "DOCUMENT_FILTER":
-					return new ComboBoxImageItem((object)System.Convert.ToInt64(filterId), filterName, 3, d);
+					return new ComboBoxImageItem(System.Convert.ToInt64(filterId), filterName, 3, d);
 				// Unknown types fall back to a plain string such as "_ *)  Name" instead of an
 				// image item.
 				default:

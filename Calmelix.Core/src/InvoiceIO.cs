@@ -237,7 +237,7 @@ namespace Calmelix.Core
                     {
                         try
                         {
-                            SaveInvoiceItems((object)actualID);
+                            SaveInvoiceItems(actualID);
                             updated++;
                         }
                         catch (Exception)

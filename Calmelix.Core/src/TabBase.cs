@@ -1354,7 +1354,7 @@ namespace Calmelix.Core
 					{
 						Log.Instance.BeginJob("Core-000126687");
 
-						DataLayer.Instance.DeleteFilter((object)filter.FilterId);
+						DataLayer.Instance.DeleteFilter(filter.FilterId);
 						LeaveLastRow(bindingManagers[(int)this.Tabs("filter")]);
 						this.arrayFilters.Remove(filter);
 					}
@@ -2789,17 +2789,17 @@ namespace Calmelix.Core
 				#region LogMacro commands
 				// Ctrl+Alt+Shift with Down, Home or Up continues, restarts or pauses the macro
 				// playback of the main form.
-				if (((object) e.KeyData).ToString() == "Down, Shift, Control, Alt")
+				if (e.KeyData.ToString() == "Down, Shift, Control, Alt")
 				{
 					e.SuppressKeyPress = true;
 					MainForm.Instance.MacroContinue();
 				}
-				if (((object) e.KeyData).ToString() == "Home, Shift, Control, Alt")
+				if (e.KeyData.ToString() == "Home, Shift, Control, Alt")
 				{
 					e.SuppressKeyPress = true;
 					MainForm.Instance.MacroRestart();
 				}
-				if (((object) e.KeyData).ToString() == "Up, Shift, Control, Alt")
+				if (e.KeyData.ToString() == "Up, Shift, Control, Alt")
 				{
 					e.SuppressKeyPress = true;
 					MainForm.Instance.MacroPauseRewind();

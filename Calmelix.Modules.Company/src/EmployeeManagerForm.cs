@@ -287,7 +287,7 @@ namespace Calmelix.Modules.Company
 			// first branch. Both compare a boxed value with Equals, so the match holds only when
 			// the returned value has the same type, a string here and a double below, not just the
 			// same text or number.
-			if (((object)DataLayer.Instance.MERight4Company(Settings.Instance.CurrentCompanyId)).Equals("ME_READ_WRITE"))
+			if (DataLayer.Instance.MERight4Company(Settings.Instance.CurrentCompanyId).Equals("ME_READ_WRITE"))
 			{
 				this.EnableControl(TabBase.MethodType.Save);
 				this.DisableControl(TabBase.MethodType.New);
@@ -296,7 +296,7 @@ namespace Calmelix.Modules.Company
 
 			// 1.0 matches only a double result; an int 1 or a decimal 1 would not be equal under
 			// object.Equals.
-			if (((object)DataLayer.Instance.IsAPA4Company(Settings.Instance.CurrentCompanyId)).Equals(1.0))
+			if (DataLayer.Instance.IsAPA4Company(Settings.Instance.CurrentCompanyId).Equals(1.0))
 			{
 				this.EnableControl(TabBase.MethodType.New);
 				this.EnableControl(TabBase.MethodType.Delete);

@@ -1064,7 +1064,7 @@ namespace SysaVo.ChartFX
 			this.dataElement = (Basics.DataElement)persist.Serialize("DataElement", this.dataElement, Basics.DataElement.YValue);
 		}
 
-		[SfxDescription("Condition.From"), DefaultValue((double)double.NegativeInfinity), NotifyParentProperty(true)]
+		[SfxDescription("Condition.From"), DefaultValue(double.NegativeInfinity), NotifyParentProperty(true)]
 		public double From
 		{
 			get
@@ -1092,7 +1092,7 @@ namespace SysaVo.ChartFX
 			}
 		}
 
-		[DefaultValue((double)double.PositiveInfinity), SfxDescription("Condition.To"), NotifyParentProperty(true)]
+		[DefaultValue(double.PositiveInfinity), SfxDescription("Condition.To"), NotifyParentProperty(true)]
 		public double To
 		{
 			get

@@ -554,9 +554,9 @@ namespace Calmelix.Core.Controls
 
 		public void ClearComboDatasource()
 		{
-			this.DataSource = (object)null;
-			this.DisplayMember=(string)null;
-			this.ValueMember=(string)null;
+			this.DataSource = null;
+			this.DisplayMember=null;
+			this.ValueMember=null;
 		}
 
 		/// <summary>
@@ -712,7 +712,7 @@ namespace Calmelix.Core.Controls
 		/// <param name="valueMember"></param>
 		public void FillComboWithArrayList(ArrayList arrayList, string displayMember , string valueMember)
 		{
-			FillComboWithArrayList(arrayList, displayMember, valueMember, (object)null, (object)null);
+			FillComboWithArrayList(arrayList, displayMember, valueMember, null, null);
 		}
 
 		/// <summary>
@@ -724,7 +724,7 @@ namespace Calmelix.Core.Controls
 		/// <param name="nullValue"></param>Value for the null element given as valueMember
 		public void FillComboWithArrayList(ArrayList arrayList, string displayMember , string valueMember,  object nullValue)
 		{
-			FillComboWithArrayList(arrayList, displayMember, valueMember, nullValue, (object)null);
+			FillComboWithArrayList(arrayList, displayMember, valueMember, nullValue, null);
 		}
 
 		/// <summary>

@@ -49,7 +49,7 @@ namespace Calmelix.Core.Controls
 						// text.
 						return ((TextRow) base.ParentGroup.FooterRows[0]).Text;
 					case "DisplayMember":
-						if (((object) this.ParentGrid.Columns[base.ParentGroup.GroupBy].CellEditor).GetType() == typeof(CSGridComboBox))
+						if (this.ParentGrid.Columns[base.ParentGroup.GroupBy].CellEditor.GetType() == typeof(CSGridComboBox))
 						{
 							CSGridComboBox cbo = (CSGridComboBox) this.ParentGrid.Columns[base.ParentGroup.GroupBy].CellEditor;
 							string resolvedSimple = cbo.ValueMember + "=" + base.ParentGroup.Key.ToString();

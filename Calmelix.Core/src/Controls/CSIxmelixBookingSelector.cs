@@ -914,7 +914,7 @@ namespace Calmelix.Core.Controls
             // The root is tagged with a blank row, never added to the table, so PROJECT_ID is
             // DBNull here. PopulateNode uses that to recognise root-level rows, and the other
             // handlers rely on every node having a DataRow tag.
-            rootNode.Tag = (DataRow)projects.Tables[clientInfo.DataSource].NewRow();
+            rootNode.Tag = projects.Tables[clientInfo.DataSource].NewRow();
 
             treeView.Nodes.Add(rootNode);
             rootNode.Expand();
