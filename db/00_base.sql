@@ -1,7 +1,7 @@
 -- Calmelix database on PostgreSQL 15, standing in for the Oracle server the program was written for.
 -- Files db/*.sql run in name order (db/setup.sh), each in one transaction, as role CALMELIX_OWNER
 -- (owner of every object; it may create roles), in database "calmelix", schema public.
--- db/00-19_*.sql: base, login and start slice; db/20_*.sql on: the modules' objects.
+-- db/00-19_*.sql: the base, login and start objects; db/20_*.sql on: the modules' objects.
 --
 -- CONVENTIONS (every later file follows them)
 --

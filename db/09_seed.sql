@@ -1,5 +1,5 @@
 -- Seed rows: one company, its administrator (database user ADMIN, password admin123, role APO, every
--- right in the company), the company settings, and the client metadata rows of this slice.
+-- right in the company), the company settings, and the client metadata rows of the login and start.
 -- Conventions: see 00_base.sql.
 
 INSERT INTO companies (company_name) VALUES ('Calmelix');
@@ -31,7 +31,7 @@ INSERT INTO client_metadata_versions (metadata_name, version) VALUES ('CLIENTINF
 INSERT INTO client_messages (error_id, lang, error_text) VALUES ('CM.Version', 'ENG', '1');
 INSERT INTO bubble_messages (error_id, lang, locationnamelist) VALUES ('Bubble-0000', 'ENG', '1');
 
--- ClientInfo keys of this slice.
+-- ClientInfo keys of the login and start.
 INSERT INTO client_infos (name, datasource, select_sql, where_sql, orderby_sql, update_sql) VALUES
 	('COMPANIES', 'V_SEC_COMPANIES', 'SELECT COMPANY_ID, COMPANY_NAME FROM ', NULL, ' ORDER BY COMPANY_NAME', NULL),
 	('EMPLOYEES_APA', 'V_SEC_EMPLOYEES', 'SELECT EMPLOYEE_ID, EMPLOYEE_NAME, COMPANY_ID FROM ', NULL, ' ORDER BY EMPLOYEE_NAME', NULL),
@@ -60,7 +60,7 @@ INSERT INTO client_infos (name, datasource, select_sql, where_sql, orderby_sql, 
 		'SELECT ERROR_ID, TriggerEventNameList, LocationNameList, MsgTEXT, ResultEventName, NormalReadSec, DisplayCount, '
 		|| 'TotalDisplaySec, MaxDisplaySec, ResultEventCount, OrderValue FROM ', NULL, NULL, NULL);
 
--- ClientViews of this slice.
+-- ClientViews of the login and start.
 INSERT INTO client_views (name, type, readonly) VALUES ('LOGONS', 'CORE', true), ('COMPANY_SETTINGS', 'CORE', false);
 
 INSERT INTO client_view_columns (view_name, view_type, sort_order, fieldname, title, datatype, visibleindex, width, visible, readonly) VALUES

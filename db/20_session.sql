@@ -1,4 +1,4 @@
--- Session objects of DataLayer beyond the login slice (00-09): the display currency, changing one's
+-- Session objects of DataLayer beyond the login and start objects (00-09): the display currency, changing one's
 -- own password, the common login of non-unique employees, the client's UI property overrides and
 -- the macro recordings.
 -- Conventions: see 00_base.sql.
