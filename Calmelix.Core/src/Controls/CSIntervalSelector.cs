@@ -443,44 +443,44 @@ namespace Calmelix.Core.Controls
         }
         private void rescaleRec()
         {
-            long panelVisibilityLimitticks;
-            long panelVisibilityLimitLowticks;
+            long selectionTicks;
+            long visibleTicks;
             long expectedpanelvisibilitylimitticks;
             long expectedpanelvisibilitylimitlowticks;
             long factorlong;
             int visiblepercent;
 
-            TimeSpan sppandelay;
-            TimeSpan anchortimepassedspan;
+            TimeSpan highSplitterSpan;
+            TimeSpan lowSplitterSpan;
 
             TimeSpan intervalspan = highValue.Subtract(lowValue);
-            panelVisibilityLimitticks = intervalspan.Ticks;
+            selectionTicks = intervalspan.Ticks;
             TimeSpan visibilitytimespan = currentMaxValue.Subtract(currentMinValue);
-            panelVisibilityLimitLowticks = visibilitytimespan.Ticks;
+            visibleTicks = visibilitytimespan.Ticks;
 
             // Share of the visible span taken by the selection, in percent. Example: a 80-day
             // selection in a 100-day view gives 80.
-            visiblepercent = Convert.ToInt32(panelVisibilityLimitticks * 100 / panelVisibilityLimitLowticks);
+            visiblepercent = Convert.ToInt32(selectionTicks * 100 / visibleTicks);
 
             // Time covered by one splitter's width, so a handle pressed against an edge still
             // counts as touching it.
-            sppandelay = new TimeSpan(splitterHigh.Width * ValuePerPixel);
-            anchortimepassedspan = new TimeSpan(splitterLow.Width * ValuePerPixel);
+            highSplitterSpan = new TimeSpan(splitterHigh.Width * ValuePerPixel);
+            lowSplitterSpan = new TimeSpan(splitterLow.Width * ValuePerPixel);
 
 
             // When the high handle reaches the right edge, the view grows by two thirds of the
             // selection on that side.
-            if (highValue.Add(sppandelay) > currentMaxValue)
+            if (highValue.Add(highSplitterSpan) > currentMaxValue)
             {
-                factorlong = panelVisibilityLimitticks / 3;
+                factorlong = selectionTicks / 3;
                 // move it right
                 TimeSpan factortimespan = new TimeSpan(factorlong);
                 currentMaxValue = currentMaxValue.Add(factortimespan)
                     .Add(factortimespan);
             }
-            if (lowValue.Subtract(anchortimepassedspan) < currentMinValue)
+            if (lowValue.Subtract(lowSplitterSpan) < currentMinValue)
             {
-                factorlong = panelVisibilityLimitticks / 3;
+                factorlong = selectionTicks / 3;
                 // move it left
 
                 TimeSpan factortimespan = new TimeSpan(factorlong);
@@ -492,8 +492,8 @@ namespace Calmelix.Core.Controls
             // days: expected 160, each side grows by 30.
             if (visiblepercent > 70)
             {
-                expectedpanelvisibilitylimitticks = 100 * panelVisibilityLimitticks / 50;  // maximum will be 50 % !!!
-                factorlong = (expectedpanelvisibilitylimitticks - panelVisibilityLimitLowticks) / 2;  
+                expectedpanelvisibilitylimitticks = 100 * selectionTicks / 50;  // maximum will be 50 % !!!
+                factorlong = (expectedpanelvisibilitylimitticks - visibleTicks) / 2;  
 
 
                 TimeSpan factortimespan = new TimeSpan(factorlong);
@@ -506,7 +506,7 @@ namespace Calmelix.Core.Controls
             // view from 5 days before lowValue to 5 days after highValue.
             if (visiblepercent < 30)
             {
-                expectedpanelvisibilitylimitlowticks = panelVisibilityLimitticks / 2;
+                expectedpanelvisibilitylimitlowticks = selectionTicks / 2;
 
                 TimeSpan factortimespan = new TimeSpan(expectedpanelvisibilitylimitlowticks);
                 currentMinValue = lowValue.Subtract(factortimespan);
