@@ -10,8 +10,8 @@ namespace Calmelix.Core
     {
         Button buttonAdd;
         /// <summary>
-        /// Holds one close button per tab position, so SetButtonX indexes it by tab index and the
-        /// tab count must stay at or below 32.
+        /// Holds one close button per tab position, so SetButtonX indexes it by tab index; it grows
+        /// when there are more than 32 tabs.
         /// </summary>
         Button[] arrayButtonX = new Button[32];
         private bool allowCloseTabButtons;
@@ -185,6 +185,8 @@ namespace Calmelix.Core
                 while (i < this.TabCount)
                 {
                     Rectangle tabRect = this.GetTabRect(i);
+                    if (i == arrayButtonX.Length)
+                        Array.Resize(ref arrayButtonX, i + 1);
                     if (arrayButtonX[i] == null)
                     {
                         arrayButtonX[i] = ButtonXFactory(i);
@@ -209,7 +211,7 @@ namespace Calmelix.Core
             }
             // Continues from TabCount, or from 0 when close buttons are off, disposing buttons
             // whose tabs no longer exist.
-            while (i < 32)
+            while (i < arrayButtonX.Length)
             {
                 if (arrayButtonX[i] != null)
                 {

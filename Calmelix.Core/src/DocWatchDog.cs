@@ -86,6 +86,9 @@ namespace Calmelix.Core
         [DllImport("shell32.dll", EntryPoint = "ShellExecuteEx", SetLastError = true)]
         public static extern bool ShellExecuteEx(ref ShellExecuteInfo lpExecInfo);
 
+        [DllImport("kernel32.dll")]
+        private static extern int GetProcessId(IntPtr process);
+
         private static DocWatchDog instance;
 
         public bool SuspendWatchDog = false;
@@ -143,7 +146,7 @@ namespace Calmelix.Core
                 throw new System.ComponentModel.Win32Exception();
 
             if (info.hProcess != IntPtr.Zero)
-                return Process.GetProcessById(((IntPtr)info.hProcess).ToInt32());
+                return Process.GetProcessById(GetProcessId(info.hProcess));
 
             return null;
         }
@@ -389,13 +392,12 @@ namespace Calmelix.Core
                                         // platform, so it does not tell a save.)
                                         if (fileInfo.LastWriteTime > aWatchData.FirstOpenTime)
                                         {
-                                            // Removed before uploading so a failed upload is
-                                            // reported once and not retried, unlike the header
-                                            // comment suggests.
-                                            documentsToWatch.Remove(fileName);
+                                            // Removed once uploaded; a failed upload stays in
+                                            // the list and is tried again on the next pass.
                                             try
                                             {
                                                 UploadDocument(aWatchData, (char)'Y');
+                                                documentsToWatch.Remove(fileName);
                                                 watchDogThread.ReportProgress(100, fileName + Log.Instance.GetClientMessage("Core-00076626"));
                                             }
                                             catch (Exception exc)

@@ -1228,7 +1228,7 @@ namespace Calmelix.Core
             // transaction is committed.
             string errorLines = (string)DataLayer.Instance.CommitServicesEmployeesChanges();
             Log.Instance.NotifyUser(errorLines);
-            employeesservicesRow.AcceptChanges();
+            this.gridControlEmployeesServices.DataSet.Tables[this.clientInfoEmployeesServices_.DataSource].AcceptChanges();
           }
           DataLayer.Instance.Commit();
         }
@@ -1293,7 +1293,7 @@ namespace Calmelix.Core
           {
             string errorLines = (string)DataLayer.Instance.CommitIntervalChanges();
             Log.Instance.NotifyUser(errorLines);
-            servicesintervalRow.AcceptChanges();
+            this.gridControlServicesInterval.DataSet.Tables[this.clientInfoServicesInterval_.DataSource].AcceptChanges();
           }
           DataLayer.Instance.Commit();
           if (refreshAfterchanges == 1)
@@ -1362,7 +1362,7 @@ namespace Calmelix.Core
           {
             string errorLines = (string)DataLayer.Instance.CommitIntervalChanges();
             Log.Instance.NotifyUser(errorLines);
-            employeesintervalRow.AcceptChanges();
+            this.gridControlEmployeesInterval.DataSet.Tables[this.clientInfoEmployeesInterval_.DataSource].AcceptChanges();
           }
           DataLayer.Instance.Commit();
 

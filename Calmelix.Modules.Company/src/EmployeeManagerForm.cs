@@ -581,9 +581,10 @@ namespace Calmelix.Modules.Company
 				}
 				else
 				{
-					// Qualifications and skills are fetched only while the view tab is shown. The
-					// view parameter must be set to the current employee before both queries run,
-					// since they read it.
+					// Qualifications and skills are fetched only while the view tab is shown, so the
+					// current row's rights put it back (or take it away) first. The view parameter
+					// must be set to the current employee before both queries run, since they read it.
+					ApplySecurity();
 					if (this.tabControl.TabPages.Contains(view))
 					{
 						// A row still being typed into either grid is added first, for the employee it was typed for.

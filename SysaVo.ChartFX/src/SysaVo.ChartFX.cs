@@ -592,6 +592,8 @@ namespace SysaVo.ChartFX
 			{
 				double position = origin;
 				this.stepIndex = 0;
+				// GetNextStep takes the direction from the sign of stepSize.
+				this.stepSize = direction * Math.Abs(steps[0]);
 
 				// The step list cycles from origin until start is reached; the return value is the
 				// offset from start to the first custom tick.

@@ -542,6 +542,11 @@ namespace Calmelix.Tests
 					};
 					next();
 					Assert.NotNull(v.CurrentRow);
+					// Cancel answered No keeps the wizard and its new invoice: nothing more is asked (closing would ask to save it).
+					int asked = BillSession.Dialogs.Count;
+					BillSession.Answers.Enqueue(DialogResult.Abort);
+					BillSession.Call(v, "buttonCancel_Click", v, EventArgs.Empty);
+					Assert.Equal(asked + 1, BillSession.Dialogs.Count);
 					BillSession.Set(BillSession.Field<RadioButton>(v, "radioButtonOutgoing"), "Checked", true);
 					next();
 					BillSession.Set(BillSession.Field<CSComboBox>(v, "comboBoxPartner"), "SelectedValue", partner);
@@ -550,7 +555,13 @@ namespace Calmelix.Tests
 					next();
 					BillSession.Set(BillSession.Field<CSComboBox>(v, "comboBoxCurrency"), "SelectedValue", "EUR");
 					next();
-					// Net 0 is refused: the wizard stays at the amounts.
+					// An emptied net is refused: the wizard stays at the amounts; so is a net of 0.
+					CSTextBox net = BillSession.Field<CSTextBox>(v, "textBoxNetSum");
+					net.Focus();
+					net.Text = "";
+					BillSession.Field<Button>(v, "buttonNext").Focus();
+					next();
+					Assert.Equal(5, steps.Last());
 					BillSession.Set(BillSession.Field<CSTextBox>(v, "textBoxNetSum"), "Text", "0");
 					next();
 					Assert.Equal(5, steps.Last());
@@ -2074,7 +2085,7 @@ namespace Calmelix.Tests
 		}
 
 		// Filters: a hidden condition (the invoice ids a drill-down or the wizard sets) stays when a window's
-		// filter editor takes the filter, and limits the list.
+		// filter editor takes the filter, and limits the list; so does an amount range.
 		[Fact]
 		public void HiddenConditionsSurviveTheFilterEditor()
 		{
@@ -2086,11 +2097,14 @@ namespace Calmelix.Tests
 				BillSession.NewInvoice(folder, "OUTGOING", partner, 2m, 0m);
 				FinancialFilter f = BillSession.TitleFilter("Test " + partner);
 				f.SetListCondition("BILL_ID", new ArrayList(new object[] { wanted }), new ArrayList(new object[] { wanted }), "N");
+				// An amount range keeps its bounds too, one that reads like a date as well.
+				f.SetRangeCondition("NET_SUM", "0", "1.5", "N");
 
 				BillManager form = (BillManager)MainForm.Instance.StartBillManager();
 				BillSession.ShowList(form);
 
 				Assert.NotNull(form.GetCurrentFilter().GetCondition("BILL_ID"));
+				Assert.Equal("1.5", form.GetCurrentFilter().GetCondition("NET_SUM").HValue);
 				Assert.Equal(new[] { wanted }, form.io.dataset.Tables["invoices"].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["BILL_ID"])));
 			});
 		}

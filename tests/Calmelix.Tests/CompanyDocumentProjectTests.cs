@@ -367,6 +367,24 @@ namespace Calmelix.Tests
 			});
 			Assert.NotEqual(DBNull.Value, Scalar("SELECT FIRE_DATE FROM EMPLOYEES WHERE EMPLOYEE_ID = :1", employeeId));
 			Assert.Equal(0m, Scalar("SELECT COUNT(*) FROM PG_ROLES WHERE ROLNAME = :1", user));
+			// the employee shown when the manager opens has his qualifications shown too
+			string shown = program.Run(delegate
+			{
+				MainForm.Instance.StartEmployeeManager();
+				TabBase manager = (TabBase)MainForm.Instance.GetManifestedForm("Calmelix.Modules.Company.EmployeeManagerForm");
+				string name = manager.Controls.Find("textboxName", true)[0].Text;
+				Close(manager);
+				return name;
+			});
+			string qualification = "Auditor " + Guid.NewGuid().ToString("N").Substring(0, 8);
+			Scalar("INSERT INTO EMPLOYEE_QUALIFICATIONS (EMPLOYEE_ID, QUALIFICATION) SELECT EMPLOYEE_ID, :1 FROM V_SEC_EMPLOYEES WHERE EMPLOYEE_NAME = :2", qualification, shown);
+			program.Run(delegate
+			{
+				MainForm.Instance.StartEmployeeManager();
+				TabBase manager = (TabBase)MainForm.Instance.GetManifestedForm("Calmelix.Modules.Company.EmployeeManagerForm");
+				Assert.Contains(qualification, ((Calmelix.Core.Controls.CSDataGrid)manager.Controls.Find("gridControlQualifications", true)[0]).DataRows.Cast<Xceed.Grid.CellRow>().Select(r => r.Cells["QUALIFICATION"].Value));
+				Close(manager);
+			});
 		}
 
 		/// <summary>A new folder under the current company's root folder (or the given one); returns its id.</summary>
@@ -518,10 +536,9 @@ namespace Calmelix.Tests
 		[Fact]
 		public void DocumentManagerUploadsChecksAndDeletesADocument()
 		{
-			string path = NewFile("minutes of the meeting");
+			string path = NewFile("minutes of the meeting"), unwanted = NewFile("not wanted");
 			string name = System.IO.Path.GetFileName(path);
 			object folderId = NewFolder("Documents " + Guid.NewGuid().ToString("N").Substring(0, 8));
-			PickFile(path, folderId);
 			TabBase manager = null;
 			Control grid = null;
 			program.Run(delegate
@@ -531,6 +548,20 @@ namespace Calmelix.Tests
 				manager.NewEvent(manager, EventArgs.Empty);
 				manager.SelectTab("list");
 				grid = manager.GetTabPage("list").Controls.Find("gridControl", true)[0];
+				// a file whose folder question is cancelled is not uploaded
+				PickFile(unwanted, folderId);
+				Action<Form> pick = program.Fill;
+				program.Fill = delegate (Form form)
+				{
+					if (form is Calmelix.Core.Controls.PopupProjectSelector)
+						Click(form, "buttonCancel");
+					else
+						pick(form);
+				};
+				int rows = ((Calmelix.Core.Controls.CSDataGrid)grid).DataRows.Count;
+				MenuClick(grid, "uploadDocumentToolStripMenuItem");
+				Assert.Equal(rows, ((Calmelix.Core.Controls.CSDataGrid)grid).DataRows.Count);
+				PickFile(path, folderId);
 				MenuClick(grid, "uploadDocumentToolStripMenuItem");
 				manager.SaveEvent(manager, EventArgs.Empty);
 			});

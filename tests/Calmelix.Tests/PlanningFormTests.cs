@@ -178,6 +178,16 @@ namespace Calmelix.Tests
 				BillSession.Field<DateTimePicker>(form, "dateTimePickerEnd").Value = new DateTime(2024, 3, 31);
 				BillSession.Field<Button>(form, "buttonSetDates").PerformClick();
 				Assert.Equal(new DateTime(2024, 3, 31), BillSession.Scalar("SELECT END_DATE FROM PROJECTS_EXPRESSIONS WHERE PROJECT_ID = :1", sub));
+				// put on the folder a second time, the expression is refused and stays unsaved; once the first
+				// is deleted, setting the dates saves it
+				Insert(onFolder.GridControl, "NATURAL_EXPRESSION_ID", expression["NATURAL_EXPRESSION_ID"], "GF_GENERATE_FINANCIAL", "TRANSACTION",
+					"GF_COUNTER_PROJECT_ID", account, "GF_BILL_DIRECTION", "INCOMING", "GF_BILL_STATUS", "OK");
+				form.SaveEvent(form, EventArgs.Empty);
+				Assert.Single(BillSession.Dialogs);
+				BillSession.Dialogs.Clear();
+				onFolder.GridControl.DataTable.Rows[0].Delete();
+				BillSession.Field<Button>(form, "buttonSetDates").PerformClick();
+				Assert.Equal(new DateTime(2024, 3, 31), BillSession.Scalar("SELECT END_DATE FROM PROJECTS_EXPRESSIONS WHERE PROJECT_ID = :1", sub));
 
 				tree.SelectedProjectId = folder;
 				ContextMenu menu = tree.ContextMenu;

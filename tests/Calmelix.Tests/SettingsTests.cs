@@ -47,7 +47,8 @@ namespace Calmelix.Tests
 		}
 
 		// job 10: Settings (F7): new entries on the catalogue and folder status pages are saved by the
-		// form's save and shown when the settings are opened again.
+		// form's save and shown when the settings are opened again; new rows on the booking pages are
+		// saved once, however many there are.
 		[Fact]
 		public void SettingsPagesSaveNewEntriesThatTheFormShowsAgain()
 		{
@@ -55,8 +56,27 @@ namespace Calmelix.Tests
 			ProgramRobot.Run(delegate(MainForm main)
 			{
 				Settings.Instance.CurrentCompanyId = SeedCompanyId();
+				Settings.Instance.moduleServicesActive = true;
+				object massage = DataLayer.Instance.InsertService(SeedCompanyId(), "Massage " + tag, 10, 27, 0, DBNull.Value, 1, 30, "N", "N", DBNull.Value);
+				object sauna = DataLayer.Instance.InsertService(SeedCompanyId(), "Sauna " + tag, 10, 27, 0, DBNull.Value, 1, 30, "N", "N", DBNull.Value);
+				decimal dominance = DateTime.Now.Ticks % 1000000 + 10;
 				SettingsForm form = new SettingsForm();
 				ProgramRobot.Call(form, "FillDataSet", form, EventArgs.Empty);
+				DataTable links = Grid(form, "gridControlEmployeesServices");
+				foreach (object service in new[] { massage, sauna })
+					links.Rows.Add(DataLayer.Instance.EmployeeId, service);
+				foreach (string page in new[] { "gridControlServicesInterval", "gridControlEmployeesInterval" })
+					foreach (string first in new[] { "08:00", "10:00" })
+					{
+						DataRow interval = Grid(form, page).NewRow();
+						interval[page == "gridControlServicesInterval" ? "SERVICE_ID" : "EMPLOYEE_ID"] = page == "gridControlServicesInterval" ? massage : DataLayer.Instance.EmployeeId;
+						interval["DOMINANCE"] = dominance;
+						interval["FIRST_DATE"] = DateTime.Today;
+						interval["FIRST_TIME"] = first;
+						interval["LAST_TIME"] = first.Replace(":00", ":30");
+						interval["REPEAT_RULE"] = "DAILY";
+						Grid(form, page).Rows.Add(interval);
+					}
 				DataTable items = Grid(form, "gridControlItems");
 				DataRow row = items.NewRow();
 				row["ITEM_ID"] = -1;
@@ -70,7 +90,11 @@ namespace Calmelix.Tests
 				row["PROJECT_STATUS"] = status;
 				statuses.Rows.Add(row);
 				form.SaveDataSet(null, null);
+				Assert.Null(links.GetChanges());
+				form.SaveDataSet(null, null);
 				form.Dispose();
+				Assert.Equal(2m, Scalar("SELECT COUNT(*) FROM SCHEDULE_OP_INTERVALLS WHERE OWNER_TYPE = 'SERVICE' AND DOMINANCE = " + dominance));
+				Assert.Equal(2m, Scalar("SELECT COUNT(*) FROM SCHEDULE_OP_INTERVALLS WHERE OWNER_TYPE = 'EMPLOYEE' AND DOMINANCE = " + dominance));
 
 				SettingsForm again = new SettingsForm();
 				ProgramRobot.Call(again, "FillDataSet", again, EventArgs.Empty);

@@ -595,18 +595,18 @@ namespace Calmelix.Core.Controls
 			// The name is cleared first. Only a bind that has action entries keeps the ReBind and
 			// action information.
 			bind_datasetName = string.Empty;
+			this.dataSet = dataSetData.Copy();
+			// The data is copied before action rows are added, so the shared DataPool data
+			// stays unchanged. Constraints are turned off so these partial rows are
+			// accepted.
+			this.dataSet.EnforceConstraints = false;
+			this.dataSet.AcceptChanges();
 			if (_actionValues != null)
 			{
 				// Action entries are added only when the values and texts arrays have equal,
 				// non-zero length. In any other case the binding takes the fallback path.
 				if (_actionValues.Length>0 && _actionValues.Length==_actionStrings.Length)
 				{
-					this.dataSet = dataSetData.Copy();
-					// The data is copied before action rows are added, so the shared DataPool data
-					// stays unchanged. Constraints are turned off so these partial rows are
-					// accepted.
-					this.dataSet.EnforceConstraints = false;
-					this.dataSet.AcceptChanges();
 					for (int i=0;i<_actionValues.Length;i++)
 					{
 						System.Data.DataRow newRow = this.dataSet.Tables[0].NewRow();
@@ -644,8 +644,7 @@ namespace Calmelix.Core.Controls
 					this.bind_addNull = addNull;
 				}
 			}
-			// Without valid action entries, this.dataSet keeps whatever was bound before. On a
-			// first call it is null.
+			// Without valid action entries, the copy is bound as it is.
 			this.BindComboDatasource(displayMember, valueMember, rowFilter, sort, addNull);
 		}
 

@@ -138,17 +138,19 @@ namespace Calmelix.Core.Controls
 					if(cd.ClientColumnType.Equals("LH"))
 					{
 						string lValue = condition.LValue;
+						// On load, the stored value of a date column is parsed in the database
+						// culture and shown as a short date in the current culture, as the save
+						// reverses. Values that are not dates stay unchanged.
+						if(cd.ClientEditorType=="datetime")
 						try
 						{
-							// On load, the stored value is parsed in the database culture and
-							// shown as a short date in the current culture. Values that are not
-							// dates stay unchanged.
 							DateTime temp = DateTime.Parse(lValue,DataPool.Instance.CalmelixDBCulture);
 							lValue = temp.ToString("d");
 						}
 						catch
 						{}
 						string hValue = condition.HValue;
+						if(cd.ClientEditorType=="datetime")
 						try
 						{
 							DateTime temp = DateTime.Parse(hValue,DataPool.Instance.CalmelixDBCulture);

@@ -47,12 +47,12 @@ namespace Calmelix.Core.Controls
             PropertyInfo pinfo = typeof(DataPool).GetProperty(datasetName);
             DataSet sourceDataSet = (DataSet)pinfo.GetValue(DataPool.Instance, null);
             bind_datasetName = string.Empty;
+            dataSet = sourceDataSet.Copy();
+            dataSet.EnforceConstraints = false;
+            dataSet.AcceptChanges();
 
             if (_actionValues != null && _actionValues.Length > 0 && _actionValues.Length == _actionStrings.Length)
             {
-                dataSet = sourceDataSet.Copy();
-                dataSet.EnforceConstraints = false;
-                dataSet.AcceptChanges();
                 for (int i = 0; i < _actionValues.Length; i++)
                 {
                     DataRow newRow = dataSet.Tables[0].NewRow();

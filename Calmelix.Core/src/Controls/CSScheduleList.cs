@@ -223,11 +223,10 @@ namespace Calmelix.Core.Controls
 			gridControlIncoming.ClientInfo = clientInfoEntry;
 
 
-			// Only Financial and Variable modes fall back to the first view when none is selected.
+			// Every mode falls back to the first view when none is selected.
 			if(comboboxClientView.SelectedItem == null)
 			{
-				if(Mode == Modes.Financial || Mode == Modes.Variable)
-					comboboxClientView.SelectedIndex = 0;
+				comboboxClientView.SelectedIndex = 0;
 			}
 
             // The combo holds translated names, which are used here as the view key.

@@ -194,7 +194,8 @@ namespace Calmelix.Modules.Bill.Controls
 						this.groupBoxItemList.Visible=true;
 						break;
 					case 6://Számla státusz megadása
-						if (rtfid=="8" && Convert.ToDouble(this.textBoxNetSum.Text)==0 )
+						double netSum;
+						if (rtfid=="8" && (!double.TryParse(this.textBoxNetSum.Text, out netSum) || netSum==0))
 						{
 							Log.Instance.NotifyUser("Please enter the Net (Pre-Tax), Tax, Gross amounts!\r\nTip: Enter any two values and click the calculator!");
 							wizardStep--;
@@ -394,11 +395,12 @@ namespace Calmelix.Modules.Bill.Controls
 				richTextBox.BackColor = panel.BackColor;
 
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
 				errorretry ++;
 				if (errorretry==1) ShowWizardStep();
-
+				else Log.Instance.HandleException(ex);
+				errorretry = 0;
 			}
 		}
 		
@@ -1282,9 +1284,10 @@ namespace Calmelix.Modules.Bill.Controls
 
 		private void buttonCancel_Click(object sender, EventArgs e)
 		{
-			if (CurrentRow!=null && DataLayer.GetDataRowState(CurrentRow)== DataRowState.Added 
-				&& (Log.Instance.NotifyUser("Az új számla még nincs kész. Biztos benne, hogy kilép?", "Igen", "Nem")== DialogResult.OK))
+			if (CurrentRow!=null && DataLayer.GetDataRowState(CurrentRow)== DataRowState.Added)
 			{ 
+				if (Log.Instance.NotifyUser("Az új számla még nincs kész. Biztos benne, hogy kilép?", "Igen", "Nem")!= DialogResult.OK)
+					return;
 				parentTabBase.InvokeMethod(parentTabBase.Tabs("view"), TabBase.MethodType.Delete);
 			}
 			((Form)parentTabBase).Close();

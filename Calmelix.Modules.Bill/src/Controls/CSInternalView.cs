@@ -179,9 +179,10 @@ namespace Calmelix.Modules.Bill.Controls
         {
             DataRow row = this.dataview.Table.NewRow();
             DataRow currentRow = this.CurrentRow;
-            // ItemArray copies every column, L_BILL_ID included, so the copy starts with the
-            // source row's key.
+            // ItemArray copies every column; L_BILL_ID then gets New's placeholder key, so Find
+            // tells the copy from its source.
             row.ItemArray = currentRow.ItemArray;
+            row["L_BILL_ID"] = 0x7fffffff;
             // The copy is always editable, whatever rights the source row had.
             row["RIGHT4BILL"] = "BILL_READ_WRITE";
             this.dataview.Table.Rows.Add(row);

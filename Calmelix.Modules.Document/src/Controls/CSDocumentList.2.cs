@@ -784,7 +784,8 @@ namespace Calmelix.Modules.Document.Controls
 				{
 					PopupProjectSelector popup = new PopupProjectSelector();
 					popup.Text = "Select the project you would like to upload files and folders into";
-					popup.ShowDialog();
+					if (popup.ShowDialog() != DialogResult.OK)
+						return;
 					parentProjectID = popup.csProjectSelector.SelectedProjectId;
 				}
 				// No file names means a folder is browsed for, and the whole tree is added between

@@ -696,15 +696,16 @@ namespace Calmelix.Modules.Document.Controls
 			try
 			{
 				// The project selector appears only when DoNotAskForProject is clear and no parent
-				// is known. Recursive calls pass the parent on, so after the first level it is
-				// normally known.
+				// is known; cancelling it uploads nothing. Recursive calls pass the parent on, so
+				// after the first level it is normally known.
 				if ((ufMode & UploadFoldersModeEnum.DoNotAskForProject) == 0)
 				{
 					if (parentProjectID == null || parentProjectID.Equals(DBNull.Value))
 					{
 						PopupProjectSelector popupProjectSelector = new PopupProjectSelector();
 						popupProjectSelector.Text = "Select the folder you would like to upload files and folders into";
-						popupProjectSelector.ShowDialog();
+						if (popupProjectSelector.ShowDialog() != DialogResult.OK)
+							return bModified;
 						parentProjectID = popupProjectSelector.SelectedProjectId;
 					}
 				}

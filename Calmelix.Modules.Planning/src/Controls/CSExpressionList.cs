@@ -258,6 +258,7 @@ namespace Calmelix.Modules.Planning.Controls
 					if(dataSetChanged != null)
 					{
 						object naturalExpressionId;
+						bool failed = false;
 
 						// Adatbázis frissítése
 						foreach(DataRow row in this.gridControl.DataSet.Tables[clientInfo_.DataSource].Rows)
@@ -299,9 +300,12 @@ namespace Calmelix.Modules.Planning.Controls
 										row["EXPRESSION_EDITOR_DATA"],
 										row["DESCRIPTION"]);
 								}
+								if(row.RowState != DataRowState.Deleted)
+									row.AcceptChanges();
 							}
 							catch(Exception e)
 							{
+								failed = true;
 								Log.Instance.HandleException(e);
 							}
 							finally
@@ -309,9 +313,11 @@ namespace Calmelix.Modules.Planning.Controls
 								Log.Instance.EndJob();
 							}
 						}
-						// This clears the state of every row, including rows whose call threw, so
-						// they are not sent again on the next save.
-						this.gridControl.DataSet.AcceptChanges();
+						// Once every call went through, the rows are accepted; after a failure the
+						// rows stay as they are (added and modified ones were accepted one by one),
+						// so the failed change is sent again on the next save.
+						if(!failed)
+							this.gridControl.DataSet.AcceptChanges();
 					}
 				}
 			}
@@ -334,6 +340,7 @@ namespace Calmelix.Modules.Planning.Controls
 					DataSet dataSetChanged = this.gridControl.DataSet.GetChanges();
 					if(dataSetChanged != null)
 					{
+						bool failed = false;
 						// Adatbázis frissítése
 						foreach(DataRow row in this.gridControl.DataSet.Tables[clientInfo_.DataSource].Rows)
 						{
@@ -399,9 +406,12 @@ namespace Calmelix.Modules.Planning.Controls
 										row["NATURAL_EXPRESSION_ID", DataRowVersion.Original],
 										projectId);
 								}
+								if(row.RowState != DataRowState.Deleted)
+									row.AcceptChanges();
 							}
 							catch(Exception e)
 							{
+								failed = true;
 								Log.Instance.HandleException(e);
 							}
 							finally
@@ -409,7 +419,8 @@ namespace Calmelix.Modules.Planning.Controls
 								Log.Instance.EndJob();
 							}
 						}
-						this.gridControl.DataSet.AcceptChanges();
+						if(!failed)
+							this.gridControl.DataSet.AcceptChanges();
 					}
 				}
 			}
@@ -431,6 +442,9 @@ namespace Calmelix.Modules.Planning.Controls
 				{
 					foreach(DataRow row in gridControl.DataSet.Tables[clientInfo_.DataSource].Rows)
 					{
+						// A deleted row keeps its deletion, which the save sends.
+						if(row.RowState == DataRowState.Deleted)
+							continue;
 						row["START_DATE"] = start;
 						row["END_DATE"] = end;
 					}
