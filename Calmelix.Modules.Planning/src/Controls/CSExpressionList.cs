@@ -258,10 +258,11 @@ namespace Calmelix.Modules.Planning.Controls
 					if(dataSetChanged != null)
 					{
 						object naturalExpressionId;
-						bool failed = false;
 
 						// Adatbázis frissítése
-						foreach(DataRow row in this.gridControl.DataSet.Tables[clientInfo_.DataSource].Rows)
+						// A copy of the rows is walked, since accepting a deleted row removes it from the
+						// table.
+						foreach(DataRow row in new System.Collections.ArrayList(this.gridControl.DataSet.Tables[clientInfo_.DataSource].Rows))
 						{
 							try
 							{
@@ -300,12 +301,12 @@ namespace Calmelix.Modules.Planning.Controls
 										row["EXPRESSION_EDITOR_DATA"],
 										row["DESCRIPTION"]);
 								}
-								if(row.RowState != DataRowState.Deleted)
-									row.AcceptChanges();
+								// Each row is accepted once its call went through; a row whose call
+								// threw keeps its change, which the next save sends again.
+								row.AcceptChanges();
 							}
 							catch(Exception e)
 							{
-								failed = true;
 								Log.Instance.HandleException(e);
 							}
 							finally
@@ -313,11 +314,6 @@ namespace Calmelix.Modules.Planning.Controls
 								Log.Instance.EndJob();
 							}
 						}
-						// Once every call went through, the rows are accepted; after a failure the
-						// rows stay as they are (added and modified ones were accepted one by one),
-						// so the failed change is sent again on the next save.
-						if(!failed)
-							this.gridControl.DataSet.AcceptChanges();
 					}
 				}
 			}
@@ -340,9 +336,10 @@ namespace Calmelix.Modules.Planning.Controls
 					DataSet dataSetChanged = this.gridControl.DataSet.GetChanges();
 					if(dataSetChanged != null)
 					{
-						bool failed = false;
 						// Adatbázis frissítése
-						foreach(DataRow row in this.gridControl.DataSet.Tables[clientInfo_.DataSource].Rows)
+						// A copy of the rows is walked, since accepting a deleted row removes it from the
+						// table.
+						foreach(DataRow row in new System.Collections.ArrayList(this.gridControl.DataSet.Tables[clientInfo_.DataSource].Rows))
 						{
 							try
 							{
@@ -406,12 +403,12 @@ namespace Calmelix.Modules.Planning.Controls
 										row["NATURAL_EXPRESSION_ID", DataRowVersion.Original],
 										projectId);
 								}
-								if(row.RowState != DataRowState.Deleted)
-									row.AcceptChanges();
+								// Each row is accepted once its call went through; a row whose call
+								// threw keeps its change, which the next save sends again.
+								row.AcceptChanges();
 							}
 							catch(Exception e)
 							{
-								failed = true;
 								Log.Instance.HandleException(e);
 							}
 							finally
@@ -419,8 +416,6 @@ namespace Calmelix.Modules.Planning.Controls
 								Log.Instance.EndJob();
 							}
 						}
-						if(!failed)
-							this.gridControl.DataSet.AcceptChanges();
 					}
 				}
 			}
