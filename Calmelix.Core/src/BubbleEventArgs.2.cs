@@ -5,7 +5,7 @@ namespace Calmelix.Core
 	/// <summary>
 	/// Carries the position, tray icon and text of a notification bubble to show/hide handlers.
 	/// </summary>
-	public class BubbleEventArgs : System.EventArgs
+	public partial class BubbleEventArgs : System.EventArgs
   {
     private System.Drawing.Point mousePosition;
     public System.Drawing.Point MousePosition {get {return mousePosition;}}

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace Calmelix.Core {
     [Serializable()]
-    public class BubbleEventArgs : EventArgs {
+    public partial class BubbleEventArgs : EventArgs {
         private string bubbleID;
         private ArrayList bubblePoints;
         

@@ -308,6 +308,9 @@ namespace Calmelix.Core
                         }
                         catch
                         {
+                            // No editor could be started: the document is checked in again and the error shown.
+                            DataLayer.Instance.P_CHECK_DOCUMENT(documentRow.Cells["DOCUMENT_ID"].Value, "IN");
+                            throw;
                         }
                     }
 

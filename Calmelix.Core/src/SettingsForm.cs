@@ -975,7 +975,7 @@ namespace Calmelix.Core
         this.gridControlItems.ClientView = ClientViews.Instance.ClientViewCollection["ITEM_TYPES", "CORE"];
         // Binds the company, item type and employee stamp columns to combo lists from the
         // DataPool.
-        this.gridControlItems.BindComboDatasource("COMPANY_ID", DataPool.Instance.Companies, "COMPANY_ID", "COMPANY_NAME", string.Empty, false);
+        this.gridControlItems.BindComboDatasource("COMPANY_ID", DataPool.Instance.Companies, "COMPANY_NAME", "COMPANY_ID", string.Empty, false);
         this.gridControlItems.BindComboDatasource("ITEM_TYPE", DataPool.Instance.ItemTypes, "ITEM_TYPE_HUN", "ITEM_TYPE", string.Empty, false);
         this.gridControlItems.BindComboDatasource("EMPLOYEE_STAMP", DataPool.Instance.Employees, "EMPLOYEE_NAME", "EMPLOYEE_ID", string.Empty, false);
       }

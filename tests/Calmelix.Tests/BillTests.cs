@@ -2099,6 +2099,7 @@ namespace Calmelix.Tests
 				f.SetListCondition("BILL_ID", new ArrayList(new object[] { wanted }), new ArrayList(new object[] { wanted }), "N");
 				// An amount range keeps its bounds too, one that reads like a date as well.
 				f.SetRangeCondition("NET_SUM", "0", "1.5", "N");
+				f.SetListCondition("CURRENCY", new ArrayList(new object[] { "EUR" }), new ArrayList(new object[] { "EUR" }), "N");
 
 				BillManager form = (BillManager)MainForm.Instance.StartBillManager();
 				BillSession.ShowList(form);
@@ -2106,6 +2107,12 @@ namespace Calmelix.Tests
 				Assert.NotNull(form.GetCurrentFilter().GetCondition("BILL_ID"));
 				Assert.Equal("1.5", form.GetCurrentFilter().GetCondition("NET_SUM").HValue);
 				Assert.Equal(new[] { wanted }, form.io.dataset.Tables["invoices"].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["BILL_ID"])));
+				// A text condition visited after a combo one shows its text, not through the combo's lookup.
+				Xceed.Grid.GridControl conditions = BillSession.Field<Xceed.Grid.GridControl>(BillSession.Field<CSConditionList>(BillSession.Field<CSFilter>(form, "csFilter"), "conditionList"), "gridControl");
+				Func<string, Xceed.Grid.CellRow> row = column => conditions.DataRows.Cast<Xceed.Grid.CellRow>().First(r => column.Equals(r.ParentGroup.Key));
+				conditions.CurrentRow = row("Currency");
+				conditions.CurrentRow = row("Title");
+				Assert.IsNotType<CSFilterComboBox>(row("Title").Cells["L_VALUE"].CellViewer);
 			});
 		}
 

@@ -578,6 +578,11 @@ namespace Calmelix.Tests
 			Assert.Equal(Convert.ToDecimal(DataLayer.Instance.EmployeeId), Scalar("SELECT CHECKED_OUT_BY_EMPLOYEE_ID FROM V_SEC_DOCUMENTS WHERE DOCUMENT_ID = :1", documentId));
 			program.Run(delegate { MenuClick(grid, "checkINToolStripMenuItem"); });
 			Assert.Equal(DBNull.Value, Scalar("SELECT CHECKED_OUT_BY_EMPLOYEE_ID FROM V_SEC_DOCUMENTS WHERE DOCUMENT_ID = :1", documentId));
+			// an edit for which no editor starts (none does here) leaves the document checked in, with the error shown
+			program.Messages.Clear();
+			program.Run(delegate { MenuClick(grid, "editDocumentToolStripMenuItem"); });
+			Assert.Equal(DBNull.Value, Scalar("SELECT CHECKED_OUT_BY_EMPLOYEE_ID FROM V_SEC_DOCUMENTS WHERE DOCUMENT_ID = :1", documentId));
+			Assert.NotEmpty(program.Messages);
 			program.Run(delegate
 			{
 				((Calmelix.Core.Controls.CSDataGrid)grid).MoveToIDobj(documentId, "DOCUMENT_ID");

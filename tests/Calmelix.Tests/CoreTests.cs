@@ -52,7 +52,10 @@ namespace Calmelix.Tests
 			filter.SetRangeCondition("GROSS_SUM", 1000, 5000, "N");
 			filter.SetListCondition("PROJECT_ID", new ArrayList { 7, 9 }, new ArrayList { "Office", "Shop" });
 
+			ColumnDefinitionList shared = FinancialFilter.CommonColumnDefinitionList;
 			Filter clone = filter.Clone();
+			// the clone's empty column list is not left as the one every later invoice filter shares
+			FinancialFilter.CommonColumnDefinitionList = shared;
 
 			Assert.IsType<FinancialFilter>(clone);
 			FilterCondition range = clone.GetCondition("GROSS_SUM");

@@ -102,6 +102,8 @@ namespace Calmelix.Tests
 				Assert.Single(saved);
 				Assert.Equal(1200m, saved[0]["DEFAULT_NET_UNIT_PRICE"]);
 				Assert.Equal((decimal)DataLayer.Instance.EmployeeId, saved[0]["EMPLOYEE_STAMP"]);
+				CSDataGrid catalogue = (CSDataGrid)ProgramRobot.Get(again, "gridControlItems");
+				Assert.Equal(Scalar("SELECT COMPANY_NAME FROM V_SEC_COMPANIES WHERE COMPANY_ID = " + SeedCompanyId()), catalogue.GetCellText(catalogue.GetDataRow(saved[0]).Cells["COMPANY_ID"]));
 				Assert.Single(Grid(again, "gridControlProjectStatii").Select("PROJECT_STATUS = '" + status + "'"));
 				again.Dispose();
 			}, null);

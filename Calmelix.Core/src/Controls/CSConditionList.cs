@@ -460,16 +460,19 @@ namespace Calmelix.Core.Controls
 		}
 		private void SetTextBox(Column column)
 		{
+			column.CellViewer = null;
 			this.gridControl.Columns["L_VALUE"].CellEditor = new GridTextBox();
 			this.gridControl.Columns["H_VALUE"].CellEditor = new GridTextBox();
 		}
 		private void SetCurrencyBox(Column column)
 		{
+			column.CellViewer = null;
 			this.gridControl.Columns["L_VALUE"].CellEditor = new GridTextBox();
 			this.gridControl.Columns["H_VALUE"].CellEditor = new GridTextBox();
 		}
 		private void SetDateTextBox(Column column)
 		{
+			column.CellViewer = null;
 			CSGridDateTextBox cb = new CSGridDateTextBox();
 			cb.Mode = CSGridDateTextBox.Modes.Text;
 			this.gridControl.Columns["L_VALUE"].CellEditor = cb;
